@@ -1,0 +1,25 @@
+using System.Drawing;
+using System.Runtime.InteropServices;
+using SX_PDF_LIB_NET;
+
+namespace SX_PDF_LIB_NET.RichEdit
+{
+	public interface IRadialGradient : IGradient
+	{
+		PointF StartCenter { get; set; }
+
+		PointF EndCenter { get; set; }
+
+		double StartRadius { get; set; }
+
+		double EndRadius { get; set; }
+
+		bool ExtendStart { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+		bool ExtendEnd { [return: MarshalAs(UnmanagedType.U1)] get; [param: MarshalAs(UnmanagedType.U1)] set; }
+
+		Color GetColor(double offset);
+
+		void SetColors(Color startColor, Color endColor, double interpolationExponent);
+	}
+}

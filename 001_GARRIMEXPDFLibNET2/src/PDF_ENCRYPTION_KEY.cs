@@ -1,0 +1,8 @@
+namespace SX_PDF_LIB_NET
+{
+	public enum PDF_ENCRYPTION_KEY
+	{
+		PDF_ENCRYPTION_KEY_128 = 128,
+		PDF_ENCRYPTION_KEY_40 = 40
+	}
+}

@@ -1,0 +1,8 @@
+namespace SX_PDF_LIB_NET
+{
+	public enum PDF_FDF_OPTIONS
+	{
+		PDF_FDF_EXPORT_ALL = 32768,
+		PDF_FDF_IMPORT_DATA = 32768
+	}
+}

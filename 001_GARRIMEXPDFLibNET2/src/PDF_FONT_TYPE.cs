@@ -1,0 +1,12 @@
+namespace SX_PDF_LIB_NET
+{
+	public enum PDF_FONT_TYPE
+	{
+		PDF_FONT_UNKNOWN = -1,
+		PDF_FONT_TRUETYPE_CID = 6,
+		PDF_FONT_TYPE1_CID = 5,
+		PDF_FONT_TYPE3 = 3,
+		PDF_FONT_TRUETYPE = 2,
+		PDF_FONT_TYPE1 = 0
+	}
+}

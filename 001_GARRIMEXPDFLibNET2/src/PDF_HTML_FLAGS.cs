@@ -1,0 +1,8 @@
+namespace SX_PDF_LIB_NET
+{
+	public enum PDF_HTML_FLAGS
+	{
+		PDF_HTML_FLAG_SHRINK_TO_PAGE = 1,
+		PDF_HTML_FLAG_DEFAULT = 0
+	}
+}

@@ -1,0 +1,8 @@
+namespace SX_PDF_LIB_NET
+{
+	public enum PDF_SUBMIT_METHOD
+	{
+		PDF_SUBMIT_METHOD_POST = 1,
+		PDF_SUBMIT_METHOD_GET = 0
+	}
+}

@@ -1,0 +1,9 @@
+namespace SX_PDF_LIB_NET
+{
+    public enum PDF_3DVIEW_PROJECTION_TYPE:int
+    {
+        PDF_3DVIEW_PROJECTION_TYPE_PERSPECTIVE     = 1,
+        PDF_3DVIEW_PROJECTION_TYPE_ORTOGRAPHIC     = 0,
+        PDF_3DVIEW_PROJECTION_TYPE_UNDEFINED       = -1,
+    }
+}

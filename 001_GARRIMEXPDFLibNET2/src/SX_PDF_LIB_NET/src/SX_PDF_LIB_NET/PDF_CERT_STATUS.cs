@@ -1,0 +1,10 @@
+namespace SX_PDF_LIB_NET
+{
+    public enum PDF_CERT_STATUS:int
+    {
+        PDF_CERT_STATUS_VALID_AND_CUR_USER  = 0x00000004,
+        PDF_CERT_STATUS_VALID			    = 0x00000002,
+        PDF_CERT_STATUS_INVALID			    = 0x00000001,
+        PDF_CERT_STATUS_UNDEFINED		    = 0x00000000
+    }
+}

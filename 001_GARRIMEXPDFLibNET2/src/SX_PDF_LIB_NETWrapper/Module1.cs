@@ -1,0 +1,1147 @@
+internal partial class Module1 {
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int domainUninitialized;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress.State vtablesState;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static bool isDefaultDomain;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress.State nativeState;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int domainInitialized;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress.State perProcessState;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static b.Progress.State perAppDomainState;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static uint __exit_list_size_app_domain;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static unsafe void* lockHandle;
+    [System.Runtime.CompilerServices.FixedAddressValueType]
+    internal static int lockRefCount;
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void delete(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* @new(uint p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int DeleteObject(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void __CxxUnregisterExceptionObject(void* p0, int p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern int __CxxQueryExceptionSize();
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxDetectRethrow(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxRegisterExceptionObject(void* p0, void* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ConverterCall(SX_PDF_LIB.IPDFConverter* p0, a.q p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int PrinterCall(SX_PDF_LIB.IPDFPrinter* p0, a.s p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipReleaseDC(Gdiplus.GpGraphics* p0, HDC__* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetDC(Gdiplus.GpGraphics* p0, HDC__** p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void DeleteCriticalSection(_RTL_CRITICAL_SECTION* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ActionHideCall(SX_PDF_LIB.IActionHide* p0, a.ap p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ActionLaunchCall(SX_PDF_LIB.IActionLaunch* p0, a.aq p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ActionResetFormCall(SX_PDF_LIB.IActionResetForm* p0, a.ar p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ActionSoundCall(SX_PDF_LIB.IActionSound* p0, a.at p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ActionUriCall(SX_PDF_LIB.IActionURI* p0, a.au p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int AnnotationCall(SX_PDF_LIB.IAnnotation* p0, a.av p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int WatermarkCall(SX_PDF_LIB.IWatermark* p0, a.az p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ButtonInfoCall(SX_PDF_LIB.IButtonInfo* p0, a.ba p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ChoiceInfoItemCall(SX_PDF_LIB.IChoiceInfo* p0, a.bb p1, uint p2);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int ChoiceInfoCall(SX_PDF_LIB.IChoiceInfo* p0, a.bc p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int TextInfoCall(SX_PDF_LIB.ITextInfo* p0, a.bd p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int LinkDestCall(SX_PDF_LIB.ILinkDest* p0, a.be p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int LineCall(SX_PDF_LIB.ILine* p0, a.bf p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int SquareCall(SX_PDF_LIB.ISquare* p0, a.bg p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int CircleCall(SX_PDF_LIB.ICircle* p0, a.bh p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int PolygonCall(SX_PDF_LIB.IPolygon* p0, a.bi p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int PolyLineCall(SX_PDF_LIB.IPolyLine* p0, a.bj p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int FreeTextCall(SX_PDF_LIB.IFreeText* p0, a.bk p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int FieldItemCall(SX_PDF_LIB.IFieldItem* p0, a.bm p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int FormFieldsCall(SX_PDF_LIB.IFormFields* p0, a.bn p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int PagesCall(SX_PDF_LIB.IPages* p0, a.bq p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int SecurityInfoCall(SX_PDF_LIB.ISecurityInfo* p0, a.bv p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int EmbFilesCall(SX_PDF_LIB.IEmbFiles* p0, a.bw p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int LayerGroupCall(SX_PDF_LIB.ILayerGroup* p0, a.bx p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe HINSTANCE__* LoadLibraryW(char* p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int FontItemCall(SX_PDF_LIB.IFontItem* p0, a.cg p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int DocumentCall(SX_PDF_LIB.IDocument* p0, a.ci p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipDeleteGraphics(Gdiplus.GpGraphics* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* GdipAlloc(uint p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void GdipFree(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCreateFromHDC(HDC__* p0, Gdiplus.GpGraphics** p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipDeleteMatrix(Gdiplus.Matrix* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCreateMatrix(Gdiplus.Matrix** p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipDeletePath(Gdiplus.GpPath* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCreatePath2(Gdiplus.PointF* p0, byte* p1, int p2, int p3, Gdiplus.GpPath** p4);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipAddPathPath(Gdiplus.GpPath* p0, Gdiplus.GpPath* p1, int p2);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipResetPath(Gdiplus.GpPath* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetPathFillMode(Gdiplus.GpPath* p0, int* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetPointCount(Gdiplus.GpPath* p0, int* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* NativeArrayAlloc(uint p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetPathData(Gdiplus.GpPath* p0, Gdiplus.PathData* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void NativeArrayFree(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCloneImage(Gdiplus.GpImage* p0, Gdiplus.GpImage** p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipDisposeImage(Gdiplus.GpImage* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCreateBitmapFromStreamICM(IStream* p0, Gdiplus.GpBitmap** p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCreateBitmapFromStream(IStream* p0, Gdiplus.GpBitmap** p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipSaveImageToStream(Gdiplus.GpImage* p0, IStream* p1, _GUID* p2, Gdiplus.EncoderParameters* p3);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void free(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int wcscmp(char* p0, char* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetImageEncoders(uint p0, uint p1, Gdiplus.ImageCodecInfo* p2);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* malloc(uint p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetImageEncodersSize(uint* p0, uint* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipSetMatrixElements(Gdiplus.Matrix* p0, float p1, float p2, float p3, float p4, float p5, float p6);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipGetMatrixElements(Gdiplus.Matrix* p0, float* p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int GdipCreatePath(int p0, Gdiplus.GpPath** p1);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _getFiberPtrId();
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void _amsg_exit(int p0);
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void __security_init_cookie();
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void Sleep(uint p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(string p0, System.Exception p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowModuleLoadException(string p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowNestedException();
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void ThrowCleanupException(System.Exception p0, System.Exception p1);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void RegisterModuleUninitializer(System.EventHandler p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void _cexit();
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe int __FrameUnwindFilter(_EXCEPTION_POINTERS* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _encode_pointer(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _decode_pointer(void* p0);
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern unsafe void* _encoded_null();
+    [System.Runtime.InteropServices.DllImport("", EntryPoint = "", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
+    [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
+    [System.Security.SuppressUnmanagedCodeSecurity]
+    public static extern void terminate();
+    internal static unsafe void DestroyStreamWrapper(SX_PDF_LIB_NET.CIStreamWrapper* self) {
+        FreeStreamRoot((r*)((nint)self + 12));
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeStreamRoot(r* self) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe void GraphicsReleaseHdc(Gdiplus.Graphics* self, HDC__* hdc) {
+        GraphicsSetStatus(self, GdipReleaseDC(*(Gdiplus.GpGraphics**)self, hdc));
+    }
+    internal static unsafe int GraphicsSetStatus(Gdiplus.Graphics* self, int status) {
+        int result;
+        if (status != 0) {
+            *(int*)((nint)self + 4) = status;
+            result = status;
+        } else {
+            result = status;
+        }
+        return result;
+    }
+    internal static unsafe int TermCriticalSection(ATL.CComCriticalSection* self) {
+        DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
+        int result = 0;
+        return result;
+    }
+    internal static unsafe ATL.CAtlReleaseManagedClassFactories* InitReleaseManagedClassFactories(ATL.CAtlReleaseManagedClassFactories* self) {
+        return self;
+    }
+    [System.Runtime.CompilerServices.SpecialName]
+    internal static unsafe Gdiplus.PointF* CopyPointF(Gdiplus.PointF* self, Gdiplus.PointF* point) {
+        *(float*)self = *(float*)point;
+        *(float*)((nint)self + 4) = *(float*)((nint)point + 4);
+        return self;
+    }
+    internal static unsafe int PathSetStatus(Gdiplus.GraphicsPath* self, int status) {
+        int result;
+        if (status != 0) {
+            *(int*)((nint)self + 4) = status;
+            result = status;
+        } else {
+            result = status;
+        }
+        return result;
+    }
+    internal static unsafe bo* CreatePlainTextRoot(bo* self, SX_PDF_LIB_NET.IPlainText target) {
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        *(void**)self = handlePtr.ToPointer();
+        return self;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreePlainTextRoot(bo* self) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe bs* CreatePasswordRoot(bs* self, SX_PDF_LIB_NET.IPassword target) {
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        *(void**)self = handlePtr.ToPointer();
+        return self;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreePasswordRoot(bs* self) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe SX_PDF_LIB_NET.IPassword GetPassword(bs* self) {
+        SX_PDF_LIB_NET.IPassword result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.IPassword)handle.Target;
+        return result;
+    }
+    internal static unsafe SX_PDF_LIB_NET.IPassword PasswordTarget(bs* self) {
+        SX_PDF_LIB_NET.IPassword result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.IPassword)handle.Target;
+        return result;
+    }
+    internal static unsafe int BadPassErrorCode(SX_PDF_LIB.IExceptionBadPass* self) {
+        int result = 10;
+        return result;
+    }
+    internal static unsafe int PdfErrorCode(SX_PDF_LIB.IExceptionPDF* self) {
+        int result = 0;
+        return result;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool PlainTextNextSubString(SX_PDF_LIB_NET.CNPDFPlainTextWrapper* self, char* sText, int eInfo) {
+        bool result;
+        if (GetPlainText((bo*)((nint)self + 4)) != null) {
+            result = PlainTextTarget((bo*)((nint)self + 4)).NextSubString(new string(sText), (SX_PDF_LIB_NET.PDF_PLAIN_TEXT_INFO)eInfo);
+        } else {
+            result = false;
+        }
+        return result;
+    }
+    internal static unsafe SX_PDF_LIB_NET.IPlainText GetPlainText(bo* self) {
+        SX_PDF_LIB_NET.IPlainText result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.IPlainText)handle.Target;
+        return result;
+    }
+    internal static unsafe SX_PDF_LIB_NET.IPlainText PlainTextTarget(bo* self) {
+        SX_PDF_LIB_NET.IPlainText result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.IPlainText)handle.Target;
+        return result;
+    }
+    internal static unsafe void ProgressStatus(SX_PDF_LIB_NET.CNPDFProgressWrapper* self, uint iComplete) {
+        if (GetProgress((bu*)((nint)self + 4)) != null) {
+            ProgressTarget((bu*)((nint)self + 4)).Status(iComplete);
+        }
+    }
+    internal static unsafe bu* CreateProgressRoot(bu* self, SX_PDF_LIB_NET.IProgress target) {
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        *(void**)self = handlePtr.ToPointer();
+        return self;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeProgressRoot(bu* self) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+    internal static unsafe SX_PDF_LIB_NET.IProgress GetProgress(bu* self) {
+        SX_PDF_LIB_NET.IProgress result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.IProgress)handle.Target;
+        return result;
+    }
+    internal static unsafe SX_PDF_LIB_NET.IProgress ProgressTarget(bu* self) {
+        SX_PDF_LIB_NET.IProgress result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.IProgress)handle.Target;
+        return result;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool SignatureConfirmation(SX_PDF_LIB_NET.CNPDFSignatureWrapper* self, SX_PDF_LIB.IFormControl* pControl) {
+        bool result;
+        SX_PDF_LIB_NET.CFormControl control = null;
+        if (GetSignature((br*)((nint)self + 4)) != null) {
+            control = new SX_PDF_LIB_NET.CFormControl((SX_PDF_LIB.IAnnotation*)pControl);
+            result = SignatureTarget((br*)((nint)self + 4)).SignatureConfirmation(control);
+        } else {
+            result = false;
+        }
+        return result;
+    }
+    internal static unsafe SX_PDF_LIB_NET.ISignature GetSignature(br* self) {
+        SX_PDF_LIB_NET.ISignature result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.ISignature)handle.Target;
+        return result;
+    }
+    internal static unsafe SX_PDF_LIB_NET.ISignature SignatureTarget(br* self) {
+        SX_PDF_LIB_NET.ISignature result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (SX_PDF_LIB_NET.ISignature)handle.Target;
+        return result;
+    }
+    internal static unsafe int BadPtrErrorCode(SX_PDF_LIB.IExceptionBadPtr* self) {
+        int result = 7;
+        return result;
+    }
+    internal static unsafe IStream* InitStream(IStream* self) {
+        InitSequentialStream((ISequentialStream*)self);
+        return self;
+    }
+    internal static unsafe ISequentialStream* InitSequentialStream(ISequentialStream* self) {
+        InitUnknown((IUnknown*)self);
+        return self;
+    }
+    internal static unsafe void EnableRefCounting(SX_PDF_LIB_NET.CIStreamWrapper* self) {
+        *(sbyte*)((nint)self + 4) = 1;
+    }
+    internal static unsafe int StreamQueryInterface(SX_PDF_LIB_NET.CIStreamWrapper* self, _GUID* riid, void** ppvObject) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe uint StreamAddRef(SX_PDF_LIB_NET.CIStreamWrapper* self) {
+        uint result;
+        if (*(byte*)((nint)self + 4) != 0) {
+            *(int*)((nint)self + 8) = *(int*)((nint)self + 8) + 1;
+            result = (uint)(*(int*)((nint)self + 8));
+        } else {
+            result = 1u;
+        }
+        return result;
+    }
+    internal static unsafe uint StreamRelease(SX_PDF_LIB_NET.CIStreamWrapper* self) {
+        uint result;
+        if (*(byte*)((nint)self + 4) != 0) {
+            *(int*)((nint)self + 8) = *(int*)((nint)self + 8) - 1;
+            SX_PDF_LIB_NET.CIStreamWrapper* wrapper;
+            uint count = (uint)(*(int*)((nint)self + 8));
+            if (count == 0u) {
+                wrapper = self;
+                void* deleted;
+                if (wrapper != null) {
+                    deleted = DeleteStreamWrapper(wrapper, 1u);
+                } else {
+                    deleted = null;
+                }
+            }
+            result = count;
+        } else {
+            result = 1u;
+        }
+        return result;
+    }
+    internal static unsafe void* DeleteStreamWrapper(SX_PDF_LIB_NET.CIStreamWrapper* self, uint flags) {
+        DestroyStreamWrapper(self);
+        if ((flags & 1u) != 0u) {
+            delete((void*)self);
+        }
+        void* result = (void*)self;
+        return result;
+    }
+    internal static unsafe int StreamRead(SX_PDF_LIB_NET.CIStreamWrapper* self, void* pv, uint cb, uint* pcbRead) {
+        int hr;
+        byte[] buffer = null;
+        hr = 0;
+        int bytesRead, result;
+        try {
+            buffer = new byte[(int)cb];
+            bytesRead = GetStream((r*)((nint)self + 12)).Read(buffer, 0, (int)cb);
+            nint destination = new System.IntPtr(pv);
+            System.Runtime.InteropServices.Marshal.Copy(buffer, 0, destination, bytesRead);
+            if (pcbRead != null) {
+                *(int*)pcbRead = bytesRead;
+            }
+        } catch (System.ArgumentException) {
+            hr = -2147287031;
+        } catch (System.IO.IOException) {
+            hr = -2147287035;
+        } catch (System.Exception) {
+            hr = 1;
+        }
+        result = hr;
+        return result;
+    }
+    internal static unsafe int StreamWrite(SX_PDF_LIB_NET.CIStreamWrapper* self, void* pv, uint cb, uint* pcbWritten) {
+        int hr;
+        byte[] buffer = null;
+        hr = 0;
+        int result;
+        try {
+            buffer = new byte[(int)cb];
+            nint source = new System.IntPtr(pv);
+            System.Runtime.InteropServices.Marshal.Copy(source, buffer, 0, (int)cb);
+            GetStream((r*)((nint)self + 12)).Write(buffer, 0, (int)cb);
+            if (pcbWritten != null) {
+                *(int*)pcbWritten = (int)cb;
+            }
+        } catch (System.ArgumentException) {
+            hr = -2147287031;
+        } catch (System.IO.IOException) {
+            hr = -2147287035;
+        } catch (System.Exception) {
+            hr = 1;
+        }
+        result = hr;
+        return result;
+    }
+    internal static unsafe int StreamCopyTo(SX_PDF_LIB_NET.CIStreamWrapper* self, IStream* pstm, _ULARGE_INTEGER cb, _ULARGE_INTEGER* pcbRead, _ULARGE_INTEGER* pcbWritten) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe int StreamCommit(SX_PDF_LIB_NET.CIStreamWrapper* self, uint grfCommitFlags) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe int StreamRevert(SX_PDF_LIB_NET.CIStreamWrapper* self) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe int StreamLockRegion(SX_PDF_LIB_NET.CIStreamWrapper* self, _ULARGE_INTEGER libOffset, _ULARGE_INTEGER cb, uint dwLockType) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe int StreamUnlockRegion(SX_PDF_LIB_NET.CIStreamWrapper* self, _ULARGE_INTEGER libOffset, _ULARGE_INTEGER cb, uint dwLockType) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe int StreamStat(SX_PDF_LIB_NET.CIStreamWrapper* self, tagSTATSTG* pstatstg, uint grfStatFlag) {
+        int hr = 1;
+        return hr;
+    }
+    internal static unsafe int StreamClone(SX_PDF_LIB_NET.CIStreamWrapper* self, IStream** ppstm) {
+        int hr = 1;
+        return hr;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe r* CreateStreamRoot(r* self) {
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        *(void**)self = handlePtr.ToPointer();
+        return self;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe r* SetStreamRootTarget(r* self, System.IO.Stream stream) {
+        r* result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Target = (object)stream;
+        result = self;
+        return result;
+    }
+    internal static unsafe System.IO.Stream GetStream(r* self) {
+        System.IO.Stream result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (System.IO.Stream)handle.Target;
+        return result;
+    }
+    internal static unsafe IUnknown* InitUnknown(IUnknown* self) {
+        return self;
+    }
+    internal static unsafe SX_PDF_LIB_NET.CNPDFLibrary* InitLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self) {
+        InitModuleHandle((Common.Win.cf*)self, null);
+        return self;
+    }
+    internal static unsafe void DestroyLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self) {
+        DestroyModuleHandle((Common.Win.cf*)self);
+    }
+    internal static unsafe void* DeleteLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self, uint flags) {
+        DestroyLibrary(self);
+        if ((flags & 1u) != 0u) {
+            delete((void*)self);
+        }
+        void* result = (void*)self;
+        return result;
+    }
+    internal static unsafe Common.Win.cf* InitModuleHandle(Common.Win.cf* self, HINSTANCE__* handle) {
+        *(HINSTANCE__**)self = handle;
+        return self;
+    }
+    internal static unsafe void DestroyModuleHandle(Common.Win.cf* self) {
+        qy(self);
+    }
+    internal static unsafe HINSTANCE__* GetModuleHandleValue(Common.Win.cf* self) {
+        HINSTANCE__* handle = *(HINSTANCE__**)self;
+        return handle;
+    }
+    internal static unsafe void SetModuleHandle(Common.Win.cf* self, HINSTANCE__* handle) {
+        if (!(*(int*)self == (nint)handle)) {
+            qy(self);
+        }
+        *(HINSTANCE__**)self = handle;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsModuleLoaded(Common.Win.cf* self) {
+        int flag;
+        if (*(int*)self != 0) {
+            flag = 1;
+        } else {
+            flag = 0;
+        }
+        bool result = flag != 0;
+        return result;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static unsafe bool IsModuleNotLoaded(Common.Win.cf* self) {
+        int flag;
+        if (!IsModuleLoaded(self)) {
+            flag = 1;
+        } else {
+            flag = 0;
+        }
+        bool result = flag != 0;
+        return result;
+    }
+    internal static unsafe br* CreateSignatureRoot(br* self, SX_PDF_LIB_NET.ISignature target) {
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        *(void**)self = handlePtr.ToPointer();
+        return self;
+    }
+    internal static unsafe void* DeleteGraphics(Gdiplus.Graphics* self, uint flags) {
+        DestroyGraphics(self);
+        if ((flags & 1u) != 0u) {
+            GdiplusFree((void*)self);
+        }
+        void* result = (void*)self;
+        return result;
+    }
+    internal static unsafe void DestroyGraphics(Gdiplus.Graphics* self) {
+        GdipDeleteGraphics(*(Gdiplus.GpGraphics**)self);
+    }
+    internal static unsafe void* GdiplusAlloc(uint in_size) {
+        void* memory = GdipAlloc(in_size);
+        return memory;
+    }
+    internal static unsafe void GdiplusFree(void* in_pVoid) {
+        GdipFree(in_pVoid);
+    }
+    internal static unsafe void SetNativeGraphics(Gdiplus.Graphics* self, Gdiplus.GpGraphics* graphics) {
+        *(Gdiplus.GpGraphics**)self = graphics;
+    }
+    internal static unsafe void DestroyMatrix(Gdiplus.Matrix* self) {
+        GdipDeleteMatrix(*(Gdiplus.Matrix**)self);
+    }
+    internal static unsafe void SetNativeMatrix(Gdiplus.Matrix* self, Gdiplus.Matrix* nativeMatrix) {
+        *(Gdiplus.Matrix**)self = nativeMatrix;
+    }
+    internal static unsafe System.Drawing.PointF ToDrawingPointF(Gdiplus.PointF* src) {
+        System.Drawing.PointF result, point;
+        point = default(System.Drawing.PointF);
+        point.X = *(float*)src;
+        point.Y = *(float*)((nint)src + 4);
+        result = point;
+        return result;
+    }
+    internal static unsafe void CopyMatrix(System.Drawing.Drawing2D.Matrix src, Gdiplus.Matrix* dst) {
+        if (src == null || dst == null) {
+        } else {
+            SetMatrixElements(dst, src.Elements[0], src.Elements[1], src.Elements[2], src.Elements[3], src.Elements[4], src.Elements[5]);
+        }
+    }
+    internal static unsafe System.IO.Stream StreamRootTarget(r* self) {
+        System.IO.Stream result;
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        result = (System.IO.Stream)handle.Target;
+        return result;
+    }
+    internal static unsafe void DestroyPath(Gdiplus.GraphicsPath* self) {
+        GdipDeletePath(*(Gdiplus.GpPath**)self);
+    }
+    internal static unsafe Gdiplus.GraphicsPath* CreatePathFromPoints(Gdiplus.GraphicsPath* self, Gdiplus.PointF* points, byte* types, int count, int fillMode) {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = GdipCreatePath2(points, types, count, fillMode, (Gdiplus.GpPath**)self);
+        return self;
+    }
+    internal static unsafe int AddPath(Gdiplus.GraphicsPath* self, Gdiplus.GraphicsPath* addingPath, int connect) {
+        Gdiplus.GpPath* nativePath = null;
+        if (addingPath != null) {
+            nativePath = *(Gdiplus.GpPath**)addingPath;
+        }
+        int status = PathSetStatus(self, GdipAddPathPath(*(Gdiplus.GpPath**)self, nativePath, connect));
+        return status;
+    }
+    internal static unsafe int ResetPath(Gdiplus.GraphicsPath* self) {
+        int status = PathSetStatus(self, GdipResetPath(*(Gdiplus.GpPath**)self));
+        return status;
+    }
+    internal static unsafe void DestroyPathData(Gdiplus.PathData* self) {
+        if (*(int*)((nint)self + 4) != 0) {
+            NativeArrayFree(*(void**)((nint)self + 4));
+        }
+        if (*(int*)((nint)self + 8) != 0) {
+            NativeArrayFree(*(void**)((nint)self + 8));
+        }
+    }
+    internal static unsafe Gdiplus.PathData* InitPathData(Gdiplus.PathData* self) {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = 0;
+        *(int*)((nint)self + 8) = 0;
+        return self;
+    }
+    internal static unsafe void DestroyBitmap(Gdiplus.Bitmap* self) {
+        sf((Gdiplus.Image*)self);
+    }
+    internal static unsafe void GdiplusFreeImage(void* in_pVoid) {
+        GdipFree(in_pVoid);
+    }
+    internal static unsafe void SetNativeImage(Gdiplus.Image* self, Gdiplus.GpImage* nativeImage) {
+        *(Gdiplus.GpImage**)((nint)self + 4) = nativeImage;
+    }
+    internal static unsafe int ImageSetStatus(Gdiplus.Image* self, int status) {
+        int result;
+        if (status != 0) {
+            *(int*)((nint)self + 8) = status;
+            result = status;
+        } else {
+            result = status;
+        }
+        return result;
+    }
+    internal static unsafe int SaveImage(Gdiplus.Image* self, IStream* stream, _GUID* clsidEncoder, Gdiplus.EncoderParameters* encoderParams) {
+        int status = ImageSetStatus(self, GdipSaveImageToStream(*(Gdiplus.GpImage**)((nint)self + 4), stream, clsidEncoder, encoderParams));
+        return status;
+    }
+    internal static unsafe int GetImageEncoders(uint numEncoders, uint size, Gdiplus.ImageCodecInfo* encoders) {
+        int status = GdipGetImageEncoders(numEncoders, size, encoders);
+        return status;
+    }
+    internal static unsafe int GetImageEncodersSize(uint* numEncoders, uint* size) {
+        int status = GdipGetImageEncodersSize(numEncoders, size);
+        return status;
+    }
+    internal static unsafe int SetMatrixElements(Gdiplus.Matrix* self, float m11, float m12, float m21, float m22, float dx, float dy) {
+        int status = MatrixSetStatus(self, GdipSetMatrixElements(*(Gdiplus.Matrix**)self, m11, m12, m21, m22, dx, dy));
+        return status;
+    }
+    internal static unsafe int MatrixSetStatus(Gdiplus.Matrix* self, int status) {
+        int result;
+        if (status != 0) {
+            *(int*)((nint)self + 4) = status;
+            result = status;
+        } else {
+            result = status;
+        }
+        return result;
+    }
+    internal static unsafe int GetMatrixElements(Gdiplus.Matrix* self, float* elements) {
+        int status = MatrixSetStatus(self, GdipGetMatrixElements(*(Gdiplus.Matrix**)self, elements));
+        return status;
+    }
+    internal static unsafe void SetColorValue(Gdiplus.Color* self, uint argb) {
+        *(int*)self = (int)argb;
+    }
+    internal static unsafe Gdiplus.Color* InitColor(Gdiplus.Color* self) {
+        *(int*)self = -16777216;
+        return self;
+    }
+    internal static unsafe uint GetColorValue(Gdiplus.Color* self) {
+        uint value = (uint)(*(int*)self);
+        return value;
+    }
+    internal static unsafe Gdiplus.RectF* InitRectF(Gdiplus.RectF* self) {
+        *(float*)((nint)self + 12) = 0f;
+        *(float*)((nint)self + 8) = 0f;
+        *(float*)((nint)self + 4) = 0f;
+        *(float*)self = 0f;
+        return self;
+    }
+    internal static unsafe Gdiplus.PointF* InitPointF(Gdiplus.PointF* self) {
+        *(float*)((nint)self + 4) = 0f;
+        *(float*)self = 0f;
+        return self;
+    }
+    internal static unsafe Gdiplus.GraphicsPath* CreatePath(Gdiplus.GraphicsPath* self, int fillMode) {
+        *(int*)self = 0;
+        *(int*)((nint)self + 4) = GdipCreatePath(fillMode, (Gdiplus.GpPath**)self);
+        return self;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsLoaderLockSafe() {
+        int dllMainActive;
+        if (__native_dllmain_reason == uint.MaxValue) {
+            dllMainActive = 0;
+        } else {
+            dllMainActive = 1;
+        }
+        if ((byte)dllMainActive == 0) {
+            return true;
+        }
+        int vcclritActive;
+        if (__native_vcclrit_reason == uint.MaxValue) {
+            vcclritActive = 0;
+        } else {
+            vcclritActive = 1;
+        }
+        if ((byte)vcclritActive != 0) {
+            return true;
+        }
+        int result;
+        if ((byte)(__native_dllmain_reason == 1u ? 1 : 0) == 0 && (byte)(__native_dllmain_reason == 0u ? 1 : 0) == 0) {
+            result = 1;
+        } else {
+            result = 0;
+        }
+        return (byte)result != 0;
+    }
+    internal static unsafe int DefaultDomainCallback(void* cookie) {
+        System.GC.KeepAlive((object)int.MaxValue);
+        return 0;
+    }
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool NeedsNativeInitialization() {
+        int result;
+        if (ta() && !na || tb() && !nc && __native_startup_state == __enative_startup_state.__uninitialized) {
+            result = 1;
+        } else {
+            result = 0;
+        }
+        return (byte)result != 0;
+    }
+    internal static void ResetDomainInitialized() {
+        domainInitialized = 0;
+    }
+    internal static void ResetDomainUninitialized() {
+        domainUninitialized = 0;
+    }
+    internal static void ResetIsDefaultDomain() {
+        isDefaultDomain = false;
+    }
+    internal static void ResetPerProcessState() {
+        perProcessState = b.Progress.State.Uninitialized;
+    }
+    internal static void ResetNativeState() {
+        nativeState = b.Progress.State.Uninitialized;
+    }
+    internal static void ResetPerAppDomainState() {
+        perAppDomainState = b.Progress.State.Uninitialized;
+    }
+    internal static void ResetVtablesState() {
+        vtablesState = b.Progress.State.Uninitialized;
+    }
+    internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* languageSupport) {
+        SetMessage((cj*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+        td();
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* languageSupport) {
+        SetMessage((cj*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+        RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
+    }
+    internal static void RunAppExitCallbacks() {
+        _app_exit_callback();
+    }
+    internal static unsafe int NativeExitCallback(void* cookie) {
+        _exit_callback();
+        na = false;
+        if (ng) {
+            _cexit();
+            __native_startup_state = __enative_startup_state.__uninitialized;
+            ng = false;
+        }
+        nc = false;
+        return 0;
+    }
+    [System.Runtime.ConstrainedExecution.PrePrepareMethod]
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    internal static void DomainUnload(object source, System.EventArgs arguments) {
+        if (domainInitialized != 0 && System.Threading.Interlocked.Exchange(ref domainUninitialized, 1) == 0) {
+            bool lastDomain = System.Threading.Interlocked.Decrement(ref nd) == 0;
+            _app_exit_callback();
+            if ((byte)(lastDomain ? 1 : 0) != 0) {
+                tv();
+            }
+        }
+    }
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void Cleanup(b.LanguageSupport* languageSupport, System.Exception innerException) {
+        try {
+            bool lastDomain = (byte)(System.Threading.Interlocked.Decrement(ref nd) == 0 ? 1 : 0) != 0;
+            RunAppExitCallbacks();
+            if (lastDomain) {
+                tv();
+            }
+        } catch (System.Exception exception) {
+            ThrowCleanupException(innerException, exception);
+        }
+    }
+    [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void Initialize(b.LanguageSupport* languageSupport) {
+        bool referenced = false;
+        System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+        try {
+            SetMessage((cj*)languageSupport, "The C++ module failed to load.\n");
+            System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
+            try {
+            } finally {
+                System.Threading.Interlocked.Increment(ref nd);
+                referenced = true;
+            }
+            ts(languageSupport);
+        } catch (System.Exception exception) {
+            if (referenced) {
+                Cleanup(languageSupport, exception);
+            }
+            ThrowModuleLoadException(GetMessage((cj*)languageSupport), exception);
+        }
+    }
+    internal static unsafe b.LanguageSupport* InitLanguageSupport(b.LanguageSupport* languageSupport) {
+        CreateMessageRoot((cj*)languageSupport);
+        return languageSupport;
+    }
+    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* languageSupport) {
+        FreeMessageRoot((cj*)languageSupport);
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe cj* CreateMessageRoot(cj* self) {
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        *(void**)self = handlePtr.ToPointer();
+        return self;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void FreeMessageRoot(cj* self) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Free();
+        *(int*)self = 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe cj* SetMessage(cj* self, string message) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        handle.Target = (object)message;
+        return self;
+    }
+    internal static unsafe string GetMessage(cj* self) {
+        nint handlePtr = new System.IntPtr(*(int*)self);
+        System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
+        return (string)handle.Target;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe System.ValueType GetLockHandle() {
+        if (lockHandle != null) {
+            nint handlePtr = new System.IntPtr(lockHandle);
+            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePtr);
+        }
+        return null;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool IsLockCreated() {
+        int result;
+        if (uh() == null) {
+            result = 0;
+        } else {
+            result = 1;
+        }
+        return (byte)result != 0;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe void AddLockReference() {
+        if (!IsLockCreated()) {
+            object lockObject = new object();
+            lockHandle = null;
+            ug(lockObject);
+            lockRefCount = 0;
+        }
+        lockRefCount = lockRefCount + 1;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool EnterLock() {
+        bool entered = false;
+        if (IsLockCreated()) {
+            System.Threading.Monitor.Enter(uh());
+            entered = true;
+        }
+        return entered;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool ExitLock() {
+        bool exited = false;
+        if (IsLockCreated()) {
+            System.Threading.Monitor.Exit(uh());
+            exited = true;
+        }
+        return exited;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
+    internal static bool InitializeLock() {
+        AddLockReference();
+        return IsLockCreated();
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static void ReleaseLockReference() {
+        lockRefCount = lockRefCount - 1;
+        if (lockRefCount == 0) {
+            ui();
+        }
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe int _initatexit_m() {
+        bool expected = true;
+        int result = 0;
+        if (InitializeLock() == expected) {
+            System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            nl = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            nm = nl;
+            nk = 32u;
+            result = 1;
+        }
+        return result;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe int _initatexit_app_domain() {
+        bool expected = true;
+        if (InitializeLock() == expected) {
+            System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
+            __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(memory.ToPointer());
+            __onexitend_app_domain = __onexitbegin_app_domain;
+            __exit_list_size_app_domain = 32u;
+        }
+        return 1;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static System.ModuleHandle GetThisModuleHandle() {
+        return typeof(b.ThisModule).Module.ModuleHandle;
+    }
+    [System.Diagnostics.DebuggerStepThrough]
+    internal static unsafe delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken) {
+        System.IntPtr pointer;
+        System.RuntimeMethodHandle methodHandle;
+        System.ModuleHandle module = GetThisModuleHandle();
+        methodHandle = module.ResolveMethodHandle((int)(void*)methodToken);
+        pointer = methodHandle.GetFunctionPointer();
+        return (delegate*<void*>)pointer.ToPointer();
+    }
+}
