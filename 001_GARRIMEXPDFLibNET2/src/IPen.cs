@@ -17,7 +17,6 @@ namespace SX_PDF_LIB_NET.RichEdit
 
 		double[] DashPattern { get; }
 
-		[IndexerName("DashPattern")]
 		ulong this[double[] pPattern] { set; }
 
 		double DashOffset { get; set; }

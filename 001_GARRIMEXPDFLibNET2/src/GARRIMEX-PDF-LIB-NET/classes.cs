@@ -1,3 +1,8 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Drawing.Imaging;
+using SX_PDF_LIB_NET.Native;
 using System.Runtime.InteropServices;
 
 namespace SX_PDF_LIB_NET
@@ -10,6 +15,21 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public void Attach(IAnnotation pItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Detach(IAnnotation pItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool InList(IAnnotation pItem)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
 
@@ -20,6 +40,21 @@ namespace SX_PDF_LIB_NET
         internal unsafe CFieldsList(SX_PDF_LIB.IFieldsList* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public void Attach(IFieldItem pItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Detach(IFieldItem pItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool InList(IFieldItem pItem)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -32,6 +67,21 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public void Attach(ILayerGroup pItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Detach(ILayerGroup pItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool InList(ILayerGroup pItem)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CAnnotations : IAnnotations
@@ -42,12 +92,82 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add(PDF_ANNOTATION_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong AddControl(string sFieldName, PDF_CONTROL_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IAnnotation GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IAnnotation GetItemByHandle(IntPtr hAnnotation)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_ANNOTATION_TYPE GetItemType(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IAnnotation pAction)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
     class CMarkupAnnotation : CAnnotation, IMarkupAnnotation
     {
         internal unsafe CMarkupAnnotation(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public string Author
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Color Color
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public ulong Opacity
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect PopupRectArea
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Subject
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
     
@@ -57,6 +177,60 @@ namespace SX_PDF_LIB_NET
             : base((SX_PDF_LIB.IAnnotation*)pNObj)
         {
         }
+
+        public Boolean Comb
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean FileSelect
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public UInt64 MaxLen
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean Multiline
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean Password
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean RichText
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean Scroll
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean SpellCheck
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String Value
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CSignatureInfo : CFormControl, ISignatureInfo
@@ -64,6 +238,56 @@ namespace SX_PDF_LIB_NET
         internal unsafe CSignatureInfo(SX_PDF_LIB.IFormControl* pNObj)
             : base((SX_PDF_LIB.IAnnotation*)pNObj)
         {
+        }
+
+        public IntPtr CertContext
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_CERT_STATUS CertStatus
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public String ContactInfo
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String Location
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String Name
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public String Reason
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_SIGN_TYPE SignType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public DateTime SigningTime
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_SIGN_STATUS Status
+        {
+            get { throw new System.NotImplementedException(); }
         }
     }
 
@@ -73,6 +297,36 @@ namespace SX_PDF_LIB_NET
             : base((SX_PDF_LIB.IAnnotation*)pNObj)
         {
         }
+
+        public bool Checked
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string ExportValue
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool InUnison
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool NoToggleToOff
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string TextLabel
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CChoiceInfo : CFormControl, IChoiceInfo
@@ -80,6 +334,82 @@ namespace SX_PDF_LIB_NET
         internal unsafe CChoiceInfo(SX_PDF_LIB.IFormControl* pNObj)
             : base((SX_PDF_LIB.IAnnotation*)pNObj)
         {
+        }
+
+        public ulong Add(string sTitle, string sExportValue)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool CommitOnSelChange
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool Editable
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string GetItemExportValue(ulong iItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool GetItemSelState(ulong iItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public string GetItemTitle(ulong iItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong ItemsCount
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void Move(ulong iMoveItem, ulong iBeforeItem)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool MultiSelect
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong SelectedItem
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void SetItemSelState(ulong iItem, bool bSelected)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool Sort
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool SpellCheck
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -98,6 +428,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add(string sFieldName, PDF_CONTROL_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IFormControl GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IFormControl pControl)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CLink : CAnnotation, ILink
@@ -105,6 +460,22 @@ namespace SX_PDF_LIB_NET
         internal unsafe CLink(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public PDF_LinkDesign Design
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public ILinkDest Destination
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ISelection GetNonRectArea()
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -114,6 +485,18 @@ namespace SX_PDF_LIB_NET
             : base(pNObj)
         {
         }
+
+        public PDF_COMMENT_TYPE IconType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Name
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CStamp : CMarkupAnnotation, IStamp
@@ -121,6 +504,18 @@ namespace SX_PDF_LIB_NET
         internal unsafe CStamp(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public PDF_STAMP_TYPE AppearanceType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String Name
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -130,6 +525,24 @@ namespace SX_PDF_LIB_NET
             : base(pNObj)
         {
         }
+
+        public Boolean Align
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Double HAlign
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Double VAlign
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CAttachment : CMarkupAnnotation, IAttachment
@@ -137,6 +550,34 @@ namespace SX_PDF_LIB_NET
         internal unsafe CAttachment(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public string FilePath
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void GetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_ATTACHMENT_TYPE IconType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Name
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void SetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -146,6 +587,40 @@ namespace SX_PDF_LIB_NET
             : base(pNObj)
         {
         }
+
+        public String FilePath
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void GetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_SOUND_TYPE IconType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String Name
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Double Rate
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void SetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CMovie : CAnnotation, IMovie
@@ -154,6 +629,22 @@ namespace SX_PDF_LIB_NET
             : base(pNObj)
         {
         }
+
+        public string FilePath
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void GetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CTextMarkupAnnotation : CMarkupAnnotation, ITextMarkupAnnotation
@@ -161,6 +652,16 @@ namespace SX_PDF_LIB_NET
         internal unsafe CTextMarkupAnnotation(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public ISelection GetMarkupArea()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Refresh( Boolean bClearOnly)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -172,6 +673,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IAttachment GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IAttachment pAttachment)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CWatermarks : IWatermarks
@@ -181,6 +707,31 @@ namespace SX_PDF_LIB_NET
         internal unsafe CWatermarks(SX_PDF_LIB.IWatermarks* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IWatermark GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IWatermark pWatermark)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -192,6 +743,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ISound GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(ISound pSound)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CStamps : IStamps
@@ -201,6 +777,31 @@ namespace SX_PDF_LIB_NET
         internal unsafe CStamps(SX_PDF_LIB.IStamps* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IStamp GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IStamp pStamp)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -212,6 +813,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IMovie GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IMovie pMovie)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CComments : IComments
@@ -222,6 +848,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IComment GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IComment pComment)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CLinks : ILinks
@@ -231,6 +882,31 @@ namespace SX_PDF_LIB_NET
         internal unsafe CLinks(SX_PDF_LIB.ILinks* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ILink GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(ILink pLink)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -250,6 +926,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IHighlight GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IHighlight pHighlight)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CUnderline : CTextMarkupAnnotation, IUnderline
@@ -267,6 +968,31 @@ namespace SX_PDF_LIB_NET
         internal unsafe CUnderlines(SX_PDF_LIB.IUnderlines* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IUnderline GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IUnderline pUnderline)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -286,6 +1012,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ISquiggly GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(ISquiggly pSquiggly)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CStrikeOut : CTextMarkupAnnotation, IStrikeOut
@@ -304,6 +1055,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IStrikeOut GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IStrikeOut pStrikeOut)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CCaret : CMarkupAnnotation, ICaret
@@ -311,6 +1087,23 @@ namespace SX_PDF_LIB_NET
         internal unsafe CCaret(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public PDF_CARET_SYMBOL CaretSymbol
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect Margins
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void SetTextPos(ulong uPos)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -322,6 +1115,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ICaret GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(ICaret pCaret)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CLine : CMarkupAnnotation, ILine
@@ -329,6 +1147,47 @@ namespace SX_PDF_LIB_NET
         internal unsafe CLine(SX_PDF_LIB.IAnnotation* pNObj)
             : base(pNObj)
         {
+        }
+
+        public PDF_LINE_ENDING_STYLE EndLineEndingStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos EndPoint
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool HasInterior
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Color InteriorColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_LINE_ENDING_STYLE StartLineEndingStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos StartPoint
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public double Width
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -340,6 +1199,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ILine GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(ILine pLine)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CSquare : CMarkupAnnotation, ISquare
@@ -347,6 +1231,41 @@ namespace SX_PDF_LIB_NET
         internal unsafe CSquare(SX_PDF_LIB.IAnnotation* pNObj)
             : base(pNObj)
         {
+        }
+
+        public Double BorderEffectIntensity
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Double BorderWidth
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean HasInterior
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Color InteriorColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect Margins
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -358,6 +1277,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ISquare GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(ISquare pSquare)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CCircle : CMarkupAnnotation, ICircle
@@ -365,6 +1309,41 @@ namespace SX_PDF_LIB_NET
         internal unsafe CCircle(SX_PDF_LIB.IAnnotation* pNObj)
             : base(pNObj)
         {
+        }
+
+        public double BorderEffectIntensity
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public double BorderWidth
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool HasInterior
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Color InteriorColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect Margins
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -376,6 +1355,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ICircle GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(ICircle pCircle)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CPolygon : CMarkupAnnotation, IPolygon
@@ -383,6 +1387,60 @@ namespace SX_PDF_LIB_NET
         internal unsafe CPolygon(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public Double BorderEffectIntensity
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Double BorderWidth
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos GetVertex(UInt64 uIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Boolean HasInterior
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void InsertVertex(UInt64 uIndex, PDF_Pos vertex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_Color InteriorColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void RemoveVertex(UInt64 uIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetVertex(UInt64 uIndex, PDF_Pos vertex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 VertexCount
+        {
+            get { throw new System.NotImplementedException(); }
         }
     }
 
@@ -394,6 +1452,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPolygon GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IPolygon pPolygon)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CPolyLine : CMarkupAnnotation, IPolyLine
@@ -401,6 +1484,60 @@ namespace SX_PDF_LIB_NET
         internal unsafe CPolyLine(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public Double BorderWidth
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_LINE_ENDING_STYLE EndLineEndingStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos GetVertex(UInt64 uIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Boolean HasInterior
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void InsertVertex(UInt64 uIndex, ref PDF_Pos vertex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_Color InteriorColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void RemoveVertex(UInt64 uIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetVertex(UInt64 uIndex, ref PDF_Pos vertex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_LINE_ENDING_STYLE StartLineEndingStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public UInt64 VertexCount
+        {
+            get { throw new System.NotImplementedException(); }
         }
     }
 
@@ -412,6 +1549,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPolyLine GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IPolyLine pPolyLine)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CFreeText : CMarkupAnnotation, IFreeText
@@ -419,6 +1581,77 @@ namespace SX_PDF_LIB_NET
         internal unsafe CFreeText(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public double BorderEffectIntensity
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public double BorderWidth
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos CalloutEndPoint
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos CalloutKneePoint
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Pos CalloutStartPoint
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public GdiInterop.LOGFONT Font
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool HasInterior
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Color InteriorColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_LINE_ENDING_STYLE LineEndingStyle
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect Margins
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_HALIGN TextAlignment
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -430,6 +1663,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IFreeText GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IFreeText pFreeText)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CInk : CMarkupAnnotation, IInk
@@ -437,6 +1695,52 @@ namespace SX_PDF_LIB_NET
         internal unsafe CInk(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public PDF_Pos GetPoint(ulong uStrokeIndex, ulong uPointIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong GetPointCount(ulong uStrokeIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void InsertPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void InsertStroke(ulong uStrokeIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void RemovePoint(ulong uStrokeIndex, ulong uPointIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void RemoveStroke(ulong uStrokeIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong StrokeCount
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public double StrokeWidth
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -448,6 +1752,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IInk GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IInk pInk)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CScreen : CMarkupAnnotation, IScreen
@@ -455,6 +1784,34 @@ namespace SX_PDF_LIB_NET
         internal unsafe CScreen(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public String FilePath
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void GetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public String MediaType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void SetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public String Title
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -465,6 +1822,31 @@ namespace SX_PDF_LIB_NET
         internal unsafe CScreens(SX_PDF_LIB.IScreens* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IScreen GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IScreen pScreen)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -477,6 +1859,60 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
+
+        public PDF_Color BackgroundColor
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_3DMatrix CameraTransformMatrix
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string CameraTransformNodePath
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_3DVIEW_CAMERA_TRANSFORM_TYPE CameraTransformType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string ExternalName
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public double FieldOfView
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_3DVIEW_LIGHTING_SCHEME LightingScheme
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_3DVIEW_PROJECTION_TYPE ProjectionType
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_3DVIEW_RENDER_MODE RenderMode
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class C3DArtwork : CMarkupAnnotation, I3DArtwork
@@ -484,6 +1920,27 @@ namespace SX_PDF_LIB_NET
         internal unsafe C3DArtwork(SX_PDF_LIB.IAnnotation *pNObj)
             : base(pNObj)
         {
+        }
+
+        public I3DView DefaultView
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void GetData(Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetData(Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_Rect ViewBox
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -494,6 +1951,31 @@ namespace SX_PDF_LIB_NET
         internal unsafe C3DArtworks(SX_PDF_LIB.I3DArtworks* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public UInt64 Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public I3DArtwork GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(I3DArtwork p3DArtwork)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -508,11 +1990,87 @@ namespace SX_PDF_LIB_NET
 
         public virtual bool AutoRefresh
         {
+            get { throw new System.NotImplementedException(); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
                 AutoRefresh = value;
             }
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void ExportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ExportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public string ExportForSubmit(PDF_SUBMIT_OPTIONS eOptions)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ExportHTML(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ExportHTML(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ExportXFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ExportXFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IFieldItem GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IFieldItem GetItemByHandle(IntPtr hFormField)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IFieldsList GetList()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ImportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void ImportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Refresh()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Reset()
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -524,6 +2082,28 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public System.Drawing.Bitmap Bitmap
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_ImageFormat Format
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public ulong Height
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ulong Width
+        {
+            get { throw new System.NotImplementedException(); }
+        }
     }
 
     class CPicture : IPicture
@@ -533,6 +2113,22 @@ namespace SX_PDF_LIB_NET
         internal unsafe CPicture(SX_PDF_LIB.IPicture* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public IImageItem Image
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect RectArea
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void get_QuadArea(ref PDF_Quad pquad)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -544,6 +2140,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add(Bitmap Bitmap)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPicture GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 IndexOf(IPicture pPicture)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CLayers : ILayers
@@ -553,6 +2174,11 @@ namespace SX_PDF_LIB_NET
         internal unsafe CLayers(SX_PDF_LIB.ILayers* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public ILayer AddLayer()
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -564,6 +2190,210 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public IAnnotations Annotations
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IAttachments Attachments
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ICarets Carets
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ICircles Circles
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void ClipContent(PDF_Rect Clip)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IComments Comments
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void Compact( Boolean bPictures)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IControls Controls
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IFreeTexts FreeTexts
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IActions GetActions(PDF_EVENT_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void GetMetaData(System.IO.Stream pMetaData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void GetPlainText(IPlainText pParser)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public String GetPlainText(String sDelimiter)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ISelection GetSelection(String name)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void GetTextSelection(ISelection pSelection, UInt64 uBeginTextIndex, UInt64 uEndTextIndex, Boolean bMergeQuads)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Double Height
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IHighlights Highlights
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IInks Inks
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ILayers Layers
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ILines Lines
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ILinks Links
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void MoveOrigin(PDF_Size Distance)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IMovies Movies
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_ROTATION_ANGLE Orientation
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IPictures Pictures
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPolyLines PolyLines
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPolygons Polygons
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void ScaleContent(PDF_Size Scale)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IScreens Screens
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void SetMetaData(System.IO.Stream pMetaData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ISounds Sounds
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ISquares Squares
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public ISquigglies Squigglies
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IStamps Stamps
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IStrikeOuts StrikeOuts
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IUnderlines Underlines
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public double UserUnit
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IWatermarks Watermarks
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public Double Width
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public I3DArtworks wd
+        {
+            get { throw new System.NotImplementedException(); }
+        }
     }
 
     class CLayerGroup : ILayerGroup
@@ -573,6 +2403,24 @@ namespace SX_PDF_LIB_NET
         internal unsafe CLayerGroup(SX_PDF_LIB.ILayerGroup* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public bool Locked
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Name
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool Visible
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -584,6 +2432,191 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public UInt64 Add(IntPtr hEMF, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Add(Metafile pMetafile, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Add(Double dWidth, Double dHeight)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Copy(UInt64 iBeforePage, IPage pSourcePage, PDF_ANNOTATION_TYPE eOptions, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public UInt64 Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void Draw(UInt64 iPageIndex, Graphics pgrDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Draw(UInt64 iPageIndex, IntPtr hdcDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Boolean EnableEMFPlus
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean ExportEmbFontsOnDraw
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean ForceRasterOnDraw
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean ForceTextOnDraw
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean ForceTextPlusOnDraw
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IPage GetItem(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public String GetLabel(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_PageLabel GetLabelInfo(UInt64 iIndex, out UInt64 iFromPage)
+        {
+            iFromPage = default; throw new System.NotImplementedException();
+        }
+
+        public ISelection GetNamedSelection(String name)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_ROTATION_ANGLE GetOrientation(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_Size GetSize(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Bitmap GetThumb(UInt64 iIndex, Boolean bUpdate)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_PageThumb GetThumbInfo(UInt64 iIndex, out UInt64 iFromPage)
+        {
+            iFromPage = default; throw new System.NotImplementedException();
+        }
+
+        public PDF_IMAGE_INTERPOLATION ImageInterpolation
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public UInt64 IndexOf(IPage pPage)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Insert(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void InsertEnh(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Merge(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void MergeToBack(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Boolean MetaCompatibleOnDraw
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public UInt64 Move(UInt64 iMovePage, UInt64 iBeforePage)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Boolean PSCompatibleOnDraw
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void PrepareCopy()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(UInt64 iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public Boolean SafeMetaImport
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public void SetLabelInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageLabel Info)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetThumbInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageThumb Info)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_TEXT_RENDERING_MODE TextRenderingMode
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CDocumentInfo : IDocumentInfo
@@ -593,6 +2626,47 @@ namespace SX_PDF_LIB_NET
         internal unsafe CDocumentInfo(SX_PDF_LIB.IDocumentInfo* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public string Author
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Creator
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Keywords
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Version PDFVersion
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Producer
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public string Subject
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public string Title
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
         }
     }
 
@@ -604,6 +2678,84 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public PDF_ENCRYPTION_ALGORITHM EncAlgorithm
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_ENCRYPTION_KEY EncKeyLength
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean Encryption
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String OwnerPassword
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermAssemble_Document
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermExtract_Accessibility
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermExtract_All
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermFill_Fields
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermModify_All
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermModify_Comments
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermPrint_All
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public Boolean PermPrint_Quality
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public String UserPassword
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CBookmarks : IBookmarks
@@ -613,6 +2765,41 @@ namespace SX_PDF_LIB_NET
         internal unsafe CBookmarks(SX_PDF_LIB.IBookmarks* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IBookmark GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IBookmark GetItemByHandle(IntPtr hBookmark)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IBookmark pBM)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Insert(ulong iBeforeBM)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Move(ulong iMoveBM, ulong iBeforeBM)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
    
@@ -625,6 +2812,27 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_ImageFormat Format
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IImageItem GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Refresh()
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
 
@@ -636,6 +2844,57 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pFontItem;
         }
+
+        public string CharsetOrdering
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public string CharsetRegistry
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public double ConformityLevel
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public bool Embedded
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool EmbeddedOnly
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public string FontFace
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public GdiInterop.LOGFONT GetWinLogFont()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetFontFile(string sFontFile)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetWinLogFont(GdiInterop.LOGFONT logFont)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public PDF_FONT_TYPE Type
+        {
+            get { throw new System.NotImplementedException(); }
+        }
     }
 
     class CFonts : IFonts
@@ -645,6 +2904,27 @@ namespace SX_PDF_LIB_NET
         internal unsafe CFonts(SX_PDF_LIB.IFonts* pFonts)
         {
             m_pNObj = pFonts;
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_FONT_EMB Embedding
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IFontItem GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Refresh()
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -657,6 +2937,31 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public ulong Add(string sName, bool bVisible)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ILayerGroup GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ILayerGroup GetItemByHandle(IntPtr hLayerGroup)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(ILayerGroup pLayerGroup)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex, bool bRemoveContent)
+        {
+            throw new System.NotImplementedException();
+        }
     }
     
 
@@ -668,6 +2973,32 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public void GetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public string Name
+        {
+            set { throw new System.NotImplementedException(); }
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void SetData(System.IO.Stream pData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Size
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public DateTime Time
+        {
+            get { throw new System.NotImplementedException(); }
+        }
     }
 
     class CEmbFiles : IEmbFiles
@@ -677,6 +3008,26 @@ namespace SX_PDF_LIB_NET
         internal unsafe CEmbFiles(SX_PDF_LIB.IEmbFiles* pNObj)
         {
             m_pNObj = pNObj;
+        }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IEmbFile GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IEmbFile pEF)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
         }
     }
 
@@ -689,6 +3040,180 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pDoc;
         }
+
+        public IBookmarks Bookmarks
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void Clear()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Combine(IDocument pSourceDocument, int eFlags)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IDocumentInfo DocumentInfo
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IEmbFiles EmbFiles
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public bool EnableCompressedSave
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public bool EnableQuickLoad
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IFonts Fonts
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IFormFields FormFields
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IActions GetActions(PDF_EVENT_TYPE eType)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IntPtr GetHandle(ulong iNum)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void GetMetaData(System.IO.Stream pMetaData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void GetXFA(System.IO.Stream pXFA)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IImages Images
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public string JScript
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public ILayerGroups LayerGroups
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void Load(System.IO.Stream pStream, string sPass, IPassword pPass, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Load(string sPath, string sPass, IPassword pPass, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void LoadForIncUpdate(System.IO.Stream pStream, string sPass, IPassword pPass, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void LoadForIncUpdate(string sPath, string sPass, IPassword pPass, IProgress pProg)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public bool LockSource
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public IPDFConverter PDFConverter
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPDFPrinter PDFPrinter
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IPages Pages
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void PrepareCombine()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Save(System.IO.Stream pStream, IProgress pProg, ISignature pSign)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Save(string sPath, IProgress pProg, ISignature pSign)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SavePDFA(System.IO.Stream pStream, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SaveWithUpdate(System.IO.Stream pStream, IProgress pProg, ISignature pSign)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SaveWithUpdate(string sOrigPath, string sPath, IProgress pProg, ISignature pSign)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ISecurityInfo SecurityInfo
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public void SetMetaData(System.IO.Stream pMetaData)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetXFA(System.IO.Stream pXFA)
+        {
+            throw new System.NotImplementedException();
+        }
     }    
 
     class CLayer : ILayer
@@ -699,6 +3224,23 @@ namespace SX_PDF_LIB_NET
         {
             m_pNObj = pNObj;
         }
+
+        public IPDFCanvas GetCanvas()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ILayerGroup LayerGroup
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
+
+        public PDF_Rect RectArea
+        {
+            get { throw new System.NotImplementedException(); }
+            set { throw new System.NotImplementedException(); }
+        }
     }
 
     class CDocuments : IDocuments
@@ -708,6 +3250,46 @@ namespace SX_PDF_LIB_NET
         internal unsafe CDocuments(SX_PDF_LIB.IDocuments* pDoc)
         {
             m_pNObj = pDoc;
+        }
+
+        public ulong Add()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public IDocument AddDocument()
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong Count
+        {
+            get { throw new System.NotImplementedException(); }
+        }
+
+        public IDocument GetItem(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public ulong IndexOf(IDocument pDoc)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void Remove(ulong iIndex)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void RemoveDocument(IDocument pDocument)
+        {
+            throw new System.NotImplementedException();
+        }
+
+        public void SetResDirectory(string sResDirectory)
+        {
+            throw new System.NotImplementedException();
         }
     }
 

@@ -1,0 +1,163 @@
+using System.Runtime.InteropServices;
+
+// Module1's members that its other parts name and no file held: the module's start-up state,
+// the lock handle and the module handle of the engine.
+internal partial class Module1
+{
+    internal static bool initializedPerProcess;
+    internal static bool initializedNative;
+    internal static bool initializedNativeFromCCTOR;
+    internal static int domainCount;
+    internal static uint __exit_list_size_m;
+    internal static unsafe delegate*<void>* __onexitbegin_m;
+    internal static unsafe delegate*<void>* __onexitend_m;
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+    internal static __enative_startup_state __native_startup_state;
+
+    [DllImport("kernel32", SetLastError = true)]
+    public static extern unsafe int FreeLibrary(HINSTANCE__* p0);
+
+    internal static unsafe void FreeModuleHandle(Common.Win.cf* self)
+    {
+        if (IsModuleLoaded(self))
+        {
+            FreeLibrary(GetModuleHandleValue(self));
+        }
+        *(HINSTANCE__**)self = null;
+    }
+
+    internal static unsafe void DestroyImage(Gdiplus.Image* self)
+    {
+        ImageSetStatus(self, GdipDisposeImage(*(Gdiplus.GpImage**)((nint)self + 4)));
+    }
+
+    internal static bool HasPerProcess()
+    {
+        return perProcessState != b.Progress.State.Uninitialized;
+    }
+
+    internal static bool HasNative()
+    {
+        return nativeState != b.Progress.State.Uninitialized;
+    }
+
+    internal static void DefaultDomainInitialize()
+    {
+        _initatexit_m();
+        initializedPerProcess = true;
+        initializedNative = true;
+        isDefaultDomain = true;
+    }
+
+    internal static void DefaultDomainUninitialize()
+    {
+        _exit_callback();
+        initializedPerProcess = false;
+        initializedNative = false;
+    }
+
+    internal static unsafe void InitializePerAppDomain(b.LanguageSupport* languageSupport)
+    {
+        _initatexit_app_domain();
+        domainInitialized = 1;
+        if (NeedsNativeInitialization())
+        {
+            InitializeDefaultDomain(languageSupport);
+        }
+        RegisterUnloadEvents(languageSupport);
+    }
+
+    internal static unsafe void _app_exit_callback()
+    {
+        RunExitList(__onexitbegin_app_domain, __onexitend_app_domain);
+        __onexitbegin_app_domain = __onexitend_app_domain = null;
+    }
+
+    internal static unsafe void _exit_callback()
+    {
+        RunExitList(__onexitbegin_m, __onexitend_m);
+        __onexitbegin_m = __onexitend_m = null;
+    }
+
+    private static unsafe void RunExitList(delegate*<void>* pBegin, delegate*<void>* pEnd)
+    {
+        if (pBegin == null)
+        {
+            return;
+        }
+        delegate*<void>* pFirst = (delegate*<void>*)_decode_pointer(pBegin);
+        delegate*<void>* pLast = (delegate*<void>*)_decode_pointer(pEnd);
+        while (--pLast >= pFirst)
+        {
+            if (*pLast != null)
+            {
+                (*pLast)();
+            }
+        }
+        Marshal.FreeHGlobal((System.IntPtr)pFirst);
+    }
+
+    internal static unsafe void SetLockHandle(object lockObject)
+    {
+        lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(lockObject)).ToPointer();
+    }
+
+    internal static unsafe void FreeLockHandle()
+    {
+        if (lockHandle != null)
+        {
+            GCHandle.FromIntPtr(new System.IntPtr(lockHandle)).Free();
+            lockHandle = null;
+        }
+    }
+}
+
+internal enum __enative_startup_state
+{
+    __uninitialized,
+    __initializing,
+    __initialized
+}
+
+// GC roots of the bridge: each holds the GC handle of one managed object, as gcroot<T> did.
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct r { }    // System.IO.Stream
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bo { }   // IPlainText
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct br { }   // ISignature
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bs { }   // IPassword
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bu { }   // IProgress
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct cj { }   // string (start-up message)
+
+namespace Common.Win
+{
+    // A module handle (HINSTANCE) that is freed with the object that holds it.
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct cf { }
+}
+
+namespace b
+{
+    internal class Progress
+    {
+        internal enum State
+        {
+            Uninitialized,
+            Started,
+            Completed
+        }
+    }
+
+    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LanguageSupport { }
+
+    internal class ThisModule { }
+}
+
+// Selectors of the native engine's *Call entry points.
+namespace a
+{
+    internal enum q { } internal enum s { } internal enum ap { } internal enum aq { } internal enum ar { }
+    internal enum at { } internal enum au { } internal enum av { } internal enum az { } internal enum ba { }
+    internal enum bb { } internal enum bc { } internal enum bd { } internal enum be { } internal enum bf { }
+    internal enum bg { } internal enum bh { } internal enum bi { } internal enum bj { } internal enum bk { }
+    internal enum bm { } internal enum bn { } internal enum bq { } internal enum bv { } internal enum bw { }
+    internal enum bx { } internal enum cg { } internal enum ci { }
+}
