@@ -112,9 +112,7 @@ namespace SX_PDF_LIB
 
         private static PdfDocument NewDocument()
         {
-            PdfDocument pDoc = new PdfDocument();
-            pDoc.Options.CompressContentStreams = true;
-            return pDoc;
+            return new PdfDocument();
         }
 
         internal static void Clear(IDocument* pDoc)
@@ -178,7 +176,7 @@ namespace SX_PDF_LIB
             {
                 pBag[pValue.Key] = pValue.Value;
             }
-            pBag["Encryption"] = pNew.SecuritySettings.IsEncrypted;
+            Bag(pNew.SecuritySettings)["Encryption"] = pNew.SecuritySettings.IsEncrypted;
             Retarget(pDoc, pNew);
             Progress(pProg, 100);
         }
@@ -263,7 +261,7 @@ namespace SX_PDF_LIB
         {
             Dictionary<string, object> pBag = Bag(pPdf.SecuritySettings);
             object pValue;
-            bool bEncrypt = Bag(pPdf).TryGetValue("Encryption", out pValue) && (bool)pValue;
+            bool bEncrypt = pBag.TryGetValue("Encryption", out pValue) && (bool)pValue;
             if (!bEncrypt)
             {
                 pPdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();

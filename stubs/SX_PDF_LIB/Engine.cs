@@ -70,6 +70,13 @@ namespace SX_PDF_LIB
             }
         }
 
+        // The engine object that a property of another one gives (a document's Info dictionary...).
+        internal static T* Part<T>(void* p, string sName) where T : unmanaged
+        {
+            object o = Obj(p);
+            return Ptr<T>(o.GetType().GetProperty(sName).GetValue(o));
+        }
+
         internal static PDFException Fail(PDFExceptionType eType, string sMessage)
         {
             return new PDFException(eType, sMessage);

@@ -22,6 +22,22 @@ namespace SX_PDF_LIB_NET
 
                 m_pNPDFLibrary = null;
             }
+            m_pDocs = null;
+            m_pRichEdit = null;
+        }
+
+        public static unsafe void OpenLibrary()
+        {
+            if (m_pNPDFLibrary == null)
+            {
+                m_pNPDFLibrary = CNPDFLibrary.Create();
+                m_pDocs = new CDocuments(CNPDFLibrary.GetDocuments(m_pNPDFLibrary));
+            }
+        }
+
+        public static IDocuments GetDocuments()
+        {
+            return m_pDocs;
         }
 
         public static unsafe IRichEdit GetRichEdit()

@@ -2628,46 +2628,19 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public string Author
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Title { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Title"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Title", value); } }
 
-        public string Creator
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Author { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Author"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Author", value); } }
 
-        public string Keywords
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Subject { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Subject"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Subject", value); } }
 
-        public PDF_Version PDFVersion
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Keywords { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Keywords"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Keywords", value); } }
 
-        public string Producer
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Creator { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Creator"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Creator", value); } }
 
-        public string Subject
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Producer { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Producer"); } }
 
-        public string Title
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Version PDFVersion { get { return SX_PDF_LIB.Engine.GetVersion(m_pNObj); } set { SX_PDF_LIB.Engine.SetVersion(m_pNObj, value); } }
     }
 
     class CSecurityInfo : ISecurityInfo
@@ -2679,83 +2652,31 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public PDF_ENCRYPTION_ALGORITHM EncAlgorithm
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermAssemble_Document { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitAssembleDocument"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitAssembleDocument", value); } }
 
-        public PDF_ENCRYPTION_KEY EncKeyLength
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermExtract_All { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitExtractContent"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitExtractContent", value); } }
 
-        public Boolean Encryption
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermExtract_Accessibility { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitAccessibilityExtractContent"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitAccessibilityExtractContent", value); } }
 
-        public String OwnerPassword
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermFill_Fields { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitFormsFill"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitFormsFill", value); } }
 
-        public Boolean PermAssemble_Document
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermModify_All { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitModifyDocument"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitModifyDocument", value); } }
 
-        public Boolean PermExtract_Accessibility
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermModify_Comments { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitAnnotations"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitAnnotations", value); } }
 
-        public Boolean PermExtract_All
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermPrint_All { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitPrint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitPrint", value); } }
 
-        public Boolean PermFill_Fields
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool PermPrint_Quality { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitFullQualityPrint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitFullQualityPrint", value); } }
 
-        public Boolean PermModify_All
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string UserPassword { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "UserPassword"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "UserPassword", value); } }
 
-        public Boolean PermModify_Comments
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string OwnerPassword { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "OwnerPassword"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "OwnerPassword", value); } }
 
-        public Boolean PermPrint_All
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Encryption { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "Encryption"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Encryption", value); } }
 
-        public Boolean PermPrint_Quality
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ENCRYPTION_KEY EncKeyLength { get { return SX_PDF_LIB.Engine.Security<PDF_ENCRYPTION_KEY>(m_pNObj, "EncKeyLength"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EncKeyLength", value); } }
 
-        public String UserPassword
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ENCRYPTION_ALGORITHM EncAlgorithm { get { return SX_PDF_LIB.Engine.Security<PDF_ENCRYPTION_ALGORITHM>(m_pNObj, "EncAlgorithm"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EncAlgorithm", value); } }
     }
 
     class CBookmarks : IBookmarks
@@ -3041,206 +2962,121 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pDoc;
         }
 
-        public IBookmarks Bookmarks
+        private unsafe void Load(Stream pStream, string sPath, string sPass, IPassword pPass, IProgress pProg)
         {
-            get { throw new System.NotImplementedException(); }
+            bs sPassRoot;
+            bs* pPassRoot = pPass == null ? null : Module1.CreatePasswordRoot(&sPassRoot, pPass);
+            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
+            try
+            {
+                if (sPath != null)
+                {
+                    SX_PDF_LIB.Engine.Load(m_pNObj, sPath, sPass, pPassRoot, pProgress);
+                }
+                else
+                {
+                    SX_PDF_LIB.Engine.Load(m_pNObj, CIStreamWrapper.Create(pStream), sPass, pPassRoot, pProgress);
+                }
+            }
+            finally
+            {
+                CNPDFProgressWrapper.Free(pProgress);
+                if (pPassRoot != null)
+                {
+                    Module1.FreePasswordRoot(pPassRoot);
+                }
+            }
         }
 
-        public void Clear()
+        private unsafe void Save(Stream pStream, string sPath, IProgress pProg, ISignature pSign, bool bPDFA)
         {
-            throw new System.NotImplementedException();
+            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
+            CNPDFSignatureWrapper* pSignature = CNPDFSignatureWrapper.Create(pSign);
+            try
+            {
+                if (sPath != null)
+                {
+                    SX_PDF_LIB.Engine.Save(m_pNObj, sPath, pProgress, pSignature, bPDFA);
+                }
+                else
+                {
+                    SX_PDF_LIB.Engine.Save(m_pNObj, CIStreamWrapper.Create(pStream), pProgress, pSignature, bPDFA);
+                }
+            }
+            finally
+            {
+                CNPDFProgressWrapper.Free(pProgress);
+                CNPDFSignatureWrapper.Free(pSignature);
+            }
         }
 
-        public void Combine(IDocument pSourceDocument, int eFlags)
-        {
-            throw new System.NotImplementedException();
-        }
+        public void Load(Stream pStream, string sPass, IPassword pPass, IProgress pProg) { Load(pStream, null, sPass, pPass, pProg); }
 
-        public IDocumentInfo DocumentInfo
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public void LoadForIncUpdate(Stream pStream, string sPass, IPassword pPass, IProgress pProg) { Load(pStream, null, sPass, pPass, pProg); }
 
-        public IEmbFiles EmbFiles
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public void Load(string sPath, string sPass, IPassword pPass, IProgress pProg) { Load(null, sPath, sPass, pPass, pProg); }
 
-        public bool EnableCompressedSave
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public void LoadForIncUpdate(string sPath, string sPass, IPassword pPass, IProgress pProg) { Load(null, sPath, sPass, pPass, pProg); }
 
-        public bool EnableQuickLoad
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public void Save(Stream pStream, IProgress pProg, ISignature pSign) { Save(pStream, null, pProg, pSign, false); }
 
-        public IFonts Fonts
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public void SaveWithUpdate(Stream pStream, IProgress pProg, ISignature pSign) { Save(pStream, null, pProg, pSign, false); }
 
-        public IFormFields FormFields
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public void Save(string sPath, IProgress pProg, ISignature pSign) { Save(null, sPath, pProg, pSign, false); }
 
-        public IActions GetActions(PDF_EVENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public void SaveWithUpdate(string sOrigPath, string sPath, IProgress pProg, ISignature pSign) { Save(null, sPath, pProg, pSign, false); }
 
-        public IntPtr GetHandle(ulong iNum)
-        {
-            throw new System.NotImplementedException();
-        }
+        public void SavePDFA(Stream pStream, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) { Save(pStream, null, pProg, pSign, true); }
 
-        public void GetMetaData(System.IO.Stream pMetaData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) { Save(null, sPath, pProg, pSign, true); }
 
-        public void GetXFA(System.IO.Stream pXFA)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Clear() { SX_PDF_LIB.Engine.Clear(m_pNObj); }
 
-        public IImages Images
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe void GetMetaData(Stream pMetaData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
 
-        public string JScript
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe void SetMetaData(Stream pMetaData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
 
-        public ILayerGroups LayerGroups
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe void GetXFA(Stream pXFA) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA)); }
 
-        public void Load(System.IO.Stream pStream, string sPass, IPassword pPass, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetXFA(Stream pXFA) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA)); }
 
-        public void Load(string sPath, string sPass, IPassword pPass, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPages Pages { get { return new CPages((SX_PDF_LIB.IPages*)m_pNObj); } }
 
-        public void LoadForIncUpdate(System.IO.Stream pStream, string sPass, IPassword pPass, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPDFPrinter PDFPrinter { get { return new CPDFPrinter(SX_PDF_LIB.Engine.Printer(m_pNObj)); } }
 
-        public void LoadForIncUpdate(string sPath, string sPass, IPassword pPass, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IDocumentInfo DocumentInfo { get { return new CDocumentInfo(SX_PDF_LIB.Engine.Part<SX_PDF_LIB.IDocumentInfo>(m_pNObj, "Info")); } }
 
-        public bool LockSource
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe ISecurityInfo SecurityInfo { get { return new CSecurityInfo(SX_PDF_LIB.Engine.SecurityInfo(m_pNObj)); } }
 
-        public IPDFConverter PDFConverter
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string JScript { get { return SX_PDF_LIB.Engine.GetJScript(m_pNObj); } set { SX_PDF_LIB.Engine.SetJScript(m_pNObj, value); } }
 
-        public IPDFPrinter PDFPrinter
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IBookmarks Bookmarks { get { return new CBookmarks(SX_PDF_LIB.Engine.Bookmarks(m_pNObj)); } }
 
-        public IPages Pages
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IFormFields FormFields { get { return new CFormFields(SX_PDF_LIB.Engine.FormFields(m_pNObj)); } }
 
-        public void PrepareCombine()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IImages Images { get { return new CImages(SX_PDF_LIB.Engine.Images(m_pNObj)); } }
 
-        public void Save(System.IO.Stream pStream, IProgress pProg, ISignature pSign)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFonts Fonts { get { return new CFonts(SX_PDF_LIB.Engine.Fonts(m_pNObj)); } }
 
-        public void Save(string sPath, IProgress pProg, ISignature pSign)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILayerGroups LayerGroups { get { return new CLayerGroups(SX_PDF_LIB.Engine.LayerGroups(m_pNObj)); } }
 
-        public void SavePDFA(System.IO.Stream pStream, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IEmbFiles EmbFiles { get { return new CEmbFiles(SX_PDF_LIB.Engine.EmbFiles(m_pNObj)); } }
 
-        public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPDFConverter PDFConverter { get { return new CPDFConverter(SX_PDF_LIB.Engine.Converter(m_pNObj)); } }
 
-        public void SaveWithUpdate(System.IO.Stream pStream, IProgress pProg, ISignature pSign)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
 
-        public void SaveWithUpdate(string sOrigPath, string sPath, IProgress pProg, ISignature pSign)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void PrepareCombine() { SX_PDF_LIB.Engine.PrepareCombine(m_pNObj); }
 
-        public ISecurityInfo SecurityInfo
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe void Combine(IDocument pSourceDocument, int eFlags) { SX_PDF_LIB.Engine.Combine(m_pNObj, ((CDocument)pSourceDocument).m_pNObj, eFlags); }
 
-        public void SetMetaData(System.IO.Stream pMetaData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IntPtr GetHandle(ulong iNum) { return SX_PDF_LIB.Engine.GetHandle(m_pNObj, iNum); }
 
-        public void SetXFA(System.IO.Stream pXFA)
-        {
-            throw new System.NotImplementedException();
-        }
-    }    
+        public unsafe bool EnableCompressedSave { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "EnableCompressedSave"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EnableCompressedSave", value); } }
 
-    class CLayer : ILayer
-    {
-        internal unsafe SX_PDF_LIB.ILayer* m_pNObj;
+        public unsafe bool EnableQuickLoad { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "EnableQuickLoad"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EnableQuickLoad", value); } }
 
-        internal unsafe CLayer(SX_PDF_LIB.ILayer* pNObj)
-        {
-            m_pNObj = pNObj;
-        }
-
-        public IPDFCanvas GetCanvas()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ILayerGroup LayerGroup
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public PDF_Rect RectArea
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool LockSource { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "LockSource"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "LockSource", value); } }
     }
 
     class CDocuments : IDocuments
@@ -3252,45 +3088,21 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pDoc;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.DocCount(m_pNObj); } }
 
-        public IDocument AddDocument()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.DocAdd(m_pNObj); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IDocument AddDocument() { return GetItem(Add()); }
 
-        public IDocument GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IDocument GetItem(ulong iIndex) { return new CDocument(SX_PDF_LIB.Engine.DocItem(m_pNObj, iIndex)); }
 
-        public ulong IndexOf(IDocument pDoc)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IDocument pDoc) { return SX_PDF_LIB.Engine.DocIndexOf(m_pNObj, ((CDocument)pDoc).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.DocRemove(m_pNObj, iIndex); }
 
-        public void RemoveDocument(IDocument pDocument)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemoveDocument(IDocument pDocument) { Remove(IndexOf(pDocument)); }
 
-        public void SetResDirectory(string sResDirectory)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetResDirectory(string sResDirectory) { SX_PDF_LIB.Engine.SetResDirectory(m_pNObj, sResDirectory); }
     }
 
 }
