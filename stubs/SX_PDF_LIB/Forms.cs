@@ -10,5 +10,9 @@ namespace SX_PDF_LIB
         internal static IFormFields* FormFields(IDocument* pDoc) { throw new NotImplementedException(); }
 
         internal static ulong AddControl(void* pPage, string sFieldName, PDF_CONTROL_TYPE eType) { throw new NotImplementedException(); }
+
+        internal static void ResetFields(PdfDocument pDoc, PdfArray pFields, bool bExclude) { throw new NotImplementedException(); }
+
+        internal static void ImportFDFData(PdfDocument pDoc, byte[] data) { throw new NotImplementedException(); }
     }
 }

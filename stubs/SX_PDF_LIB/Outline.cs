@@ -10,5 +10,13 @@ namespace SX_PDF_LIB
         internal static IBookmarks* Bookmarks(IDocument* pDoc) { throw new NotImplementedException(); }
 
         internal static IActions* Actions(void* pOwner, PDF_EVENT_TYPE eType) { throw new NotImplementedException(); }
+
+        internal static void* NewList() { throw new NotImplementedException(); }
+
+        internal static void ListAttach(void* pList, void* pItem) { throw new NotImplementedException(); }
+
+        internal static void ListDetach(void* pList, void* pItem) { throw new NotImplementedException(); }
+
+        internal static bool ListInList(void* pList, void* pItem) { throw new NotImplementedException(); }
     }
 }

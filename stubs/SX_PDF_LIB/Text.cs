@@ -18,5 +18,7 @@ namespace SX_PDF_LIB
         internal static ISelection* Selection(IPage* pPage, string sName) { throw new NotImplementedException(); }
 
         internal static ISelection* NamedSelection(IPages* pPages, string sName) { throw new NotImplementedException(); }
+
+        internal static ISelection* QuadSelection(void* pOwner) { throw new NotImplementedException(); }
     }
 }

@@ -418,6 +418,11 @@ namespace SX_PDF_LIB_NET
         private CControlConstructor()
         {
         }
+
+        internal static unsafe CFormControl Create(SX_PDF_LIB.IAnnotation* pNObj)
+        {
+            throw new System.NotImplementedException();
+        }
     }
 
     class CControls : IControls
