@@ -34,8 +34,10 @@ namespace SX_PDF_LIB
                 string sName = Path.GetFileNameWithoutExtension(f).ToLowerInvariant();
                 return sName.Contains("bold") == bBold && (sName.Contains("italic") || sName.Contains("oblique")) == bItalic && !sName.Contains("condensed") && !sName.Contains("light");
             };
-            return files.Where(pStyle).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f).ToLowerInvariant().Replace("-", "").StartsWith(sWanted))
-                ?? files.Where(pStyle).FirstOrDefault(f => Path.GetFileNameWithoutExtension(f).StartsWith("DejaVuSans"))
+            Func<string, string> pFamily = f => Path.GetFileNameWithoutExtension(f).Split('-')[0].ToLowerInvariant();
+            return files.Where(pStyle).FirstOrDefault(f => pFamily(f) == sWanted)
+                ?? files.Where(pStyle).FirstOrDefault(f => pFamily(f).StartsWith(sWanted))
+                ?? files.Where(pStyle).FirstOrDefault(f => pFamily(f) == "dejavusans")
                 ?? files.FirstOrDefault();
         }
 
@@ -147,14 +149,17 @@ namespace SX_PDF_LIB
             {
                 throw Fail(PDFExceptionType.PDF_BADFORMAT, "the data is not a PDF document");
             }
+            // The caller's IPassword is asked once; a document opened with its user password only is
+            // opened read-only (PDFsharp asks again for the owner password to modify it).
             bool bAsked = false;
+            string sGiven = sPass;
             PdfPasswordProvider pProvider = args =>
             {
                 args.Abort = bAsked || pPass == null;
                 if (!args.Abort)
                 {
                     bAsked = true;
-                    args.Password = Module1.GetPassword(pPass).PasswordRequest();
+                    args.Password = sGiven = Module1.GetPassword(pPass).PasswordRequest();
                     args.Abort = args.Password == null;
                 }
             };
@@ -164,6 +169,7 @@ namespace SX_PDF_LIB
                 pNew = string.IsNullOrEmpty(sPass)
                     ? PdfReader.Open(new MemoryStream(data), PdfDocumentOpenMode.Modify, pProvider, null)
                     : PdfReader.Open(new MemoryStream(data), sPass, PdfDocumentOpenMode.Modify, pProvider, null);
+                pNew = pNew ?? PdfReader.Open(new MemoryStream(data), sGiven ?? "", PdfDocumentOpenMode.ReadOnly, null);
             }
             catch (Exception e) when (!(e is PDFException))
             {
@@ -176,7 +182,7 @@ namespace SX_PDF_LIB
             {
                 pBag[pValue.Key] = pValue.Value;
             }
-            Bag(pNew.SecuritySettings)["Encryption"] = pNew.SecuritySettings.IsEncrypted;
+            Bag(pNew.SecuritySettings)["Encryption"] = System.Text.Encoding.ASCII.GetString(data).Contains("/Encrypt");
             Retarget(pDoc, pNew);
             Progress(pProg, 100);
         }
@@ -218,10 +224,9 @@ namespace SX_PDF_LIB
             {
                 pPdf.SetPdfA();
             }
-            MemoryStream pOut = new MemoryStream();
-            pPdf.Save(pOut, false);
+            byte[] data = SaveCopy(pPdf);
             Progress(pProg, 100);
-            return pOut.ToArray();
+            return data;
         }
 
         // The signature fields of a document's form, in the order of its field tree.

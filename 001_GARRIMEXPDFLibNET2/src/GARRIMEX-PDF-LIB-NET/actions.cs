@@ -12,28 +12,18 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public string ExtDest
+        // A remote destination's file; else the name of a named destination (null for an explicit one).
+        public unsafe string ExtDest
         {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
+            get { return ExtLink ? SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/F") : SX_PDF_LIB.Engine.DestName(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, false)); }
+            set { if (ExtLink) { SX_PDF_LIB.Engine.Set(m_pNObj, "/A/F", value); } else { SX_PDF_LIB.Engine.SetBytes(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, true), value); } }
         }
 
-        public bool ExtLink
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool ExtLink { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/S") == "GoToR"; } set { SX_PDF_LIB.Engine.SetExtLink(m_pNObj, value); } }
 
-        public IActions GetActions(PDF_EVENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
 
-        public PDF_LinkDestPage LocDest
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LinkDestPage LocDest { get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, false)); } set { SX_PDF_LIB.Engine.SetDest(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, true), value); } }
     }
 
     class CActions : IActions
@@ -45,30 +35,38 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add(PDF_ACTION_TYPE eType)
+        public unsafe ulong Add(PDF_ACTION_TYPE eType) { return SX_PDF_LIB.Engine.ChainInsert(m_pNObj, SX_PDF_LIB.Engine.ChainCount(m_pNObj), eType); }
+
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.ChainCount(m_pNObj); } }
+
+        public unsafe IAction GetItem(ulong iIndex)
         {
-            throw new System.NotImplementedException();
+            SX_PDF_LIB.IAction* p = SX_PDF_LIB.Engine.ChainItem<SX_PDF_LIB.IAction>(m_pNObj, iIndex);
+            switch (SX_PDF_LIB.Engine.ActionType(p))
+            {
+                case PDF_ACTION_TYPE.PDF_ACTION_GOTO: return new CActionGoto(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_GOTOREMOTE: return new CActionGotoR(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_GOTOEMBEDDED: return new CActionGotoE(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_LAUNCH: return new CActionLaunch(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_URI: return new CActionURI(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_SOUND: return new CActionSound(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_MOVIE: return new CActionMovie(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_HIDE: return new CActionHide(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_NAMED: return new CActionNamed(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_SUBMITFORM: return new CActionSubmitForm(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_RESETFORM: return new CActionResetForm(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_IMPORTDATA: return new CActionImportData(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_JAVASCRIPT: return new CActionJS(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_SETOCGSTATE: return new CActionSetLayerGroupState(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_RENDITION: return new CActionRendition(p);
+                case PDF_ACTION_TYPE.PDF_ACTION_TRANSITION: return new CActionTrans(p);
+                default: return new CAction(p);
+            }
         }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong IndexOf(IAction pAction) { return SX_PDF_LIB.Engine.ChainIndexOf(m_pNObj, ((CAction)pAction).m_pNObj); }
 
-        public IAction GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ulong IndexOf(IAction pAction)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.ChainRemove(m_pNObj, iIndex); }
     }
 
     class CAction : IAction
@@ -80,15 +78,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public bool Execute()
-        {
-            throw new System.NotImplementedException();
-        }
+        // ResetForm, Hide, SetOCGState and ImportData act on the document; the others need a viewer, a
+        // browser or the OS and return false.
+        public unsafe bool Execute() { return SX_PDF_LIB.Engine.Execute(m_pNObj); }
 
-        public PDF_ACTION_TYPE Type
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ACTION_TYPE Type { get { return SX_PDF_LIB.Engine.ActionType(m_pNObj); } }
     }
 
     class CActionGoto : CAction, IActionGoto
@@ -98,13 +92,10 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_LinkDestPage Destination
-        {
-            set { throw new System.NotImplementedException(); }
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LinkDestPage Destination { set { SX_PDF_LIB.Engine.SetDest(m_pNObj, "/D", value); } get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, "/D"); } }
     }
 
+    // The target is the embedded file /T /N; its data travels in the action's file specification /F.
     class CActionGotoE : CAction, IActionGotoE
     {
         internal unsafe CActionGotoE(SX_PDF_LIB.IAction* pNObj)
@@ -112,27 +103,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_LinkDestPage Destination
-        {
-            set { throw new System.NotImplementedException(); }
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LinkDestPage Destination { set { SX_PDF_LIB.Engine.SetDest(m_pNObj, "/D", value); } get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, "/D"); } }
 
-        public string FileName
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string FileName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T/N"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/T/R", "C"); SX_PDF_LIB.Engine.Set(m_pNObj, "/T/N", value); } }
 
-        public void GetData(Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/F/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public void SetData(Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(Stream pData) { SX_PDF_LIB.Engine.SetData(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CActionGotoR : CAction, IActionGotoR
@@ -142,17 +119,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_LinkDestPage Destination
-        {
-            set { throw new System.NotImplementedException(); }
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LinkDestPage Destination { set { SX_PDF_LIB.Engine.SetDest(m_pNObj, "/D", value); } get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, "/D"); } }
 
-        public string Path
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Path { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/F", value); } }
     }
 
     class CActionHide : CAction, IActionHide
@@ -162,18 +131,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public IAnnotationsList GetList()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IAnnotationsList GetList() { return new CAnnotationsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.IAnnotationsList>(m_pNObj, "/T")); }
 
-        public bool Hide
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // /H is true when missing.
+        public unsafe bool Hide { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/H") == null || SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/H"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/H", value); } }
     }
 
+    // The data is the embedded file of the file specification /F; without it the file at its path.
     class CActionImportData : CAction, IActionImportData
     {
         internal unsafe CActionImportData(SX_PDF_LIB.IAction* pNObj)
@@ -181,21 +145,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string FilePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/F"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/F", value); } }
 
-        public void GetData(Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/F/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public void SetData(Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(Stream pData) { SX_PDF_LIB.Engine.SetData(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CActionJS : CAction, IActionJS
@@ -205,13 +159,10 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string Script
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Script { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/JS"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/JS", value); } }
     }
 
+    // The file is /F (and /Win /F, beside the Windows launch parameters /Win /D and /Win /P).
     class CActionLaunch : CAction, IActionLaunch
     {
         internal unsafe CActionLaunch(SX_PDF_LIB.IAction* pNObj)
@@ -219,49 +170,27 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string DefaultDir
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string DefaultDir { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Win/D"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Win/D", value); } }
 
-        public string FilePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/F", value); SX_PDF_LIB.Engine.Set(m_pNObj, "/Win/F", value); } }
 
-        public bool NewWindow
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool NewWindow { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/NewWindow"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/NewWindow", value); } }
 
-        public string Params
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Params { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Win/P"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Win/P", value); } }
     }
 
     class CActionMovie : CAction, IActionMovie
     {
+        private static readonly string[] s_Operations = { "Play", "Stop", "Pause", "Resume" };
+
         internal unsafe CActionMovie(SX_PDF_LIB.IAction* pNObj)
             : base(pNObj)
         {
         }
 
-        public PDF_MOVIE_OPERATION Operation
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_MOVIE_OPERATION Operation { get { return (PDF_MOVIE_OPERATION)Array.IndexOf(s_Operations, SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Operation") ?? "Play"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Operation", s_Operations[(int)value]); } }
 
-        public string Title
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Title { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/T", value); } }
     }
 
     class CActionNamed : CAction, IActionNamed
@@ -271,11 +200,7 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/N"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/N", value); } }
     }
 
     class CActionRendition : CAction, IActionRendition
@@ -285,17 +210,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public int Operation
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe int Operation { get { return SX_PDF_LIB.Engine.Get<int>(m_pNObj, "/OP"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/OP", value); } }
 
-        public string Script
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Script { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/JS"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/JS", value); } }
     }
 
     class CActionResetForm : CAction, IActionResetForm
@@ -305,18 +222,12 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public bool Exclude
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Exclude { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 1); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 1, value); } }
 
-        public IFieldsList GetList()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFieldsList GetList() { return new CFieldsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.IFieldsList>(m_pNObj, "/Fields")); }
     }
 
+    // The lists are the parts of the /State array after its names /ON, /OFF and /Toggle.
     class CActionSetLayerGroupState : CAction, IActionSetLayerGroupState
     {
         internal unsafe CActionSetLayerGroupState(SX_PDF_LIB.IAction* pNObj)
@@ -324,20 +235,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public ILayerGroupsList GetOffList()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILayerGroupsList GetOffList() { return new CLayerGroupsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "OFF")); }
 
-        public ILayerGroupsList GetOnList()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILayerGroupsList GetOnList() { return new CLayerGroupsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "ON")); }
 
-        public ILayerGroupsList GetToggleList()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILayerGroupsList GetToggleList() { return new CLayerGroupsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "Toggle")); }
     }
 
     class CActionSound : CAction, IActionSound
@@ -347,41 +249,21 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public void GetData(Stream pWavStream)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(Stream pWavStream) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pWavStream)); }
 
-        public bool Mix
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Mix { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/Mix"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Mix", value); } }
 
-        public bool Repeat
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Repeat { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/Repeat"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Repeat", value); } }
 
-        public void SetData(Stream pWavStream)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(Stream pWavStream) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pWavStream)); }
 
-        public bool Synchronous
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Synchronous { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/Synchronous"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Synchronous", value); } }
 
-        public double Volume
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // /Volume is 1 when missing.
+        public unsafe double Volume { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Volume") == null ? 1 : SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Volume"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Volume", value); } }
     }
 
+    // /Flags bits: 2 fields without a value too (PDF_FDF_EXPORT_ALL), 4 HTML form, 8 GET, 32 XFDF, 256 PDF.
     class CActionSubmitForm : CAction, IActionSubmitForm
     {
         internal unsafe CActionSubmitForm(SX_PDF_LIB.IAction* pNObj)
@@ -389,83 +271,49 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public void Export(System.IO.Stream pStream)
+        public unsafe void Export(System.IO.Stream pStream) { SX_PDF_LIB.Engine.SubmitData(m_pNObj, CIStreamWrapper.Create(pStream)); }
+
+        public unsafe PDF_FDF_OPTIONS Flags { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 2) ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0; } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 2, (value & PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL) != 0); } }
+
+        public unsafe IFieldsList GetList() { return new CFieldsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.IFieldsList>(m_pNObj, "/Fields")); }
+
+        public unsafe PDF_SUBMIT_FORMAT SubmitFormat
         {
-            throw new System.NotImplementedException();
+            get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 256) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_PDF : SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 32) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_XFDF : SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 4) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_HTMLFORM : PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_FDF; }
+            set
+            {
+                SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 256, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_PDF);
+                SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 32, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_XFDF);
+                SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 4, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_HTMLFORM);
+            }
         }
 
-        public PDF_FDF_OPTIONS Flags
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_SUBMIT_METHOD SumbitMethod { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 8) ? PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET : PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_POST; } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 8, value == PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET); } }
 
-        public IFieldsList GetList()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public PDF_SUBMIT_FORMAT SubmitFormat
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public PDF_SUBMIT_METHOD SumbitMethod
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public string URL
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string URL { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.SetBytes(m_pNObj, "/F", value); } }
     }
 
+    // The /Trans dictionary: style /S, duration /D, dimension /Dm (H, V), motion /M (I, O), angle /Di, scale /SS.
     class CActionTrans : CAction, IActionTrans
     {
+        private static readonly string[] s_Styles = { "R", "Split", "Blinds", "Box", "Wipe", "Dissolve", "Glitter", "Fly", "Push", "Cover", "Uncover", "Fade" };
+
         internal unsafe CActionTrans(SX_PDF_LIB.IAction* pNObj)
             : base(pNObj)
         {
         }
 
-        public int TransitionDimension
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe int TransitionDimension { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Trans/Dm") == "V" ? 1 : 0; } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Trans/Dm", value == 1 ? "V" : "H"); } }
 
-        public int TransitionDirection
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe int TransitionDirection { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Trans/M") == "O" ? 1 : 0; } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Trans/M", value == 1 ? "O" : "I"); } }
 
-        public double TransitionDirectionAngle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double TransitionDirectionAngle { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Trans/Di"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Trans/Di", value); } }
 
-        public double TransitionDuration
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double TransitionDuration { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Trans/D"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Trans/D", value); } }
 
-        public double TransitionScale
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double TransitionScale { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Trans/SS"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Trans/SS", value); } }
 
-        public int TransitionStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe int TransitionStyle { get { return Array.IndexOf(s_Styles, SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Trans/S") ?? "R"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Trans/S", s_Styles[value]); } }
     }
 
     class CActionURI : CAction, IActionURI
@@ -475,16 +323,8 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public bool IsMap
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool IsMap { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/IsMap"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IsMap", value); } }
 
-        public string URI
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string URI { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/URI"); } set { SX_PDF_LIB.Engine.SetBytes(m_pNObj, "/URI", value); } }
     }
 }

@@ -12,55 +12,24 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public PDF_ANNOTATION_TYPE AnnotationType
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ANNOTATION_TYPE AnnotationType { get { return SX_PDF_LIB.Engine.AnnotType(m_pNObj); } }
 
-        public ulong Flags
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Flags { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/F", value); } }
 
-        public IActions GetActions(PDF_EVENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
 
-        public IPDFCanvas GetCanvas()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPDFCanvas GetCanvas() { return new CPDFCanvas(SX_PDF_LIB.Engine.Canvas(m_pNObj)); }
 
-        public string ID
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string ID { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/NM"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/NM", value); } }
 
-        public bool IsMarkup
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        // The markup annotations of the PDF specification (those that may have an author, a popup...).
+        public bool IsMarkup { get { return (AnnotationType & (PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND | PDF_ANNOTATION_TYPE.PDF_ANNOTATION_REDACT)) != 0; } }
 
-        public PDF_Rect RectArea
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect RectArea { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/Rect"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Rect", value); } }
 
-        public string Text
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Text { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Contents"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Contents", value); } }
 
-        public DateTime Time
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe DateTime Time { get { return SX_PDF_LIB.Engine.Get<DateTime>(m_pNObj, "/M"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/M", value); } }
     }
 
     class CFormControl : CAnnotation, IFormControl
@@ -70,26 +39,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_ControlDesign Design
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ControlDesign Design { get { return SX_PDF_LIB.Engine.Design(m_pNObj); } set { SX_PDF_LIB.Engine.SetDesign(m_pNObj, value); } }
 
-        public string FieldName
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string FieldName { get { return SX_PDF_LIB.Engine.FieldName(m_pNObj); } }
 
-        public void Refresh( bool bClearOnly)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Refresh( bool bClearOnly) { SX_PDF_LIB.Engine.RefreshControl(m_pNObj, bClearOnly); }
 
-        public PDF_CONTROL_TYPE Type
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_CONTROL_TYPE Type { get { return SX_PDF_LIB.Engine.ControlType(m_pNObj); } }
     }
 
     class CPDFCanvas : IPDFCanvas
@@ -101,74 +57,43 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public IntPtr GetContext(double dWidth, double dHeight)
+        public unsafe IntPtr GetContext(double dWidth, double dHeight) { return SX_PDF_LIB.Engine.CanvasContext(m_pNObj, dWidth, dHeight); }
+
+        public unsafe void PaintClipArt(PDF_ATTACHMENT_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+
+        public unsafe void PaintClipArt(PDF_COMMENT_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+
+        public unsafe void PaintClipArt(PDF_SOUND_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+
+        public unsafe void PaintClipArt(PDF_STAMP_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+
+        public unsafe void PaintImage(System.Drawing.Bitmap Bitmap) { SX_PDF_LIB.Engine.CanvasImage(m_pNObj, Bitmap); }
+
+        public unsafe void PaintImage(System.Drawing.Imaging.Metafile pMetafile) { SX_PDF_LIB.Engine.CanvasImage(m_pNObj, pMetafile); }
+
+        public unsafe void PaintImage(uint hEMF) { SX_PDF_LIB.Engine.CanvasImage(m_pNObj, new System.Drawing.Imaging.Metafile(new IntPtr(hEMF), false)); }
+
+        public unsafe void PaintText(string sText, string sFontFace, double dFontSize) { SX_PDF_LIB.Engine.CanvasText(m_pNObj, sText, sFontFace, dFontSize); }
+
+        public unsafe void ReleaseContext(IProgress pProg)
         {
-            throw new System.NotImplementedException();
+            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
+            try
+            {
+                SX_PDF_LIB.Engine.CanvasRelease(m_pNObj, pProgress);
+            }
+            finally
+            {
+                CNPDFProgressWrapper.Free(pProgress);
+            }
         }
 
-        public void PaintClipArt(PDF_ATTACHMENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetOpacity(ulong uValue) { SX_PDF_LIB.Engine.Set(m_pNObj, "Opacity", uValue); }
 
-        public void PaintClipArt(PDF_COMMENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetRotation(ulong uValue) { SX_PDF_LIB.Engine.Set(m_pNObj, "Rotation", uValue); }
 
-        public void PaintClipArt(PDF_SOUND_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetTextColor(PDF_Color Color) { SX_PDF_LIB.Engine.Set(m_pNObj, "TextColor", Color); }
 
-        public void PaintClipArt(PDF_STAMP_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void PaintImage(System.Drawing.Bitmap Bitmap)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void PaintImage(System.Drawing.Imaging.Metafile pMetafile)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void PaintImage(uint hEMF)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void PaintText(string sText, string sFontFace, double dFontSize)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void ReleaseContext(IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void SetOpacity(ulong uValue)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void SetRotation(ulong uValue)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void SetTextColor(PDF_Color Color)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void SetTextStyle(PDF_FONT_STYLE Style)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetTextStyle(PDF_FONT_STYLE Style) { SX_PDF_LIB.Engine.Set(m_pNObj, "TextStyle", Style); }
     }
 }

@@ -16,20 +16,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public void Attach(IAnnotation pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Attach(IAnnotation pItem) { SX_PDF_LIB.Engine.ListAttach(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
 
-        public void Detach(IAnnotation pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Detach(IAnnotation pItem) { SX_PDF_LIB.Engine.ListDetach(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
 
-        public bool InList(IAnnotation pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool InList(IAnnotation pItem) { return SX_PDF_LIB.Engine.ListInList(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
     }
 
 
@@ -42,20 +33,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public void Attach(IFieldItem pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Attach(IFieldItem pItem) { SX_PDF_LIB.Engine.ListAttach(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
 
-        public void Detach(IFieldItem pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Detach(IFieldItem pItem) { SX_PDF_LIB.Engine.ListDetach(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
 
-        public bool InList(IFieldItem pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool InList(IFieldItem pItem) { return SX_PDF_LIB.Engine.ListInList(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
     }
 
 
@@ -68,20 +50,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public void Attach(ILayerGroup pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Attach(ILayerGroup pItem) { SX_PDF_LIB.Engine.ListAttach(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
 
-        public void Detach(ILayerGroup pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Detach(ILayerGroup pItem) { SX_PDF_LIB.Engine.ListDetach(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
 
-        public bool InList(ILayerGroup pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool InList(ILayerGroup pItem) { return SX_PDF_LIB.Engine.ListInList(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
     }
 
     class CAnnotations : IAnnotations
@@ -93,45 +66,53 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add(PDF_ANNOTATION_TYPE eType)
+        public unsafe ulong Add(PDF_ANNOTATION_TYPE eType) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, eType)); }
+
+        public unsafe ulong AddControl(string sFieldName, PDF_CONTROL_TYPE eType) { return SX_PDF_LIB.Engine.AddControl(m_pNObj, sFieldName, eType); }
+
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE); } }
+
+        // An object of the wrapper class of the annotation's kind.
+        public unsafe IAnnotation GetItem(ulong iIndex)
         {
-            throw new System.NotImplementedException();
+            SX_PDF_LIB.IAnnotation* p = SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex);
+            switch (SX_PDF_LIB.Engine.AnnotType(p))
+            {
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK: return new CLink(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT: return new CComment(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP: return new CStamp(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CONTROL: return CControlConstructor.Create(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK: return new CWatermark(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT: return new CAttachment(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND: return new CSound(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE: return new CMovie(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D: return new C3DArtwork(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT: return new CFreeText(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE: return new CLine(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE: return new CSquare(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE: return new CCircle(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON: return new CPolygon(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE: return new CPolyLine(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT: return new CHighlight(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE: return new CUnderline(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY: return new CSquiggly(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT: return new CStrikeOut(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET: return new CCaret(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK: return new CInk(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN: return new CScreen(p);
+                case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_REDACT: return new CMarkupAnnotation(p);
+                default: return new CAnnotation(p);
+            }
         }
 
-        public ulong AddControl(string sFieldName, PDF_CONTROL_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        // The handle must be one of this page's annotations: else PDF_OUTOFRANGE.
+        public unsafe IAnnotation GetItemByHandle(IntPtr hAnnotation) { return GetItem(SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, (SX_PDF_LIB.IAnnotation*)hAnnotation)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ANNOTATION_TYPE GetItemType(ulong iIndex) { return SX_PDF_LIB.Engine.AnnotType(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex)); }
 
-        public IAnnotation GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IAnnotation pAction) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, ((CAnnotation)pAction).m_pNObj); }
 
-        public IAnnotation GetItemByHandle(IntPtr hAnnotation)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public PDF_ANNOTATION_TYPE GetItemType(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ulong IndexOf(IAnnotation pAction)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex); }
     }
     class CMarkupAnnotation : CAnnotation, IMarkupAnnotation
     {
@@ -140,35 +121,16 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string Author
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Author { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/T", value); } }
 
-        public PDF_Color Color
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color Color { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/C"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/C", value); } }
 
-        public ulong Opacity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // Percent; /CA is 0..1 and 1 when absent.
+        public unsafe ulong Opacity { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/CA") == null ? 100 : (ulong)Math.Round(SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/CA") * 100); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/CA", value / 100.0); } }
 
-        public PDF_Rect PopupRectArea
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect PopupRectArea { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/Popup/Rect"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.Popup(m_pNObj), "/Rect", value); } }
 
-        public string Subject
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Subject { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Subj"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Subj", value); } }
     }
     
     class CTextInfo : CFormControl, ITextInfo
@@ -178,59 +140,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public Boolean Comb
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // Text field flags (/Ff): Multiline 4096, Password 8192, FileSelect 1 << 20, DoNotSpellCheck 1 << 22,
+        // DoNotScroll 1 << 23, Comb 1 << 24, RichText 1 << 25.
+        public unsafe Boolean Comb { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 24); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 24, value); } }
 
-        public Boolean FileSelect
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean FileSelect { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 20); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 20, value); } }
 
-        public UInt64 MaxLen
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 MaxLen { get { return SX_PDF_LIB.Engine.Get<UInt64>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/MaxLen"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/MaxLen", value); } }
 
-        public Boolean Multiline
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean Multiline { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 4096); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 4096, value); } }
 
-        public Boolean Password
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean Password { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 8192); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 8192, value); } }
 
-        public Boolean RichText
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean RichText { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25, value); } }
 
-        public Boolean Scroll
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean Scroll { get { return !SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 23); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 23, !value); } }
 
-        public Boolean SpellCheck
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean SpellCheck { get { return !SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22, !value); } }
 
-        public String Value
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Value { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V"); } set { SX_PDF_LIB.Engine.SetValue(m_pNObj, value); } }
     }
 
     class CSignatureInfo : CFormControl, ISignatureInfo
@@ -240,55 +168,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public IntPtr CertContext
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // Signing is a stand-in: the certificate store behind CertContext is Windows', so the context is
+        // only kept, nothing is signed, and a signature that is there (/V /Contents) cannot be verified.
+        public unsafe IntPtr CertContext { get { return SX_PDF_LIB.Engine.Get<IntPtr>(m_pNObj, "CertContext"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "CertContext", value); } }
 
-        public PDF_CERT_STATUS CertStatus
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_CERT_STATUS CertStatus { get { return Status == PDF_SIGN_STATUS.PDF_SIGN_STATUS_UNSIGNED ? PDF_CERT_STATUS.PDF_CERT_STATUS_UNDEFINED : PDF_CERT_STATUS.PDF_CERT_STATUS_INVALID; } }
 
-        public String ContactInfo
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String ContactInfo { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/ContactInfo"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/ContactInfo", value); } }
 
-        public String Location
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Location { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Location"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Location", value); } }
 
-        public String Name
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Name") ?? FieldName; } }
 
-        public String Reason
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Reason { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Reason"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Reason", value); } }
 
-        public PDF_SIGN_TYPE SignType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_SIGN_TYPE SignType { get { return SX_PDF_LIB.Engine.SignType(m_pNObj); } set { SX_PDF_LIB.Engine.SetSignType(m_pNObj, value); } }
 
-        public DateTime SigningTime
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe DateTime SigningTime { get { return SX_PDF_LIB.Engine.Get<DateTime>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/M"); } }
 
-        public PDF_SIGN_STATUS Status
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_SIGN_STATUS Status { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Contents") == null ? PDF_SIGN_STATUS.PDF_SIGN_STATUS_UNSIGNED : PDF_SIGN_STATUS.PDF_SIGN_STATUS_INVALID; } }
     }
 
     class CButtonInfo : CFormControl, IButtonInfo
@@ -298,35 +196,15 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public bool Checked
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Checked { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/AS") == ExportValue; } set { SX_PDF_LIB.Engine.SetValue(m_pNObj, value ? ExportValue : "Off"); } }
 
-        public string ExportValue
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string ExportValue { get { return SX_PDF_LIB.Engine.OnState(m_pNObj); } set { SX_PDF_LIB.Engine.SetOnState(m_pNObj, value); } }
 
-        public bool InUnison
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool InUnison { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25, value); } }
 
-        public bool NoToggleToOff
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool NoToggleToOff { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 16384); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 16384, value); } }
 
-        public string TextLabel
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string TextLabel { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/MK/CA"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/MK/CA", value); } }
     }
 
     class CChoiceInfo : CFormControl, IChoiceInfo
@@ -336,81 +214,35 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public ulong Add(string sTitle, string sExportValue)
-        {
-            throw new System.NotImplementedException();
-        }
+        // Items are the field's /Opt [export title] pairs; choice flags (/Ff): Edit 1 << 18, Sort 1 << 19,
+        // MultiSelect 1 << 21, DoNotSpellCheck 1 << 22, CommitOnSelChange 1 << 26.
+        public unsafe ulong Add(string sTitle, string sExportValue) { return SX_PDF_LIB.Engine.ChoiceAdd(m_pNObj, sTitle, sExportValue); }
 
-        public bool CommitOnSelChange
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool CommitOnSelChange { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 26); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 26, value); } }
 
-        public bool Editable
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Editable { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 18); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 18, value); } }
 
-        public string GetItemExportValue(ulong iItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe string GetItemExportValue(ulong iItem) { return SX_PDF_LIB.Engine.ChoiceItem(m_pNObj, iItem, 0); }
 
-        public bool GetItemSelState(ulong iItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool GetItemSelState(ulong iItem) { return SX_PDF_LIB.Engine.ChoiceSelected(m_pNObj, iItem); }
 
-        public string GetItemTitle(ulong iItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe string GetItemTitle(ulong iItem) { return SX_PDF_LIB.Engine.ChoiceItem(m_pNObj, iItem, 1); }
 
-        public ulong ItemsCount
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong ItemsCount { get { return SX_PDF_LIB.Engine.ChoiceCount(m_pNObj); } }
 
-        public void Move(ulong iMoveItem, ulong iBeforeItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Move(ulong iMoveItem, ulong iBeforeItem) { SX_PDF_LIB.Engine.ChoiceMove(m_pNObj, iMoveItem, iBeforeItem, false); }
 
-        public bool MultiSelect
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool MultiSelect { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 21); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 21, value); } }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.ChoiceMove(m_pNObj, iIndex, 0, true); }
 
-        public ulong SelectedItem
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong SelectedItem { get { return SX_PDF_LIB.Engine.ChoiceSelectedItem(m_pNObj); } set { SX_PDF_LIB.Engine.ChoiceSelect(m_pNObj, value, true, true); } }
 
-        public void SetItemSelState(ulong iItem, bool bSelected)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetItemSelState(ulong iItem, bool bSelected) { SX_PDF_LIB.Engine.ChoiceSelect(m_pNObj, iItem, bSelected, !MultiSelect); }
 
-        public bool Sort
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Sort { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 19); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 19, value); } }
 
-        public bool SpellCheck
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool SpellCheck { get { return !SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22, !value); } }
     }
 
     class CControlConstructor
@@ -421,7 +253,17 @@ namespace SX_PDF_LIB_NET
 
         internal static unsafe CFormControl Create(SX_PDF_LIB.IAnnotation* pNObj)
         {
-            throw new System.NotImplementedException();
+            switch (SX_PDF_LIB.Engine.ControlType(pNObj))
+            {
+                case PDF_CONTROL_TYPE.PDF_CONTROL_TYPE_EDIT:
+                    return new CTextInfo((SX_PDF_LIB.IFormControl*)pNObj);
+                case PDF_CONTROL_TYPE.PDF_CONTROL_TYPE_LISTBOX:
+                case PDF_CONTROL_TYPE.PDF_CONTROL_TYPE_COMBOBOX:
+                    return new CChoiceInfo((SX_PDF_LIB.IFormControl*)pNObj);
+                case PDF_CONTROL_TYPE.PDF_CONTROL_TYPE_SIGNATURE:
+                    return new CSignatureInfo((SX_PDF_LIB.IFormControl*)pNObj);
+            }
+            return new CButtonInfo((SX_PDF_LIB.IFormControl*)pNObj);
         }
     }
 
@@ -434,30 +276,20 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add(string sFieldName, PDF_CONTROL_TYPE eType)
+        // The new widget is the page's last one.
+        public unsafe ulong Add(string sFieldName, PDF_CONTROL_TYPE eType)
         {
-            throw new System.NotImplementedException();
+            SX_PDF_LIB.Engine.AddControl(m_pNObj, sFieldName, eType);
+            return Count - 1;
         }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return (ulong)SX_PDF_LIB.Engine.Controls(m_pNObj).Count; } }
 
-        public IFormControl GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)SX_PDF_LIB.Engine.At(SX_PDF_LIB.Engine.Controls(m_pNObj), iIndex)); }
 
-        public ulong IndexOf(IFormControl pControl)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IFormControl pControl) { return (ulong)SX_PDF_LIB.Engine.Controls(m_pNObj).IndexOf((IntPtr)((CFormControl)pControl).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.RemoveControl(m_pNObj, iIndex); }
     }
 
     class CLink : CAnnotation, ILink
@@ -467,21 +299,16 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_LinkDesign Design
+        // /H highlight mode, /BS border style and width, /C colour.
+        public unsafe PDF_LinkDesign Design
         {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
+            get { return new PDF_LinkDesign { eHighlightMode = SX_PDF_LIB.Engine.GetName<PDF_HIGHLIGHT_MODE>(m_pNObj, "/H"), eBorderStyle = SX_PDF_LIB.Engine.GetName<PDF_BORDER_STYLE>(m_pNObj, "/BS/S"), dBorderWidth = SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"), sBorderColor = SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/C") }; }
+            set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/H", value.eHighlightMode); SX_PDF_LIB.Engine.SetName(m_pNObj, "/BS/S", value.eBorderStyle); SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value.dBorderWidth); SX_PDF_LIB.Engine.Set(m_pNObj, "/C", value.sBorderColor); }
         }
 
-        public ILinkDest Destination
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ILinkDest Destination { get { return new CLinkDest((SX_PDF_LIB.ILinkDest*)m_pNObj); } }
 
-        public ISelection GetNonRectArea()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ISelection GetNonRectArea() { return new CSelection(SX_PDF_LIB.Engine.QuadSelection(m_pNObj)); }
     }
 
     class CComment : CMarkupAnnotation, IComment
@@ -491,17 +318,10 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_COMMENT_TYPE IconType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_COMMENT_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_COMMENT_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public string Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // The icon's name as it stands in /Name (IconType is UNDEFINED for a name of no icon type).
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
     }
 
     class CStamp : CMarkupAnnotation, IStamp
@@ -511,17 +331,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_STAMP_TYPE AppearanceType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_STAMP_TYPE AppearanceType { get { return SX_PDF_LIB.Engine.GetName<PDF_STAMP_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public String Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
     }
 
     class CWatermark : CAnnotation, IWatermark
@@ -531,23 +343,12 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public Boolean Align
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // Placed on the page by /FixedPrint, at HAlign and VAlign (fractions of the page's width and height): setting one aligns.
+        public unsafe Boolean Align { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/FixedPrint") != null; } set { SX_PDF_LIB.Engine.SetName(m_pNObj, value ? "/FixedPrint/Type" : "/FixedPrint", value ? "FixedPrint" : null); } }
 
-        public Double HAlign
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double HAlign { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/FixedPrint/H"); } set { Align = true; SX_PDF_LIB.Engine.Set(m_pNObj, "/FixedPrint/H", value); } }
 
-        public Double VAlign
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double VAlign { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/FixedPrint/V"); } set { Align = true; SX_PDF_LIB.Engine.Set(m_pNObj, "/FixedPrint/V", value); } }
     }
 
     class CAttachment : CMarkupAnnotation, IAttachment
@@ -557,33 +358,16 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string FilePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // The file specification /FS: its /F path and its embedded file /EF /F.
+        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/FS/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/FS/F", value); } }
 
-        public void GetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public PDF_ATTACHMENT_TYPE IconType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ATTACHMENT_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_ATTACHMENT_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public string Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public void SetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CSound : CMarkupAnnotation, ISound
@@ -593,38 +377,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public String FilePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // The sound stream /Sound: its samples, /R rate and /F external file.
+        public unsafe String FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Sound/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Sound/F", value); } }
 
-        public void GetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData)); }
 
-        public PDF_SOUND_TYPE IconType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_SOUND_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_SOUND_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public String Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public Double Rate
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double Rate { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Sound/R"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Sound/R", value); } }
 
-        public void SetData(System.IO.Stream pData)
+        // A new stream: the rate and file path are carried over to it.
+        public unsafe void SetData(System.IO.Stream pData)
         {
-            throw new System.NotImplementedException();
+            double dRate = Rate;
+            string sPath = FilePath;
+            SX_PDF_LIB.Engine.SetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData));
+            Rate = dRate;
+            FilePath = sPath;
         }
     }
 
@@ -635,21 +406,12 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public string FilePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // The movie's file specification /Movie /F: its path and embedded file.
+        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Movie/F/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Movie/F/F", value); } }
 
-        public void GetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Movie/F/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public void SetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Movie/F/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CTextMarkupAnnotation : CMarkupAnnotation, ITextMarkupAnnotation
@@ -659,15 +421,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public ISelection GetMarkupArea()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ISelection GetMarkupArea() { return new CSelection(SX_PDF_LIB.Engine.QuadSelection(m_pNObj)); }
 
-        public void Refresh( Boolean bClearOnly)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Refresh( Boolean bClearOnly) { SX_PDF_LIB.Engine.RefreshMarkup(m_pNObj, bClearOnly); }
     }
 
     class CAttachments : IAttachments
@@ -679,30 +435,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT); } }
 
-        public IAttachment GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IAttachment GetItem(ulong iIndex) { return new CAttachment(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, iIndex)); }
 
-        public ulong IndexOf(IAttachment pAttachment)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IAttachment pAttachment) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, ((CAnnotation)pAttachment).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, iIndex); }
     }
 
     class CWatermarks : IWatermarks
@@ -714,30 +455,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK); } }
 
-        public IWatermark GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IWatermark GetItem(UInt64 iIndex) { return new CWatermark(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, iIndex)); }
 
-        public UInt64 IndexOf(IWatermark pWatermark)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IWatermark pWatermark) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, ((CAnnotation)pWatermark).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, iIndex); }
     }
 
     class CSounds : ISounds
@@ -749,30 +475,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND); } }
 
-        public ISound GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ISound GetItem(UInt64 iIndex) { return new CSound(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, iIndex)); }
 
-        public UInt64 IndexOf(ISound pSound)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(ISound pSound) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, ((CAnnotation)pSound).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, iIndex); }
     }
 
     class CStamps : IStamps
@@ -784,30 +495,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP); } }
 
-        public IStamp GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IStamp GetItem(UInt64 iIndex) { return new CStamp(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, iIndex)); }
 
-        public UInt64 IndexOf(IStamp pStamp)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IStamp pStamp) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, ((CAnnotation)pStamp).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, iIndex); }
     }
 
     class CMovies : IMovies
@@ -819,30 +515,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE); } }
 
-        public IMovie GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IMovie GetItem(ulong iIndex) { return new CMovie(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, iIndex)); }
 
-        public ulong IndexOf(IMovie pMovie)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IMovie pMovie) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, ((CAnnotation)pMovie).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, iIndex); }
     }
 
     class CComments : IComments
@@ -854,30 +535,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT); } }
 
-        public IComment GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IComment GetItem(ulong iIndex) { return new CComment(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, iIndex)); }
 
-        public ulong IndexOf(IComment pComment)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IComment pComment) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, ((CAnnotation)pComment).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, iIndex); }
     }
 
     class CLinks : ILinks
@@ -889,30 +555,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK); } }
 
-        public ILink GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILink GetItem(ulong iIndex) { return new CLink(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, iIndex)); }
 
-        public ulong IndexOf(ILink pLink)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(ILink pLink) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, ((CAnnotation)pLink).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, iIndex); }
     }
 
     class CHighlight : CTextMarkupAnnotation, IHighlight
@@ -932,30 +583,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT); } }
 
-        public IHighlight GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IHighlight GetItem(ulong iIndex) { return new CHighlight(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, iIndex)); }
 
-        public ulong IndexOf(IHighlight pHighlight)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IHighlight pHighlight) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, ((CAnnotation)pHighlight).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, iIndex); }
     }
 
     class CUnderline : CTextMarkupAnnotation, IUnderline
@@ -975,30 +611,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE); } }
 
-        public IUnderline GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IUnderline GetItem(UInt64 iIndex) { return new CUnderline(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, iIndex)); }
 
-        public UInt64 IndexOf(IUnderline pUnderline)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IUnderline pUnderline) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, ((CAnnotation)pUnderline).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, iIndex); }
     }
 
     class CSquiggly : CTextMarkupAnnotation, ISquiggly
@@ -1018,30 +639,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY); } }
 
-        public ISquiggly GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ISquiggly GetItem(UInt64 iIndex) { return new CSquiggly(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, iIndex)); }
 
-        public UInt64 IndexOf(ISquiggly pSquiggly)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(ISquiggly pSquiggly) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, ((CAnnotation)pSquiggly).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, iIndex); }
     }
 
     class CStrikeOut : CTextMarkupAnnotation, IStrikeOut
@@ -1061,30 +667,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT); } }
 
-        public IStrikeOut GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IStrikeOut GetItem(UInt64 iIndex) { return new CStrikeOut(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, iIndex)); }
 
-        public UInt64 IndexOf(IStrikeOut pStrikeOut)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IStrikeOut pStrikeOut) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, ((CAnnotation)pStrikeOut).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, iIndex); }
     }
 
     class CCaret : CMarkupAnnotation, ICaret
@@ -1094,22 +685,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_CARET_SYMBOL CaretSymbol
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_CARET_SYMBOL CaretSymbol { get { return SX_PDF_LIB.Engine.GetName<PDF_CARET_SYMBOL>(m_pNObj, "/Sy"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Sy", value); } }
 
-        public PDF_Rect Margins
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
 
-        public void SetTextPos(ulong uPos)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetTextPos(ulong uPos) { SX_PDF_LIB.Engine.CaretTextPos(m_pNObj, uPos); }
     }
 
     class CCarets : ICarets
@@ -1121,30 +701,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET); } }
 
-        public ICaret GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ICaret GetItem(ulong iIndex) { return new CCaret(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, iIndex)); }
 
-        public ulong IndexOf(ICaret pCaret)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(ICaret pCaret) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, ((CAnnotation)pCaret).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, iIndex); }
     }
 
     class CLine : CMarkupAnnotation, ILine
@@ -1154,46 +719,19 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_LINE_ENDING_STYLE EndLineEndingStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LINE_ENDING_STYLE EndLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 1); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 1); } }
 
-        public PDF_Pos EndPoint
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Pos EndPoint { get { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/L", -1, 1); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/L", -1, 1, value, false); } }
 
-        public bool HasInterior
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public PDF_Color InteriorColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
 
-        public PDF_LINE_ENDING_STYLE StartLineEndingStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LINE_ENDING_STYLE StartLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 0); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 0); } }
 
-        public PDF_Pos StartPoint
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Pos StartPoint { get { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/L", -1, 0); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/L", -1, 0, value, false); } }
 
-        public double Width
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double Width { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
     }
 
     class CLines : ILines
@@ -1205,30 +743,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE); } }
 
-        public ILine GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILine GetItem(ulong iIndex) { return new CLine(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, iIndex)); }
 
-        public ulong IndexOf(ILine pLine)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(ILine pLine) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, ((CAnnotation)pLine).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, iIndex); }
     }
 
     class CSquare : CMarkupAnnotation, ISquare
@@ -1238,40 +761,17 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public Double BorderEffectIntensity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public Double BorderWidth
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public Boolean HasInterior
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public PDF_Color InteriorColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
 
-        public PDF_Rect Margins
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
     }
 
     class CSquares : ISquares
@@ -1283,30 +783,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE); } }
 
-        public ISquare GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ISquare GetItem(UInt64 iIndex) { return new CSquare(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, iIndex)); }
 
-        public UInt64 IndexOf(ISquare pSquare)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(ISquare pSquare) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, ((CAnnotation)pSquare).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, iIndex); }
     }
 
     class CCircle : CMarkupAnnotation, ICircle
@@ -1316,40 +801,17 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public double BorderEffectIntensity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public double BorderWidth
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public bool HasInterior
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public PDF_Color InteriorColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
 
-        public PDF_Rect Margins
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
     }
 
     class CCircles : ICircles
@@ -1361,30 +823,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE); } }
 
-        public ICircle GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ICircle GetItem(ulong iIndex) { return new CCircle(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, iIndex)); }
 
-        public ulong IndexOf(ICircle pCircle)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(ICircle pCircle) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, ((CAnnotation)pCircle).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, iIndex); }
     }
 
     class CPolygon : CMarkupAnnotation, IPolygon
@@ -1394,59 +841,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public Double BorderEffectIntensity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public Double BorderWidth
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public PDF_Pos GetVertex(UInt64 uIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe PDF_Pos GetVertex(UInt64 uIndex) { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public Boolean HasInterior
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public void InsertVertex(UInt64 uIndex, PDF_Pos vertex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void InsertVertex(UInt64 uIndex, PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, true); }
 
-        public PDF_Color InteriorColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
 
-        public void RemoveVertex(UInt64 uIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemoveVertex(UInt64 uIndex) { SX_PDF_LIB.Engine.RemovePoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public void SetVertex(UInt64 uIndex, PDF_Pos vertex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetVertex(UInt64 uIndex, PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, false); }
 
-        public UInt64 VertexCount
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 VertexCount { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/Vertices", -1); } }
     }
 
     class CPolygons : IPolygons
@@ -1458,30 +871,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON); } }
 
-        public IPolygon GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPolygon GetItem(UInt64 iIndex) { return new CPolygon(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, iIndex)); }
 
-        public UInt64 IndexOf(IPolygon pPolygon)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IPolygon pPolygon) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, ((CAnnotation)pPolygon).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, iIndex); }
     }
 
     class CPolyLine : CMarkupAnnotation, IPolyLine
@@ -1491,59 +889,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public Double BorderWidth
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public PDF_LINE_ENDING_STYLE EndLineEndingStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LINE_ENDING_STYLE EndLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 1); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 1); } }
 
-        public PDF_Pos GetVertex(UInt64 uIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe PDF_Pos GetVertex(UInt64 uIndex) { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public Boolean HasInterior
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public void InsertVertex(UInt64 uIndex, ref PDF_Pos vertex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void InsertVertex(UInt64 uIndex, ref PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, true); }
 
-        public PDF_Color InteriorColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
 
-        public void RemoveVertex(UInt64 uIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemoveVertex(UInt64 uIndex) { SX_PDF_LIB.Engine.RemovePoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public void SetVertex(UInt64 uIndex, ref PDF_Pos vertex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetVertex(UInt64 uIndex, ref PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, false); }
 
-        public PDF_LINE_ENDING_STYLE StartLineEndingStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LINE_ENDING_STYLE StartLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 0); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 0); } }
 
-        public UInt64 VertexCount
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 VertexCount { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/Vertices", -1); } }
     }
 
     class CPolyLines : IPolyLines
@@ -1555,30 +919,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE); } }
 
-        public IPolyLine GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPolyLine GetItem(UInt64 iIndex) { return new CPolyLine(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, iIndex)); }
 
-        public UInt64 IndexOf(IPolyLine pPolyLine)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IPolyLine pPolyLine) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, ((CAnnotation)pPolyLine).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, iIndex); }
     }
 
     class CFreeText : CMarkupAnnotation, IFreeText
@@ -1588,76 +937,35 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public double BorderEffectIntensity
+        public unsafe double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
+
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
+
+        public unsafe double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+
+        // The callout line /CL: start, knee and end points ((0, 0) when there is none; a two-point /CL has no knee).
+        public unsafe PDF_Pos CalloutEndPoint
         {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
+            get { ulong n = SX_PDF_LIB.Engine.PointCount(m_pNObj, "/CL", -1); return n > 1 ? SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/CL", -1, n - 1) : new PDF_Pos(); }
+            set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/CL", -1, 2, value, false); }
         }
 
-        public PDF_BORDER_EFFECT_STYLE BorderEffectStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Pos CalloutKneePoint { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/CL", -1) > 2 ? SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/CL", -1, 1) : new PDF_Pos(); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/CL", -1, 1, value, false); } }
 
-        public double BorderWidth
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Pos CalloutStartPoint { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/CL", -1) > 0 ? SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/CL", -1, 0) : new PDF_Pos(); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/CL", -1, 0, value, false); } }
 
-        public PDF_Pos CalloutEndPoint
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // Kept whole in the entry /SXFont of the annotation.
+        public unsafe GdiInterop.LOGFONT Font { get { return SX_PDF_LIB.Engine.Get<GdiInterop.LOGFONT>(m_pNObj, "/SXFont"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/SXFont", value); } }
 
-        public PDF_Pos CalloutKneePoint
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public PDF_Pos CalloutStartPoint
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
 
-        public GdiInterop.LOGFONT Font
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_LINE_ENDING_STYLE LineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value); } }
 
-        public bool HasInterior
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
 
-        public PDF_Color InteriorColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public PDF_LINE_ENDING_STYLE LineEndingStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public PDF_Rect Margins
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public PDF_HALIGN TextAlignment
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_HALIGN TextAlignment { get { return SX_PDF_LIB.Engine.Get<PDF_HALIGN>(m_pNObj, "/Q"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Q", value); } }
     }
 
     class CFreeTexts : IFreeTexts
@@ -1669,30 +977,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT); } }
 
-        public IFreeText GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFreeText GetItem(ulong iIndex) { return new CFreeText(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, iIndex)); }
 
-        public ulong IndexOf(IFreeText pFreeText)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IFreeText pFreeText) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, ((CAnnotation)pFreeText).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, iIndex); }
     }
 
     class CInk : CMarkupAnnotation, IInk
@@ -1702,51 +995,24 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public PDF_Pos GetPoint(ulong uStrokeIndex, ulong uPointIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        // The strokes of /InkList, each an array of x y numbers.
+        public unsafe PDF_Pos GetPoint(ulong uStrokeIndex, ulong uPointIndex) { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex); }
 
-        public ulong GetPointCount(ulong uStrokeIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong GetPointCount(ulong uStrokeIndex) { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/InkList", (long)uStrokeIndex); }
 
-        public void InsertPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void InsertPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, true); }
 
-        public void InsertStroke(ulong uStrokeIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void InsertStroke(ulong uStrokeIndex) { SX_PDF_LIB.Engine.InsertStroke(m_pNObj, uStrokeIndex); }
 
-        public void RemovePoint(ulong uStrokeIndex, ulong uPointIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemovePoint(ulong uStrokeIndex, ulong uPointIndex) { SX_PDF_LIB.Engine.RemovePoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex); }
 
-        public void RemoveStroke(ulong uStrokeIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemoveStroke(ulong uStrokeIndex) { SX_PDF_LIB.Engine.RemoveStroke(m_pNObj, uStrokeIndex); }
 
-        public void SetPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, false); }
 
-        public ulong StrokeCount
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong StrokeCount { get { return SX_PDF_LIB.Engine.StrokeCount(m_pNObj); } }
 
-        public double StrokeWidth
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double StrokeWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
     }
 
     class CInks : IInks
@@ -1758,30 +1024,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK)); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK); } }
 
-        public IInk GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IInk GetItem(ulong iIndex) { return new CInk(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, iIndex)); }
 
-        public ulong IndexOf(IInk pInk)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IInk pInk) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, ((CAnnotation)pInk).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, iIndex); }
     }
 
     class CScreen : CMarkupAnnotation, IScreen
@@ -1791,33 +1042,16 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public String FilePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // The media clip of the rendition action /A: its file specification /D and content type /CT.
+        public unsafe String FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/R/C/D/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/A/R/C/D/F", value); } }
 
-        public void GetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public String MediaType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String MediaType { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/R/C/CT"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/A/R/C/CT", value); } }
 
-        public void SetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public String Title
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe String Title { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/T", value); } }
     }
 
     class CScreens : IScreens
@@ -1829,30 +1063,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN); } }
 
-        public IScreen GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IScreen GetItem(UInt64 iIndex) { return new CScreen(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, iIndex)); }
 
-        public UInt64 IndexOf(IScreen pScreen)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IScreen pScreen) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, ((CAnnotation)pScreen).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, iIndex); }
     }
 
     class C3DView : I3DView
@@ -1865,59 +1084,24 @@ namespace SX_PDF_LIB_NET
         }
 
 
-        public PDF_Color BackgroundColor
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        // The entries of a 3D view dictionary.
+        public unsafe PDF_Color BackgroundColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/BG/C"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BG/C", value); } }
 
-        public PDF_3DMatrix CameraTransformMatrix
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_3DMatrix CameraTransformMatrix { get { return SX_PDF_LIB.Engine.Get<PDF_3DMatrix>(m_pNObj, "/C2W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/C2W", value); } }
 
-        public string CameraTransformNodePath
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string CameraTransformNodePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/U3DPath"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/U3DPath", value); } }
 
-        public PDF_3DVIEW_CAMERA_TRANSFORM_TYPE CameraTransformType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_3DVIEW_CAMERA_TRANSFORM_TYPE CameraTransformType { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_CAMERA_TRANSFORM_TYPE>(m_pNObj, "/MS"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/MS", value); } }
 
-        public string ExternalName
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string ExternalName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/XN"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/XN", value); } }
 
-        public double FieldOfView
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double FieldOfView { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/P/FOV"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/P/FOV", value); } }
 
-        public PDF_3DVIEW_LIGHTING_SCHEME LightingScheme
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_3DVIEW_LIGHTING_SCHEME LightingScheme { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_LIGHTING_SCHEME>(m_pNObj, "/LS/Subtype"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LS/Subtype", value); } }
 
-        public PDF_3DVIEW_PROJECTION_TYPE ProjectionType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_3DVIEW_PROJECTION_TYPE ProjectionType { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_PROJECTION_TYPE>(m_pNObj, "/P/Subtype"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/P/Subtype", value); } }
 
-        public PDF_3DVIEW_RENDER_MODE RenderMode
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_3DVIEW_RENDER_MODE RenderMode { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_RENDER_MODE>(m_pNObj, "/RM/Subtype"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/RM/Subtype", value); } }
     }
 
     class C3DArtwork : CMarkupAnnotation, I3DArtwork
@@ -1927,26 +1111,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public I3DView DefaultView
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe I3DView DefaultView { get { return new C3DView(SX_PDF_LIB.Engine.Child<SX_PDF_LIB.I3DView>(m_pNObj, "/3DV")); } }
 
-        public void GetData(Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/3DD", CIStreamWrapper.Create(pData)); }
 
-        public void SetData(Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/3DD", CIStreamWrapper.Create(pData)); }
 
-        public PDF_Rect ViewBox
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect ViewBox { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/3DB"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/3DB", value); } }
     }
 
     class C3DArtworks : I3DArtworks
@@ -1958,30 +1129,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D)); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D); } }
 
-        public I3DArtwork GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe I3DArtwork GetItem(UInt64 iIndex) { return new C3DArtwork(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, iIndex)); }
 
-        public UInt64 IndexOf(I3DArtwork p3DArtwork)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(I3DArtwork p3DArtwork) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, ((CAnnotation)p3DArtwork).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, iIndex); }
     }
 
     class CFormFields : IFormFields
@@ -1993,90 +1149,48 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public virtual bool AutoRefresh
+        // Kept with the document; when on, a field's value change draws its widgets' appearances again.
+        public virtual unsafe bool AutoRefresh
         {
-            get { throw new System.NotImplementedException(); }
+            get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "AutoRefresh"); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                AutoRefresh = value;
+                SX_PDF_LIB.Engine.Set(m_pNObj, "AutoRefresh", value);
             }
         }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return (ulong)SX_PDF_LIB.Engine.Fields(m_pNObj).Count; } }
 
-        public void ExportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        // pReserved: the fields of the list only (a CFieldsList), else all.
+        public unsafe void ExportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "FDF", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public void ExportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ExportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "FDF", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public string ExportForSubmit(PDF_SUBMIT_OPTIONS eOptions)
-        {
-            throw new System.NotImplementedException();
-        }
+        // PDF_SUBMIT_DEFAULT: the HTML form format (URL-encoded), every field; its bit is PDF_FDF_EXPORT_ALL's.
+        public unsafe string ExportForSubmit(PDF_SUBMIT_OPTIONS eOptions) { return SX_PDF_LIB.Engine.FormData(m_pNObj, "SUBMIT", (PDF_FDF_OPTIONS)eOptions, null); }
 
-        public void ExportHTML(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ExportHTML(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "HTML", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public void ExportHTML(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ExportHTML(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "HTML", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public void ExportXFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ExportXFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "XFDF", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public void ExportXFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ExportXFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "XFDF", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public IFieldItem GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFieldItem GetItem(ulong iIndex) { return new CFieldItem((SX_PDF_LIB.IFieldItem*)SX_PDF_LIB.Engine.At(SX_PDF_LIB.Engine.Fields(m_pNObj), iIndex)); }
 
-        public IFieldItem GetItemByHandle(IntPtr hFormField)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFieldItem GetItemByHandle(IntPtr hFormField) { return new CFieldItem((SX_PDF_LIB.IFieldItem*)hFormField); }
 
-        public IFieldsList GetList()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFieldsList GetList() { return new CFieldsList((SX_PDF_LIB.IFieldsList*)SX_PDF_LIB.Engine.NewList()); }
 
-        public void ImportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ImportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ImportFDF(m_pNObj, CIStreamWrapper.Create(pStream), null, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public void ImportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ImportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ImportFDF(m_pNObj, null, sPath, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public void Refresh()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Refresh() { SX_PDF_LIB.Engine.RefreshFields(m_pNObj); }
 
-        public void Reset()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Reset() { SX_PDF_LIB.Engine.ResetFields(m_pNObj); }
     }
 
     class CImageItem : IImageItem
@@ -2088,27 +1202,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public System.Drawing.Bitmap Bitmap
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe System.Drawing.Bitmap Bitmap { get { return SX_PDF_LIB.Engine.ImageBitmap(m_pNObj); } set { SX_PDF_LIB.Engine.SetImageBitmap(m_pNObj, value); } }
 
-        public PDF_ImageFormat Format
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ImageFormat Format { get { return SX_PDF_LIB.Engine.ImageFormatOf(m_pNObj); } set { SX_PDF_LIB.Engine.SetImageFormat(m_pNObj, value); } }
 
-        public ulong Height
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Height { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/Height"); } }
 
-        public ulong Width
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Width { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/Width"); } }
     }
 
     class CPicture : IPicture
@@ -2120,21 +1220,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public IImageItem Image
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IImageItem Image { get { return new CImageItem(SX_PDF_LIB.Engine.PictureImage(m_pNObj)); } }
 
-        public PDF_Rect RectArea
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_Rect RectArea { get { return SX_PDF_LIB.Engine.PictureRect(m_pNObj); } set { SX_PDF_LIB.Engine.SetPictureRect(m_pNObj, value); } }
 
-        public void get_QuadArea(ref PDF_Quad pquad)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void get_QuadArea(ref PDF_Quad pquad) { pquad = SX_PDF_LIB.Engine.PictureQuad(m_pNObj); }
     }
 
     class CPictures : IPictures
@@ -2146,30 +1236,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add(Bitmap Bitmap)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 Add(Bitmap Bitmap) { return SX_PDF_LIB.Engine.PictureAdd(m_pNObj, Bitmap); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.PictureCount(m_pNObj); } }
 
-        public IPicture GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPicture GetItem(UInt64 iIndex) { return new CPicture(SX_PDF_LIB.Engine.PictureItem(m_pNObj, iIndex)); }
 
-        public UInt64 IndexOf(IPicture pPicture)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe UInt64 IndexOf(IPicture pPicture) { return SX_PDF_LIB.Engine.PictureIndex(m_pNObj, ((CPicture)pPicture).m_pNObj); }
 
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.PictureRemove(m_pNObj, iIndex); }
     }
 
     class CLayers : ILayers
@@ -2181,10 +1256,27 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ILayer AddLayer()
+        public unsafe ILayer AddLayer() { return new CLayer(SX_PDF_LIB.Engine.LayerAdd(m_pNObj)); }
+    }
+
+    class CLayer : ILayer
+    {
+        internal unsafe SX_PDF_LIB.ILayer* m_pNObj;
+
+        internal unsafe CLayer(SX_PDF_LIB.ILayer* pNObj)
         {
-            throw new System.NotImplementedException();
+            m_pNObj = pNObj;
         }
+
+        public unsafe PDF_Rect RectArea { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/Rect"); } set { SX_PDF_LIB.Engine.SetLayerRect(m_pNObj, value); } }
+
+        public unsafe ILayerGroup LayerGroup
+        {
+            get { SX_PDF_LIB.ILayerGroup* p = SX_PDF_LIB.Engine.LayerGroupOf(m_pNObj); return p == null ? null : new CLayerGroup(p); }
+            set { SX_PDF_LIB.Engine.SetLayerGroupOf(m_pNObj, value == null ? null : ((CLayerGroup)value).m_pNObj); }
+        }
+
+        public unsafe IPDFCanvas GetCanvas() { return new CPDFCanvas(SX_PDF_LIB.Engine.Canvas(m_pNObj)); }
     }
 
     class CPage : IPage
@@ -2196,209 +1288,96 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public IAnnotations Annotations
+        public unsafe IAnnotations Annotations { get { return new CAnnotations((SX_PDF_LIB.IAnnotations*)m_pNObj); } }
+
+        public unsafe IAttachments Attachments { get { return new CAttachments((SX_PDF_LIB.IAttachments*)m_pNObj); } }
+
+        public unsafe ICarets Carets { get { return new CCarets((SX_PDF_LIB.ICarets*)m_pNObj); } }
+
+        public unsafe ICircles Circles { get { return new CCircles((SX_PDF_LIB.ICircles*)m_pNObj); } }
+
+        public unsafe IComments Comments { get { return new CComments((SX_PDF_LIB.IComments*)m_pNObj); } }
+
+        public unsafe IControls Controls { get { return new CControls((SX_PDF_LIB.IControls*)m_pNObj); } }
+
+        public unsafe IFreeTexts FreeTexts { get { return new CFreeTexts((SX_PDF_LIB.IFreeTexts*)m_pNObj); } }
+
+        public unsafe IHighlights Highlights { get { return new CHighlights((SX_PDF_LIB.IHighlights*)m_pNObj); } }
+
+        public unsafe IInks Inks { get { return new CInks((SX_PDF_LIB.IInks*)m_pNObj); } }
+
+        public unsafe ILayers Layers { get { return new CLayers((SX_PDF_LIB.ILayers*)m_pNObj); } }
+
+        public unsafe ILines Lines { get { return new CLines((SX_PDF_LIB.ILines*)m_pNObj); } }
+
+        public unsafe ILinks Links { get { return new CLinks((SX_PDF_LIB.ILinks*)m_pNObj); } }
+
+        public unsafe IMovies Movies { get { return new CMovies((SX_PDF_LIB.IMovies*)m_pNObj); } }
+
+        public unsafe IPictures Pictures { get { return new CPictures((SX_PDF_LIB.IPictures*)m_pNObj); } }
+
+        public unsafe IPolyLines PolyLines { get { return new CPolyLines((SX_PDF_LIB.IPolyLines*)m_pNObj); } }
+
+        public unsafe IPolygons Polygons { get { return new CPolygons((SX_PDF_LIB.IPolygons*)m_pNObj); } }
+
+        public unsafe IScreens Screens { get { return new CScreens((SX_PDF_LIB.IScreens*)m_pNObj); } }
+
+        public unsafe ISounds Sounds { get { return new CSounds((SX_PDF_LIB.ISounds*)m_pNObj); } }
+
+        public unsafe ISquares Squares { get { return new CSquares((SX_PDF_LIB.ISquares*)m_pNObj); } }
+
+        public unsafe ISquigglies Squigglies { get { return new CSquigglies((SX_PDF_LIB.ISquigglies*)m_pNObj); } }
+
+        public unsafe IStamps Stamps { get { return new CStamps((SX_PDF_LIB.IStamps*)m_pNObj); } }
+
+        public unsafe IStrikeOuts StrikeOuts { get { return new CStrikeOuts((SX_PDF_LIB.IStrikeOuts*)m_pNObj); } }
+
+        public unsafe IUnderlines Underlines { get { return new CUnderlines((SX_PDF_LIB.IUnderlines*)m_pNObj); } }
+
+        public unsafe IWatermarks Watermarks { get { return new CWatermarks((SX_PDF_LIB.IWatermarks*)m_pNObj); } }
+
+        public unsafe I3DArtworks wd { get { return new C3DArtworks((SX_PDF_LIB.I3DArtworks*)m_pNObj); } }
+
+        public unsafe Double Width { get { return SX_PDF_LIB.Engine.PageSize(m_pNObj).dWidth; } set { SX_PDF_LIB.Engine.SetPageSize(m_pNObj, new PDF_Size { dWidth = value, dHeight = Height }); } }
+
+        public unsafe Double Height { get { return SX_PDF_LIB.Engine.PageSize(m_pNObj).dHeight; } set { SX_PDF_LIB.Engine.SetPageSize(m_pNObj, new PDF_Size { dWidth = Width, dHeight = value }); } }
+
+        public unsafe PDF_ROTATION_ANGLE Orientation { get { return SX_PDF_LIB.Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "/Rotate"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Rotate", value); } }
+
+        public unsafe double UserUnit { get { double dUnit = SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/UserUnit"); return dUnit == 0 ? 1 : dUnit; } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/UserUnit", value); } }
+
+        public unsafe void MoveOrigin(PDF_Size Distance) { SX_PDF_LIB.Engine.WrapContent(m_pNObj, "cm", 1, 0, 0, 1, Distance.dWidth, Distance.dHeight); }
+
+        public unsafe void ScaleContent(PDF_Size Scale) { SX_PDF_LIB.Engine.WrapContent(m_pNObj, "cm", Scale.dWidth, 0, 0, Scale.dHeight, 0, 0); }
+
+        public unsafe void ClipContent(PDF_Rect Clip) { SX_PDF_LIB.Engine.WrapContent(m_pNObj, "re W n", Clip.dLeft, Clip.dBottom, Clip.dRight - Clip.dLeft, Clip.dTop - Clip.dBottom); }
+
+        public unsafe void Compact(Boolean bPictures) { SX_PDF_LIB.Engine.Compact(m_pNObj, bPictures); }
+
+        public unsafe void GetMetaData(System.IO.Stream pMetaData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
+
+        public unsafe void SetMetaData(System.IO.Stream pMetaData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
+
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
+
+        public unsafe String GetPlainText(String sDelimiter) { return SX_PDF_LIB.Engine.PlainText(m_pNObj, sDelimiter); }
+
+        public unsafe void GetPlainText(IPlainText pParser)
         {
-            get { throw new System.NotImplementedException(); }
+            CNPDFPlainTextWrapper* pWrapper = CNPDFPlainTextWrapper.Create(pParser);
+            try
+            {
+                SX_PDF_LIB.Engine.PlainText(m_pNObj, pWrapper);
+            }
+            finally
+            {
+                CNPDFPlainTextWrapper.Free(pWrapper);
+            }
         }
 
-        public IAttachments Attachments
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe void GetTextSelection(ISelection pSelection, UInt64 uBeginTextIndex, UInt64 uEndTextIndex, Boolean bMergeQuads) { SX_PDF_LIB.Engine.TextSelection(m_pNObj, ((CSelection)pSelection).m_pNObj, uBeginTextIndex, uEndTextIndex, bMergeQuads); }
 
-        public ICarets Carets
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public ICircles Circles
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public void ClipContent(PDF_Rect Clip)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IComments Comments
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public void Compact( Boolean bPictures)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IControls Controls
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IFreeTexts FreeTexts
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IActions GetActions(PDF_EVENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void GetMetaData(System.IO.Stream pMetaData)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void GetPlainText(IPlainText pParser)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public String GetPlainText(String sDelimiter)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ISelection GetSelection(String name)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void GetTextSelection(ISelection pSelection, UInt64 uBeginTextIndex, UInt64 uEndTextIndex, Boolean bMergeQuads)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public Double Height
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public IHighlights Highlights
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IInks Inks
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public ILayers Layers
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public ILines Lines
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public ILinks Links
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public void MoveOrigin(PDF_Size Distance)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IMovies Movies
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public PDF_ROTATION_ANGLE Orientation
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public IPictures Pictures
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IPolyLines PolyLines
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IPolygons Polygons
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public void ScaleContent(PDF_Size Scale)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IScreens Screens
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public void SetMetaData(System.IO.Stream pMetaData)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ISounds Sounds
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public ISquares Squares
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public ISquigglies Squigglies
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IStamps Stamps
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IStrikeOuts StrikeOuts
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IUnderlines Underlines
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public double UserUnit
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public IWatermarks Watermarks
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public Double Width
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public I3DArtworks wd
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ISelection GetSelection(String name) { return new CSelection(SX_PDF_LIB.Engine.Selection(m_pNObj, name)); }
     }
 
     class CLayerGroup : ILayerGroup
@@ -2410,23 +1389,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public bool Locked
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Locked { get { return SX_PDF_LIB.Engine.OCGInList(m_pNObj, "/Locked"); } set { SX_PDF_LIB.Engine.OCGSetInList(m_pNObj, "/Locked", value); } }
 
-        public string Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Name", value); } }
 
-        public bool Visible
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Visible { get { return !SX_PDF_LIB.Engine.OCGInList(m_pNObj, "/OFF"); } set { SX_PDF_LIB.Engine.OCGSetInList(m_pNObj, "/OFF", !value); } }
     }
 
     class CPages : IPages
@@ -2438,190 +1405,118 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public UInt64 Add(IntPtr hEMF, IProgress pProg)
+        private unsafe ulong InsertMetafile(ulong iBeforePage, Metafile pMetafile, IntPtr hEMF, bool bEnhanced, IProgress pProg)
         {
-            throw new System.NotImplementedException();
+            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
+            try
+            {
+                return SX_PDF_LIB.Engine.InsertMetafile(m_pNObj, iBeforePage, pMetafile, hEMF, bEnhanced, pProgress);
+            }
+            finally
+            {
+                CNPDFProgressWrapper.Free(pProgress);
+            }
         }
 
-        public UInt64 Add(Metafile pMetafile, IProgress pProg)
+        private unsafe void Merge(ulong iBackgroundPage, IPage pForegroundPage, PDF_Pos Pos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup, bool bToBack)
         {
-            throw new System.NotImplementedException();
+            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
+            try
+            {
+                SX_PDF_LIB.Engine.MergePage(m_pNObj, iBackgroundPage, ((CPage)pForegroundPage).m_pNObj, Pos, dZoom, eRotation, eCopyAnn, pProgress, pLayerGroup == null ? null : ((CLayerGroup)pLayerGroup).m_pNObj, bToBack);
+            }
+            finally
+            {
+                CNPDFProgressWrapper.Free(pProgress);
+            }
         }
 
-        public UInt64 Add(Double dWidth, Double dHeight)
+        public unsafe UInt64 Add(IntPtr hEMF, IProgress pProg) { return InsertMetafile(Count, null, hEMF, true, pProg); }
+
+        public unsafe UInt64 Add(Metafile pMetafile, IProgress pProg) { return InsertMetafile(Count, pMetafile, IntPtr.Zero, true, pProg); }
+
+        public unsafe void Insert(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg) { InsertMetafile(iBeforePage, null, hEMF, false, pProg); }
+
+        public unsafe void InsertEnh(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg) { InsertMetafile(iBeforePage, null, hEMF, true, pProg); }
+
+        public unsafe UInt64 Add(Double dWidth, Double dHeight) { return SX_PDF_LIB.Engine.NewPage(m_pNObj, Count, dWidth, dHeight); }
+
+        public unsafe void Copy(UInt64 iBeforePage, IPage pSourcePage, PDF_ANNOTATION_TYPE eOptions, IProgress pProg)
         {
-            throw new System.NotImplementedException();
+            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
+            try
+            {
+                SX_PDF_LIB.Engine.CopyPage(m_pNObj, iBeforePage, ((CPage)pSourcePage).m_pNObj, eOptions, pProgress);
+            }
+            finally
+            {
+                CNPDFProgressWrapper.Free(pProgress);
+            }
         }
 
-        public void Copy(UInt64 iBeforePage, IPage pSourcePage, PDF_ANNOTATION_TYPE eOptions, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void PrepareCopy() { SX_PDF_LIB.Engine.PrepareCombine((SX_PDF_LIB.IDocument*)m_pNObj); }
 
-        public UInt64 Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/Pages/Count"); } }
 
-        public void Draw(UInt64 iPageIndex, Graphics pgrDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPage GetItem(UInt64 iIndex) { return new CPage(SX_PDF_LIB.Engine.Page(m_pNObj, iIndex)); }
+
+        public unsafe UInt64 IndexOf(IPage pPage) { return SX_PDF_LIB.Engine.PageIndex(m_pNObj, ((CPage)pPage).m_pNObj); }
+
+        public PDF_Size GetSize(UInt64 iIndex) { IPage pPage = GetItem(iIndex); return new PDF_Size { dWidth = pPage.Width, dHeight = pPage.Height }; }
+
+        public PDF_ROTATION_ANGLE GetOrientation(UInt64 iIndex) { return GetItem(iIndex).Orientation; }
+
+        public unsafe UInt64 Move(UInt64 iMovePage, UInt64 iBeforePage) { return SX_PDF_LIB.Engine.MovePage(m_pNObj, iMovePage, iBeforePage); }
+
+        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.RemovePage(m_pNObj, iIndex); }
+
+        public unsafe ISelection GetNamedSelection(String name) { return new CSelection(SX_PDF_LIB.Engine.NamedSelection(m_pNObj, name)); }
+
+        public unsafe String GetLabel(UInt64 iIndex) { return SX_PDF_LIB.Engine.GetLabel(m_pNObj, iIndex); }
+
+        public unsafe PDF_PageLabel GetLabelInfo(UInt64 iIndex, out UInt64 iFromPage) { return SX_PDF_LIB.Engine.GetLabelInfo(m_pNObj, iIndex, out iFromPage); }
+
+        public unsafe void SetLabelInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageLabel Info) { SX_PDF_LIB.Engine.SetLabelInfo(m_pNObj, iFromPage, iToPage, Info); }
+
+        public unsafe PDF_PageThumb GetThumbInfo(UInt64 iIndex, out UInt64 iFromPage) { return SX_PDF_LIB.Engine.GetThumbInfo(m_pNObj, iIndex, out iFromPage); }
+
+        public unsafe void SetThumbInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageThumb Info) { SX_PDF_LIB.Engine.SetThumbInfo(m_pNObj, iFromPage, iToPage, Info); }
+
+        public unsafe Bitmap GetThumb(UInt64 iIndex, Boolean bUpdate) { return SX_PDF_LIB.Engine.GetThumb(m_pNObj, iIndex, bUpdate); }
+
+        public void Merge(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup) { Merge(iBackgroundPage, pForegroundPage, Pos, dZoom, eRotation, eCopyAnn, pProg, pLayerGroup, false); }
+
+        public void MergeToBack(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup) { Merge(iBackgroundPage, pForegroundPage, Pos, dZoom, eRotation, eCopyAnn, pProg, pLayerGroup, true); }
+
+        public unsafe void Draw(UInt64 iPageIndex, Graphics pgrDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType) { SX_PDF_LIB.Engine.Draw(m_pNObj, iPageIndex, pgrDraw, sPos, dZoom, eRotation, eType); }
 
         public void Draw(UInt64 iPageIndex, IntPtr hdcDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
         {
-            throw new System.NotImplementedException();
+            using (Graphics pGraphics = Graphics.FromHdc(hdcDraw))
+            {
+                Draw(iPageIndex, pGraphics, ref sPos, dZoom, eRotation, eType);
+            }
         }
 
-        public Boolean EnableEMFPlus
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_IMAGE_INTERPOLATION ImageInterpolation { get { return SX_PDF_LIB.Engine.Get<PDF_IMAGE_INTERPOLATION>(m_pNObj, "ImageInterpolation"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ImageInterpolation", value); } }
 
-        public Boolean ExportEmbFontsOnDraw
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_TEXT_RENDERING_MODE TextRenderingMode { get { return SX_PDF_LIB.Engine.Get<PDF_TEXT_RENDERING_MODE>(m_pNObj, "TextRenderingMode"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "TextRenderingMode", value); } }
 
-        public Boolean ForceRasterOnDraw
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean ForceTextOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ForceTextOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ForceTextOnDraw", value); } }
 
-        public Boolean ForceTextOnDraw
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean ForceTextPlusOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ForceTextPlusOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ForceTextPlusOnDraw", value); } }
 
-        public Boolean ForceTextPlusOnDraw
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean ForceRasterOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ForceRasterOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ForceRasterOnDraw", value); } }
 
-        public IPage GetItem(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe Boolean EnableEMFPlus { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "EnableEMFPlus"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EnableEMFPlus", value); } }
 
-        public String GetLabel(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe Boolean ExportEmbFontsOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExportEmbFontsOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExportEmbFontsOnDraw", value); } }
 
-        public PDF_PageLabel GetLabelInfo(UInt64 iIndex, out UInt64 iFromPage)
-        {
-            iFromPage = default; throw new System.NotImplementedException();
-        }
+        public unsafe Boolean MetaCompatibleOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "MetaCompatibleOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "MetaCompatibleOnDraw", value); } }
 
-        public ISelection GetNamedSelection(String name)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe Boolean PSCompatibleOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PSCompatibleOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PSCompatibleOnDraw", value); } }
 
-        public PDF_ROTATION_ANGLE GetOrientation(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public PDF_Size GetSize(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public Bitmap GetThumb(UInt64 iIndex, Boolean bUpdate)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public PDF_PageThumb GetThumbInfo(UInt64 iIndex, out UInt64 iFromPage)
-        {
-            iFromPage = default; throw new System.NotImplementedException();
-        }
-
-        public PDF_IMAGE_INTERPOLATION ImageInterpolation
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public UInt64 IndexOf(IPage pPage)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void Insert(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void InsertEnh(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void Merge(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void MergeToBack(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public Boolean MetaCompatibleOnDraw
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public UInt64 Move(UInt64 iMovePage, UInt64 iBeforePage)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public Boolean PSCompatibleOnDraw
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public void PrepareCopy()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void Remove(UInt64 iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public Boolean SafeMetaImport
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public void SetLabelInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageLabel Info)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public void SetThumbInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageThumb Info)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public PDF_TEXT_RENDERING_MODE TextRenderingMode
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Boolean SafeMetaImport { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "SafeMetaImport"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "SafeMetaImport", value); } }
     }
 
     class CDocumentInfo : IDocumentInfo
@@ -2693,40 +1588,19 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.ChainInsert(m_pNObj, SX_PDF_LIB.Engine.ChainCount(m_pNObj), 0); }
 
-        public IBookmark GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IBookmark GetItem(ulong iIndex) { return new CBookmark(SX_PDF_LIB.Engine.ChainItem<SX_PDF_LIB.IBookmark>(m_pNObj, iIndex)); }
 
-        public IBookmark GetItemByHandle(IntPtr hBookmark)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IBookmark GetItemByHandle(IntPtr hBookmark) { return new CBookmark((SX_PDF_LIB.IBookmark*)hBookmark); }
 
-        public ulong IndexOf(IBookmark pBM)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IBookmark pBM) { return SX_PDF_LIB.Engine.ChainIndexOf(m_pNObj, ((CBookmark)pBM).m_pNObj); }
 
-        public void Insert(ulong iBeforeBM)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Insert(ulong iBeforeBM) { SX_PDF_LIB.Engine.ChainInsert(m_pNObj, iBeforeBM, 0); }
 
-        public ulong Move(ulong iMoveBM, ulong iBeforeBM)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Move(ulong iMoveBM, ulong iBeforeBM) { return SX_PDF_LIB.Engine.ChainMove(m_pNObj, iMoveBM, iBeforeBM); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.ChainRemove(m_pNObj, iIndex); }
     }
    
 
@@ -2739,26 +1613,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.ResourceCount(m_pNObj, "/XObject"); } }
 
-        public PDF_ImageFormat Format
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ImageFormat Format { get { return SX_PDF_LIB.Engine.Get<PDF_ImageFormat>(m_pNObj, "ImageFormat"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ImageFormat", value); } }
 
-        public IImageItem GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IImageItem GetItem(ulong iIndex) { return new CImageItem(SX_PDF_LIB.Engine.ResourceItem<SX_PDF_LIB.IImageItem>(m_pNObj, "/XObject", iIndex)); }
 
-        public void Refresh()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Refresh() { SX_PDF_LIB.Engine.ResourceRefresh(m_pNObj, "/XObject"); }
     }
 
 
@@ -2771,56 +1632,27 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pFontItem;
         }
 
-        public string CharsetOrdering
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string CharsetOrdering { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FontPart(m_pNObj), "/CIDSystemInfo/Ordering"); } }
 
-        public string CharsetRegistry
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string CharsetRegistry { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FontPart(m_pNObj), "/CIDSystemInfo/Registry"); } }
 
-        public double ConformityLevel
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        // The supplement of the character collection.
+        public unsafe double ConformityLevel { get { return SX_PDF_LIB.Engine.Get<double>(SX_PDF_LIB.Engine.FontPart(m_pNObj), "/CIDSystemInfo/Supplement"); } }
 
-        public bool Embedded
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Embedded { get { return SX_PDF_LIB.Engine.FontEmbedded(m_pNObj); } set { SX_PDF_LIB.Engine.SetFontEmbedded(m_pNObj, value); } }
 
-        public bool EmbeddedOnly
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        // Embedded as a subset: its base font name carries a subset tag.
+        public unsafe bool EmbeddedOnly { get { return Embedded && SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/BaseFont") != FontFace; } }
 
-        public string FontFace
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string FontFace { get { return SX_PDF_LIB.Engine.FontFace(m_pNObj); } }
 
-        public GdiInterop.LOGFONT GetWinLogFont()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe GdiInterop.LOGFONT GetWinLogFont() { return SX_PDF_LIB.Engine.FontLogFont(m_pNObj); }
 
-        public void SetFontFile(string sFontFile)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetFontFile(string sFontFile) { SX_PDF_LIB.Engine.SetFontFile(m_pNObj, sFontFile); }
 
-        public void SetWinLogFont(GdiInterop.LOGFONT logFont)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetWinLogFont(GdiInterop.LOGFONT logFont) { SX_PDF_LIB.Engine.SetFontLogFont(m_pNObj, logFont); }
 
-        public PDF_FONT_TYPE Type
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_FONT_TYPE Type { get { return SX_PDF_LIB.Engine.FontType(m_pNObj); } }
     }
 
     class CFonts : IFonts
@@ -2832,26 +1664,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pFonts;
         }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.ResourceCount(m_pNObj, "/Font"); } }
 
-        public PDF_FONT_EMB Embedding
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_FONT_EMB Embedding { get { return SX_PDF_LIB.Engine.Get<PDF_FONT_EMB>(m_pNObj, "FontEmbedding"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "FontEmbedding", value); } }
 
-        public IFontItem GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFontItem GetItem(ulong iIndex) { return new CFontItem(SX_PDF_LIB.Engine.ResourceItem<SX_PDF_LIB.IFontItem>(m_pNObj, "/Font", iIndex)); }
 
-        public void Refresh()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Refresh() { SX_PDF_LIB.Engine.ResourceRefresh(m_pNObj, "/Font"); }
     }
 
 
@@ -2864,30 +1683,16 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add(string sName, bool bVisible)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add(string sName, bool bVisible) { return SX_PDF_LIB.Engine.LayerGroupAdd(m_pNObj, sName, bVisible); }
 
-        public ILayerGroup GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ILayerGroup GetItem(ulong iIndex) { return new CLayerGroup(SX_PDF_LIB.Engine.LayerGroupItem(m_pNObj, iIndex)); }
 
-        public ILayerGroup GetItemByHandle(IntPtr hLayerGroup)
-        {
-            throw new System.NotImplementedException();
-        }
+        // The handle is the pointer of the group; one not of this document is out of range.
+        public unsafe ILayerGroup GetItemByHandle(IntPtr hLayerGroup) { return GetItem(SX_PDF_LIB.Engine.LayerGroupIndex(m_pNObj, (SX_PDF_LIB.ILayerGroup*)hLayerGroup)); }
 
-        public ulong IndexOf(ILayerGroup pLayerGroup)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(ILayerGroup pLayerGroup) { return SX_PDF_LIB.Engine.LayerGroupIndex(m_pNObj, ((CLayerGroup)pLayerGroup).m_pNObj); }
 
-        public void Remove(ulong iIndex, bool bRemoveContent)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex, bool bRemoveContent) { SX_PDF_LIB.Engine.LayerGroupRemove(m_pNObj, iIndex, bRemoveContent); }
     }
     
 
@@ -2900,31 +1705,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public void GetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public string Name
-        {
-            set { throw new System.NotImplementedException(); }
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Name { set { SX_PDF_LIB.Engine.SetEmbFileName(m_pNObj, value); } get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/UF") ?? SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } }
 
-        public void SetData(System.IO.Stream pData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetEmbFileData(m_pNObj, CIStreamWrapper.Create(pData)); }
 
-        public ulong Size
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Size { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/EF/F/Params/Size"); } }
 
-        public DateTime Time
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe DateTime Time { get { return SX_PDF_LIB.Engine.Get<DateTime>(m_pNObj, "/EF/F/Params/ModDate"); } }
     }
 
     class CEmbFiles : IEmbFiles
@@ -2936,25 +1725,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Add()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add() { return SX_PDF_LIB.Engine.EmbFileAdd(m_pNObj); }
 
-        public IEmbFile GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IEmbFile GetItem(ulong iIndex) { return new CEmbFile(SX_PDF_LIB.Engine.EmbFileItem(m_pNObj, iIndex)); }
 
-        public ulong IndexOf(IEmbFile pEF)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IEmbFile pEF) { return SX_PDF_LIB.Engine.EmbFileIndex(m_pNObj, ((CEmbFile)pEF).m_pNObj); }
 
-        public void Remove(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.EmbFileRemove(m_pNObj, iIndex); }
     }
 
   

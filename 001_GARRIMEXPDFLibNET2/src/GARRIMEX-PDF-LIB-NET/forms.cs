@@ -12,44 +12,19 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public IFieldControls Controls
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IFieldControls Controls { get { return new CFieldControls((SX_PDF_LIB.IFieldControls*)m_pNObj); } }
 
-        public string Description
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Description { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/TU"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/TU", value); } }
 
-        public IActions GetActions(PDF_EVENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
 
-        public string Name
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.FieldName(m_pNObj); } }
 
-        public bool NoExport
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool NoExport { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Ff", 4); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Ff", 4, value); } }
 
-        public bool ReadOnly
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool ReadOnly { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Ff", 1); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Ff", 1, value); } }
 
-        public bool Required
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Required { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Ff", 2); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Ff", 2, value); } }
     }
 
     class CFieldControls : IFieldControls
@@ -61,14 +36,8 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Count { get { return (ulong)SX_PDF_LIB.Engine.Controls(m_pNObj).Count; } }
 
-        public IFormControl GetItem(ulong iIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)SX_PDF_LIB.Engine.At(SX_PDF_LIB.Engine.Controls(m_pNObj), iIndex)); }
     }
 }

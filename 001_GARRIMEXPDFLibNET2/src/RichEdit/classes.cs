@@ -12,109 +12,51 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pRichEdit; 
         }
 
-        public IBitmap CreateBitmap()
+        public unsafe IBitmap CreateBitmap() { return (IBitmap)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Bitmap", null)); }
+
+        public IBitmap CreateBitmap(IBitmap pBitmap) { return (IBitmap)pBitmap.Clone(); }
+
+        public IBrush CreateBrush(IBrush pBrush) { return (IBrush)pBrush.Clone(); }
+
+        public unsafe IBrush CreateBrush(PDF_RE_BRUSH_TYPE eType) { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, eType, null)); }
+
+        public IContentObject CreateContentObject(IContentObject pObject) { return (IContentObject)pObject.Clone(); }
+
+        public unsafe IContentObject CreateContentObject(PDF_RE_OBJECT_TYPE eType) { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, eType, null)); }
+
+        public unsafe IDocument CreateDocument() { return new CDocument((SX_PDF_LIB.RichEdit.IDocument*)SX_PDF_LIB.Engine.NewObject(m_pNObj, "Document", null)); }
+
+        public unsafe IDrawing CreateDrawing() { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Drawing", null)); }
+
+        public unsafe IDrawing CreateDrawing(IDrawing pDrawing) { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Drawing", CObjects.Ptr(pDrawing))); }
+
+        public IGradient CreateGradient(IGradient pGradient) { return (IGradient)pGradient.Clone(); }
+
+        public unsafe IGradient CreateGradient(PDF_RE_GRADIENT_TYPE eType) { return (IGradient)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, eType, null)); }
+
+        public unsafe IPage CreatePage(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { return CreatePage((IntPtr)((SX_PDF_LIB_NET.CDocument)pDocument).m_pNObj, iPageIndex, eAnnotationsOverlay); }
+
+        public unsafe IPage CreatePage(IDrawing pDrawing) { return (IPage)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Page", CObjects.Ptr(pDrawing))); }
+
+        public unsafe IPage CreatePage(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { return new CPage(SX_PDF_LIB.Engine.CreatePage(m_pNObj, hDocument, iPageIndex, eAnnotationsOverlay)); }
+
+        public unsafe IPage CreatePage(double dWidth, double dHeight)
         {
-            throw new System.NotImplementedException();
+            IPage pPage = (IPage)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Page", null));
+            pPage.RectArea = new RectangleF(0, 0, (float)dWidth, (float)dHeight);
+            return pPage;
         }
 
-        public IBitmap CreateBitmap(IBitmap pBitmap)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPen CreatePen() { return (IPen)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Pen", null)); }
 
-        public IBrush CreateBrush(IBrush pBrush)
-        {
-            throw new System.NotImplementedException();
-        }
+        public IPen CreatePen(IPen pPen) { return (IPen)pPen.Clone(); }
 
-        public IBrush CreateBrush(PDF_RE_BRUSH_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ITag CreateTag() { return (ITag)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "Tag", null)); }
 
-        public IContentObject CreateContentObject(IContentObject pObject)
-        {
-            throw new System.NotImplementedException();
-        }
+        public ITag CreateTag(ITag pTag) { return (ITag)pTag.Clone(); }
 
-        public IContentObject CreateContentObject(PDF_RE_OBJECT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ITextStyle CreateTextStyle() { return (ITextStyle)CObjects.Create(SX_PDF_LIB.Engine.NewObject(m_pNObj, "TextStyle", null)); }
 
-        public IDocument CreateDocument()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IDrawing CreateDrawing()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IDrawing CreateDrawing(IDrawing pDrawing)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IGradient CreateGradient(IGradient pGradient)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IGradient CreateGradient(PDF_RE_GRADIENT_TYPE eType)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IPage CreatePage(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IPage CreatePage(IDrawing pDrawing)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IPage CreatePage(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IPage CreatePage(double dWidth, double dHeight)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IPen CreatePen()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public IPen CreatePen(IPen pPen)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ITag CreateTag()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ITag CreateTag(ITag pTag)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ITextStyle CreateTextStyle()
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public ITextStyle CreateTextStyle(ITextStyle pStyle)
-        {
-            throw new System.NotImplementedException();
-        }
+        public ITextStyle CreateTextStyle(ITextStyle pStyle) { return (ITextStyle)pStyle.Clone(); }
     }
 }

@@ -486,7 +486,7 @@ internal partial class Module1 {
         bool result;
         SX_PDF_LIB_NET.CFormControl control = null;
         if (GetSignature((br*)((nint)self + 4)) != null) {
-            control = new SX_PDF_LIB_NET.CFormControl((SX_PDF_LIB.IAnnotation*)pControl);
+            control = SX_PDF_LIB_NET.CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)pControl);
             result = SignatureTarget((br*)((nint)self + 4)).SignatureConfirmation(control);
         } else {
             result = false;

@@ -16,26 +16,13 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj; 
         }
 
-        public void Free()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Free() { SX_PDF_LIB.Engine.Free(m_pNObj); }
 
-        public bool IsChildrenModified()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool IsChildrenModified() { return SX_PDF_LIB.Engine.IsChildrenModified(m_pNObj); }
 
-        public bool IsModified()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool IsModified() { return SX_PDF_LIB.Engine.IsModified(m_pNObj); }
 
-        public string ObjectName
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string ObjectName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "ObjectName"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ObjectName", value); } }
     }
 
     class CBitmap : CBaseObject, IBitmap
@@ -44,24 +31,13 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBaseObject*) pNObj)
         {
-        }       
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public System.Drawing.Bitmap Bitmap
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CBitmap((SX_PDF_LIB.RichEdit.IBitmap*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public bool Interpolate
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe System.Drawing.Bitmap Bitmap { get { return SX_PDF_LIB.Engine.Get<System.Drawing.Bitmap>(m_pNObj, "Bitmap"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Bitmap", value); } }
+
+        public unsafe bool Interpolate { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "Interpolate"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Interpolate", value); } }
     }
     
     abstract class CContentObject : CBaseObject, IContentObject
@@ -70,73 +46,31 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBaseObject*) pNObj)
         {
-        }       
-
-        public bool AddNestedTag(ITag pTag)
-        {
-            throw new System.NotImplementedException();
         }
 
-        public IContentObject Clip
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool AddNestedTag(ITag pTag) { return SX_PDF_LIB.Engine.AddNestedTag(m_pNObj, CObjects.Ptr(pTag)); }
 
-        public void Draw(System.Drawing.Graphics graphics)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IContentObject Clip { get { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Clip")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Clip", CObjects.Ptr(value)); } }
 
-        public ulong Flags
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe void Draw(System.Drawing.Graphics graphics) { SX_PDF_LIB.Engine.Draw(m_pNObj, graphics); }
 
-        public IDrawing Mask
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong Flags { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "Flags"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Flags", value); } }
 
-        public PDF_RE_MASK_TYPE MaskType
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IDrawing Mask { get { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Mask")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Mask", CObjects.Ptr(value)); } }
 
-        public IContentObject Parent
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_RE_MASK_TYPE MaskType { get { return SX_PDF_LIB.Engine.Get<PDF_RE_MASK_TYPE>(m_pNObj, "MaskType"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "MaskType", value); } }
 
-        public RectangleF RectArea
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IContentObject Parent { get { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.Parent(m_pNObj)); } }
 
-        public bool RemoveNestedTag()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe RectangleF RectArea { get { return SX_PDF_LIB.Engine.RectArea(m_pNObj); } }
 
-        public ITag Tag
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool RemoveNestedTag() { return SX_PDF_LIB.Engine.RemoveNestedTag(m_pNObj); }
 
-        public Matrix Transform
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe ITag Tag { get { return (ITag)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Tag")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Tag", CObjects.Ptr(value)); } }
 
-        public PDF_RE_OBJECT_TYPE Type
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+
+        public unsafe PDF_RE_OBJECT_TYPE Type { get { return SX_PDF_LIB.Engine.Get<PDF_RE_OBJECT_TYPE>(m_pNObj, "Type"); } }
     }
 
 
@@ -147,36 +81,17 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IContentObject*) pNObj)
         {
-        }       
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public RectangleF BBox
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CBitmapImage((SX_PDF_LIB.RichEdit.IBitmapImage*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public IBitmap Bitmap
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe RectangleF BBox { get { return SX_PDF_LIB.Engine.Get<RectangleF>(m_pNObj, "BBox"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "BBox", value); } }
 
-        public IBrush Brush
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IBitmap Bitmap { get { return (IBitmap)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Bitmap")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Bitmap", CObjects.Ptr(value)); } }
 
-        public double Opacity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
+
+        public unsafe double Opacity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Opacity"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Opacity", value); } }
     }
 
     abstract class CBrush : CBaseObject, IBrush
@@ -185,18 +100,11 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBaseObject*) pNObj)
         {
-        }        
-
-        public double Opacity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
         }
 
-        public PDF_RE_BRUSH_TYPE Type
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe double Opacity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Opacity"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Opacity", value); } }
+
+        public unsafe PDF_RE_BRUSH_TYPE Type { get { return SX_PDF_LIB.Engine.Get<PDF_RE_BRUSH_TYPE>(m_pNObj, "Type"); } }
     }
 
     class CSolidBrush : CBrush, ISolidBrush
@@ -205,18 +113,11 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBrush*) pNObj)
         {
-        }        
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public Color Color
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CSolidBrush((SX_PDF_LIB.RichEdit.ISolidBrush*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+
+        public unsafe Color Color { get { return SX_PDF_LIB.Engine.Get<Color>(m_pNObj, "Color"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Color", value); } }
     }
     
     class CPatternBrush : CBrush, IPatternBrush
@@ -225,30 +126,15 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBrush*) pNObj)
         {
-        }        
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public IDrawing Pattern
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CPatternBrush((SX_PDF_LIB.RichEdit.IPatternBrush*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public double XStep
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IDrawing Pattern { get { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Pattern")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Pattern", CObjects.Ptr(value)); } }
 
-        public double YStep
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double XStep { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "XStep"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "XStep", value); } }
+
+        public unsafe double YStep { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "YStep"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "YStep", value); } }
     }
 
     class CGradientBrush : CBrush, IGradientBrush
@@ -257,24 +143,13 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBrush*) pNObj)
         {
-        }        
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public IGradient Gradient
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CGradientBrush((SX_PDF_LIB.RichEdit.IGradientBrush*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public Matrix Transform
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IGradient Gradient { get { return (IGradient)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Gradient")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Gradient", CObjects.Ptr(value)); } }
+
+        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
     }
 
     class CDrawing : CBaseObject, IDrawing
@@ -285,52 +160,23 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return CObjects.Create(SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public IContentObjectCollection Children
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IContentObjectCollection Children { get { return new CContentObjectCollection((SX_PDF_LIB.RichEdit.IContentObjectCollection*)m_pNObj); } }
 
-        public void Draw(System.Drawing.Graphics graphics)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Draw(System.Drawing.Graphics graphics) { SX_PDF_LIB.Engine.Draw(m_pNObj, graphics); }
 
-        public void Export(IntPtr hPDFObject)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Export(IntPtr hPDFObject) { SX_PDF_LIB.Engine.Export(m_pNObj, hPDFObject); }
 
-        public IntPtr GetPrivateData(string sAppName)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IntPtr GetPrivateData(string sAppName) { return SX_PDF_LIB.Engine.Get<IntPtr>(m_pNObj, "Private:" + sAppName); }
 
-        public void Import(IntPtr hPDFObject)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Import(IntPtr hPDFObject) { SX_PDF_LIB.Engine.Import(m_pNObj, hPDFObject); }
 
-        public RectangleF RectArea
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe RectangleF RectArea { get { return SX_PDF_LIB.Engine.Get<RectangleF>(m_pNObj, "RectArea"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "RectArea", value); } }
 
-        public void SetPrivateData(string sAppName, IntPtr hData)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void SetPrivateData(string sAppName, IntPtr hData) { SX_PDF_LIB.Engine.Set(m_pNObj, "Private:" + sAppName, hData); }
 
-        public Matrix Transform
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
     }
 
     class CTag : CBaseObject, ITag
@@ -341,21 +187,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return new CTag((SX_PDF_LIB.RichEdit.ITag*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public ITag CoveringTag
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ITag CoveringTag { get { return (ITag)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "CoveringTag")); } }
 
-        public string Name
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "Name"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Name", value); } }
     }
 
     class CContentObjectCollection : IContentObjectCollection
@@ -365,57 +201,27 @@ namespace SX_PDF_LIB_NET.RichEdit
         unsafe public CContentObjectCollection(SX_PDF_LIB.RichEdit.IContentObjectCollection* pNObj)
         {
             m_pNObj = pNObj;
-        }        
-
-        public ulong Add(IContentObject pItem)
-        {
-            throw new System.NotImplementedException();
         }
 
-        public void Clear()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Add(IContentObject pItem) { return SX_PDF_LIB.Engine.KidAdd(m_pNObj, CObjects.Ptr(pItem)); }
 
-        public bool Contains(IContentObject pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Clear() { SX_PDF_LIB.Engine.KidsClear(m_pNObj); }
 
-        public ulong Count
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool Contains(IContentObject pItem) { return SX_PDF_LIB.Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)) != ulong.MaxValue; }
 
-        public IContentObject GetItem(ulong index)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.KidCount(m_pNObj); } }
 
-        public ulong IndexOf(IContentObject pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IContentObject GetItem(ulong index) { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.KidAt<SX_PDF_LIB.RichEdit.IBaseObject>(m_pNObj, index)); }
 
-        public ulong Insert(ulong index, IContentObject pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong IndexOf(IContentObject pItem) { return SX_PDF_LIB.Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)); }
 
-        public ulong Move(ulong from, ulong to)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Insert(ulong index, IContentObject pItem) { return SX_PDF_LIB.Engine.KidInsert(m_pNObj, index, CObjects.Ptr(pItem)); }
 
-        public void Remove(IContentObject pItem)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ulong Move(ulong from, ulong to) { return SX_PDF_LIB.Engine.KidMove(m_pNObj, from, to); }
 
-        public void Remove(ulong index)
-        {
-            throw new System.NotImplementedException();
-        }
+        public void Remove(IContentObject pItem) { Remove(IndexOf(pItem)); }
+
+        public unsafe void Remove(ulong index) { SX_PDF_LIB.Engine.KidRemove(m_pNObj, index); }
     }
 
     class CDocument : IDocument
@@ -427,25 +233,13 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj;
         }
 
-        public void Free()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void Free() { SX_PDF_LIB.Engine.Free((SX_PDF_LIB.RichEdit.IBaseObject*)m_pNObj); }
 
-        public IPage GetPage(ulong uPageIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe IPage GetPage(ulong uPageIndex) { return new CPage(SX_PDF_LIB.Engine.KidAt<SX_PDF_LIB.RichEdit.IPage>(m_pNObj, uPageIndex)); }
 
-        public void InsertPage(ulong iBeforePage, IPage pPage)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void InsertPage(ulong iBeforePage, IPage pPage) { SX_PDF_LIB.Engine.KidInsert(m_pNObj, iBeforePage, CObjects.Ptr(pPage)); }
 
-        public void RemovePage(ulong uPageIndex)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemovePage(ulong uPageIndex) { SX_PDF_LIB.Engine.KidRemove(m_pNObj, uPageIndex); }
     }
 
     class CPage : CDrawing, IPage
@@ -454,35 +248,17 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IDrawing*) pNObj)
         {
-        }               
-
-        public double AnnotationsOpacity
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
         }
 
-        public void ImportAnnotations(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe double AnnotationsOpacity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "AnnotationsOpacity"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "AnnotationsOpacity", value); } }
 
-        public void ImportAnnotations(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void ImportAnnotations(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { ImportAnnotations((IntPtr)((SX_PDF_LIB_NET.CDocument)pDocument).m_pNObj, iPageIndex, eAnnotationsOverlay); }
 
-        public PDF_ROTATION_ANGLE Orientation
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe void ImportAnnotations(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { SX_PDF_LIB.Engine.ImportAnnotations(m_pNObj, hDocument, iPageIndex, eAnnotationsOverlay); }
 
-        public double UserUnit
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_ROTATION_ANGLE Orientation { get { return SX_PDF_LIB.Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "Orientation"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Orientation", value); } }
+
+        public unsafe double UserUnit { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "UserUnit"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "UserUnit", value); } }
     }
 
     class CDrawingImage : CContentObject, IDrawingImage
@@ -493,21 +269,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return new CDrawingImage((SX_PDF_LIB.RichEdit.IDrawingImage*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public IDrawing Drawing
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IDrawing Drawing { get { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Drawing")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Drawing", CObjects.Ptr(value)); } }
 
-        public void RegenerateModified()
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RegenerateModified() { SX_PDF_LIB.Engine.Regenerate(m_pNObj); }
     }
 
     class CGroup : CContentObject, IGroup
@@ -518,20 +284,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public IContentObjectCollection Children
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe IContentObjectCollection Children { get { return new CContentObjectCollection((SX_PDF_LIB.RichEdit.IContentObjectCollection*)m_pNObj); } }
 
-        public bool Ungroup(IContentObjectCollection pCollection, ulong index, bool bCheckOnly)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool Ungroup(IContentObjectCollection pCollection, ulong index, bool bCheckOnly) { return SX_PDF_LIB.Engine.Ungroup(m_pNObj, ((CContentObjectCollection)pCollection).m_pNObj, index, bCheckOnly); }
     }
 
     class CPath : CContentObject, IPath
@@ -542,28 +299,13 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return new CPath((SX_PDF_LIB.RichEdit.IPath*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public IBrush Brush
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
 
-        public GraphicsPath Geometry
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe GraphicsPath Geometry { get { return (GraphicsPath)SX_PDF_LIB.Engine.Get<GraphicsPath>(m_pNObj, "Geometry").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Geometry", (GraphicsPath)value.Clone()); } }
 
-        public IPen Pen
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IPen Pen { get { return (IPen)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Pen")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
     }
 
 
@@ -575,97 +317,41 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return new CText((SX_PDF_LIB.RichEdit.IText*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public bool AppendText(string text, ITextStyle pStyle)
-        {
-            throw new System.NotImplementedException();
-        }
+        public bool AppendText(string text, ITextStyle pStyle) { return InsertText(Length, text, pStyle); }
 
-        public void Clear()
-        {
-            throw new System.NotImplementedException();
-        }
+        public void Clear() { RemoveText(0, Length); }
 
-        public bool InsertLineBreak(ulong index)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool InsertLineBreak(ulong index) { return SX_PDF_LIB.Engine.InsertText(m_pNObj, index, "\n", null); }
 
-        public bool InsertText(ulong index, string text, ITextStyle pStyle)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool InsertText(ulong index, string text, ITextStyle pStyle) { return SX_PDF_LIB.Engine.InsertText(m_pNObj, index, text, CObjects.Ptr(pStyle)); }
 
-        public ulong Length
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public ulong Length { get { return (ulong)Text.Length; } }
 
-        public ulong LinesCount
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong LinesCount { get { return SX_PDF_LIB.Engine.LineStart(m_pNObj, 0, true); } }
 
-        public PointF Position
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PointF Position { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "Position"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Position", value); } }
 
-        public void RemoveText(ulong index, ulong len)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void RemoveText(ulong index, ulong len) { SX_PDF_LIB.Engine.RemoveText(m_pNObj, index, len); }
 
-        public string Text
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe string Text { get { return SX_PDF_LIB.Engine.TextOf(m_pNObj); } }
 
-        public Matrix TextTransform
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe Matrix TextTransform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "TextTransform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "TextTransform", (Matrix)value.Clone()); } }
 
-        public char get_Char(ulong index)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe char get_Char(ulong index) { return SX_PDF_LIB.Engine.GlyphChar(m_pNObj, index); }
 
-        public double get_CharKerning(ulong index)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe double get_CharKerning(ulong index) { return SX_PDF_LIB.Engine.GlyphKerning(m_pNObj, index); }
 
-        public ITextStyle get_Style(ulong index)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe ITextStyle get_Style(ulong index) { return (ITextStyle)CObjects.Create(SX_PDF_LIB.Engine.StyleAt(m_pNObj, index)); }
 
-        public void set_Char(ulong index, char ch)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void set_Char(ulong index, char ch) { SX_PDF_LIB.Engine.SetGlyphChar(m_pNObj, index, ch); }
 
-        public void set_CharKerning(ulong index, double dKerning)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void set_CharKerning(ulong index, double dKerning) { SX_PDF_LIB.Engine.SetGlyphKerning(m_pNObj, index, dKerning); }
 
-        public void set_Style(ulong index, ulong len, ITextStyle pStyle)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe void set_Style(ulong index, ulong len, ITextStyle pStyle) { SX_PDF_LIB.Engine.SetStyle(m_pNObj, index, len, CObjects.Ptr(pStyle)); }
 
-        public ulong this[ulong lineIndex]
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong this[ulong lineIndex] { get { return SX_PDF_LIB.Engine.LineStart(m_pNObj, lineIndex, false); } }
     }
 
     abstract class CGradient : CBaseObject, IGradient
@@ -674,12 +360,9 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IBaseObject*) pNObj)
         {
-        }        
-
-        public PDF_RE_GRADIENT_TYPE Type
-        {
-            get { throw new System.NotImplementedException(); }
         }
+
+        public unsafe PDF_RE_GRADIENT_TYPE Type { get { return SX_PDF_LIB.Engine.Get<PDF_RE_GRADIENT_TYPE>(m_pNObj, "Type"); } }
     }
 
     class CLinearGradient : CGradient, ILinearGradient
@@ -688,45 +371,25 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IGradient*) pNObj)
         {
-        }        
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public PointF EndPoint
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CLinearGradient((SX_PDF_LIB.RichEdit.ILinearGradient*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public bool ExtendEnd
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PointF StartPoint { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "StartPoint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "StartPoint", value); } }
 
-        public bool ExtendStart
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PointF EndPoint { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "EndPoint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EndPoint", value); } }
 
-        public Color GetColor(double offset)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool ExtendStart { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendStart", value); } }
 
-        public void SetColors(Color startColor, Color endColor, double interpolationExponent)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool ExtendEnd { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendEnd", value); } }
 
-        public PointF StartPoint
+        public unsafe Color GetColor(double offset) { return SX_PDF_LIB.Engine.GradientColor(m_pNObj, offset); }
+
+        public unsafe void SetColors(Color startColor, Color endColor, double interpolationExponent)
         {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
+            SX_PDF_LIB.Engine.Set(m_pNObj, "StartColor", startColor);
+            SX_PDF_LIB.Engine.Set(m_pNObj, "EndColor", endColor);
+            SX_PDF_LIB.Engine.Set(m_pNObj, "Exponent", interpolationExponent);
         }
     }
 
@@ -736,57 +399,29 @@ namespace SX_PDF_LIB_NET.RichEdit
             :
                 base ((SX_PDF_LIB.RichEdit.IGradient*) pNObj)
         {
-        }        
-
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
         }
 
-        public PointF EndCenter
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public override unsafe IBaseObject Clone() { return new CRadialGradient((SX_PDF_LIB.RichEdit.IRadialGradient*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public double EndRadius
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PointF StartCenter { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "StartCenter"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "StartCenter", value); } }
 
-        public bool ExtendEnd
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PointF EndCenter { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "EndCenter"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EndCenter", value); } }
 
-        public bool ExtendStart
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double StartRadius { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "StartRadius"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "StartRadius", value); } }
 
-        public Color GetColor(double offset)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe double EndRadius { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "EndRadius"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EndRadius", value); } }
 
-        public void SetColors(Color startColor, Color endColor, double interpolationExponent)
-        {
-            throw new System.NotImplementedException();
-        }
+        public unsafe bool ExtendStart { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendStart", value); } }
 
-        public PointF StartCenter
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe bool ExtendEnd { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendEnd", value); } }
 
-        public double StartRadius
+        public unsafe Color GetColor(double offset) { return SX_PDF_LIB.Engine.GradientColor(m_pNObj, offset); }
+
+        public unsafe void SetColors(Color startColor, Color endColor, double interpolationExponent)
         {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
+            SX_PDF_LIB.Engine.Set(m_pNObj, "StartColor", startColor);
+            SX_PDF_LIB.Engine.Set(m_pNObj, "EndColor", endColor);
+            SX_PDF_LIB.Engine.Set(m_pNObj, "Exponent", interpolationExponent);
         }
     }
 
@@ -798,61 +433,25 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
-        {
-            throw new System.NotImplementedException();
-        }
+        public override unsafe IBaseObject Clone() { return new CPen((SX_PDF_LIB.RichEdit.IPen*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
 
-        public IBrush Brush
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
 
-        public PDF_RE_LINECAP_STYLE CapStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_RE_LINECAP_STYLE CapStyle { get { return SX_PDF_LIB.Engine.Get<PDF_RE_LINECAP_STYLE>(m_pNObj, "CapStyle"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "CapStyle", value); } }
 
-        public double DashOffset
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double DashOffset { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "DashOffset"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "DashOffset", value); } }
 
-        public double[] DashPattern
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe double[] DashPattern { get { return (double[])SX_PDF_LIB.Engine.Get<double[]>(m_pNObj, "DashPattern").Clone(); } }
 
-        public ulong DashPatternCount
-        {
-            get { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong DashPatternCount { get { return (ulong)SX_PDF_LIB.Engine.Get<double[]>(m_pNObj, "DashPattern").Length; } }
 
-        public PDF_RE_LINEJOIN_STYLE JoinStyle
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe PDF_RE_LINEJOIN_STYLE JoinStyle { get { return SX_PDF_LIB.Engine.Get<PDF_RE_LINEJOIN_STYLE>(m_pNObj, "JoinStyle"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "JoinStyle", value); } }
 
-        public double MiterLimit
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double MiterLimit { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "MiterLimit"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "MiterLimit", value); } }
 
-        public double Width
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe double Width { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Width"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Width", value); } }
 
-        public ulong this[double[] pPattern]
-        {
-            set { throw new System.NotImplementedException(); }
-        }
+        public unsafe ulong this[double[] pPattern] { set { SX_PDF_LIB.Engine.SetDash(m_pNObj, pPattern, value); } }
     }
 
     class CTextStyle : CBaseObject, ITextStyle
@@ -863,111 +462,77 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override IBaseObject Clone()
+        public override unsafe IBaseObject Clone() { return new CTextStyle((SX_PDF_LIB.RichEdit.ITextStyle*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+
+        public unsafe double Ascent { get { return SX_PDF_LIB.Engine.FontMetric(m_pNObj, 0); } }
+
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
+
+        public unsafe bool CanEncodeChar(char ch) { return SX_PDF_LIB.Engine.CanEncode(m_pNObj, ch.ToString()); }
+
+        public unsafe bool CanEncodeString(string @string) { return SX_PDF_LIB.Engine.CanEncode(m_pNObj, @string); }
+
+        public unsafe double Descent { get { return SX_PDF_LIB.Engine.FontMetric(m_pNObj, 1); } }
+
+        public unsafe bool Equal(ITextStyle pStyle) { return SX_PDF_LIB.Engine.Equal(m_pNObj, CObjects.Ptr(pStyle)); }
+
+        public unsafe string FaceName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "FaceName"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "FaceName", value); } }
+
+        public unsafe string FontFamily { get { return SX_PDF_LIB.Engine.FontFamilyName(m_pNObj); } }
+
+        public unsafe double FontSize { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "FontSize"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "FontSize", value); } }
+
+        public unsafe double HorizontalScale { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "HorizontalScale"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "HorizontalScale", value); } }
+
+        public unsafe bool Italic { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "Italic"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Italic", value); } }
+
+        public unsafe double Kerning { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Kerning"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Kerning", value); } }
+
+        public unsafe double Leading { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Leading"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Leading", value); } }
+
+        public unsafe IPen Pen { get { return (IPen)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Pen")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
+
+        public unsafe double Rise { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Rise"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Rise", value); } }
+
+        public unsafe double SpKerning { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "SpKerning"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "SpKerning", value); } }
+
+        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+
+        public unsafe long Weight { get { return SX_PDF_LIB.Engine.Get<long>(m_pNObj, "Weight"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Weight", value); } }
+    }
+
+    // The wrapper of a RichEdit engine object, made by its type: a content object's by PDF_RE_OBJECT_TYPE, a
+    // brush's by PDF_RE_BRUSH_TYPE, a gradient's by PDF_RE_GRADIENT_TYPE, the others' by their kind.
+    static class CObjects
+    {
+        internal static unsafe IBaseObject Create(SX_PDF_LIB.RichEdit.IBaseObject* p)
         {
-            throw new System.NotImplementedException();
+            switch (p == null ? null : SX_PDF_LIB.Engine.Get<object>(p, "Type"))
+            {
+                case PDF_RE_OBJECT_TYPE.GroupObject: return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)p);
+                case PDF_RE_OBJECT_TYPE.PathObject: return new CPath((SX_PDF_LIB.RichEdit.IPath*)p);
+                case PDF_RE_OBJECT_TYPE.TextObject: return new CText((SX_PDF_LIB.RichEdit.IText*)p);
+                case PDF_RE_OBJECT_TYPE.BitmapImageObject: return new CBitmapImage((SX_PDF_LIB.RichEdit.IBitmapImage*)p);
+                case PDF_RE_OBJECT_TYPE.DrawingImageObject: return new CDrawingImage((SX_PDF_LIB.RichEdit.IDrawingImage*)p);
+                case PDF_RE_BRUSH_TYPE.Solid: return new CSolidBrush((SX_PDF_LIB.RichEdit.ISolidBrush*)p);
+                case PDF_RE_BRUSH_TYPE.Pattern: return new CPatternBrush((SX_PDF_LIB.RichEdit.IPatternBrush*)p);
+                case PDF_RE_BRUSH_TYPE.Gradient: return new CGradientBrush((SX_PDF_LIB.RichEdit.IGradientBrush*)p);
+                case PDF_RE_GRADIENT_TYPE.Linear: return new CLinearGradient((SX_PDF_LIB.RichEdit.ILinearGradient*)p);
+                case PDF_RE_GRADIENT_TYPE.Radial: return new CRadialGradient((SX_PDF_LIB.RichEdit.IRadialGradient*)p);
+                case "Drawing": return new CDrawing((SX_PDF_LIB.RichEdit.IDrawing*)p);
+                case "Page": return new CPage((SX_PDF_LIB.RichEdit.IPage*)p);
+                case "Pen": return new CPen((SX_PDF_LIB.RichEdit.IPen*)p);
+                case "TextStyle": return new CTextStyle((SX_PDF_LIB.RichEdit.ITextStyle*)p);
+                case "Bitmap": return new CBitmap((SX_PDF_LIB.RichEdit.IBitmap*)p);
+                case "Tag": return new CTag((SX_PDF_LIB.RichEdit.ITag*)p);
+            }
+            return null;
         }
 
-        public double Ascent
+        internal static unsafe SX_PDF_LIB.RichEdit.IBaseObject* Ptr(IBaseObject o)
         {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public IBrush Brush
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public bool CanEncodeChar( char ch)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public bool CanEncodeString(string @string)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public double Descent
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public bool Equal(ITextStyle pStyle)
-        {
-            throw new System.NotImplementedException();
-        }
-
-        public string FaceName
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public string FontFamily
-        {
-            get { throw new System.NotImplementedException(); }
-        }
-
-        public double FontSize
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public double HorizontalScale
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public bool Italic
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public double Kerning
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public double Leading
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public IPen Pen
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public double Rise
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public double SpKerning
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public Matrix Transform
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
-        }
-
-        public long Weight
-        {
-            get { throw new System.NotImplementedException(); }
-            set { throw new System.NotImplementedException(); }
+            return o == null ? null : ((CBaseObject)o).m_pNObj;
         }
     }
+
 }
