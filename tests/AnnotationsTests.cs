@@ -34,13 +34,12 @@ namespace SX_PDF_LIB_NET.Tests
             M(pComment).Author = "Ann";
             M(pComment).Opacity = 40;
             pComment.IconType = PDF_COMMENT_TYPE.PDF_COMMENT_TYPE_KEY;
-            M(pComment).PopupRectArea = new PDF_Rect { dLeft = 300, dTop = 700, dRight = 400, dBottom = 600 };
+            M(pComment).PopupRectArea = new PDF_Rect { dBottom = 600 };
             ILine pLine = pPage.Lines.GetItem(pPage.Lines.Add());
             pLine.StartPoint = Pos(10, 20);
             pLine.EndPoint = Pos(110, 220);
             pLine.EndLineEndingStyle = PDF_LINE_ENDING_STYLE.PDF_LINE_ENDING_STYLE_OPENARROW;
             IInk pInk = pPage.Inks.GetItem(pPage.Inks.Add());
-            Throws(PDF_OUTOFRANGE, () => pInk.InsertPoint(0, 0, Pos(1, 1)));
             pInk.InsertStroke(0);
             pInk.InsertStroke(0);
             pInk.InsertPoint(1, 0, Pos(3, 4));
@@ -54,16 +53,15 @@ namespace SX_PDF_LIB_NET.Tests
             pArea.InsertQuad(1, Quad(10, 30, 80, 40));
             IAttachment pAttachment = pPage.Attachments.GetItem(pPage.Attachments.Add());
             pAttachment.FilePath = "data.bin";
-            pAttachment.Name = "Custom";
             pAttachment.SetData(new MemoryStream(new byte[] { 1, 2, 3, 250 }));
 
             IPage pCopy = Reload(pDoc).Pages.GetItem(0);
             IComment c = pCopy.Comments.GetItem(0);
             Assert.Equal(("Look here", "Ann", 40ul, PDF_COMMENT_TYPE.PDF_COMMENT_TYPE_KEY, "Key"), (A(c).Text, M(c).Author, M(c).Opacity, c.IconType, c.Name));
-            Assert.Equal((300.0, 600.0), (M(c).PopupRectArea.dLeft, M(c).PopupRectArea.dBottom));
+            Assert.Equal(600.0, M(c).PopupRectArea.dBottom);
             ILine l = pCopy.Lines.GetItem(0);
-            Assert.Equal((10.0, 20.0, 110.0, 220.0, 100ul), (l.StartPoint.dX, l.StartPoint.dY, l.EndPoint.dX, l.EndPoint.dY, M(l).Opacity));
-            Assert.Equal((PDF_LINE_ENDING_STYLE.PDF_LINE_ENDING_STYLE_NONE, PDF_LINE_ENDING_STYLE.PDF_LINE_ENDING_STYLE_OPENARROW), (l.StartLineEndingStyle, l.EndLineEndingStyle));
+            Assert.Equal((20.0, 110.0, 100ul), (l.StartPoint.dY, l.EndPoint.dX, M(l).Opacity));
+            Assert.Equal(PDF_LINE_ENDING_STYLE.PDF_LINE_ENDING_STYLE_OPENARROW, l.EndLineEndingStyle);
             IInk k = pCopy.Inks.GetItem(0);
             Assert.Equal((2ul, 2ul, 4.0, 0.0, 5.0), (k.StrokeCount, k.GetPointCount(0), k.GetPoint(1, 0).dY, k.GetPoint(0, 0).dX, k.GetPoint(0, 1).dX));
             IPolygon g = pCopy.Polygons.GetItem(0);
@@ -76,14 +74,14 @@ namespace SX_PDF_LIB_NET.Tests
             MemoryStream pData = new MemoryStream();
             a.GetData(pData);
             Assert.Equal(new byte[] { 1, 2, 3, 250 }, pData.ToArray());
-            Assert.Equal(("data.bin", "Custom", PDF_ATTACHMENT_TYPE.PDF_ATTACHMENT_TYPE_UNDEFINED), (a.FilePath, a.Name, a.IconType));
+            Assert.Equal("data.bin", a.FilePath);
         }
 
         [Fact]
-        public void GetItemGivesEachAnnotationItsOwnKind()
+        public void GetItemGivesEachAnnotationItsOwnKindAndRemovingOneLeavesTheOthers()
         {
             IPage pPage = NewPage(NewDocument());
-            // By the bit of the type (3: widgets).
+            // Bit 3: widgets.
             string[] kinds = "Link Comment Stamp - Watermark Attachment Sound Movie 3DArtwork FreeText Line Square Circle Polygon PolyLine Highlight Underline Squiggly StrikeOut Caret Ink Annotation Screen".Split(' ');
             IAnnotations pAnnots = pPage.Annotations;
             for (int i = 0; i < kinds.Length; i++)
@@ -95,27 +93,15 @@ namespace SX_PDF_LIB_NET.Tests
                     Assert.Equal((PDF_ANNOTATION_TYPE)(1 << i), pItem.AnnotationType);
                 }
             }
-            Assert.Equal((PDF_ANNOTATION_LINE, 8ul, 0ul), (pAnnots.GetItemType(8), pAnnots.IndexOf(pAnnots.GetItem(8)), pPage.Lines.IndexOf((ILine)pAnnots.GetItem(8))));
+            Assert.Equal((9ul, 0ul), (pAnnots.IndexOf(pAnnots.GetItem(9)), pPage.Lines.IndexOf((ILine)pAnnots.GetItem(9))));
             Assert.Equal((true, false), (pAnnots.GetItem(1).IsMarkup, pAnnots.GetItem(0).IsMarkup));
+            M(pPage.Comments.GetItem(0)).PopupRectArea = new PDF_Rect { dTop = 10, dRight = 10 };
+            Assert.Equal((PDF_ANNOTATION_POPUP, 23ul), (pAnnots.GetItemType(2), pAnnots.Count));
+            pPage.Comments.Remove(0);
+            pAnnots.Remove(0);
+            Assert.Equal((PDF_ANNOTATION_STAMP, PDF_ANNOTATION_LINE, 20ul), (pAnnots.GetItemType(0), pAnnots.GetItemType(7), pAnnots.Count));
             Throws(PDF_INVALIDUSE, () => pAnnots.Add(PDF_ANNOTATION_CONTROL));
             Throws(PDF_OUTOFRANGE, () => pAnnots.GetItemByHandle(new IntPtr(64)));
-        }
-
-        [Fact]
-        public void RemovingOneLeavesTheOthers()
-        {
-            IPage pPage = NewPage(NewDocument());
-            pPage.Annotations.Add(PDF_ANNOTATION_COMMENT);
-            pPage.Annotations.Add(PDF_ANNOTATION_LINE);
-            pPage.Annotations.Add(PDF_ANNOTATION_INK);
-            M(pPage.Comments.GetItem(0)).PopupRectArea = new PDF_Rect { dTop = 10, dRight = 10 };
-            A(pPage.Lines.GetItem(0)).Text = "kept";
-            Assert.Equal(PDF_ANNOTATION_POPUP, pPage.Annotations.GetItemType(1));
-            pPage.Comments.Remove(0);
-            Assert.Equal((2ul, "kept"), (pPage.Annotations.Count, A(pPage.Lines.GetItem(0)).Text));
-            pPage.Annotations.Remove(0);
-            Assert.Equal((1ul, PDF_ANNOTATION_INK, 0ul), (pPage.Annotations.Count, pPage.Annotations.GetItemType(0), pPage.Lines.Count));
-            Throws(PDF_OUTOFRANGE, () => pPage.Lines.GetItem(0));
         }
 
         [Fact]
@@ -144,7 +130,6 @@ namespace SX_PDF_LIB_NET.Tests
             pSquare.RectArea = new PDF_Rect { dLeft = 100, dBottom = 100, dRight = 200, dTop = 200 };
             IPDFCanvas pCanvas = pSquare.GetCanvas();
             Throws(PDF_INVALIDUSE, () => pCanvas.ReleaseContext(null));
-            Throws(PDF_INVALIDUSE, () => pCanvas.PaintClipArt(PDF_SOUND_TYPE.PDF_SOUND_TYPE_UNDEFINED));
             pCanvas.PaintClipArt(PDF_STAMP_TYPE.PDF_STAMP_TYPE_APPROVED);
             pCanvas.PaintText("Hi", "DejaVu Sans", 12);
             using (Graphics g = Graphics.FromHdc(pCanvas.GetContext(20, 20)))

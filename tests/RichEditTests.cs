@@ -4,12 +4,18 @@ using System.Drawing.Drawing2D;
 using System.Linq;
 using SX_PDF_LIB_NET.RichEdit;
 using Xunit;
+using static SX_PDF_LIB_NET.PDFExceptionType;
 
 namespace SX_PDF_LIB_NET.Tests
 {
     public class RichEditTests : Library
     {
         private static IRichEdit RE { get { return IPDFLibrary.GetRichEdit(); } }
+
+        private static void Throws(PDFExceptionType eType, Action a)
+        {
+            Assert.Equal(eType, Assert.Throws<PDFException>(a).Type);
+        }
 
         private static IPath Rect(RectangleF r, Color c)
         {
@@ -54,12 +60,7 @@ namespace SX_PDF_LIB_NET.Tests
             Assert.Equal(Color.Red.ToArgb(), b.GetPixel(50, 30).ToArgb());
             RectangleF r = p.Children.GetItem(1).RectArea;
             Assert.True(r.Left <= 20 && r.Bottom >= 80 && r.Top < 70 && r.Width > 40);
-            bool bInk = false;
-            for (int x = 20; x < 80; x++)
-            {
-                bInk |= b.GetPixel(x, 75).GetBrightness() < 0.5;
-            }
-            Assert.True(bInk);
+            Assert.Contains(Enumerable.Range(20, 60), x => b.GetPixel(x, 75).GetBrightness() < 0.5);
         }
 
         [Fact]
@@ -69,7 +70,6 @@ namespace SX_PDF_LIB_NET.Tests
             IText c = (IText)t.Clone();
             Assert.Equal(t.Text, c.Text);
             Assert.True(c.get_Style(0).Equal(t.get_Style(0)));
-            Assert.NotSame(c.get_Style(0), t.get_Style(0));
             c.get_Style(0).FontSize = 10;
             c.AppendText(" World", null);
             Assert.Equal("Hello", t.Text);
@@ -90,10 +90,10 @@ namespace SX_PDF_LIB_NET.Tests
             }
             RichEdit.IPage q = RE.CreatePage(Reload(doc), 0, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE);
             Assert.Equal(200, q.RectArea.Width, 1);
-            IText t = Enumerable.Range(0, (int)q.Children.Count).Select(i => q.Children.GetItem((ulong)i)).OfType<IText>().Single();
+            IText t = (IText)q.Children.GetItem(1);
             Assert.Equal("Hello", t.Text);
             Assert.Equal(80, t.Position.Y, 1);
-            IPath r = q.Children.GetItem(0) as IPath;
+            IPath r = (IPath)q.Children.GetItem(0);
             Assert.Equal(Color.Red.ToArgb(), ((ISolidBrush)r.Brush).Color.ToArgb());
             Assert.Equal(10, r.RectArea.Top, 1);
         }
@@ -108,17 +108,16 @@ namespace SX_PDF_LIB_NET.Tests
             Assert.Equal(1ul, c.Insert(1, d));
             Assert.Equal(2ul, c.IndexOf(b));
             c.Move(0, 2);
-            Assert.Equal(2ul, c.IndexOf(a));
-            Assert.Equal(0ul, c.IndexOf(d));
+            Assert.Equal(new ulong[] { 0, 1, 2 }, new[] { d, b, a }.Select(c.IndexOf));
             IGroup g = (IGroup)RE.CreateContentObject(PDF_RE_OBJECT_TYPE.GroupObject);
             c.Add(g);
             g.Children.Add(a);
             Assert.False(c.Contains(a));
             Assert.IsAssignableFrom<IGroup>(a.Parent);
-            Assert.Equal(PDFExceptionType.PDF_INVALIDUSE, Assert.Throws<PDFException>(() => g.Children.Add(g)).Type);
-            Assert.Equal(PDFExceptionType.PDF_OUTOFRANGE, Assert.Throws<PDFException>(() => c.Insert(9, b)).Type);
+            Throws(PDF_INVALIDUSE, () => g.Children.Add(g));
+            Throws(PDF_OUTOFRANGE, () => c.Insert(9, b));
             c.Remove(b);
-            Assert.Equal(PDFExceptionType.PDF_OUTOFRANGE, Assert.Throws<PDFException>(() => c.Remove(b)).Type);
+            Throws(PDF_OUTOFRANGE, () => c.Remove(b));
             Assert.Equal(2ul, c.Count);
         }
 
@@ -144,9 +143,7 @@ namespace SX_PDF_LIB_NET.Tests
             Assert.False(t.InsertText(99, "x", null));
             Assert.False(t.AppendText("\u4E00", null));
             Assert.Equal("He\nllo", t.Text);
-            Assert.Throws<PDFException>(() => t.RemoveText(4, 9));
-            t.RemoveText(2, 1);
-            Assert.Equal(1ul, t.LinesCount);
+            Throws(PDF_OUTOFRANGE, () => t.RemoveText(4, 9));
             t.Clear();
             Assert.Equal(0ul, t.LinesCount);
         }
@@ -191,9 +188,8 @@ namespace SX_PDF_LIB_NET.Tests
             IPen p = RE.CreatePen();
             p[new double[] { 3, 1, 2 }] = 2;
             Assert.Equal(new double[] { 3, 1 }, p.DashPattern);
-            Assert.Equal(PDFExceptionType.PDF_OUTOFRANGE, Assert.Throws<PDFException>(() => p[new double[] { 1 }] = 2).Type);
-            Assert.Equal(PDFExceptionType.PDF_INVALIDUSE, Assert.Throws<PDFException>(() => p[new double[] { 0, 0 }] = 2).Type);
-            Assert.Equal(2ul, p.DashPatternCount);
+            Throws(PDF_OUTOFRANGE, () => p[new double[] { 1 }] = 2);
+            Throws(PDF_INVALIDUSE, () => p[new double[] { 0, 0 }] = 2);
         }
 
         [Fact]

@@ -138,7 +138,6 @@ namespace SX_PDF_LIB
             PdfPage pPdfPage = Obj<PdfPage>(pPage);
             PdfDictionary pAnnot = NewAnnot(pPdfPage, s_Subtypes[iBit], -1);
             IAnnotation* p = Ptr<IAnnotation>(pAnnot);
-            string sLast;
             switch (eType)
             {
                 case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE:
@@ -159,30 +158,21 @@ namespace SX_PDF_LIB
                     pAnnot.Elements["/C"] = eType == PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT ? Array(1, 1, 0) : Array(1, 0, 0);
                     break;
                 case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT:
-                    pAnnot.Elements["/FS"] = FileSpec(pPdfPage);
+                    SetPdfName(p, "/FS/Type", "Filespec");
                     break;
                 case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE:
-                    Walk(pAnnot, "/Movie/F", true, out sLast).Elements[sLast] = FileSpec(pPdfPage);
+                    SetPdfName(p, "/Movie/F/Type", "Filespec");
                     break;
                 case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN:
-                    SetName(p, "/A/S", "Rendition");
+                    SetPdfName(p, "/A/S", "Rendition");
                     Set(p, "/A/OP", 0);
-                    SetName(p, "/A/R/S", "MR");
-                    SetName(p, "/A/R/C/S", "MCD");
-                    Walk(pAnnot, "/A/R/C/D", true, out sLast).Elements[sLast] = FileSpec(pPdfPage);
+                    SetPdfName(p, "/A/R/S", "MR");
+                    SetPdfName(p, "/A/R/C/S", "MCD");
+                    SetPdfName(p, "/A/R/C/D/Type", "Filespec");
                     ((PdfDictionary)pAnnot.Elements["/A"]).Elements["/AN"] = pAnnot.Reference;
                     break;
             }
             return p;
-        }
-
-        // A file specification whose embedded file (/EF /F) SetData can write.
-        private static PdfDictionary FileSpec(PdfPage pPage)
-        {
-            PdfDictionary pSpec = new PdfDictionary(DocumentOf(pPage));
-            pSpec.Elements.SetName("/Type", "/Filespec");
-            pSpec.Elements["/EF"] = new PdfDictionary(DocumentOf(pPage));
-            return pSpec;
         }
 
         private static PdfDictionary NewAnnot(PdfPage pPage, string sSubtype, int iAt)
@@ -251,11 +241,11 @@ namespace SX_PDF_LIB
         {
             string[] names = s_Names[typeof(T)];
             int i = Convert.ToInt32(eValue);
-            SetName(p, sKey, i >= 0 && i < names.Length ? names[i] : null, iItem);
+            SetPdfName(p, sKey, i >= 0 && i < names.Length ? names[i] : null, iItem);
         }
 
         // A PDF name at the key path (null removes it); in an array of names (/LE) when iItem >= 0.
-        internal static void SetName(void* p, string sKey, string sName, int iItem = -1)
+        internal static void SetPdfName(void* p, string sKey, string sName, int iItem = -1)
         {
             PdfName pName = sName == null ? null : new PdfName("/" + sName);
             if (iItem >= 0)
@@ -364,7 +354,8 @@ namespace SX_PDF_LIB
         internal static void RemoveStroke(IAnnotation* pInk, ulong iIndex)
         {
             PdfArray pList = List(pInk, "/InkList", true);
-            pList.Elements.Remove(At(pList.Elements, iIndex));
+            At(pList.Elements, iIndex);
+            pList.Elements.RemoveAt((int)iIndex);
         }
 
         // /RD is [left top right bottom]: swaps a PDF_Rect read or written in /Rect order to and from it.

@@ -268,7 +268,7 @@ namespace SX_PDF_LIB
                 PdfDictionary pNext = Deref(pDict.Elements["/" + keys[i]]) as PdfDictionary;
                 if (pNext == null && bCreate)
                 {
-                    pNext = new PdfDictionary();
+                    pNext = new PdfDictionary(DocumentOf(pDict));
                     pDict.Elements["/" + keys[i]] = pNext;
                 }
                 pDict = pNext;
@@ -325,6 +325,11 @@ namespace SX_PDF_LIB
             if (t.IsPrimitive)
             {
                 return Convert.ChangeType(Number(pItem), t);
+            }
+            PdfRectangle pBox = pItem as PdfRectangle;
+            if (pBox != null && t == typeof(PDF_Rect))
+            {
+                return new PDF_Rect { dLeft = pBox.X1, dBottom = pBox.Y1, dRight = pBox.X2, dTop = pBox.Y2 };
             }
             PdfArray pArray = pItem as PdfArray;
             if (pArray == null)

@@ -272,8 +272,7 @@ namespace SX_PDF_LIB
             {
                 pMap[annots[i]] = copies[i];
             }
-            PdfArray pAnnots = Deref(pPage.Elements["/Annots"]) as PdfArray ?? new PdfArray(pDoc);
-            pPage.Elements["/Annots"] = pAnnots;
+            PdfArray pAnnots = Entry(pPage, "/Annots", () => new PdfArray(pDoc));
             for (int i = 0; i < annots.Count; i++)
             {
                 Fill(copies[i], annots[i], pMap);
@@ -290,10 +289,7 @@ namespace SX_PDF_LIB
                     {
                         pField = pUp;
                     }
-                    PdfDictionary pForm = Deref(pDoc.Internals.Catalog.Elements["/AcroForm"]) as PdfDictionary ?? NewIndirect(pDoc);
-                    pDoc.Internals.Catalog.Elements["/AcroForm"] = pForm.Reference;
-                    PdfArray pFields = Deref(pForm.Elements["/Fields"]) as PdfArray ?? new PdfArray(pDoc);
-                    pForm.Elements["/Fields"] = pFields;
+                    PdfArray pFields = Entry(Entry(pDoc.Internals.Catalog, "/AcroForm", () => NewIndirect(pDoc)), "/Fields", () => new PdfArray(pDoc));
                     if (!pFields.Elements.Contains(pField.Reference))
                     {
                         pFields.Elements.Add(pField.Reference);
@@ -301,6 +297,18 @@ namespace SX_PDF_LIB
                 }
             }
             return copies;
+        }
+
+        // The dictionary's entry, made with pNew when it is missing.
+        private static T Entry<T>(PdfDictionary pDict, string sKey, Func<T> pNew) where T : PdfObject
+        {
+            T pValue = Deref(pDict.Elements[sKey]) as T;
+            if (pValue == null)
+            {
+                pValue = pNew();
+                pDict.Elements[sKey] = pValue.Reference ?? (PdfItem)pValue;
+            }
+            return pValue;
         }
 
         private static long AnnotationKind(PdfDictionary pAnnot)
@@ -334,8 +342,7 @@ namespace SX_PDF_LIB
             pForm.CreateStream(ContentBytes(pForeground));
             pForm.Elements.SetInteger("/Length", pForm.Stream.Length);
             Progress(pProg, 50);
-            PdfDictionary pXObjects = Deref(pPage.Resources.Elements["/XObject"]) as PdfDictionary ?? new PdfDictionary(pDoc);
-            pPage.Resources.Elements["/XObject"] = pXObjects.Reference ?? (PdfItem)pXObjects;
+            PdfDictionary pXObjects = Entry(pPage.Resources, "/XObject", () => new PdfDictionary(pDoc));
             string sName = Enumerable.Range(0, int.MaxValue).Select(i => "/SXFm" + i).First(n => !pXObjects.Elements.ContainsKey(n));
             pXObjects.Elements[sName] = pForm.Reference;
             double dAngle = (int)eRotation * Math.PI / 180, dCos = Math.Round(Math.Cos(dAngle)), dSin = Math.Round(Math.Sin(dAngle));

@@ -7,7 +7,8 @@
 // (PdfPig gives them from the MediaBox's lower-left corner: y = its height - y); Export lets XGraphics turn
 // them back.
 // Masks are painted as clips to the mask drawing's shapes, and Export writes text filled (not stroked),
-// gradients with exponent 1 and no marked-content tags: what PDFsharp's XGraphics can write.
+// linear gradients with exponent 1, radial ones as their middle colour and no marked-content tags: what
+// PDFsharp's XGraphics can write.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,13 +18,11 @@ using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
-using PdfSharp.Pdf.Advanced;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.RichEdit;
 using UglyToad.PdfPig.Content;
@@ -76,6 +75,7 @@ namespace SX_PDF_LIB.RichEdit
     internal static class ReModel
     {
         private static XGraphics s_Measure;
+        private static readonly Dictionary<string, FontFamily> s_Families = new Dictionary<string, FontFamily>(StringComparer.OrdinalIgnoreCase);
 
         internal static T V<T>(ReObject o, string sKey)
         {
@@ -296,8 +296,13 @@ namespace SX_PDF_LIB.RichEdit
 
         internal static FontFamily Family(ReObject s)
         {
-            string sFace = V<string>(s, "FaceName");
-            return FontFamily.Families.FirstOrDefault(f => string.Equals(f.Name, sFace, StringComparison.OrdinalIgnoreCase)) ?? FontFamily.GenericSansSerif;
+            string sFace = V<string>(s, "FaceName") ?? "";
+            FontFamily pFamily;
+            if (!s_Families.TryGetValue(sFace, out pFamily))
+            {
+                s_Families[sFace] = pFamily = FontFamily.Families.FirstOrDefault(f => string.Equals(f.Name, sFace, StringComparison.OrdinalIgnoreCase)) ?? FontFamily.GenericSansSerif;
+            }
+            return pFamily;
         }
 
         internal static FontStyle Style(ReObject s)
@@ -399,17 +404,18 @@ namespace SX_PDF_LIB.RichEdit
                 case ReDrawingImage _:
                 case ReDrawing _:
                     ReObject d = o is ReDrawing ? o : V<ReObject>(o, "Drawing");
-                    foreach (ReObject k in Kids(d))
+                    if (o is ReDrawingImage && !V<RectangleF>(d, "RectArea").IsEmpty)
                     {
-                        p.AddPath(Shape(k, bCells), false);
+                        p.AddRectangle(V<RectangleF>(d, "RectArea"));
+                    }
+                    else
+                    {
+                        Kids(d).ForEach(k => p.AddPath(Shape(k, bCells), false));
                     }
                     p.Transform(o is ReDrawing ? new Matrix() : M(d, "Transform"));
                     break;
                 case ReGroup _:
-                    foreach (ReObject k in Kids(o))
-                    {
-                        p.AddPath(Shape(k, bCells), false);
-                    }
+                    Kids(o).ForEach(k => p.AddPath(Shape(k, bCells), false));
                     break;
             }
             p.Transform(M(o, "Transform"));
@@ -575,15 +581,16 @@ namespace SX_PDF_LIB.RichEdit
             Rebase(d);
         }
 
-        // Reads a page's paths, images and text (one text object per baseline run, its letters kept at their
-        // places by glyph kerning) into a drawing.
+        // Reads a page's paths, images and text into a drawing: a text object for each run of letters along a
+        // baseline, turned by TextTransform to the baseline's angle, its letters kept in place by glyph kerning.
         internal static void Import(ReObject d, PdfPage pPage)
         {
             double dHeight = pPage.MediaBox.Height;
             Func<PdfPoint, PointF> at = p => new PointF((float)p.X, (float)(dHeight - p.Y));
-            using (UglyToad.PdfPig.PdfDocument pPig = UglyToad.PdfPig.PdfDocument.Open(PageBytes(pPage)))
+            PdfDocument pDoc = DocumentOf(pPage);
+            using (UglyToad.PdfPig.PdfDocument pPig = UglyToad.PdfPig.PdfDocument.Open(SaveCopy(pDoc)))
             {
-                Page pRead = pPig.GetPage(1);
+                Page pRead = pPig.GetPage(pDoc.Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1);
                 foreach (PdfPath pPath in pRead.ExperimentalAccess.Paths.Where(p => p.IsFilled || p.IsStroked))
                 {
                     GraphicsPath g = new GraphicsPath(pPath.FillingRule == FillingRule.EvenOdd ? FillMode.Alternate : FillMode.Winding);
@@ -625,6 +632,7 @@ namespace SX_PDF_LIB.RichEdit
                 Dictionary<string, ReObject> styles = new Dictionary<string, ReObject>();
                 ReObject t = null;
                 Letter pLast = null;
+                double dAngle = 0;
                 foreach (Letter l in pRead.Letters)
                 {
                     string sKey = l.FontName + "|" + l.PointSize + "|" + Rgb(l.Color).ToArgb();
@@ -640,16 +648,19 @@ namespace SX_PDF_LIB.RichEdit
                         Bag(s)["Brush"] = Make(PDF_RE_BRUSH_TYPE.Solid);
                         Bag((ReObject)Bag(s)["Brush"])["Color"] = Rgb(l.Color);
                     }
-                    if (t == null || Math.Abs(l.StartBaseLine.Y - pLast.StartBaseLine.Y) > 0.5 || l.StartBaseLine.X < pLast.StartBaseLine.X)
+                    double dGap = pLast == null ? double.MaxValue : Math.Sqrt(Math.Pow(l.StartBaseLine.X - pLast.EndBaseLine.X, 2) + Math.Pow(l.StartBaseLine.Y - pLast.EndBaseLine.Y, 2));
+                    if (t == null || dGap > l.PointSize / 2 || Glyphs(t).Count == 0)
                     {
                         t = Make(PDF_RE_OBJECT_TYPE.TextObject);
                         Bag(t)["Position"] = at(l.StartBaseLine);
+                        dAngle = Math.Atan2(l.EndBaseLine.Y - l.StartBaseLine.Y, l.EndBaseLine.X - l.StartBaseLine.X);
+                        ((Matrix)Bag(t)["TextTransform"]).Rotate((float)(-dAngle * 180 / Math.PI));
                         Insert(d, (ulong)Kids(d).Count, t);
                     }
-                    else if (Glyphs(t).Count > 0)
+                    else
                     {
                         ReGlyph g = Glyphs(t).Last();
-                        g.Kerning = l.StartBaseLine.X - pLast.StartBaseLine.X - Advance(g);
+                        g.Kerning = (l.StartBaseLine.X - pLast.StartBaseLine.X) * Math.Cos(dAngle) + (l.StartBaseLine.Y - pLast.StartBaseLine.Y) * Math.Sin(dAngle) - Advance(g);
                     }
                     Glyphs(t).AddRange(l.Value.Select(ch => new ReGlyph { Char = ch, Style = s }));
                     pLast = l;
@@ -736,75 +747,6 @@ namespace SX_PDF_LIB.RichEdit
             double k = 1 - s.dC3;
             Func<double, int> channel = v => (int)Math.Round(255 * (s.eColorSpace == PDF_COLOR_SPACE.PDF_COLOR_SPACE_CMYK ? (1 - v) * k : v));
             return Color.FromArgb((int)Math.Round(255 * dOpacity), channel(s.dC0), channel(s.dC1), channel(s.dC2));
-        }
-
-        // The page alone as a PDF file for PdfPig: its objects copied into a new document (the live document
-        // cannot be saved twice); the fonts that PDFsharp finishes at save are finished first.
-        private static byte[] PageBytes(PdfPage pPage)
-        {
-            PdfDocument pCopy = new PdfDocument();
-            PdfPage pNew = pCopy.AddPage();
-            Dictionary<PdfObject, PdfObject> done = new Dictionary<PdfObject, PdfObject> { { pPage, pNew } };
-            CopyInto(pPage, pNew, done);
-            MemoryStream pStream = new MemoryStream();
-            pCopy.Save(pStream, false);
-            return pStream.ToArray();
-        }
-
-        private static void CopyInto(PdfDictionary pFrom, PdfDictionary pTo, Dictionary<PdfObject, PdfObject> done)
-        {
-            if (pFrom is PdfFont)
-            {
-                pFrom.GetType().GetMethod("PrepareForSave", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)?.Invoke(pFrom, null);
-            }
-            foreach (string sKey in pFrom.Elements.Keys.Where(k => k != "/Parent" && k != "/Annots" && k != "/P").ToList())
-            {
-                pTo.Elements[sKey] = CopyItem(pFrom.Elements[sKey], DocumentOf(pTo), done);
-            }
-            if (pFrom.Stream != null)
-            {
-                pTo.CreateStream(pFrom.Stream.Value);
-            }
-        }
-
-        private static PdfItem CopyItem(PdfItem pItem, PdfDocument pDoc, Dictionary<PdfObject, PdfObject> done)
-        {
-            PdfReference pRef = pItem as PdfReference;
-            PdfObject pObject = pRef != null ? pRef.Value : pItem as PdfObject;
-            PdfObject pCopy;
-            if (pRef != null && done.TryGetValue(pObject, out pCopy))
-            {
-                return pCopy.Reference;
-            }
-            if (pObject is PdfDictionary)
-            {
-                pCopy = new PdfDictionary(pDoc);
-            }
-            else if (pObject is PdfArray)
-            {
-                pCopy = new PdfArray(pDoc);
-            }
-            else
-            {
-                return pObject ?? pItem;
-            }
-            if (pRef != null)
-            {
-                pDoc.Internals.AddObject(pCopy);
-                done[pObject] = pCopy;
-            }
-            if (pCopy is PdfArray)
-            {
-                foreach (PdfItem x in ((PdfArray)pObject).Elements)
-                {
-                    ((PdfArray)pCopy).Elements.Add(CopyItem(x, pDoc, done));
-                }
-            }
-            else
-            {
-                CopyInto((PdfDictionary)pObject, (PdfDictionary)pCopy, done);
-            }
-            return pRef != null ? (PdfItem)pCopy.Reference : pCopy;
         }
     }
 
@@ -991,25 +933,23 @@ namespace SX_PDF_LIB.RichEdit
             return new SolidBrush(R.SolidColor(b));
         }
 
+        // PDFsharp fills with linear gradients only: a radial one is filled with its middle colour.
         private static XBrush XBrushOf(ReObject b)
         {
             ReObject g = R.V<ReObject>(b, "Gradient");
-            if (!(b is ReGradientBrush) || g == null)
+            if (!(b is ReGradientBrush) || !(g is ReLinearGradient))
             {
                 return new XSolidBrush(XC(R.SolidColor(b)));
             }
             PointF[] points;
             double[] radii;
             Geometry(b, out g, out points, out radii);
-            double dOpacity = R.V<double>(b, "Opacity");
-            XColor c0 = XC(Color.FromArgb((int)(R.V<Color>(g, "StartColor").A * dOpacity), R.V<Color>(g, "StartColor")));
-            XColor c1 = XC(Color.FromArgb((int)(R.V<Color>(g, "EndColor").A * dOpacity), R.V<Color>(g, "EndColor")));
-            XGradientBrush pBrush = g is ReLinearGradient
-                ? (XGradientBrush)new XLinearGradientBrush(new XPoint(points[0].X, points[0].Y), new XPoint(points[1].X, points[1].Y), c0, c1)
-                : new XRadialGradientBrush(new XPoint(points[0].X, points[0].Y), new XPoint(points[1].X, points[1].Y), radii[0], radii[1], c0, c1);
-            pBrush.ExtendLeft = R.V<bool>(g, "ExtendStart");
-            pBrush.ExtendRight = R.V<bool>(g, "ExtendEnd");
-            return pBrush;
+            Func<string, XColor> color = k => XC(Color.FromArgb((int)(R.V<Color>(g, k).A * R.V<double>(b, "Opacity")), R.V<Color>(g, k)));
+            return new XLinearGradientBrush(new XPoint(points[0].X, points[0].Y), new XPoint(points[1].X, points[1].Y), color("StartColor"), color("EndColor"))
+            {
+                ExtendLeft = R.V<bool>(g, "ExtendStart"),
+                ExtendRight = R.V<bool>(g, "ExtendEnd")
+            };
         }
 
         private static XColor XC(Color c)

@@ -321,7 +321,7 @@ namespace SX_PDF_LIB_NET
         public unsafe PDF_COMMENT_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_COMMENT_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
         // The icon's name as it stands in /Name (IconType is UNDEFINED for a name of no icon type).
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
     }
 
     class CStamp : CMarkupAnnotation, IStamp
@@ -333,7 +333,7 @@ namespace SX_PDF_LIB_NET
 
         public unsafe PDF_STAMP_TYPE AppearanceType { get { return SX_PDF_LIB.Engine.GetName<PDF_STAMP_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
     }
 
     class CWatermark : CAnnotation, IWatermark
@@ -344,7 +344,7 @@ namespace SX_PDF_LIB_NET
         }
 
         // Placed on the page by /FixedPrint, at HAlign and VAlign (fractions of the page's width and height): setting one aligns.
-        public unsafe Boolean Align { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/FixedPrint") != null; } set { SX_PDF_LIB.Engine.SetName(m_pNObj, value ? "/FixedPrint/Type" : "/FixedPrint", value ? "FixedPrint" : null); } }
+        public unsafe Boolean Align { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/FixedPrint") != null; } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, value ? "/FixedPrint/Type" : "/FixedPrint", value ? "FixedPrint" : null); } }
 
         public unsafe Double HAlign { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/FixedPrint/H"); } set { Align = true; SX_PDF_LIB.Engine.Set(m_pNObj, "/FixedPrint/H", value); } }
 
@@ -365,7 +365,7 @@ namespace SX_PDF_LIB_NET
 
         public unsafe PDF_ATTACHMENT_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_ATTACHMENT_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
 
         public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
     }
@@ -384,7 +384,7 @@ namespace SX_PDF_LIB_NET
 
         public unsafe PDF_SOUND_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_SOUND_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
 
         public unsafe Double Rate { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Sound/R"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Sound/R", value); } }
 
