@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Engine = SX_PDF_LIB.Engine;
 
 namespace SX_PDF_LIB_NET
 {
@@ -15,15 +16,15 @@ namespace SX_PDF_LIB_NET
         // A remote destination's file; else the name of a named destination (null for an explicit one).
         public unsafe string ExtDest
         {
-            get { return ExtLink ? SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/F") : SX_PDF_LIB.Engine.DestName(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, false)); }
-            set { if (ExtLink) { SX_PDF_LIB.Engine.Set(m_pNObj, "/A/F", value); } else { SX_PDF_LIB.Engine.SetBytes(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, true), value); } }
+            get { return ExtLink ? Engine.Get<string>(m_pNObj, "/A/F") : Engine.DestName(m_pNObj, Engine.DestKey(m_pNObj, false)); }
+            set { if (ExtLink) { Engine.Set(m_pNObj, "/A/F", value); } else { Engine.SetBytes(m_pNObj, Engine.DestKey(m_pNObj, true), value); } }
         }
 
-        public unsafe bool ExtLink { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/S") == "GoToR"; } set { SX_PDF_LIB.Engine.SetExtLink(m_pNObj, value); } }
+        public unsafe bool ExtLink { get { return Engine.Get<string>(m_pNObj, "/A/S") == "GoToR"; } set { Engine.SetExtLink(m_pNObj, value); } }
 
-        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(Engine.Actions(m_pNObj, eType)); }
 
-        public unsafe PDF_LinkDestPage LocDest { get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, false)); } set { SX_PDF_LIB.Engine.SetDest(m_pNObj, SX_PDF_LIB.Engine.DestKey(m_pNObj, true), value); } }
+        public unsafe PDF_LinkDestPage LocDest { get { return Engine.GetDest(m_pNObj, Engine.DestKey(m_pNObj, false)); } set { Engine.SetDest(m_pNObj, Engine.DestKey(m_pNObj, true), value); } }
     }
 
     class CActions : IActions
@@ -35,14 +36,14 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add(PDF_ACTION_TYPE eType) { return SX_PDF_LIB.Engine.ChainInsert(m_pNObj, SX_PDF_LIB.Engine.ChainCount(m_pNObj), eType); }
+        public unsafe ulong Add(PDF_ACTION_TYPE eType) { return Engine.ChainInsert(m_pNObj, Engine.ChainCount(m_pNObj), eType); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.ChainCount(m_pNObj); } }
+        public unsafe ulong Count { get { return Engine.ChainCount(m_pNObj); } }
 
         public unsafe IAction GetItem(ulong iIndex)
         {
-            SX_PDF_LIB.IAction* p = SX_PDF_LIB.Engine.ChainItem<SX_PDF_LIB.IAction>(m_pNObj, iIndex);
-            switch (SX_PDF_LIB.Engine.ActionType(p))
+            SX_PDF_LIB.IAction* p = Engine.ChainItem<SX_PDF_LIB.IAction>(m_pNObj, iIndex);
+            switch (Engine.ActionType(p))
             {
                 case PDF_ACTION_TYPE.PDF_ACTION_GOTO: return new CActionGoto(p);
                 case PDF_ACTION_TYPE.PDF_ACTION_GOTOREMOTE: return new CActionGotoR(p);
@@ -64,9 +65,9 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        public unsafe ulong IndexOf(IAction pAction) { return SX_PDF_LIB.Engine.ChainIndexOf(m_pNObj, ((CAction)pAction).m_pNObj); }
+        public unsafe ulong IndexOf(IAction pAction) { return Engine.ChainIndexOf(m_pNObj, ((CAction)pAction).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.ChainRemove(m_pNObj, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.ChainRemove(m_pNObj, iIndex); }
     }
 
     class CAction : IAction
@@ -80,9 +81,9 @@ namespace SX_PDF_LIB_NET
 
         // ResetForm, Hide, SetOCGState and ImportData act on the document; the others need a viewer, a
         // browser or the OS and return false.
-        public unsafe bool Execute() { return SX_PDF_LIB.Engine.Execute(m_pNObj); }
+        public unsafe bool Execute() { return Engine.Execute(m_pNObj); }
 
-        public unsafe PDF_ACTION_TYPE Type { get { return SX_PDF_LIB.Engine.ActionType(m_pNObj); } }
+        public unsafe PDF_ACTION_TYPE Type { get { return Engine.ActionType(m_pNObj); } }
     }
 
     class CActionGoto : CAction, IActionGoto
@@ -92,7 +93,7 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_LinkDestPage Destination { set { SX_PDF_LIB.Engine.SetDest(m_pNObj, "/D", value); } get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, "/D"); } }
+        public unsafe PDF_LinkDestPage Destination { set { Engine.SetDest(m_pNObj, "/D", value); } get { return Engine.GetDest(m_pNObj, "/D"); } }
     }
 
     // The target is the embedded file /T /N; its data travels in the action's file specification /F.
@@ -103,13 +104,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_LinkDestPage Destination { set { SX_PDF_LIB.Engine.SetDest(m_pNObj, "/D", value); } get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, "/D"); } }
+        public unsafe PDF_LinkDestPage Destination { set { Engine.SetDest(m_pNObj, "/D", value); } get { return Engine.GetDest(m_pNObj, "/D"); } }
 
-        public unsafe string FileName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T/N"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/T/R", "C"); SX_PDF_LIB.Engine.Set(m_pNObj, "/T/N", value); } }
+        public unsafe string FileName { get { return Engine.Get<string>(m_pNObj, "/T/N"); } set { Engine.SetName(m_pNObj, "/T/R", "C"); Engine.Set(m_pNObj, "/T/N", value); } }
 
-        public unsafe void GetData(Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/F/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(Stream pData) { Engine.GetData(m_pNObj, "/F/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe void SetData(Stream pData) { SX_PDF_LIB.Engine.SetData(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(Stream pData) { Engine.SetData(Engine.FileSpec(m_pNObj), "/F/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CActionGotoR : CAction, IActionGotoR
@@ -119,9 +120,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_LinkDestPage Destination { set { SX_PDF_LIB.Engine.SetDest(m_pNObj, "/D", value); } get { return SX_PDF_LIB.Engine.GetDest(m_pNObj, "/D"); } }
+        public unsafe PDF_LinkDestPage Destination { set { Engine.SetDest(m_pNObj, "/D", value); } get { return Engine.GetDest(m_pNObj, "/D"); } }
 
-        public unsafe string Path { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/F", value); } }
+        public unsafe string Path { get { return Engine.Get<string>(m_pNObj, "/F"); } set { Engine.Set(m_pNObj, "/F", value); } }
     }
 
     class CActionHide : CAction, IActionHide
@@ -131,10 +132,10 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe IAnnotationsList GetList() { return new CAnnotationsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.IAnnotationsList>(m_pNObj, "/T")); }
+        public unsafe IAnnotationsList GetList() { return new CAnnotationsList(Engine.ListAt<SX_PDF_LIB.IAnnotationsList>(m_pNObj, "/T")); }
 
         // /H is true when missing.
-        public unsafe bool Hide { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/H") == null || SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/H"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/H", value); } }
+        public unsafe bool Hide { get { return Engine.Get<string>(m_pNObj, "/H") == null || Engine.Get<bool>(m_pNObj, "/H"); } set { Engine.Set(m_pNObj, "/H", value); } }
     }
 
     // The data is the embedded file of the file specification /F; without it the file at its path.
@@ -145,11 +146,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/F"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/F", value); } }
+        public unsafe string FilePath { get { return Engine.Get<string>(Engine.FileSpec(m_pNObj), "/F/F"); } set { Engine.Set(Engine.FileSpec(m_pNObj), "/F/F", value); } }
 
-        public unsafe void GetData(Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/F/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(Stream pData) { Engine.GetData(m_pNObj, "/F/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe void SetData(Stream pData) { SX_PDF_LIB.Engine.SetData(SX_PDF_LIB.Engine.FileSpec(m_pNObj), "/F/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(Stream pData) { Engine.SetData(Engine.FileSpec(m_pNObj), "/F/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CActionJS : CAction, IActionJS
@@ -159,7 +160,7 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe string Script { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/JS"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/JS", value); } }
+        public unsafe string Script { get { return Engine.Get<string>(m_pNObj, "/JS"); } set { Engine.Set(m_pNObj, "/JS", value); } }
     }
 
     // The file is /F (and /Win /F, beside the Windows launch parameters /Win /D and /Win /P).
@@ -170,13 +171,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe string DefaultDir { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Win/D"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Win/D", value); } }
+        public unsafe string DefaultDir { get { return Engine.Get<string>(m_pNObj, "/Win/D"); } set { Engine.Set(m_pNObj, "/Win/D", value); } }
 
-        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/F", value); SX_PDF_LIB.Engine.Set(m_pNObj, "/Win/F", value); } }
+        public unsafe string FilePath { get { return Engine.Get<string>(m_pNObj, "/F"); } set { Engine.Set(m_pNObj, "/F", value); Engine.Set(m_pNObj, "/Win/F", value); } }
 
-        public unsafe bool NewWindow { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/NewWindow"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/NewWindow", value); } }
+        public unsafe bool NewWindow { get { return Engine.Get<bool>(m_pNObj, "/NewWindow"); } set { Engine.Set(m_pNObj, "/NewWindow", value); } }
 
-        public unsafe string Params { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Win/P"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Win/P", value); } }
+        public unsafe string Params { get { return Engine.Get<string>(m_pNObj, "/Win/P"); } set { Engine.Set(m_pNObj, "/Win/P", value); } }
     }
 
     class CActionMovie : CAction, IActionMovie
@@ -188,9 +189,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_MOVIE_OPERATION Operation { get { return (PDF_MOVIE_OPERATION)Array.IndexOf(s_Operations, SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Operation") ?? "Play"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Operation", s_Operations[(int)value]); } }
+        public unsafe PDF_MOVIE_OPERATION Operation { get { return (PDF_MOVIE_OPERATION)Array.IndexOf(s_Operations, Engine.Get<string>(m_pNObj, "/Operation") ?? "Play"); } set { Engine.SetName(m_pNObj, "/Operation", s_Operations[(int)value]); } }
 
-        public unsafe string Title { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/T", value); } }
+        public unsafe string Title { get { return Engine.Get<string>(m_pNObj, "/T"); } set { Engine.Set(m_pNObj, "/T", value); } }
     }
 
     class CActionNamed : CAction, IActionNamed
@@ -200,7 +201,7 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/N"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/N", value); } }
+        public unsafe string Name { get { return Engine.Get<string>(m_pNObj, "/N"); } set { Engine.SetName(m_pNObj, "/N", value); } }
     }
 
     class CActionRendition : CAction, IActionRendition
@@ -210,9 +211,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe int Operation { get { return SX_PDF_LIB.Engine.Get<int>(m_pNObj, "/OP"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/OP", value); } }
+        public unsafe int Operation { get { return Engine.Get<int>(m_pNObj, "/OP"); } set { Engine.Set(m_pNObj, "/OP", value); } }
 
-        public unsafe string Script { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/JS"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/JS", value); } }
+        public unsafe string Script { get { return Engine.Get<string>(m_pNObj, "/JS"); } set { Engine.Set(m_pNObj, "/JS", value); } }
     }
 
     class CActionResetForm : CAction, IActionResetForm
@@ -222,9 +223,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe bool Exclude { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 1); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 1, value); } }
+        public unsafe bool Exclude { get { return Engine.GetFlag(m_pNObj, "/Flags", 1); } set { Engine.SetFlag(m_pNObj, "/Flags", 1, value); } }
 
-        public unsafe IFieldsList GetList() { return new CFieldsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.IFieldsList>(m_pNObj, "/Fields")); }
+        public unsafe IFieldsList GetList() { return new CFieldsList(Engine.ListAt<SX_PDF_LIB.IFieldsList>(m_pNObj, "/Fields")); }
     }
 
     // The lists are the parts of the /State array after its names /ON, /OFF and /Toggle.
@@ -235,11 +236,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe ILayerGroupsList GetOffList() { return new CLayerGroupsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "OFF")); }
+        public unsafe ILayerGroupsList GetOffList() { return new CLayerGroupsList(Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "OFF")); }
 
-        public unsafe ILayerGroupsList GetOnList() { return new CLayerGroupsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "ON")); }
+        public unsafe ILayerGroupsList GetOnList() { return new CLayerGroupsList(Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "ON")); }
 
-        public unsafe ILayerGroupsList GetToggleList() { return new CLayerGroupsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "Toggle")); }
+        public unsafe ILayerGroupsList GetToggleList() { return new CLayerGroupsList(Engine.ListAt<SX_PDF_LIB.ILayerGroupsList>(m_pNObj, "/State", "Toggle")); }
     }
 
     class CActionSound : CAction, IActionSound
@@ -249,18 +250,18 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe void GetData(Stream pWavStream) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pWavStream)); }
+        public unsafe void GetData(Stream pWavStream) { Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pWavStream)); }
 
-        public unsafe bool Mix { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/Mix"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Mix", value); } }
+        public unsafe bool Mix { get { return Engine.Get<bool>(m_pNObj, "/Mix"); } set { Engine.Set(m_pNObj, "/Mix", value); } }
 
-        public unsafe bool Repeat { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/Repeat"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Repeat", value); } }
+        public unsafe bool Repeat { get { return Engine.Get<bool>(m_pNObj, "/Repeat"); } set { Engine.Set(m_pNObj, "/Repeat", value); } }
 
-        public unsafe void SetData(Stream pWavStream) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pWavStream)); }
+        public unsafe void SetData(Stream pWavStream) { Engine.SetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pWavStream)); }
 
-        public unsafe bool Synchronous { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/Synchronous"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Synchronous", value); } }
+        public unsafe bool Synchronous { get { return Engine.Get<bool>(m_pNObj, "/Synchronous"); } set { Engine.Set(m_pNObj, "/Synchronous", value); } }
 
         // /Volume is 1 when missing.
-        public unsafe double Volume { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Volume") == null ? 1 : SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Volume"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Volume", value); } }
+        public unsafe double Volume { get { return Engine.Get<string>(m_pNObj, "/Volume") == null ? 1 : Engine.Get<double>(m_pNObj, "/Volume"); } set { Engine.Set(m_pNObj, "/Volume", value); } }
     }
 
     // /Flags bits: 2 fields without a value too (PDF_FDF_EXPORT_ALL), 4 HTML form, 8 GET, 32 XFDF, 256 PDF.
@@ -271,26 +272,26 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe void Export(System.IO.Stream pStream) { SX_PDF_LIB.Engine.SubmitData(m_pNObj, CIStreamWrapper.Create(pStream)); }
+        public unsafe void Export(System.IO.Stream pStream) { Engine.SubmitData(m_pNObj, CIStreamWrapper.Create(pStream)); }
 
-        public unsafe PDF_FDF_OPTIONS Flags { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 2) ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0; } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 2, (value & PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL) != 0); } }
+        public unsafe PDF_FDF_OPTIONS Flags { get { return Engine.GetFlag(m_pNObj, "/Flags", 2) ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0; } set { Engine.SetFlag(m_pNObj, "/Flags", 2, (value & PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL) != 0); } }
 
-        public unsafe IFieldsList GetList() { return new CFieldsList(SX_PDF_LIB.Engine.ListAt<SX_PDF_LIB.IFieldsList>(m_pNObj, "/Fields")); }
+        public unsafe IFieldsList GetList() { return new CFieldsList(Engine.ListAt<SX_PDF_LIB.IFieldsList>(m_pNObj, "/Fields")); }
 
         public unsafe PDF_SUBMIT_FORMAT SubmitFormat
         {
-            get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 256) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_PDF : SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 32) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_XFDF : SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 4) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_HTMLFORM : PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_FDF; }
+            get { return Engine.GetFlag(m_pNObj, "/Flags", 256) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_PDF : Engine.GetFlag(m_pNObj, "/Flags", 32) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_XFDF : Engine.GetFlag(m_pNObj, "/Flags", 4) ? PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_HTMLFORM : PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_FDF; }
             set
             {
-                SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 256, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_PDF);
-                SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 32, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_XFDF);
-                SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 4, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_HTMLFORM);
+                Engine.SetFlag(m_pNObj, "/Flags", 256, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_PDF);
+                Engine.SetFlag(m_pNObj, "/Flags", 32, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_XFDF);
+                Engine.SetFlag(m_pNObj, "/Flags", 4, value == PDF_SUBMIT_FORMAT.PDF_SUBMIT_FORMAT_HTMLFORM);
             }
         }
 
-        public unsafe PDF_SUBMIT_METHOD SumbitMethod { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Flags", 8) ? PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET : PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_POST; } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Flags", 8, value == PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET); } }
+        public unsafe PDF_SUBMIT_METHOD SumbitMethod { get { return Engine.GetFlag(m_pNObj, "/Flags", 8) ? PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET : PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_POST; } set { Engine.SetFlag(m_pNObj, "/Flags", 8, value == PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET); } }
 
-        public unsafe string URL { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.SetBytes(m_pNObj, "/F", value); } }
+        public unsafe string URL { get { return Engine.Get<string>(m_pNObj, "/F"); } set { Engine.SetBytes(m_pNObj, "/F", value); } }
     }
 
     // The /Trans dictionary: style /S, duration /D, dimension /Dm (H, V), motion /M (I, O), angle /Di, scale /SS.
@@ -303,17 +304,17 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe int TransitionDimension { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Trans/Dm") == "V" ? 1 : 0; } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Trans/Dm", value == 1 ? "V" : "H"); } }
+        public unsafe int TransitionDimension { get { return Engine.Get<string>(m_pNObj, "/Trans/Dm") == "V" ? 1 : 0; } set { Engine.SetName(m_pNObj, "/Trans/Dm", value == 1 ? "V" : "H"); } }
 
-        public unsafe int TransitionDirection { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Trans/M") == "O" ? 1 : 0; } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Trans/M", value == 1 ? "O" : "I"); } }
+        public unsafe int TransitionDirection { get { return Engine.Get<string>(m_pNObj, "/Trans/M") == "O" ? 1 : 0; } set { Engine.SetName(m_pNObj, "/Trans/M", value == 1 ? "O" : "I"); } }
 
-        public unsafe double TransitionDirectionAngle { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Trans/Di"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Trans/Di", value); } }
+        public unsafe double TransitionDirectionAngle { get { return Engine.Get<double>(m_pNObj, "/Trans/Di"); } set { Engine.Set(m_pNObj, "/Trans/Di", value); } }
 
-        public unsafe double TransitionDuration { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Trans/D"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Trans/D", value); } }
+        public unsafe double TransitionDuration { get { return Engine.Get<double>(m_pNObj, "/Trans/D"); } set { Engine.Set(m_pNObj, "/Trans/D", value); } }
 
-        public unsafe double TransitionScale { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Trans/SS"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Trans/SS", value); } }
+        public unsafe double TransitionScale { get { return Engine.Get<double>(m_pNObj, "/Trans/SS"); } set { Engine.Set(m_pNObj, "/Trans/SS", value); } }
 
-        public unsafe int TransitionStyle { get { return Array.IndexOf(s_Styles, SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Trans/S") ?? "R"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Trans/S", s_Styles[value]); } }
+        public unsafe int TransitionStyle { get { return Array.IndexOf(s_Styles, Engine.Get<string>(m_pNObj, "/Trans/S") ?? "R"); } set { Engine.SetName(m_pNObj, "/Trans/S", s_Styles[value]); } }
     }
 
     class CActionURI : CAction, IActionURI
@@ -323,8 +324,8 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe bool IsMap { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "/IsMap"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IsMap", value); } }
+        public unsafe bool IsMap { get { return Engine.Get<bool>(m_pNObj, "/IsMap"); } set { Engine.Set(m_pNObj, "/IsMap", value); } }
 
-        public unsafe string URI { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/URI"); } set { SX_PDF_LIB.Engine.SetBytes(m_pNObj, "/URI", value); } }
+        public unsafe string URI { get { return Engine.Get<string>(m_pNObj, "/URI"); } set { Engine.SetBytes(m_pNObj, "/URI", value); } }
     }
 }

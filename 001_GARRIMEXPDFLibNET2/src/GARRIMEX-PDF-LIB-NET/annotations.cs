@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Engine = SX_PDF_LIB.Engine;
 
 namespace SX_PDF_LIB_NET
 {
@@ -12,15 +13,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe PDF_ANNOTATION_TYPE AnnotationType { get { return SX_PDF_LIB.Engine.AnnotType(m_pNObj); } }
+        public unsafe PDF_ANNOTATION_TYPE AnnotationType { get { return Engine.AnnotType(m_pNObj); } }
 
-        public unsafe ulong Flags { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/F", value); } }
+        public unsafe ulong Flags { get { return Engine.Get<ulong>(m_pNObj, "/F"); } set { Engine.Set(m_pNObj, "/F", value); } }
 
-        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(Engine.Actions(m_pNObj, eType)); }
 
-        public unsafe IPDFCanvas GetCanvas() { return new CPDFCanvas(SX_PDF_LIB.Engine.Canvas(m_pNObj)); }
+        public unsafe IPDFCanvas GetCanvas() { return new CPDFCanvas(Engine.Canvas(m_pNObj)); }
 
-        public unsafe string ID { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/NM"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/NM", value); } }
+        public unsafe string ID { get { return Engine.Get<string>(m_pNObj, "/NM"); } set { Engine.Set(m_pNObj, "/NM", value); } }
 
         // The markup annotations of the PDF specification (those that may have an author, a popup...).
         public bool IsMarkup
@@ -36,11 +37,11 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        public unsafe PDF_Rect RectArea { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/Rect"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Rect", value); } }
+        public unsafe PDF_Rect RectArea { get { return Engine.Get<PDF_Rect>(m_pNObj, "/Rect"); } set { Engine.Set(m_pNObj, "/Rect", value); } }
 
-        public unsafe string Text { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Contents"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Contents", value); } }
+        public unsafe string Text { get { return Engine.Get<string>(m_pNObj, "/Contents"); } set { Engine.Set(m_pNObj, "/Contents", value); } }
 
-        public unsafe DateTime Time { get { return SX_PDF_LIB.Engine.Get<DateTime>(m_pNObj, "/M"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/M", value); } }
+        public unsafe DateTime Time { get { return Engine.Get<DateTime>(m_pNObj, "/M"); } set { Engine.Set(m_pNObj, "/M", value); } }
     }
 
     class CFormControl : CAnnotation, IFormControl
@@ -50,13 +51,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_ControlDesign Design { get { return SX_PDF_LIB.Engine.Design(m_pNObj); } set { SX_PDF_LIB.Engine.SetDesign(m_pNObj, value); } }
+        public unsafe PDF_ControlDesign Design { get { return Engine.Design(m_pNObj); } set { Engine.SetDesign(m_pNObj, value); } }
 
-        public unsafe string FieldName { get { return SX_PDF_LIB.Engine.FieldName(m_pNObj); } }
+        public unsafe string FieldName { get { return Engine.FieldName(m_pNObj); } }
 
-        public unsafe void Refresh( bool bClearOnly) { SX_PDF_LIB.Engine.RefreshControl(m_pNObj, bClearOnly); }
+        public unsafe void Refresh( bool bClearOnly) { Engine.RefreshControl(m_pNObj, bClearOnly); }
 
-        public unsafe PDF_CONTROL_TYPE Type { get { return SX_PDF_LIB.Engine.ControlType(m_pNObj); } }
+        public unsafe PDF_CONTROL_TYPE Type { get { return Engine.ControlType(m_pNObj); } }
     }
 
     class CPDFCanvas : IPDFCanvas
@@ -68,30 +69,30 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe IntPtr GetContext(double dWidth, double dHeight) { return SX_PDF_LIB.Engine.CanvasContext(m_pNObj, dWidth, dHeight); }
+        public unsafe IntPtr GetContext(double dWidth, double dHeight) { return Engine.CanvasContext(m_pNObj, dWidth, dHeight); }
 
-        public unsafe void PaintClipArt(PDF_ATTACHMENT_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+        public unsafe void PaintClipArt(PDF_ATTACHMENT_TYPE eType) { Engine.CanvasClipArt(m_pNObj, eType); }
 
-        public unsafe void PaintClipArt(PDF_COMMENT_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+        public unsafe void PaintClipArt(PDF_COMMENT_TYPE eType) { Engine.CanvasClipArt(m_pNObj, eType); }
 
-        public unsafe void PaintClipArt(PDF_SOUND_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+        public unsafe void PaintClipArt(PDF_SOUND_TYPE eType) { Engine.CanvasClipArt(m_pNObj, eType); }
 
-        public unsafe void PaintClipArt(PDF_STAMP_TYPE eType) { SX_PDF_LIB.Engine.CanvasClipArt(m_pNObj, eType); }
+        public unsafe void PaintClipArt(PDF_STAMP_TYPE eType) { Engine.CanvasClipArt(m_pNObj, eType); }
 
-        public unsafe void PaintImage(System.Drawing.Bitmap Bitmap) { SX_PDF_LIB.Engine.CanvasImage(m_pNObj, Bitmap); }
+        public unsafe void PaintImage(System.Drawing.Bitmap Bitmap) { Engine.CanvasImage(m_pNObj, Bitmap); }
 
-        public unsafe void PaintImage(System.Drawing.Imaging.Metafile pMetafile) { SX_PDF_LIB.Engine.CanvasImage(m_pNObj, pMetafile); }
+        public unsafe void PaintImage(System.Drawing.Imaging.Metafile pMetafile) { Engine.CanvasImage(m_pNObj, pMetafile); }
 
-        public unsafe void PaintImage(uint hEMF) { SX_PDF_LIB.Engine.CanvasImage(m_pNObj, new System.Drawing.Imaging.Metafile(new IntPtr(hEMF), false)); }
+        public unsafe void PaintImage(uint hEMF) { Engine.CanvasImage(m_pNObj, new System.Drawing.Imaging.Metafile(new IntPtr(hEMF), false)); }
 
-        public unsafe void PaintText(string sText, string sFontFace, double dFontSize) { SX_PDF_LIB.Engine.CanvasText(m_pNObj, sText, sFontFace, dFontSize); }
+        public unsafe void PaintText(string sText, string sFontFace, double dFontSize) { Engine.CanvasText(m_pNObj, sText, sFontFace, dFontSize); }
 
         public unsafe void ReleaseContext(IProgress pProg)
         {
             CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
             try
             {
-                SX_PDF_LIB.Engine.CanvasRelease(m_pNObj, pProgress);
+                Engine.CanvasRelease(m_pNObj, pProgress);
             }
             finally
             {
@@ -99,12 +100,12 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        public unsafe void SetOpacity(ulong uValue) { SX_PDF_LIB.Engine.Set(m_pNObj, "Opacity", uValue); }
+        public unsafe void SetOpacity(ulong uValue) { Engine.Set(m_pNObj, "Opacity", uValue); }
 
-        public unsafe void SetRotation(ulong uValue) { SX_PDF_LIB.Engine.Set(m_pNObj, "Rotation", uValue); }
+        public unsafe void SetRotation(ulong uValue) { Engine.Set(m_pNObj, "Rotation", uValue); }
 
-        public unsafe void SetTextColor(PDF_Color Color) { SX_PDF_LIB.Engine.Set(m_pNObj, "TextColor", Color); }
+        public unsafe void SetTextColor(PDF_Color Color) { Engine.Set(m_pNObj, "TextColor", Color); }
 
-        public unsafe void SetTextStyle(PDF_FONT_STYLE Style) { SX_PDF_LIB.Engine.Set(m_pNObj, "TextStyle", Style); }
+        public unsafe void SetTextStyle(PDF_FONT_STYLE Style) { Engine.Set(m_pNObj, "TextStyle", Style); }
     }
 }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Drawing.Imaging;
 using SX_PDF_LIB_NET.Native;
 using System.Runtime.InteropServices;
+using Engine = SX_PDF_LIB.Engine;
 
 namespace SX_PDF_LIB_NET
 {
@@ -16,11 +17,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe void Attach(IAnnotation pItem) { SX_PDF_LIB.Engine.ListAttach(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
+        public unsafe void Attach(IAnnotation pItem) { Engine.ListAttach(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
 
-        public unsafe void Detach(IAnnotation pItem) { SX_PDF_LIB.Engine.ListDetach(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
+        public unsafe void Detach(IAnnotation pItem) { Engine.ListDetach(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
 
-        public unsafe bool InList(IAnnotation pItem) { return SX_PDF_LIB.Engine.ListInList(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
+        public unsafe bool InList(IAnnotation pItem) { return Engine.ListInList(m_pNObj, ((CAnnotation)pItem).m_pNObj); }
     }
 
 
@@ -33,11 +34,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe void Attach(IFieldItem pItem) { SX_PDF_LIB.Engine.ListAttach(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
+        public unsafe void Attach(IFieldItem pItem) { Engine.ListAttach(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
 
-        public unsafe void Detach(IFieldItem pItem) { SX_PDF_LIB.Engine.ListDetach(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
+        public unsafe void Detach(IFieldItem pItem) { Engine.ListDetach(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
 
-        public unsafe bool InList(IFieldItem pItem) { return SX_PDF_LIB.Engine.ListInList(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
+        public unsafe bool InList(IFieldItem pItem) { return Engine.ListInList(m_pNObj, ((CFieldItem)pItem).m_pNObj); }
     }
 
 
@@ -50,11 +51,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe void Attach(ILayerGroup pItem) { SX_PDF_LIB.Engine.ListAttach(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
+        public unsafe void Attach(ILayerGroup pItem) { Engine.ListAttach(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
 
-        public unsafe void Detach(ILayerGroup pItem) { SX_PDF_LIB.Engine.ListDetach(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
+        public unsafe void Detach(ILayerGroup pItem) { Engine.ListDetach(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
 
-        public unsafe bool InList(ILayerGroup pItem) { return SX_PDF_LIB.Engine.ListInList(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
+        public unsafe bool InList(ILayerGroup pItem) { return Engine.ListInList(m_pNObj, ((CLayerGroup)pItem).m_pNObj); }
     }
 
     class CAnnotations : IAnnotations
@@ -66,17 +67,17 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add(PDF_ANNOTATION_TYPE eType) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, eType)); }
+        public unsafe ulong Add(PDF_ANNOTATION_TYPE eType) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, Engine.AnnotAdd(m_pNObj, eType)); }
 
-        public unsafe ulong AddControl(string sFieldName, PDF_CONTROL_TYPE eType) { return SX_PDF_LIB.Engine.AddControl(m_pNObj, sFieldName, eType); }
+        public unsafe ulong AddControl(string sFieldName, PDF_CONTROL_TYPE eType) { return Engine.AddControl(m_pNObj, sFieldName, eType); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE); } }
 
         // An object of the wrapper class of the annotation's kind.
         public unsafe IAnnotation GetItem(ulong iIndex)
         {
-            SX_PDF_LIB.IAnnotation* p = SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex);
-            switch (SX_PDF_LIB.Engine.AnnotType(p))
+            SX_PDF_LIB.IAnnotation* p = Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex);
+            switch (Engine.AnnotType(p))
             {
                 case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK: return new CLink(p);
                 case PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT: return new CComment(p);
@@ -106,13 +107,13 @@ namespace SX_PDF_LIB_NET
         }
 
         // The handle must be one of this page's annotations: else PDF_OUTOFRANGE.
-        public unsafe IAnnotation GetItemByHandle(IntPtr hAnnotation) { return GetItem(SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, (SX_PDF_LIB.IAnnotation*)hAnnotation)); }
+        public unsafe IAnnotation GetItemByHandle(IntPtr hAnnotation) { return GetItem(Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, (SX_PDF_LIB.IAnnotation*)hAnnotation)); }
 
-        public unsafe PDF_ANNOTATION_TYPE GetItemType(ulong iIndex) { return SX_PDF_LIB.Engine.AnnotType(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex)); }
+        public unsafe PDF_ANNOTATION_TYPE GetItemType(ulong iIndex) { return Engine.AnnotType(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex)); }
 
-        public unsafe ulong IndexOf(IAnnotation pAction) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, ((CAnnotation)pAction).m_pNObj); }
+        public unsafe ulong IndexOf(IAnnotation pAction) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, ((CAnnotation)pAction).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_NONE, iIndex); }
     }
     class CMarkupAnnotation : CAnnotation, IMarkupAnnotation
     {
@@ -121,16 +122,16 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe string Author { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/T", value); } }
+        public unsafe string Author { get { return Engine.Get<string>(m_pNObj, "/T"); } set { Engine.Set(m_pNObj, "/T", value); } }
 
-        public unsafe PDF_Color Color { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/C"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/C", value); } }
+        public unsafe PDF_Color Color { get { return Engine.Get<PDF_Color>(m_pNObj, "/C"); } set { Engine.Set(m_pNObj, "/C", value); } }
 
         // Percent; /CA is 0..1 and 1 when absent.
-        public unsafe ulong Opacity { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/CA") == null ? 100 : (ulong)Math.Round(SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/CA") * 100); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/CA", value / 100.0); } }
+        public unsafe ulong Opacity { get { return Engine.Get<string>(m_pNObj, "/CA") == null ? 100 : (ulong)Math.Round(Engine.Get<double>(m_pNObj, "/CA") * 100); } set { Engine.Set(m_pNObj, "/CA", value / 100.0); } }
 
-        public unsafe PDF_Rect PopupRectArea { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/Popup/Rect"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.Popup(m_pNObj), "/Rect", value); } }
+        public unsafe PDF_Rect PopupRectArea { get { return Engine.Get<PDF_Rect>(m_pNObj, "/Popup/Rect"); } set { Engine.Set(Engine.Popup(m_pNObj), "/Rect", value); } }
 
-        public unsafe string Subject { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Subj"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Subj", value); } }
+        public unsafe string Subject { get { return Engine.Get<string>(m_pNObj, "/Subj"); } set { Engine.Set(m_pNObj, "/Subj", value); } }
     }
     
     class CTextInfo : CFormControl, ITextInfo
@@ -142,23 +143,23 @@ namespace SX_PDF_LIB_NET
 
         // Text field flags (/Ff): Multiline 4096, Password 8192, FileSelect 1 << 20, DoNotSpellCheck 1 << 22,
         // DoNotScroll 1 << 23, Comb 1 << 24, RichText 1 << 25.
-        public unsafe Boolean Comb { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 24); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 24, value); } }
+        public unsafe Boolean Comb { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 24); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 24, value); } }
 
-        public unsafe Boolean FileSelect { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 20); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 20, value); } }
+        public unsafe Boolean FileSelect { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 20); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 20, value); } }
 
-        public unsafe UInt64 MaxLen { get { return SX_PDF_LIB.Engine.Get<UInt64>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/MaxLen"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/MaxLen", value); } }
+        public unsafe UInt64 MaxLen { get { return Engine.Get<UInt64>(Engine.FieldOf(m_pNObj), "/MaxLen"); } set { Engine.Set(Engine.FieldOf(m_pNObj), "/MaxLen", value); } }
 
-        public unsafe Boolean Multiline { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 4096); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 4096, value); } }
+        public unsafe Boolean Multiline { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 4096); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 4096, value); } }
 
-        public unsafe Boolean Password { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 8192); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 8192, value); } }
+        public unsafe Boolean Password { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 8192); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 8192, value); } }
 
-        public unsafe Boolean RichText { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25, value); } }
+        public unsafe Boolean RichText { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 25); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 25, value); } }
 
-        public unsafe Boolean Scroll { get { return !SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 23); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 23, !value); } }
+        public unsafe Boolean Scroll { get { return !Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 23); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 23, !value); } }
 
-        public unsafe Boolean SpellCheck { get { return !SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22, !value); } }
+        public unsafe Boolean SpellCheck { get { return !Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 22); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 22, !value); } }
 
-        public unsafe String Value { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V"); } set { SX_PDF_LIB.Engine.SetValue(m_pNObj, value); } }
+        public unsafe String Value { get { return Engine.Get<string>(Engine.FieldOf(m_pNObj), "/V"); } set { Engine.SetValue(m_pNObj, value); } }
     }
 
     class CSignatureInfo : CFormControl, ISignatureInfo
@@ -170,23 +171,23 @@ namespace SX_PDF_LIB_NET
 
         // Signing is a stand-in: the certificate store behind CertContext is Windows', so the context is
         // only kept, nothing is signed, and a signature that is there (/V /Contents) cannot be verified.
-        public unsafe IntPtr CertContext { get { return SX_PDF_LIB.Engine.Get<IntPtr>(m_pNObj, "CertContext"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "CertContext", value); } }
+        public unsafe IntPtr CertContext { get { return Engine.Get<IntPtr>(m_pNObj, "CertContext"); } set { Engine.Set(m_pNObj, "CertContext", value); } }
 
         public unsafe PDF_CERT_STATUS CertStatus { get { return Status == PDF_SIGN_STATUS.PDF_SIGN_STATUS_UNSIGNED ? PDF_CERT_STATUS.PDF_CERT_STATUS_UNDEFINED : PDF_CERT_STATUS.PDF_CERT_STATUS_INVALID; } }
 
-        public unsafe String ContactInfo { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/ContactInfo"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/ContactInfo", value); } }
+        public unsafe String ContactInfo { get { return Engine.Get<string>(Engine.FieldOf(m_pNObj), "/V/ContactInfo"); } set { Engine.Set(Engine.FieldOf(m_pNObj), "/V/ContactInfo", value); } }
 
-        public unsafe String Location { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Location"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Location", value); } }
+        public unsafe String Location { get { return Engine.Get<string>(Engine.FieldOf(m_pNObj), "/V/Location"); } set { Engine.Set(Engine.FieldOf(m_pNObj), "/V/Location", value); } }
 
-        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Name") ?? FieldName; } }
+        public unsafe String Name { get { return Engine.Get<string>(Engine.FieldOf(m_pNObj), "/V/Name") ?? FieldName; } }
 
-        public unsafe String Reason { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Reason"); } set { SX_PDF_LIB.Engine.Set(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Reason", value); } }
+        public unsafe String Reason { get { return Engine.Get<string>(Engine.FieldOf(m_pNObj), "/V/Reason"); } set { Engine.Set(Engine.FieldOf(m_pNObj), "/V/Reason", value); } }
 
-        public unsafe PDF_SIGN_TYPE SignType { get { return SX_PDF_LIB.Engine.SignType(m_pNObj); } set { SX_PDF_LIB.Engine.SetSignType(m_pNObj, value); } }
+        public unsafe PDF_SIGN_TYPE SignType { get { return Engine.SignType(m_pNObj); } set { Engine.SetSignType(m_pNObj, value); } }
 
-        public unsafe DateTime SigningTime { get { return SX_PDF_LIB.Engine.Get<DateTime>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/M"); } }
+        public unsafe DateTime SigningTime { get { return Engine.Get<DateTime>(Engine.FieldOf(m_pNObj), "/V/M"); } }
 
-        public unsafe PDF_SIGN_STATUS Status { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/V/Contents") == null ? PDF_SIGN_STATUS.PDF_SIGN_STATUS_UNSIGNED : PDF_SIGN_STATUS.PDF_SIGN_STATUS_INVALID; } }
+        public unsafe PDF_SIGN_STATUS Status { get { return Engine.Get<string>(Engine.FieldOf(m_pNObj), "/V/Contents") == null ? PDF_SIGN_STATUS.PDF_SIGN_STATUS_UNSIGNED : PDF_SIGN_STATUS.PDF_SIGN_STATUS_INVALID; } }
     }
 
     class CButtonInfo : CFormControl, IButtonInfo
@@ -196,15 +197,15 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe bool Checked { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/AS") == ExportValue; } set { SX_PDF_LIB.Engine.SetValue(m_pNObj, value ? ExportValue : "Off"); } }
+        public unsafe bool Checked { get { return Engine.Get<string>(m_pNObj, "/AS") == ExportValue; } set { Engine.SetValue(m_pNObj, value ? ExportValue : "Off"); } }
 
-        public unsafe string ExportValue { get { return SX_PDF_LIB.Engine.OnState(m_pNObj); } set { SX_PDF_LIB.Engine.SetOnState(m_pNObj, value); } }
+        public unsafe string ExportValue { get { return Engine.OnState(m_pNObj); } set { Engine.SetOnState(m_pNObj, value); } }
 
-        public unsafe bool InUnison { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 25, value); } }
+        public unsafe bool InUnison { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 25); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 25, value); } }
 
-        public unsafe bool NoToggleToOff { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 16384); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 16384, value); } }
+        public unsafe bool NoToggleToOff { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 16384); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 16384, value); } }
 
-        public unsafe string TextLabel { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/MK/CA"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/MK/CA", value); } }
+        public unsafe string TextLabel { get { return Engine.Get<string>(m_pNObj, "/MK/CA"); } set { Engine.Set(m_pNObj, "/MK/CA", value); } }
     }
 
     class CChoiceInfo : CFormControl, IChoiceInfo
@@ -216,33 +217,33 @@ namespace SX_PDF_LIB_NET
 
         // Items are the field's /Opt [export title] pairs; choice flags (/Ff): Edit 1 << 18, Sort 1 << 19,
         // MultiSelect 1 << 21, DoNotSpellCheck 1 << 22, CommitOnSelChange 1 << 26.
-        public unsafe ulong Add(string sTitle, string sExportValue) { return SX_PDF_LIB.Engine.ChoiceAdd(m_pNObj, sTitle, sExportValue); }
+        public unsafe ulong Add(string sTitle, string sExportValue) { return Engine.ChoiceAdd(m_pNObj, sTitle, sExportValue); }
 
-        public unsafe bool CommitOnSelChange { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 26); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 26, value); } }
+        public unsafe bool CommitOnSelChange { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 26); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 26, value); } }
 
-        public unsafe bool Editable { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 18); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 18, value); } }
+        public unsafe bool Editable { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 18); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 18, value); } }
 
-        public unsafe string GetItemExportValue(ulong iItem) { return SX_PDF_LIB.Engine.ChoiceItem(m_pNObj, iItem, 0); }
+        public unsafe string GetItemExportValue(ulong iItem) { return Engine.ChoiceItem(m_pNObj, iItem, 0); }
 
-        public unsafe bool GetItemSelState(ulong iItem) { return SX_PDF_LIB.Engine.ChoiceSelected(m_pNObj, iItem); }
+        public unsafe bool GetItemSelState(ulong iItem) { return Engine.ChoiceSelected(m_pNObj, iItem); }
 
-        public unsafe string GetItemTitle(ulong iItem) { return SX_PDF_LIB.Engine.ChoiceItem(m_pNObj, iItem, 1); }
+        public unsafe string GetItemTitle(ulong iItem) { return Engine.ChoiceItem(m_pNObj, iItem, 1); }
 
-        public unsafe ulong ItemsCount { get { return SX_PDF_LIB.Engine.ChoiceCount(m_pNObj); } }
+        public unsafe ulong ItemsCount { get { return Engine.ChoiceCount(m_pNObj); } }
 
-        public unsafe void Move(ulong iMoveItem, ulong iBeforeItem) { SX_PDF_LIB.Engine.ChoiceMove(m_pNObj, iMoveItem, iBeforeItem, false); }
+        public unsafe void Move(ulong iMoveItem, ulong iBeforeItem) { Engine.ChoiceMove(m_pNObj, iMoveItem, iBeforeItem, false); }
 
-        public unsafe bool MultiSelect { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 21); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 21, value); } }
+        public unsafe bool MultiSelect { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 21); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 21, value); } }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.ChoiceMove(m_pNObj, iIndex, 0, true); }
+        public unsafe void Remove(ulong iIndex) { Engine.ChoiceMove(m_pNObj, iIndex, 0, true); }
 
-        public unsafe ulong SelectedItem { get { return SX_PDF_LIB.Engine.ChoiceSelectedItem(m_pNObj); } set { SX_PDF_LIB.Engine.ChoiceSelect(m_pNObj, value, true, true); } }
+        public unsafe ulong SelectedItem { get { return Engine.ChoiceSelectedItem(m_pNObj); } set { Engine.ChoiceSelect(m_pNObj, value, true, true); } }
 
-        public unsafe void SetItemSelState(ulong iItem, bool bSelected) { SX_PDF_LIB.Engine.ChoiceSelect(m_pNObj, iItem, bSelected, !MultiSelect); }
+        public unsafe void SetItemSelState(ulong iItem, bool bSelected) { Engine.ChoiceSelect(m_pNObj, iItem, bSelected, !MultiSelect); }
 
-        public unsafe bool Sort { get { return SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 19); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 19, value); } }
+        public unsafe bool Sort { get { return Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 19); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 19, value); } }
 
-        public unsafe bool SpellCheck { get { return !SX_PDF_LIB.Engine.GetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22); } set { SX_PDF_LIB.Engine.SetFlag(SX_PDF_LIB.Engine.FieldOf(m_pNObj), "/Ff", 1 << 22, !value); } }
+        public unsafe bool SpellCheck { get { return !Engine.GetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 22); } set { Engine.SetFlag(Engine.FieldOf(m_pNObj), "/Ff", 1 << 22, !value); } }
     }
 
     class CControlConstructor
@@ -253,7 +254,7 @@ namespace SX_PDF_LIB_NET
 
         internal static unsafe CFormControl Create(SX_PDF_LIB.IAnnotation* pNObj)
         {
-            switch (SX_PDF_LIB.Engine.ControlType(pNObj))
+            switch (Engine.ControlType(pNObj))
             {
                 case PDF_CONTROL_TYPE.PDF_CONTROL_TYPE_EDIT:
                     return new CTextInfo((SX_PDF_LIB.IFormControl*)pNObj);
@@ -279,17 +280,17 @@ namespace SX_PDF_LIB_NET
         // The new widget is the page's last one.
         public unsafe ulong Add(string sFieldName, PDF_CONTROL_TYPE eType)
         {
-            SX_PDF_LIB.Engine.AddControl(m_pNObj, sFieldName, eType);
+            Engine.AddControl(m_pNObj, sFieldName, eType);
             return Count - 1;
         }
 
-        public unsafe ulong Count { get { return (ulong)SX_PDF_LIB.Engine.Controls(m_pNObj).Count; } }
+        public unsafe ulong Count { get { return (ulong)Engine.Controls(m_pNObj).Count; } }
 
-        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)SX_PDF_LIB.Engine.At(SX_PDF_LIB.Engine.Controls(m_pNObj), iIndex)); }
+        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)Engine.At(Engine.Controls(m_pNObj), iIndex)); }
 
-        public unsafe ulong IndexOf(IFormControl pControl) { return (ulong)SX_PDF_LIB.Engine.Controls(m_pNObj).IndexOf((IntPtr)((CFormControl)pControl).m_pNObj); }
+        public unsafe ulong IndexOf(IFormControl pControl) { return (ulong)Engine.Controls(m_pNObj).IndexOf((IntPtr)((CFormControl)pControl).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.RemoveControl(m_pNObj, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.RemoveControl(m_pNObj, iIndex); }
     }
 
     class CLink : CAnnotation, ILink
@@ -302,13 +303,13 @@ namespace SX_PDF_LIB_NET
         // /H highlight mode, /BS border style and width, /C colour.
         public unsafe PDF_LinkDesign Design
         {
-            get { return new PDF_LinkDesign { eHighlightMode = SX_PDF_LIB.Engine.GetName<PDF_HIGHLIGHT_MODE>(m_pNObj, "/H"), eBorderStyle = SX_PDF_LIB.Engine.GetName<PDF_BORDER_STYLE>(m_pNObj, "/BS/S"), dBorderWidth = SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"), sBorderColor = SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/C") }; }
-            set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/H", value.eHighlightMode); SX_PDF_LIB.Engine.SetName(m_pNObj, "/BS/S", value.eBorderStyle); SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value.dBorderWidth); SX_PDF_LIB.Engine.Set(m_pNObj, "/C", value.sBorderColor); }
+            get { return new PDF_LinkDesign { eHighlightMode = Engine.GetName<PDF_HIGHLIGHT_MODE>(m_pNObj, "/H"), eBorderStyle = Engine.GetName<PDF_BORDER_STYLE>(m_pNObj, "/BS/S"), dBorderWidth = Engine.Get<double>(m_pNObj, "/BS/W"), sBorderColor = Engine.Get<PDF_Color>(m_pNObj, "/C") }; }
+            set { Engine.SetName(m_pNObj, "/H", value.eHighlightMode); Engine.SetName(m_pNObj, "/BS/S", value.eBorderStyle); Engine.Set(m_pNObj, "/BS/W", value.dBorderWidth); Engine.Set(m_pNObj, "/C", value.sBorderColor); }
         }
 
         public unsafe ILinkDest Destination { get { return new CLinkDest((SX_PDF_LIB.ILinkDest*)m_pNObj); } }
 
-        public unsafe ISelection GetNonRectArea() { return new CSelection(SX_PDF_LIB.Engine.QuadSelection(m_pNObj)); }
+        public unsafe ISelection GetNonRectArea() { return new CSelection(Engine.QuadSelection(m_pNObj)); }
     }
 
     class CComment : CMarkupAnnotation, IComment
@@ -318,10 +319,10 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_COMMENT_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_COMMENT_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe PDF_COMMENT_TYPE IconType { get { return Engine.GetName<PDF_COMMENT_TYPE>(m_pNObj, "/Name"); } set { Engine.SetName(m_pNObj, "/Name", value); } }
 
         // The icon's name as it stands in /Name (IconType is UNDEFINED for a name of no icon type).
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
+        public unsafe string Name { get { return Engine.Get<string>(m_pNObj, "/Name"); } set { Engine.SetPdfName(m_pNObj, "/Name", value); } }
     }
 
     class CStamp : CMarkupAnnotation, IStamp
@@ -331,9 +332,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_STAMP_TYPE AppearanceType { get { return SX_PDF_LIB.Engine.GetName<PDF_STAMP_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe PDF_STAMP_TYPE AppearanceType { get { return Engine.GetName<PDF_STAMP_TYPE>(m_pNObj, "/Name"); } set { Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
+        public unsafe String Name { get { return Engine.Get<string>(m_pNObj, "/Name"); } set { Engine.SetPdfName(m_pNObj, "/Name", value); } }
     }
 
     class CWatermark : CAnnotation, IWatermark
@@ -344,11 +345,11 @@ namespace SX_PDF_LIB_NET
         }
 
         // Placed on the page by /FixedPrint, at HAlign and VAlign (fractions of the page's width and height): setting one aligns.
-        public unsafe Boolean Align { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/FixedPrint") != null; } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, value ? "/FixedPrint/Type" : "/FixedPrint", value ? "FixedPrint" : null); } }
+        public unsafe Boolean Align { get { return Engine.Get<string>(m_pNObj, "/FixedPrint") != null; } set { Engine.SetPdfName(m_pNObj, value ? "/FixedPrint/Type" : "/FixedPrint", value ? "FixedPrint" : null); } }
 
-        public unsafe Double HAlign { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/FixedPrint/H"); } set { Align = true; SX_PDF_LIB.Engine.Set(m_pNObj, "/FixedPrint/H", value); } }
+        public unsafe Double HAlign { get { return Engine.Get<double>(m_pNObj, "/FixedPrint/H"); } set { Align = true; Engine.Set(m_pNObj, "/FixedPrint/H", value); } }
 
-        public unsafe Double VAlign { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/FixedPrint/V"); } set { Align = true; SX_PDF_LIB.Engine.Set(m_pNObj, "/FixedPrint/V", value); } }
+        public unsafe Double VAlign { get { return Engine.Get<double>(m_pNObj, "/FixedPrint/V"); } set { Align = true; Engine.Set(m_pNObj, "/FixedPrint/V", value); } }
     }
 
     class CAttachment : CMarkupAnnotation, IAttachment
@@ -359,15 +360,15 @@ namespace SX_PDF_LIB_NET
         }
 
         // The file specification /FS: its /F path and its embedded file /EF /F.
-        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/FS/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/FS/F", value); } }
+        public unsafe string FilePath { get { return Engine.Get<string>(m_pNObj, "/FS/F"); } set { Engine.Set(m_pNObj, "/FS/F", value); } }
 
-        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(System.IO.Stream pData) { Engine.GetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe PDF_ATTACHMENT_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_ATTACHMENT_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe PDF_ATTACHMENT_TYPE IconType { get { return Engine.GetName<PDF_ATTACHMENT_TYPE>(m_pNObj, "/Name"); } set { Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
+        public unsafe string Name { get { return Engine.Get<string>(m_pNObj, "/Name"); } set { Engine.SetPdfName(m_pNObj, "/Name", value); } }
 
-        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(System.IO.Stream pData) { Engine.SetData(m_pNObj, "/FS/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CSound : CMarkupAnnotation, ISound
@@ -378,22 +379,22 @@ namespace SX_PDF_LIB_NET
         }
 
         // The sound stream /Sound: its samples, /R rate and /F external file.
-        public unsafe String FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Sound/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Sound/F", value); } }
+        public unsafe String FilePath { get { return Engine.Get<string>(m_pNObj, "/Sound/F"); } set { Engine.Set(m_pNObj, "/Sound/F", value); } }
 
-        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(System.IO.Stream pData) { Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData)); }
 
-        public unsafe PDF_SOUND_TYPE IconType { get { return SX_PDF_LIB.Engine.GetName<PDF_SOUND_TYPE>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Name", value); } }
+        public unsafe PDF_SOUND_TYPE IconType { get { return Engine.GetName<PDF_SOUND_TYPE>(m_pNObj, "/Name"); } set { Engine.SetName(m_pNObj, "/Name", value); } }
 
-        public unsafe String Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.SetPdfName(m_pNObj, "/Name", value); } }
+        public unsafe String Name { get { return Engine.Get<string>(m_pNObj, "/Name"); } set { Engine.SetPdfName(m_pNObj, "/Name", value); } }
 
-        public unsafe Double Rate { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/Sound/R"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Sound/R", value); } }
+        public unsafe Double Rate { get { return Engine.Get<double>(m_pNObj, "/Sound/R"); } set { Engine.Set(m_pNObj, "/Sound/R", value); } }
 
         // A new stream: the rate and file path are carried over to it.
         public unsafe void SetData(System.IO.Stream pData)
         {
             double dRate = Rate;
             string sPath = FilePath;
-            SX_PDF_LIB.Engine.SetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData));
+            Engine.SetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData));
             Rate = dRate;
             FilePath = sPath;
         }
@@ -407,11 +408,11 @@ namespace SX_PDF_LIB_NET
         }
 
         // The movie's file specification /Movie /F: its path and embedded file.
-        public unsafe string FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Movie/F/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Movie/F/F", value); } }
+        public unsafe string FilePath { get { return Engine.Get<string>(m_pNObj, "/Movie/F/F"); } set { Engine.Set(m_pNObj, "/Movie/F/F", value); } }
 
-        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Movie/F/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(System.IO.Stream pData) { Engine.GetData(m_pNObj, "/Movie/F/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Movie/F/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(System.IO.Stream pData) { Engine.SetData(m_pNObj, "/Movie/F/EF/F", CIStreamWrapper.Create(pData)); }
     }
 
     class CTextMarkupAnnotation : CMarkupAnnotation, ITextMarkupAnnotation
@@ -421,9 +422,9 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe ISelection GetMarkupArea() { return new CSelection(SX_PDF_LIB.Engine.QuadSelection(m_pNObj)); }
+        public unsafe ISelection GetMarkupArea() { return new CSelection(Engine.QuadSelection(m_pNObj)); }
 
-        public unsafe void Refresh( Boolean bClearOnly) { SX_PDF_LIB.Engine.RefreshMarkup(m_pNObj, bClearOnly); }
+        public unsafe void Refresh( Boolean bClearOnly) { Engine.RefreshMarkup(m_pNObj, bClearOnly); }
     }
 
     class CAttachments : IAttachments
@@ -435,15 +436,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT); } }
 
-        public unsafe IAttachment GetItem(ulong iIndex) { return new CAttachment(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, iIndex)); }
+        public unsafe IAttachment GetItem(ulong iIndex) { return new CAttachment(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, iIndex)); }
 
-        public unsafe ulong IndexOf(IAttachment pAttachment) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, ((CAnnotation)pAttachment).m_pNObj); }
+        public unsafe ulong IndexOf(IAttachment pAttachment) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, ((CAnnotation)pAttachment).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_ATTACHMENT, iIndex); }
     }
 
     class CWatermarks : IWatermarks
@@ -455,15 +456,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK); } }
 
-        public unsafe IWatermark GetItem(UInt64 iIndex) { return new CWatermark(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, iIndex)); }
+        public unsafe IWatermark GetItem(UInt64 iIndex) { return new CWatermark(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IWatermark pWatermark) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, ((CAnnotation)pWatermark).m_pNObj); }
+        public unsafe UInt64 IndexOf(IWatermark pWatermark) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, ((CAnnotation)pWatermark).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_WATERMARK, iIndex); }
     }
 
     class CSounds : ISounds
@@ -475,15 +476,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND); } }
 
-        public unsafe ISound GetItem(UInt64 iIndex) { return new CSound(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, iIndex)); }
+        public unsafe ISound GetItem(UInt64 iIndex) { return new CSound(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, iIndex)); }
 
-        public unsafe UInt64 IndexOf(ISound pSound) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, ((CAnnotation)pSound).m_pNObj); }
+        public unsafe UInt64 IndexOf(ISound pSound) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, ((CAnnotation)pSound).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SOUND, iIndex); }
     }
 
     class CStamps : IStamps
@@ -495,15 +496,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP); } }
 
-        public unsafe IStamp GetItem(UInt64 iIndex) { return new CStamp(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, iIndex)); }
+        public unsafe IStamp GetItem(UInt64 iIndex) { return new CStamp(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IStamp pStamp) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, ((CAnnotation)pStamp).m_pNObj); }
+        public unsafe UInt64 IndexOf(IStamp pStamp) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, ((CAnnotation)pStamp).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STAMP, iIndex); }
     }
 
     class CMovies : IMovies
@@ -515,15 +516,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE); } }
 
-        public unsafe IMovie GetItem(ulong iIndex) { return new CMovie(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, iIndex)); }
+        public unsafe IMovie GetItem(ulong iIndex) { return new CMovie(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, iIndex)); }
 
-        public unsafe ulong IndexOf(IMovie pMovie) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, ((CAnnotation)pMovie).m_pNObj); }
+        public unsafe ulong IndexOf(IMovie pMovie) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, ((CAnnotation)pMovie).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_MOVIE, iIndex); }
     }
 
     class CComments : IComments
@@ -535,15 +536,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT); } }
 
-        public unsafe IComment GetItem(ulong iIndex) { return new CComment(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, iIndex)); }
+        public unsafe IComment GetItem(ulong iIndex) { return new CComment(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, iIndex)); }
 
-        public unsafe ulong IndexOf(IComment pComment) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, ((CAnnotation)pComment).m_pNObj); }
+        public unsafe ulong IndexOf(IComment pComment) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, ((CAnnotation)pComment).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT, iIndex); }
     }
 
     class CLinks : ILinks
@@ -555,15 +556,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK); } }
 
-        public unsafe ILink GetItem(ulong iIndex) { return new CLink(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, iIndex)); }
+        public unsafe ILink GetItem(ulong iIndex) { return new CLink(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, iIndex)); }
 
-        public unsafe ulong IndexOf(ILink pLink) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, ((CAnnotation)pLink).m_pNObj); }
+        public unsafe ulong IndexOf(ILink pLink) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, ((CAnnotation)pLink).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK, iIndex); }
     }
 
     class CHighlight : CTextMarkupAnnotation, IHighlight
@@ -583,15 +584,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT); } }
 
-        public unsafe IHighlight GetItem(ulong iIndex) { return new CHighlight(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, iIndex)); }
+        public unsafe IHighlight GetItem(ulong iIndex) { return new CHighlight(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, iIndex)); }
 
-        public unsafe ulong IndexOf(IHighlight pHighlight) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, ((CAnnotation)pHighlight).m_pNObj); }
+        public unsafe ulong IndexOf(IHighlight pHighlight) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, ((CAnnotation)pHighlight).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_HIGHLIGHT, iIndex); }
     }
 
     class CUnderline : CTextMarkupAnnotation, IUnderline
@@ -611,15 +612,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE); } }
 
-        public unsafe IUnderline GetItem(UInt64 iIndex) { return new CUnderline(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, iIndex)); }
+        public unsafe IUnderline GetItem(UInt64 iIndex) { return new CUnderline(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IUnderline pUnderline) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, ((CAnnotation)pUnderline).m_pNObj); }
+        public unsafe UInt64 IndexOf(IUnderline pUnderline) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, ((CAnnotation)pUnderline).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNDERLINE, iIndex); }
     }
 
     class CSquiggly : CTextMarkupAnnotation, ISquiggly
@@ -639,15 +640,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY); } }
 
-        public unsafe ISquiggly GetItem(UInt64 iIndex) { return new CSquiggly(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, iIndex)); }
+        public unsafe ISquiggly GetItem(UInt64 iIndex) { return new CSquiggly(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, iIndex)); }
 
-        public unsafe UInt64 IndexOf(ISquiggly pSquiggly) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, ((CAnnotation)pSquiggly).m_pNObj); }
+        public unsafe UInt64 IndexOf(ISquiggly pSquiggly) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, ((CAnnotation)pSquiggly).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUIGGLY, iIndex); }
     }
 
     class CStrikeOut : CTextMarkupAnnotation, IStrikeOut
@@ -667,15 +668,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT); } }
 
-        public unsafe IStrikeOut GetItem(UInt64 iIndex) { return new CStrikeOut(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, iIndex)); }
+        public unsafe IStrikeOut GetItem(UInt64 iIndex) { return new CStrikeOut(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IStrikeOut pStrikeOut) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, ((CAnnotation)pStrikeOut).m_pNObj); }
+        public unsafe UInt64 IndexOf(IStrikeOut pStrikeOut) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, ((CAnnotation)pStrikeOut).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_STRIKEOUT, iIndex); }
     }
 
     class CCaret : CMarkupAnnotation, ICaret
@@ -685,11 +686,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_CARET_SYMBOL CaretSymbol { get { return SX_PDF_LIB.Engine.GetName<PDF_CARET_SYMBOL>(m_pNObj, "/Sy"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/Sy", value); } }
+        public unsafe PDF_CARET_SYMBOL CaretSymbol { get { return Engine.GetName<PDF_CARET_SYMBOL>(m_pNObj, "/Sy"); } set { Engine.SetName(m_pNObj, "/Sy", value); } }
 
-        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
+        public unsafe PDF_Rect Margins { get { return Engine.Margins(Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { Engine.Set(m_pNObj, "/RD", Engine.Margins(value)); } }
 
-        public unsafe void SetTextPos(ulong uPos) { SX_PDF_LIB.Engine.CaretTextPos(m_pNObj, uPos); }
+        public unsafe void SetTextPos(ulong uPos) { Engine.CaretTextPos(m_pNObj, uPos); }
     }
 
     class CCarets : ICarets
@@ -701,15 +702,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET); } }
 
-        public unsafe ICaret GetItem(ulong iIndex) { return new CCaret(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, iIndex)); }
+        public unsafe ICaret GetItem(ulong iIndex) { return new CCaret(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, iIndex)); }
 
-        public unsafe ulong IndexOf(ICaret pCaret) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, ((CAnnotation)pCaret).m_pNObj); }
+        public unsafe ulong IndexOf(ICaret pCaret) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, ((CAnnotation)pCaret).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CARET, iIndex); }
     }
 
     class CLine : CMarkupAnnotation, ILine
@@ -719,19 +720,19 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe PDF_LINE_ENDING_STYLE EndLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 1); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 1); } }
+        public unsafe PDF_LINE_ENDING_STYLE EndLineEndingStyle { get { return Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 1); } set { Engine.SetName(m_pNObj, "/LE", value, 1); } }
 
-        public unsafe PDF_Pos EndPoint { get { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/L", -1, 1); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/L", -1, 1, value, false); } }
+        public unsafe PDF_Pos EndPoint { get { return Engine.GetPoint(m_pNObj, "/L", -1, 1); } set { Engine.SetPoint(m_pNObj, "/L", -1, 1, value, false); } }
 
-        public unsafe bool HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
+        public unsafe bool HasInterior { get { return Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
+        public unsafe PDF_Color InteriorColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { Engine.Set(m_pNObj, "/IC", value); } }
 
-        public unsafe PDF_LINE_ENDING_STYLE StartLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 0); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 0); } }
+        public unsafe PDF_LINE_ENDING_STYLE StartLineEndingStyle { get { return Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 0); } set { Engine.SetName(m_pNObj, "/LE", value, 0); } }
 
-        public unsafe PDF_Pos StartPoint { get { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/L", -1, 0); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/L", -1, 0, value, false); } }
+        public unsafe PDF_Pos StartPoint { get { return Engine.GetPoint(m_pNObj, "/L", -1, 0); } set { Engine.SetPoint(m_pNObj, "/L", -1, 0, value, false); } }
 
-        public unsafe double Width { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe double Width { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
     }
 
     class CLines : ILines
@@ -743,15 +744,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE); } }
 
-        public unsafe ILine GetItem(ulong iIndex) { return new CLine(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, iIndex)); }
+        public unsafe ILine GetItem(ulong iIndex) { return new CLine(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, iIndex)); }
 
-        public unsafe ulong IndexOf(ILine pLine) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, ((CAnnotation)pLine).m_pNObj); }
+        public unsafe ulong IndexOf(ILine pLine) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, ((CAnnotation)pLine).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINE, iIndex); }
     }
 
     class CSquare : CMarkupAnnotation, ISquare
@@ -761,17 +762,17 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe Double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
+        public unsafe Double BorderEffectIntensity { get { return Engine.Get<double>(m_pNObj, "/BE/I"); } set { Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public unsafe Double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe Double BorderWidth { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public unsafe Boolean HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
+        public unsafe Boolean HasInterior { get { return Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
+        public unsafe PDF_Color InteriorColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { Engine.Set(m_pNObj, "/IC", value); } }
 
-        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
+        public unsafe PDF_Rect Margins { get { return Engine.Margins(Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { Engine.Set(m_pNObj, "/RD", Engine.Margins(value)); } }
     }
 
     class CSquares : ISquares
@@ -783,15 +784,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE); } }
 
-        public unsafe ISquare GetItem(UInt64 iIndex) { return new CSquare(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, iIndex)); }
+        public unsafe ISquare GetItem(UInt64 iIndex) { return new CSquare(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, iIndex)); }
 
-        public unsafe UInt64 IndexOf(ISquare pSquare) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, ((CAnnotation)pSquare).m_pNObj); }
+        public unsafe UInt64 IndexOf(ISquare pSquare) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, ((CAnnotation)pSquare).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SQUARE, iIndex); }
     }
 
     class CCircle : CMarkupAnnotation, ICircle
@@ -801,17 +802,17 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
+        public unsafe double BorderEffectIntensity { get { return Engine.Get<double>(m_pNObj, "/BE/I"); } set { Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public unsafe double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe double BorderWidth { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public unsafe bool HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
+        public unsafe bool HasInterior { get { return Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
+        public unsafe PDF_Color InteriorColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { Engine.Set(m_pNObj, "/IC", value); } }
 
-        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
+        public unsafe PDF_Rect Margins { get { return Engine.Margins(Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { Engine.Set(m_pNObj, "/RD", Engine.Margins(value)); } }
     }
 
     class CCircles : ICircles
@@ -823,15 +824,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE); } }
 
-        public unsafe ICircle GetItem(ulong iIndex) { return new CCircle(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, iIndex)); }
+        public unsafe ICircle GetItem(ulong iIndex) { return new CCircle(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, iIndex)); }
 
-        public unsafe ulong IndexOf(ICircle pCircle) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, ((CAnnotation)pCircle).m_pNObj); }
+        public unsafe ulong IndexOf(ICircle pCircle) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, ((CAnnotation)pCircle).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_CIRCLE, iIndex); }
     }
 
     class CPolygon : CMarkupAnnotation, IPolygon
@@ -841,25 +842,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe Double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
+        public unsafe Double BorderEffectIntensity { get { return Engine.Get<double>(m_pNObj, "/BE/I"); } set { Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public unsafe Double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe Double BorderWidth { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public unsafe PDF_Pos GetVertex(UInt64 uIndex) { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/Vertices", -1, uIndex); }
+        public unsafe PDF_Pos GetVertex(UInt64 uIndex) { return Engine.GetPoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public unsafe Boolean HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
+        public unsafe Boolean HasInterior { get { return Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public unsafe void InsertVertex(UInt64 uIndex, PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, true); }
+        public unsafe void InsertVertex(UInt64 uIndex, PDF_Pos vertex) { Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, true); }
 
-        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
+        public unsafe PDF_Color InteriorColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { Engine.Set(m_pNObj, "/IC", value); } }
 
-        public unsafe void RemoveVertex(UInt64 uIndex) { SX_PDF_LIB.Engine.RemovePoint(m_pNObj, "/Vertices", -1, uIndex); }
+        public unsafe void RemoveVertex(UInt64 uIndex) { Engine.RemovePoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public unsafe void SetVertex(UInt64 uIndex, PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, false); }
+        public unsafe void SetVertex(UInt64 uIndex, PDF_Pos vertex) { Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, false); }
 
-        public unsafe UInt64 VertexCount { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/Vertices", -1); } }
+        public unsafe UInt64 VertexCount { get { return Engine.PointCount(m_pNObj, "/Vertices", -1); } }
     }
 
     class CPolygons : IPolygons
@@ -871,15 +872,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON); } }
 
-        public unsafe IPolygon GetItem(UInt64 iIndex) { return new CPolygon(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, iIndex)); }
+        public unsafe IPolygon GetItem(UInt64 iIndex) { return new CPolygon(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IPolygon pPolygon) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, ((CAnnotation)pPolygon).m_pNObj); }
+        public unsafe UInt64 IndexOf(IPolygon pPolygon) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, ((CAnnotation)pPolygon).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYGON, iIndex); }
     }
 
     class CPolyLine : CMarkupAnnotation, IPolyLine
@@ -889,25 +890,25 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe Double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe Double BorderWidth { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
 
-        public unsafe PDF_LINE_ENDING_STYLE EndLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 1); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 1); } }
+        public unsafe PDF_LINE_ENDING_STYLE EndLineEndingStyle { get { return Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 1); } set { Engine.SetName(m_pNObj, "/LE", value, 1); } }
 
-        public unsafe PDF_Pos GetVertex(UInt64 uIndex) { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/Vertices", -1, uIndex); }
+        public unsafe PDF_Pos GetVertex(UInt64 uIndex) { return Engine.GetPoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public unsafe Boolean HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
+        public unsafe Boolean HasInterior { get { return Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public unsafe void InsertVertex(UInt64 uIndex, ref PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, true); }
+        public unsafe void InsertVertex(UInt64 uIndex, ref PDF_Pos vertex) { Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, true); }
 
-        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
+        public unsafe PDF_Color InteriorColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { Engine.Set(m_pNObj, "/IC", value); } }
 
-        public unsafe void RemoveVertex(UInt64 uIndex) { SX_PDF_LIB.Engine.RemovePoint(m_pNObj, "/Vertices", -1, uIndex); }
+        public unsafe void RemoveVertex(UInt64 uIndex) { Engine.RemovePoint(m_pNObj, "/Vertices", -1, uIndex); }
 
-        public unsafe void SetVertex(UInt64 uIndex, ref PDF_Pos vertex) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, false); }
+        public unsafe void SetVertex(UInt64 uIndex, ref PDF_Pos vertex) { Engine.SetPoint(m_pNObj, "/Vertices", -1, uIndex, vertex, false); }
 
-        public unsafe PDF_LINE_ENDING_STYLE StartLineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 0); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value, 0); } }
+        public unsafe PDF_LINE_ENDING_STYLE StartLineEndingStyle { get { return Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE", 0); } set { Engine.SetName(m_pNObj, "/LE", value, 0); } }
 
-        public unsafe UInt64 VertexCount { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/Vertices", -1); } }
+        public unsafe UInt64 VertexCount { get { return Engine.PointCount(m_pNObj, "/Vertices", -1); } }
     }
 
     class CPolyLines : IPolyLines
@@ -919,15 +920,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE); } }
 
-        public unsafe IPolyLine GetItem(UInt64 iIndex) { return new CPolyLine(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, iIndex)); }
+        public unsafe IPolyLine GetItem(UInt64 iIndex) { return new CPolyLine(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IPolyLine pPolyLine) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, ((CAnnotation)pPolyLine).m_pNObj); }
+        public unsafe UInt64 IndexOf(IPolyLine pPolyLine) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, ((CAnnotation)pPolyLine).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_POLYLINE, iIndex); }
     }
 
     class CFreeText : CMarkupAnnotation, IFreeText
@@ -937,35 +938,35 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe double BorderEffectIntensity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BE/I"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BE/I", value); } }
+        public unsafe double BorderEffectIntensity { get { return Engine.Get<double>(m_pNObj, "/BE/I"); } set { Engine.Set(m_pNObj, "/BE/I", value); } }
 
-        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/BE/S", value); } }
+        public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get { return Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); } set { Engine.SetName(m_pNObj, "/BE/S", value); } }
 
-        public unsafe double BorderWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe double BorderWidth { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
 
         // The callout line /CL: start, knee and end points ((0, 0) when there is none; a two-point /CL has no knee).
         public unsafe PDF_Pos CalloutEndPoint
         {
-            get { ulong n = SX_PDF_LIB.Engine.PointCount(m_pNObj, "/CL", -1); return n > 1 ? SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/CL", -1, n - 1) : new PDF_Pos(); }
-            set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/CL", -1, 2, value, false); }
+            get { ulong n = Engine.PointCount(m_pNObj, "/CL", -1); return n > 1 ? Engine.GetPoint(m_pNObj, "/CL", -1, n - 1) : new PDF_Pos(); }
+            set { Engine.SetPoint(m_pNObj, "/CL", -1, 2, value, false); }
         }
 
-        public unsafe PDF_Pos CalloutKneePoint { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/CL", -1) > 2 ? SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/CL", -1, 1) : new PDF_Pos(); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/CL", -1, 1, value, false); } }
+        public unsafe PDF_Pos CalloutKneePoint { get { return Engine.PointCount(m_pNObj, "/CL", -1) > 2 ? Engine.GetPoint(m_pNObj, "/CL", -1, 1) : new PDF_Pos(); } set { Engine.SetPoint(m_pNObj, "/CL", -1, 1, value, false); } }
 
-        public unsafe PDF_Pos CalloutStartPoint { get { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/CL", -1) > 0 ? SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/CL", -1, 0) : new PDF_Pos(); } set { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/CL", -1, 0, value, false); } }
+        public unsafe PDF_Pos CalloutStartPoint { get { return Engine.PointCount(m_pNObj, "/CL", -1) > 0 ? Engine.GetPoint(m_pNObj, "/CL", -1, 0) : new PDF_Pos(); } set { Engine.SetPoint(m_pNObj, "/CL", -1, 0, value, false); } }
 
         // Kept whole in the entry /SXFont of the annotation.
-        public unsafe GdiInterop.LOGFONT Font { get { return SX_PDF_LIB.Engine.Get<GdiInterop.LOGFONT>(m_pNObj, "/SXFont"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/SXFont", value); } }
+        public unsafe GdiInterop.LOGFONT Font { get { return Engine.Get<GdiInterop.LOGFONT>(m_pNObj, "/SXFont"); } set { Engine.Set(m_pNObj, "/SXFont", value); } }
 
-        public unsafe bool HasInterior { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/IC") != null; } }
+        public unsafe bool HasInterior { get { return Engine.Get<string>(m_pNObj, "/IC") != null; } }
 
-        public unsafe PDF_Color InteriorColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/IC", value); } }
+        public unsafe PDF_Color InteriorColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/IC"); } set { Engine.Set(m_pNObj, "/IC", value); } }
 
-        public unsafe PDF_LINE_ENDING_STYLE LineEndingStyle { get { return SX_PDF_LIB.Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LE", value); } }
+        public unsafe PDF_LINE_ENDING_STYLE LineEndingStyle { get { return Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE"); } set { Engine.SetName(m_pNObj, "/LE", value); } }
 
-        public unsafe PDF_Rect Margins { get { return SX_PDF_LIB.Engine.Margins(SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/RD", SX_PDF_LIB.Engine.Margins(value)); } }
+        public unsafe PDF_Rect Margins { get { return Engine.Margins(Engine.Get<PDF_Rect>(m_pNObj, "/RD")); } set { Engine.Set(m_pNObj, "/RD", Engine.Margins(value)); } }
 
-        public unsafe PDF_HALIGN TextAlignment { get { return SX_PDF_LIB.Engine.Get<PDF_HALIGN>(m_pNObj, "/Q"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Q", value); } }
+        public unsafe PDF_HALIGN TextAlignment { get { return Engine.Get<PDF_HALIGN>(m_pNObj, "/Q"); } set { Engine.Set(m_pNObj, "/Q", value); } }
     }
 
     class CFreeTexts : IFreeTexts
@@ -977,15 +978,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT); } }
 
-        public unsafe IFreeText GetItem(ulong iIndex) { return new CFreeText(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, iIndex)); }
+        public unsafe IFreeText GetItem(ulong iIndex) { return new CFreeText(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, iIndex)); }
 
-        public unsafe ulong IndexOf(IFreeText pFreeText) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, ((CAnnotation)pFreeText).m_pNObj); }
+        public unsafe ulong IndexOf(IFreeText pFreeText) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, ((CAnnotation)pFreeText).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_FREETEXT, iIndex); }
     }
 
     class CInk : CMarkupAnnotation, IInk
@@ -996,23 +997,23 @@ namespace SX_PDF_LIB_NET
         }
 
         // The strokes of /InkList, each an array of x y numbers.
-        public unsafe PDF_Pos GetPoint(ulong uStrokeIndex, ulong uPointIndex) { return SX_PDF_LIB.Engine.GetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex); }
+        public unsafe PDF_Pos GetPoint(ulong uStrokeIndex, ulong uPointIndex) { return Engine.GetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex); }
 
-        public unsafe ulong GetPointCount(ulong uStrokeIndex) { return SX_PDF_LIB.Engine.PointCount(m_pNObj, "/InkList", (long)uStrokeIndex); }
+        public unsafe ulong GetPointCount(ulong uStrokeIndex) { return Engine.PointCount(m_pNObj, "/InkList", (long)uStrokeIndex); }
 
-        public unsafe void InsertPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, true); }
+        public unsafe void InsertPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) { Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, true); }
 
-        public unsafe void InsertStroke(ulong uStrokeIndex) { SX_PDF_LIB.Engine.InsertStroke(m_pNObj, uStrokeIndex); }
+        public unsafe void InsertStroke(ulong uStrokeIndex) { Engine.InsertStroke(m_pNObj, uStrokeIndex); }
 
-        public unsafe void RemovePoint(ulong uStrokeIndex, ulong uPointIndex) { SX_PDF_LIB.Engine.RemovePoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex); }
+        public unsafe void RemovePoint(ulong uStrokeIndex, ulong uPointIndex) { Engine.RemovePoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex); }
 
-        public unsafe void RemoveStroke(ulong uStrokeIndex) { SX_PDF_LIB.Engine.RemoveStroke(m_pNObj, uStrokeIndex); }
+        public unsafe void RemoveStroke(ulong uStrokeIndex) { Engine.RemoveStroke(m_pNObj, uStrokeIndex); }
 
-        public unsafe void SetPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) { SX_PDF_LIB.Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, false); }
+        public unsafe void SetPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) { Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, false); }
 
-        public unsafe ulong StrokeCount { get { return SX_PDF_LIB.Engine.StrokeCount(m_pNObj); } }
+        public unsafe ulong StrokeCount { get { return Engine.StrokeCount(m_pNObj); } }
 
-        public unsafe double StrokeWidth { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/BS/W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BS/W", value); } }
+        public unsafe double StrokeWidth { get { return Engine.Get<double>(m_pNObj, "/BS/W"); } set { Engine.Set(m_pNObj, "/BS/W", value); } }
     }
 
     class CInks : IInks
@@ -1024,15 +1025,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK)); }
+        public unsafe ulong Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK)); }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK); } }
+        public unsafe ulong Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK); } }
 
-        public unsafe IInk GetItem(ulong iIndex) { return new CInk(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, iIndex)); }
+        public unsafe IInk GetItem(ulong iIndex) { return new CInk(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, iIndex)); }
 
-        public unsafe ulong IndexOf(IInk pInk) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, ((CAnnotation)pInk).m_pNObj); }
+        public unsafe ulong IndexOf(IInk pInk) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, ((CAnnotation)pInk).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_INK, iIndex); }
     }
 
     class CScreen : CMarkupAnnotation, IScreen
@@ -1043,15 +1044,15 @@ namespace SX_PDF_LIB_NET
         }
 
         // The media clip of the rendition action /A: its file specification /D and content type /CT.
-        public unsafe String FilePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/R/C/D/F"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/A/R/C/D/F", value); } }
+        public unsafe String FilePath { get { return Engine.Get<string>(m_pNObj, "/A/R/C/D/F"); } set { Engine.Set(m_pNObj, "/A/R/C/D/F", value); } }
 
-        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(System.IO.Stream pData) { Engine.GetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe String MediaType { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/A/R/C/CT"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/A/R/C/CT", value); } }
+        public unsafe String MediaType { get { return Engine.Get<string>(m_pNObj, "/A/R/C/CT"); } set { Engine.Set(m_pNObj, "/A/R/C/CT", value); } }
 
-        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(System.IO.Stream pData) { Engine.SetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe String Title { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/T"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/T", value); } }
+        public unsafe String Title { get { return Engine.Get<string>(m_pNObj, "/T"); } set { Engine.Set(m_pNObj, "/T", value); } }
     }
 
     class CScreens : IScreens
@@ -1063,15 +1064,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN); } }
 
-        public unsafe IScreen GetItem(UInt64 iIndex) { return new CScreen(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, iIndex)); }
+        public unsafe IScreen GetItem(UInt64 iIndex) { return new CScreen(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IScreen pScreen) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, ((CAnnotation)pScreen).m_pNObj); }
+        public unsafe UInt64 IndexOf(IScreen pScreen) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, ((CAnnotation)pScreen).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_SCREEN, iIndex); }
     }
 
     class C3DView : I3DView
@@ -1085,23 +1086,23 @@ namespace SX_PDF_LIB_NET
 
 
         // The entries of a 3D view dictionary.
-        public unsafe PDF_Color BackgroundColor { get { return SX_PDF_LIB.Engine.Get<PDF_Color>(m_pNObj, "/BG/C"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/BG/C", value); } }
+        public unsafe PDF_Color BackgroundColor { get { return Engine.Get<PDF_Color>(m_pNObj, "/BG/C"); } set { Engine.Set(m_pNObj, "/BG/C", value); } }
 
-        public unsafe PDF_3DMatrix CameraTransformMatrix { get { return SX_PDF_LIB.Engine.Get<PDF_3DMatrix>(m_pNObj, "/C2W"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/C2W", value); } }
+        public unsafe PDF_3DMatrix CameraTransformMatrix { get { return Engine.Get<PDF_3DMatrix>(m_pNObj, "/C2W"); } set { Engine.Set(m_pNObj, "/C2W", value); } }
 
-        public unsafe string CameraTransformNodePath { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/U3DPath"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/U3DPath", value); } }
+        public unsafe string CameraTransformNodePath { get { return Engine.Get<string>(m_pNObj, "/U3DPath"); } set { Engine.Set(m_pNObj, "/U3DPath", value); } }
 
-        public unsafe PDF_3DVIEW_CAMERA_TRANSFORM_TYPE CameraTransformType { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_CAMERA_TRANSFORM_TYPE>(m_pNObj, "/MS"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/MS", value); } }
+        public unsafe PDF_3DVIEW_CAMERA_TRANSFORM_TYPE CameraTransformType { get { return Engine.GetName<PDF_3DVIEW_CAMERA_TRANSFORM_TYPE>(m_pNObj, "/MS"); } set { Engine.SetName(m_pNObj, "/MS", value); } }
 
-        public unsafe string ExternalName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/XN"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/XN", value); } }
+        public unsafe string ExternalName { get { return Engine.Get<string>(m_pNObj, "/XN"); } set { Engine.Set(m_pNObj, "/XN", value); } }
 
-        public unsafe double FieldOfView { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/P/FOV"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/P/FOV", value); } }
+        public unsafe double FieldOfView { get { return Engine.Get<double>(m_pNObj, "/P/FOV"); } set { Engine.Set(m_pNObj, "/P/FOV", value); } }
 
-        public unsafe PDF_3DVIEW_LIGHTING_SCHEME LightingScheme { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_LIGHTING_SCHEME>(m_pNObj, "/LS/Subtype"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/LS/Subtype", value); } }
+        public unsafe PDF_3DVIEW_LIGHTING_SCHEME LightingScheme { get { return Engine.GetName<PDF_3DVIEW_LIGHTING_SCHEME>(m_pNObj, "/LS/Subtype"); } set { Engine.SetName(m_pNObj, "/LS/Subtype", value); } }
 
-        public unsafe PDF_3DVIEW_PROJECTION_TYPE ProjectionType { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_PROJECTION_TYPE>(m_pNObj, "/P/Subtype"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/P/Subtype", value); } }
+        public unsafe PDF_3DVIEW_PROJECTION_TYPE ProjectionType { get { return Engine.GetName<PDF_3DVIEW_PROJECTION_TYPE>(m_pNObj, "/P/Subtype"); } set { Engine.SetName(m_pNObj, "/P/Subtype", value); } }
 
-        public unsafe PDF_3DVIEW_RENDER_MODE RenderMode { get { return SX_PDF_LIB.Engine.GetName<PDF_3DVIEW_RENDER_MODE>(m_pNObj, "/RM/Subtype"); } set { SX_PDF_LIB.Engine.SetName(m_pNObj, "/RM/Subtype", value); } }
+        public unsafe PDF_3DVIEW_RENDER_MODE RenderMode { get { return Engine.GetName<PDF_3DVIEW_RENDER_MODE>(m_pNObj, "/RM/Subtype"); } set { Engine.SetName(m_pNObj, "/RM/Subtype", value); } }
     }
 
     class C3DArtwork : CMarkupAnnotation, I3DArtwork
@@ -1111,13 +1112,13 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        public unsafe I3DView DefaultView { get { return new C3DView(SX_PDF_LIB.Engine.Child<SX_PDF_LIB.I3DView>(m_pNObj, "/3DV")); } }
+        public unsafe I3DView DefaultView { get { return new C3DView(Engine.Child<SX_PDF_LIB.I3DView>(m_pNObj, "/3DV")); } }
 
-        public unsafe void GetData(Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/3DD", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(Stream pData) { Engine.GetData(m_pNObj, "/3DD", CIStreamWrapper.Create(pData)); }
 
-        public unsafe void SetData(Stream pData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/3DD", CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(Stream pData) { Engine.SetData(m_pNObj, "/3DD", CIStreamWrapper.Create(pData)); }
 
-        public unsafe PDF_Rect ViewBox { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/3DB"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/3DB", value); } }
+        public unsafe PDF_Rect ViewBox { get { return Engine.Get<PDF_Rect>(m_pNObj, "/3DB"); } set { Engine.Set(m_pNObj, "/3DB", value); } }
     }
 
     class C3DArtworks : I3DArtworks
@@ -1129,15 +1130,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add() { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, SX_PDF_LIB.Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D)); }
+        public unsafe UInt64 Add() { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, Engine.AnnotAdd(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D)); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D); } }
+        public unsafe UInt64 Count { get { return Engine.AnnotCount(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D); } }
 
-        public unsafe I3DArtwork GetItem(UInt64 iIndex) { return new C3DArtwork(SX_PDF_LIB.Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, iIndex)); }
+        public unsafe I3DArtwork GetItem(UInt64 iIndex) { return new C3DArtwork(Engine.AnnotItem(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, iIndex)); }
 
-        public unsafe UInt64 IndexOf(I3DArtwork p3DArtwork) { return SX_PDF_LIB.Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, ((CAnnotation)p3DArtwork).m_pNObj); }
+        public unsafe UInt64 IndexOf(I3DArtwork p3DArtwork) { return Engine.AnnotIndexOf(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, ((CAnnotation)p3DArtwork).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.AnnotRemove(m_pNObj, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_3D, iIndex); }
     }
 
     class CFormFields : IFormFields
@@ -1152,45 +1153,45 @@ namespace SX_PDF_LIB_NET
         // Kept with the document; when on, a field's value change draws its widgets' appearances again.
         public virtual unsafe bool AutoRefresh
         {
-            get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "AutoRefresh"); }
+            get { return Engine.Get<bool>(m_pNObj, "AutoRefresh"); }
             [param: MarshalAs(UnmanagedType.U1)]
             set
             {
-                SX_PDF_LIB.Engine.Set(m_pNObj, "AutoRefresh", value);
+                Engine.Set(m_pNObj, "AutoRefresh", value);
             }
         }
 
-        public unsafe ulong Count { get { return (ulong)SX_PDF_LIB.Engine.Fields(m_pNObj).Count; } }
+        public unsafe ulong Count { get { return (ulong)Engine.Fields(m_pNObj).Count; } }
 
         // pReserved: the fields of the list only (a CFieldsList), else all.
-        public unsafe void ExportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "FDF", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ExportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ExportForm(m_pNObj, "FDF", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe void ExportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "FDF", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ExportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ExportForm(m_pNObj, "FDF", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
         // PDF_SUBMIT_DEFAULT: the HTML form format (URL-encoded), every field; its bit is PDF_FDF_EXPORT_ALL's.
-        public unsafe string ExportForSubmit(PDF_SUBMIT_OPTIONS eOptions) { return SX_PDF_LIB.Engine.FormData(m_pNObj, "SUBMIT", (PDF_FDF_OPTIONS)eOptions, null); }
+        public unsafe string ExportForSubmit(PDF_SUBMIT_OPTIONS eOptions) { return Engine.FormData(m_pNObj, "SUBMIT", (PDF_FDF_OPTIONS)eOptions, null); }
 
-        public unsafe void ExportHTML(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "HTML", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ExportHTML(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ExportForm(m_pNObj, "HTML", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe void ExportHTML(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "HTML", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ExportHTML(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ExportForm(m_pNObj, "HTML", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe void ExportXFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "XFDF", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ExportXFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ExportForm(m_pNObj, "XFDF", CIStreamWrapper.Create(pStream), null, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe void ExportXFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ExportForm(m_pNObj, "XFDF", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ExportXFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ExportForm(m_pNObj, "XFDF", null, sPath, eOptions, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe IFieldItem GetItem(ulong iIndex) { return new CFieldItem((SX_PDF_LIB.IFieldItem*)SX_PDF_LIB.Engine.At(SX_PDF_LIB.Engine.Fields(m_pNObj), iIndex)); }
+        public unsafe IFieldItem GetItem(ulong iIndex) { return new CFieldItem((SX_PDF_LIB.IFieldItem*)Engine.At(Engine.Fields(m_pNObj), iIndex)); }
 
         public unsafe IFieldItem GetItemByHandle(IntPtr hFormField) { return new CFieldItem((SX_PDF_LIB.IFieldItem*)hFormField); }
 
-        public unsafe IFieldsList GetList() { return new CFieldsList((SX_PDF_LIB.IFieldsList*)SX_PDF_LIB.Engine.NewList()); }
+        public unsafe IFieldsList GetList() { return new CFieldsList((SX_PDF_LIB.IFieldsList*)Engine.NewList()); }
 
-        public unsafe void ImportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ImportFDF(m_pNObj, CIStreamWrapper.Create(pStream), null, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ImportFDF(System.IO.Stream pStream, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ImportFDF(m_pNObj, CIStreamWrapper.Create(pStream), null, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe void ImportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { SX_PDF_LIB.Engine.ImportFDF(m_pNObj, null, sPath, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
+        public unsafe void ImportFDF(string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList pReserved) { Engine.ImportFDF(m_pNObj, null, sPath, pReserved == null ? null : ((CFieldsList)pReserved).m_pNObj); }
 
-        public unsafe void Refresh() { SX_PDF_LIB.Engine.RefreshFields(m_pNObj); }
+        public unsafe void Refresh() { Engine.RefreshFields(m_pNObj); }
 
-        public unsafe void Reset() { SX_PDF_LIB.Engine.ResetFields(m_pNObj); }
+        public unsafe void Reset() { Engine.ResetFields(m_pNObj); }
     }
 
     class CImageItem : IImageItem
@@ -1202,13 +1203,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe System.Drawing.Bitmap Bitmap { get { return SX_PDF_LIB.Engine.ImageBitmap(m_pNObj); } set { SX_PDF_LIB.Engine.SetImageBitmap(m_pNObj, value); } }
+        public unsafe System.Drawing.Bitmap Bitmap { get { return Engine.ImageBitmap(m_pNObj); } set { Engine.SetImageBitmap(m_pNObj, value); } }
 
-        public unsafe PDF_ImageFormat Format { get { return SX_PDF_LIB.Engine.ImageFormatOf(m_pNObj); } set { SX_PDF_LIB.Engine.SetImageFormat(m_pNObj, value); } }
+        public unsafe PDF_ImageFormat Format { get { return Engine.ImageFormatOf(m_pNObj); } set { Engine.SetImageFormat(m_pNObj, value); } }
 
-        public unsafe ulong Height { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/Height"); } }
+        public unsafe ulong Height { get { return Engine.Get<ulong>(m_pNObj, "/Height"); } }
 
-        public unsafe ulong Width { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/Width"); } }
+        public unsafe ulong Width { get { return Engine.Get<ulong>(m_pNObj, "/Width"); } }
     }
 
     class CPicture : IPicture
@@ -1220,11 +1221,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe IImageItem Image { get { return new CImageItem(SX_PDF_LIB.Engine.PictureImage(m_pNObj)); } }
+        public unsafe IImageItem Image { get { return new CImageItem(Engine.PictureImage(m_pNObj)); } }
 
-        public unsafe PDF_Rect RectArea { get { return SX_PDF_LIB.Engine.PictureRect(m_pNObj); } set { SX_PDF_LIB.Engine.SetPictureRect(m_pNObj, value); } }
+        public unsafe PDF_Rect RectArea { get { return Engine.PictureRect(m_pNObj); } set { Engine.SetPictureRect(m_pNObj, value); } }
 
-        public unsafe void get_QuadArea(ref PDF_Quad pquad) { pquad = SX_PDF_LIB.Engine.PictureQuad(m_pNObj); }
+        public unsafe void get_QuadArea(ref PDF_Quad pquad) { pquad = Engine.PictureQuad(m_pNObj); }
     }
 
     class CPictures : IPictures
@@ -1236,15 +1237,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe UInt64 Add(Bitmap Bitmap) { return SX_PDF_LIB.Engine.PictureAdd(m_pNObj, Bitmap); }
+        public unsafe UInt64 Add(Bitmap Bitmap) { return Engine.PictureAdd(m_pNObj, Bitmap); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.PictureCount(m_pNObj); } }
+        public unsafe UInt64 Count { get { return Engine.PictureCount(m_pNObj); } }
 
-        public unsafe IPicture GetItem(UInt64 iIndex) { return new CPicture(SX_PDF_LIB.Engine.PictureItem(m_pNObj, iIndex)); }
+        public unsafe IPicture GetItem(UInt64 iIndex) { return new CPicture(Engine.PictureItem(m_pNObj, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IPicture pPicture) { return SX_PDF_LIB.Engine.PictureIndex(m_pNObj, ((CPicture)pPicture).m_pNObj); }
+        public unsafe UInt64 IndexOf(IPicture pPicture) { return Engine.PictureIndex(m_pNObj, ((CPicture)pPicture).m_pNObj); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.PictureRemove(m_pNObj, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.PictureRemove(m_pNObj, iIndex); }
     }
 
     class CLayers : ILayers
@@ -1256,7 +1257,7 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ILayer AddLayer() { return new CLayer(SX_PDF_LIB.Engine.LayerAdd(m_pNObj)); }
+        public unsafe ILayer AddLayer() { return new CLayer(Engine.LayerAdd(m_pNObj)); }
     }
 
     class CLayer : ILayer
@@ -1268,15 +1269,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe PDF_Rect RectArea { get { return SX_PDF_LIB.Engine.Get<PDF_Rect>(m_pNObj, "/Rect"); } set { SX_PDF_LIB.Engine.SetLayerRect(m_pNObj, value); } }
+        public unsafe PDF_Rect RectArea { get { return Engine.Get<PDF_Rect>(m_pNObj, "/Rect"); } set { Engine.SetLayerRect(m_pNObj, value); } }
 
         public unsafe ILayerGroup LayerGroup
         {
-            get { SX_PDF_LIB.ILayerGroup* p = SX_PDF_LIB.Engine.LayerGroupOf(m_pNObj); return p == null ? null : new CLayerGroup(p); }
-            set { SX_PDF_LIB.Engine.SetLayerGroupOf(m_pNObj, value == null ? null : ((CLayerGroup)value).m_pNObj); }
+            get { SX_PDF_LIB.ILayerGroup* p = Engine.LayerGroupOf(m_pNObj); return p == null ? null : new CLayerGroup(p); }
+            set { Engine.SetLayerGroupOf(m_pNObj, value == null ? null : ((CLayerGroup)value).m_pNObj); }
         }
 
-        public unsafe IPDFCanvas GetCanvas() { return new CPDFCanvas(SX_PDF_LIB.Engine.Canvas(m_pNObj)); }
+        public unsafe IPDFCanvas GetCanvas() { return new CPDFCanvas(Engine.Canvas(m_pNObj)); }
     }
 
     class CPage : IPage
@@ -1338,36 +1339,36 @@ namespace SX_PDF_LIB_NET
 
         public unsafe I3DArtworks wd { get { return new C3DArtworks((SX_PDF_LIB.I3DArtworks*)m_pNObj); } }
 
-        public unsafe Double Width { get { return SX_PDF_LIB.Engine.PageSize(m_pNObj).dWidth; } set { SX_PDF_LIB.Engine.SetPageSize(m_pNObj, new PDF_Size { dWidth = value, dHeight = Height }); } }
+        public unsafe Double Width { get { return Engine.PageSize(m_pNObj).dWidth; } set { Engine.SetPageSize(m_pNObj, new PDF_Size { dWidth = value, dHeight = Height }); } }
 
-        public unsafe Double Height { get { return SX_PDF_LIB.Engine.PageSize(m_pNObj).dHeight; } set { SX_PDF_LIB.Engine.SetPageSize(m_pNObj, new PDF_Size { dWidth = Width, dHeight = value }); } }
+        public unsafe Double Height { get { return Engine.PageSize(m_pNObj).dHeight; } set { Engine.SetPageSize(m_pNObj, new PDF_Size { dWidth = Width, dHeight = value }); } }
 
-        public unsafe PDF_ROTATION_ANGLE Orientation { get { return SX_PDF_LIB.Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "/Rotate"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Rotate", value); } }
+        public unsafe PDF_ROTATION_ANGLE Orientation { get { return Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "/Rotate"); } set { Engine.Set(m_pNObj, "/Rotate", value); } }
 
-        public unsafe double UserUnit { get { double dUnit = SX_PDF_LIB.Engine.Get<double>(m_pNObj, "/UserUnit"); return dUnit == 0 ? 1 : dUnit; } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/UserUnit", value); } }
+        public unsafe double UserUnit { get { double dUnit = Engine.Get<double>(m_pNObj, "/UserUnit"); return dUnit == 0 ? 1 : dUnit; } set { Engine.Set(m_pNObj, "/UserUnit", value); } }
 
-        public unsafe void MoveOrigin(PDF_Size Distance) { SX_PDF_LIB.Engine.WrapContent(m_pNObj, "cm", 1, 0, 0, 1, Distance.dWidth, Distance.dHeight); }
+        public unsafe void MoveOrigin(PDF_Size Distance) { Engine.WrapContent(m_pNObj, "cm", 1, 0, 0, 1, Distance.dWidth, Distance.dHeight); }
 
-        public unsafe void ScaleContent(PDF_Size Scale) { SX_PDF_LIB.Engine.WrapContent(m_pNObj, "cm", Scale.dWidth, 0, 0, Scale.dHeight, 0, 0); }
+        public unsafe void ScaleContent(PDF_Size Scale) { Engine.WrapContent(m_pNObj, "cm", Scale.dWidth, 0, 0, Scale.dHeight, 0, 0); }
 
-        public unsafe void ClipContent(PDF_Rect Clip) { SX_PDF_LIB.Engine.WrapContent(m_pNObj, "re W n", Clip.dLeft, Clip.dBottom, Clip.dRight - Clip.dLeft, Clip.dTop - Clip.dBottom); }
+        public unsafe void ClipContent(PDF_Rect Clip) { Engine.WrapContent(m_pNObj, "re W n", Clip.dLeft, Clip.dBottom, Clip.dRight - Clip.dLeft, Clip.dTop - Clip.dBottom); }
 
-        public unsafe void Compact(Boolean bPictures) { SX_PDF_LIB.Engine.Compact(m_pNObj, bPictures); }
+        public unsafe void Compact(Boolean bPictures) { Engine.Compact(m_pNObj, bPictures); }
 
-        public unsafe void GetMetaData(System.IO.Stream pMetaData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
+        public unsafe void GetMetaData(System.IO.Stream pMetaData) { Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
 
-        public unsafe void SetMetaData(System.IO.Stream pMetaData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
+        public unsafe void SetMetaData(System.IO.Stream pMetaData) { Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
 
-        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(Engine.Actions(m_pNObj, eType)); }
 
-        public unsafe String GetPlainText(String sDelimiter) { return SX_PDF_LIB.Engine.PlainText(m_pNObj, sDelimiter); }
+        public unsafe String GetPlainText(String sDelimiter) { return Engine.PlainText(m_pNObj, sDelimiter); }
 
         public unsafe void GetPlainText(IPlainText pParser)
         {
             CNPDFPlainTextWrapper* pWrapper = CNPDFPlainTextWrapper.Create(pParser);
             try
             {
-                SX_PDF_LIB.Engine.PlainText(m_pNObj, pWrapper);
+                Engine.PlainText(m_pNObj, pWrapper);
             }
             finally
             {
@@ -1375,9 +1376,9 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        public unsafe void GetTextSelection(ISelection pSelection, UInt64 uBeginTextIndex, UInt64 uEndTextIndex, Boolean bMergeQuads) { SX_PDF_LIB.Engine.TextSelection(m_pNObj, ((CSelection)pSelection).m_pNObj, uBeginTextIndex, uEndTextIndex, bMergeQuads); }
+        public unsafe void GetTextSelection(ISelection pSelection, UInt64 uBeginTextIndex, UInt64 uEndTextIndex, Boolean bMergeQuads) { Engine.TextSelection(m_pNObj, ((CSelection)pSelection).m_pNObj, uBeginTextIndex, uEndTextIndex, bMergeQuads); }
 
-        public unsafe ISelection GetSelection(String name) { return new CSelection(SX_PDF_LIB.Engine.Selection(m_pNObj, name)); }
+        public unsafe ISelection GetSelection(String name) { return new CSelection(Engine.Selection(m_pNObj, name)); }
     }
 
     class CLayerGroup : ILayerGroup
@@ -1389,11 +1390,11 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe bool Locked { get { return SX_PDF_LIB.Engine.OCGInList(m_pNObj, "/Locked"); } set { SX_PDF_LIB.Engine.OCGSetInList(m_pNObj, "/Locked", value); } }
+        public unsafe bool Locked { get { return Engine.OCGInList(m_pNObj, "/Locked"); } set { Engine.OCGSetInList(m_pNObj, "/Locked", value); } }
 
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Name"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Name", value); } }
+        public unsafe string Name { get { return Engine.Get<string>(m_pNObj, "/Name"); } set { Engine.Set(m_pNObj, "/Name", value); } }
 
-        public unsafe bool Visible { get { return !SX_PDF_LIB.Engine.OCGInList(m_pNObj, "/OFF"); } set { SX_PDF_LIB.Engine.OCGSetInList(m_pNObj, "/OFF", !value); } }
+        public unsafe bool Visible { get { return !Engine.OCGInList(m_pNObj, "/OFF"); } set { Engine.OCGSetInList(m_pNObj, "/OFF", !value); } }
     }
 
     class CPages : IPages
@@ -1410,7 +1411,7 @@ namespace SX_PDF_LIB_NET
             CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
             try
             {
-                return SX_PDF_LIB.Engine.InsertMetafile(m_pNObj, iBeforePage, pMetafile, hEMF, bEnhanced, pProgress);
+                return Engine.InsertMetafile(m_pNObj, iBeforePage, pMetafile, hEMF, bEnhanced, pProgress);
             }
             finally
             {
@@ -1423,7 +1424,7 @@ namespace SX_PDF_LIB_NET
             CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
             try
             {
-                SX_PDF_LIB.Engine.MergePage(m_pNObj, iBackgroundPage, ((CPage)pForegroundPage).m_pNObj, Pos, dZoom, eRotation, eCopyAnn, pProgress, pLayerGroup == null ? null : ((CLayerGroup)pLayerGroup).m_pNObj, bToBack);
+                Engine.MergePage(m_pNObj, iBackgroundPage, ((CPage)pForegroundPage).m_pNObj, Pos, dZoom, eRotation, eCopyAnn, pProgress, pLayerGroup == null ? null : ((CLayerGroup)pLayerGroup).m_pNObj, bToBack);
             }
             finally
             {
@@ -1439,14 +1440,14 @@ namespace SX_PDF_LIB_NET
 
         public unsafe void InsertEnh(UInt64 iBeforePage, IntPtr hEMF, IProgress pProg) { InsertMetafile(iBeforePage, null, hEMF, true, pProg); }
 
-        public unsafe UInt64 Add(Double dWidth, Double dHeight) { return SX_PDF_LIB.Engine.NewPage(m_pNObj, Count, dWidth, dHeight); }
+        public unsafe UInt64 Add(Double dWidth, Double dHeight) { return Engine.NewPage(m_pNObj, Count, dWidth, dHeight); }
 
         public unsafe void Copy(UInt64 iBeforePage, IPage pSourcePage, PDF_ANNOTATION_TYPE eOptions, IProgress pProg)
         {
             CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
             try
             {
-                SX_PDF_LIB.Engine.CopyPage(m_pNObj, iBeforePage, ((CPage)pSourcePage).m_pNObj, eOptions, pProgress);
+                Engine.CopyPage(m_pNObj, iBeforePage, ((CPage)pSourcePage).m_pNObj, eOptions, pProgress);
             }
             finally
             {
@@ -1454,41 +1455,41 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        public unsafe void PrepareCopy() { SX_PDF_LIB.Engine.PrepareCombine((SX_PDF_LIB.IDocument*)m_pNObj); }
+        public unsafe void PrepareCopy() { Engine.PrepareCombine((SX_PDF_LIB.IDocument*)m_pNObj); }
 
-        public unsafe UInt64 Count { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/Pages/Count"); } }
+        public unsafe UInt64 Count { get { return Engine.Get<ulong>(m_pNObj, "/Pages/Count"); } }
 
-        public unsafe IPage GetItem(UInt64 iIndex) { return new CPage(SX_PDF_LIB.Engine.Page(m_pNObj, iIndex)); }
+        public unsafe IPage GetItem(UInt64 iIndex) { return new CPage(Engine.Page(m_pNObj, iIndex)); }
 
-        public unsafe UInt64 IndexOf(IPage pPage) { return SX_PDF_LIB.Engine.PageIndex(m_pNObj, ((CPage)pPage).m_pNObj); }
+        public unsafe UInt64 IndexOf(IPage pPage) { return Engine.PageIndex(m_pNObj, ((CPage)pPage).m_pNObj); }
 
         public PDF_Size GetSize(UInt64 iIndex) { IPage pPage = GetItem(iIndex); return new PDF_Size { dWidth = pPage.Width, dHeight = pPage.Height }; }
 
         public PDF_ROTATION_ANGLE GetOrientation(UInt64 iIndex) { return GetItem(iIndex).Orientation; }
 
-        public unsafe UInt64 Move(UInt64 iMovePage, UInt64 iBeforePage) { return SX_PDF_LIB.Engine.MovePage(m_pNObj, iMovePage, iBeforePage); }
+        public unsafe UInt64 Move(UInt64 iMovePage, UInt64 iBeforePage) { return Engine.MovePage(m_pNObj, iMovePage, iBeforePage); }
 
-        public unsafe void Remove(UInt64 iIndex) { SX_PDF_LIB.Engine.RemovePage(m_pNObj, iIndex); }
+        public unsafe void Remove(UInt64 iIndex) { Engine.RemovePage(m_pNObj, iIndex); }
 
-        public unsafe ISelection GetNamedSelection(String name) { return new CSelection(SX_PDF_LIB.Engine.NamedSelection(m_pNObj, name)); }
+        public unsafe ISelection GetNamedSelection(String name) { return new CSelection(Engine.NamedSelection(m_pNObj, name)); }
 
-        public unsafe String GetLabel(UInt64 iIndex) { return SX_PDF_LIB.Engine.GetLabel(m_pNObj, iIndex); }
+        public unsafe String GetLabel(UInt64 iIndex) { return Engine.GetLabel(m_pNObj, iIndex); }
 
-        public unsafe PDF_PageLabel GetLabelInfo(UInt64 iIndex, out UInt64 iFromPage) { return SX_PDF_LIB.Engine.GetLabelInfo(m_pNObj, iIndex, out iFromPage); }
+        public unsafe PDF_PageLabel GetLabelInfo(UInt64 iIndex, out UInt64 iFromPage) { return Engine.GetLabelInfo(m_pNObj, iIndex, out iFromPage); }
 
-        public unsafe void SetLabelInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageLabel Info) { SX_PDF_LIB.Engine.SetLabelInfo(m_pNObj, iFromPage, iToPage, Info); }
+        public unsafe void SetLabelInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageLabel Info) { Engine.SetLabelInfo(m_pNObj, iFromPage, iToPage, Info); }
 
-        public unsafe PDF_PageThumb GetThumbInfo(UInt64 iIndex, out UInt64 iFromPage) { return SX_PDF_LIB.Engine.GetThumbInfo(m_pNObj, iIndex, out iFromPage); }
+        public unsafe PDF_PageThumb GetThumbInfo(UInt64 iIndex, out UInt64 iFromPage) { return Engine.GetThumbInfo(m_pNObj, iIndex, out iFromPage); }
 
-        public unsafe void SetThumbInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageThumb Info) { SX_PDF_LIB.Engine.SetThumbInfo(m_pNObj, iFromPage, iToPage, Info); }
+        public unsafe void SetThumbInfo(UInt64 iFromPage, UInt64 iToPage, ref PDF_PageThumb Info) { Engine.SetThumbInfo(m_pNObj, iFromPage, iToPage, Info); }
 
-        public unsafe Bitmap GetThumb(UInt64 iIndex, Boolean bUpdate) { return SX_PDF_LIB.Engine.GetThumb(m_pNObj, iIndex, bUpdate); }
+        public unsafe Bitmap GetThumb(UInt64 iIndex, Boolean bUpdate) { return Engine.GetThumb(m_pNObj, iIndex, bUpdate); }
 
         public void Merge(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup) { Merge(iBackgroundPage, pForegroundPage, Pos, dZoom, eRotation, eCopyAnn, pProg, pLayerGroup, false); }
 
         public void MergeToBack(UInt64 iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup) { Merge(iBackgroundPage, pForegroundPage, Pos, dZoom, eRotation, eCopyAnn, pProg, pLayerGroup, true); }
 
-        public unsafe void Draw(UInt64 iPageIndex, Graphics pgrDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType) { SX_PDF_LIB.Engine.Draw(m_pNObj, iPageIndex, pgrDraw, sPos, dZoom, eRotation, eType); }
+        public unsafe void Draw(UInt64 iPageIndex, Graphics pgrDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType) { Engine.Draw(m_pNObj, iPageIndex, pgrDraw, sPos, dZoom, eRotation, eType); }
 
         public void Draw(UInt64 iPageIndex, IntPtr hdcDraw, ref PDF_Pos sPos, Double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
         {
@@ -1498,25 +1499,25 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        public unsafe PDF_IMAGE_INTERPOLATION ImageInterpolation { get { return SX_PDF_LIB.Engine.Get<PDF_IMAGE_INTERPOLATION>(m_pNObj, "ImageInterpolation"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ImageInterpolation", value); } }
+        public unsafe PDF_IMAGE_INTERPOLATION ImageInterpolation { get { return Engine.Get<PDF_IMAGE_INTERPOLATION>(m_pNObj, "ImageInterpolation"); } set { Engine.Set(m_pNObj, "ImageInterpolation", value); } }
 
-        public unsafe PDF_TEXT_RENDERING_MODE TextRenderingMode { get { return SX_PDF_LIB.Engine.Get<PDF_TEXT_RENDERING_MODE>(m_pNObj, "TextRenderingMode"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "TextRenderingMode", value); } }
+        public unsafe PDF_TEXT_RENDERING_MODE TextRenderingMode { get { return Engine.Get<PDF_TEXT_RENDERING_MODE>(m_pNObj, "TextRenderingMode"); } set { Engine.Set(m_pNObj, "TextRenderingMode", value); } }
 
-        public unsafe Boolean ForceTextOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ForceTextOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ForceTextOnDraw", value); } }
+        public unsafe Boolean ForceTextOnDraw { get { return Engine.Get<bool>(m_pNObj, "ForceTextOnDraw"); } set { Engine.Set(m_pNObj, "ForceTextOnDraw", value); } }
 
-        public unsafe Boolean ForceTextPlusOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ForceTextPlusOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ForceTextPlusOnDraw", value); } }
+        public unsafe Boolean ForceTextPlusOnDraw { get { return Engine.Get<bool>(m_pNObj, "ForceTextPlusOnDraw"); } set { Engine.Set(m_pNObj, "ForceTextPlusOnDraw", value); } }
 
-        public unsafe Boolean ForceRasterOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ForceRasterOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ForceRasterOnDraw", value); } }
+        public unsafe Boolean ForceRasterOnDraw { get { return Engine.Get<bool>(m_pNObj, "ForceRasterOnDraw"); } set { Engine.Set(m_pNObj, "ForceRasterOnDraw", value); } }
 
-        public unsafe Boolean EnableEMFPlus { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "EnableEMFPlus"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EnableEMFPlus", value); } }
+        public unsafe Boolean EnableEMFPlus { get { return Engine.Get<bool>(m_pNObj, "EnableEMFPlus"); } set { Engine.Set(m_pNObj, "EnableEMFPlus", value); } }
 
-        public unsafe Boolean ExportEmbFontsOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExportEmbFontsOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExportEmbFontsOnDraw", value); } }
+        public unsafe Boolean ExportEmbFontsOnDraw { get { return Engine.Get<bool>(m_pNObj, "ExportEmbFontsOnDraw"); } set { Engine.Set(m_pNObj, "ExportEmbFontsOnDraw", value); } }
 
-        public unsafe Boolean MetaCompatibleOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "MetaCompatibleOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "MetaCompatibleOnDraw", value); } }
+        public unsafe Boolean MetaCompatibleOnDraw { get { return Engine.Get<bool>(m_pNObj, "MetaCompatibleOnDraw"); } set { Engine.Set(m_pNObj, "MetaCompatibleOnDraw", value); } }
 
-        public unsafe Boolean PSCompatibleOnDraw { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PSCompatibleOnDraw"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PSCompatibleOnDraw", value); } }
+        public unsafe Boolean PSCompatibleOnDraw { get { return Engine.Get<bool>(m_pNObj, "PSCompatibleOnDraw"); } set { Engine.Set(m_pNObj, "PSCompatibleOnDraw", value); } }
 
-        public unsafe Boolean SafeMetaImport { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "SafeMetaImport"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "SafeMetaImport", value); } }
+        public unsafe Boolean SafeMetaImport { get { return Engine.Get<bool>(m_pNObj, "SafeMetaImport"); } set { Engine.Set(m_pNObj, "SafeMetaImport", value); } }
     }
 
     class CDocumentInfo : IDocumentInfo
@@ -1528,19 +1529,19 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe string Title { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Title"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Title", value); } }
+        public unsafe string Title { get { return Engine.Get<string>(m_pNObj, "/Title"); } set { Engine.Set(m_pNObj, "/Title", value); } }
 
-        public unsafe string Author { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Author"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Author", value); } }
+        public unsafe string Author { get { return Engine.Get<string>(m_pNObj, "/Author"); } set { Engine.Set(m_pNObj, "/Author", value); } }
 
-        public unsafe string Subject { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Subject"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Subject", value); } }
+        public unsafe string Subject { get { return Engine.Get<string>(m_pNObj, "/Subject"); } set { Engine.Set(m_pNObj, "/Subject", value); } }
 
-        public unsafe string Keywords { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Keywords"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Keywords", value); } }
+        public unsafe string Keywords { get { return Engine.Get<string>(m_pNObj, "/Keywords"); } set { Engine.Set(m_pNObj, "/Keywords", value); } }
 
-        public unsafe string Creator { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Creator"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/Creator", value); } }
+        public unsafe string Creator { get { return Engine.Get<string>(m_pNObj, "/Creator"); } set { Engine.Set(m_pNObj, "/Creator", value); } }
 
-        public unsafe string Producer { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/Producer"); } }
+        public unsafe string Producer { get { return Engine.Get<string>(m_pNObj, "/Producer"); } }
 
-        public unsafe PDF_Version PDFVersion { get { return SX_PDF_LIB.Engine.GetVersion(m_pNObj); } set { SX_PDF_LIB.Engine.SetVersion(m_pNObj, value); } }
+        public unsafe PDF_Version PDFVersion { get { return Engine.GetVersion(m_pNObj); } set { Engine.SetVersion(m_pNObj, value); } }
     }
 
     class CSecurityInfo : ISecurityInfo
@@ -1552,31 +1553,31 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe bool PermAssemble_Document { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitAssembleDocument"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitAssembleDocument", value); } }
+        public unsafe bool PermAssemble_Document { get { return Engine.Get<bool>(m_pNObj, "PermitAssembleDocument"); } set { Engine.Set(m_pNObj, "PermitAssembleDocument", value); } }
 
-        public unsafe bool PermExtract_All { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitExtractContent"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitExtractContent", value); } }
+        public unsafe bool PermExtract_All { get { return Engine.Get<bool>(m_pNObj, "PermitExtractContent"); } set { Engine.Set(m_pNObj, "PermitExtractContent", value); } }
 
-        public unsafe bool PermExtract_Accessibility { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitAccessibilityExtractContent"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitAccessibilityExtractContent", value); } }
+        public unsafe bool PermExtract_Accessibility { get { return Engine.Get<bool>(m_pNObj, "PermitAccessibilityExtractContent"); } set { Engine.Set(m_pNObj, "PermitAccessibilityExtractContent", value); } }
 
-        public unsafe bool PermFill_Fields { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitFormsFill"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitFormsFill", value); } }
+        public unsafe bool PermFill_Fields { get { return Engine.Get<bool>(m_pNObj, "PermitFormsFill"); } set { Engine.Set(m_pNObj, "PermitFormsFill", value); } }
 
-        public unsafe bool PermModify_All { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitModifyDocument"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitModifyDocument", value); } }
+        public unsafe bool PermModify_All { get { return Engine.Get<bool>(m_pNObj, "PermitModifyDocument"); } set { Engine.Set(m_pNObj, "PermitModifyDocument", value); } }
 
-        public unsafe bool PermModify_Comments { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitAnnotations"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitAnnotations", value); } }
+        public unsafe bool PermModify_Comments { get { return Engine.Get<bool>(m_pNObj, "PermitAnnotations"); } set { Engine.Set(m_pNObj, "PermitAnnotations", value); } }
 
-        public unsafe bool PermPrint_All { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitPrint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitPrint", value); } }
+        public unsafe bool PermPrint_All { get { return Engine.Get<bool>(m_pNObj, "PermitPrint"); } set { Engine.Set(m_pNObj, "PermitPrint", value); } }
 
-        public unsafe bool PermPrint_Quality { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "PermitFullQualityPrint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "PermitFullQualityPrint", value); } }
+        public unsafe bool PermPrint_Quality { get { return Engine.Get<bool>(m_pNObj, "PermitFullQualityPrint"); } set { Engine.Set(m_pNObj, "PermitFullQualityPrint", value); } }
 
-        public unsafe string UserPassword { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "UserPassword"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "UserPassword", value); } }
+        public unsafe string UserPassword { get { return Engine.Get<string>(m_pNObj, "UserPassword"); } set { Engine.Set(m_pNObj, "UserPassword", value); } }
 
-        public unsafe string OwnerPassword { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "OwnerPassword"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "OwnerPassword", value); } }
+        public unsafe string OwnerPassword { get { return Engine.Get<string>(m_pNObj, "OwnerPassword"); } set { Engine.Set(m_pNObj, "OwnerPassword", value); } }
 
-        public unsafe bool Encryption { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "Encryption"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Encryption", value); } }
+        public unsafe bool Encryption { get { return Engine.Get<bool>(m_pNObj, "Encryption"); } set { Engine.Set(m_pNObj, "Encryption", value); } }
 
-        public unsafe PDF_ENCRYPTION_KEY EncKeyLength { get { return SX_PDF_LIB.Engine.Security<PDF_ENCRYPTION_KEY>(m_pNObj, "EncKeyLength"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EncKeyLength", value); } }
+        public unsafe PDF_ENCRYPTION_KEY EncKeyLength { get { return Engine.Security<PDF_ENCRYPTION_KEY>(m_pNObj, "EncKeyLength"); } set { Engine.Set(m_pNObj, "EncKeyLength", value); } }
 
-        public unsafe PDF_ENCRYPTION_ALGORITHM EncAlgorithm { get { return SX_PDF_LIB.Engine.Security<PDF_ENCRYPTION_ALGORITHM>(m_pNObj, "EncAlgorithm"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EncAlgorithm", value); } }
+        public unsafe PDF_ENCRYPTION_ALGORITHM EncAlgorithm { get { return Engine.Security<PDF_ENCRYPTION_ALGORITHM>(m_pNObj, "EncAlgorithm"); } set { Engine.Set(m_pNObj, "EncAlgorithm", value); } }
     }
 
     class CBookmarks : IBookmarks
@@ -1588,19 +1589,19 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.ChainInsert(m_pNObj, SX_PDF_LIB.Engine.ChainCount(m_pNObj), 0); }
+        public unsafe ulong Add() { return Engine.ChainInsert(m_pNObj, Engine.ChainCount(m_pNObj), 0); }
 
-        public unsafe IBookmark GetItem(ulong iIndex) { return new CBookmark(SX_PDF_LIB.Engine.ChainItem<SX_PDF_LIB.IBookmark>(m_pNObj, iIndex)); }
+        public unsafe IBookmark GetItem(ulong iIndex) { return new CBookmark(Engine.ChainItem<SX_PDF_LIB.IBookmark>(m_pNObj, iIndex)); }
 
         public unsafe IBookmark GetItemByHandle(IntPtr hBookmark) { return new CBookmark((SX_PDF_LIB.IBookmark*)hBookmark); }
 
-        public unsafe ulong IndexOf(IBookmark pBM) { return SX_PDF_LIB.Engine.ChainIndexOf(m_pNObj, ((CBookmark)pBM).m_pNObj); }
+        public unsafe ulong IndexOf(IBookmark pBM) { return Engine.ChainIndexOf(m_pNObj, ((CBookmark)pBM).m_pNObj); }
 
-        public unsafe void Insert(ulong iBeforeBM) { SX_PDF_LIB.Engine.ChainInsert(m_pNObj, iBeforeBM, 0); }
+        public unsafe void Insert(ulong iBeforeBM) { Engine.ChainInsert(m_pNObj, iBeforeBM, 0); }
 
-        public unsafe ulong Move(ulong iMoveBM, ulong iBeforeBM) { return SX_PDF_LIB.Engine.ChainMove(m_pNObj, iMoveBM, iBeforeBM); }
+        public unsafe ulong Move(ulong iMoveBM, ulong iBeforeBM) { return Engine.ChainMove(m_pNObj, iMoveBM, iBeforeBM); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.ChainRemove(m_pNObj, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.ChainRemove(m_pNObj, iIndex); }
     }
    
 
@@ -1613,13 +1614,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.ResourceCount(m_pNObj, "/XObject"); } }
+        public unsafe ulong Count { get { return Engine.ResourceCount(m_pNObj, "/XObject"); } }
 
-        public unsafe PDF_ImageFormat Format { get { return SX_PDF_LIB.Engine.Get<PDF_ImageFormat>(m_pNObj, "ImageFormat"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ImageFormat", value); } }
+        public unsafe PDF_ImageFormat Format { get { return Engine.Get<PDF_ImageFormat>(m_pNObj, "ImageFormat"); } set { Engine.Set(m_pNObj, "ImageFormat", value); } }
 
-        public unsafe IImageItem GetItem(ulong iIndex) { return new CImageItem(SX_PDF_LIB.Engine.ResourceItem<SX_PDF_LIB.IImageItem>(m_pNObj, "/XObject", iIndex)); }
+        public unsafe IImageItem GetItem(ulong iIndex) { return new CImageItem(Engine.ResourceItem<SX_PDF_LIB.IImageItem>(m_pNObj, "/XObject", iIndex)); }
 
-        public unsafe void Refresh() { SX_PDF_LIB.Engine.ResourceRefresh(m_pNObj, "/XObject"); }
+        public unsafe void Refresh() { Engine.ResourceRefresh(m_pNObj, "/XObject"); }
     }
 
 
@@ -1632,27 +1633,27 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pFontItem;
         }
 
-        public unsafe string CharsetOrdering { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FontPart(m_pNObj), "/CIDSystemInfo/Ordering"); } }
+        public unsafe string CharsetOrdering { get { return Engine.Get<string>(Engine.FontPart(m_pNObj), "/CIDSystemInfo/Ordering"); } }
 
-        public unsafe string CharsetRegistry { get { return SX_PDF_LIB.Engine.Get<string>(SX_PDF_LIB.Engine.FontPart(m_pNObj), "/CIDSystemInfo/Registry"); } }
+        public unsafe string CharsetRegistry { get { return Engine.Get<string>(Engine.FontPart(m_pNObj), "/CIDSystemInfo/Registry"); } }
 
         // The supplement of the character collection.
-        public unsafe double ConformityLevel { get { return SX_PDF_LIB.Engine.Get<double>(SX_PDF_LIB.Engine.FontPart(m_pNObj), "/CIDSystemInfo/Supplement"); } }
+        public unsafe double ConformityLevel { get { return Engine.Get<double>(Engine.FontPart(m_pNObj), "/CIDSystemInfo/Supplement"); } }
 
-        public unsafe bool Embedded { get { return SX_PDF_LIB.Engine.FontEmbedded(m_pNObj); } set { SX_PDF_LIB.Engine.SetFontEmbedded(m_pNObj, value); } }
+        public unsafe bool Embedded { get { return Engine.FontEmbedded(m_pNObj); } set { Engine.SetFontEmbedded(m_pNObj, value); } }
 
         // Embedded as a subset: its base font name carries a subset tag.
-        public unsafe bool EmbeddedOnly { get { return Embedded && SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/BaseFont") != FontFace; } }
+        public unsafe bool EmbeddedOnly { get { return Embedded && Engine.Get<string>(m_pNObj, "/BaseFont") != FontFace; } }
 
-        public unsafe string FontFace { get { return SX_PDF_LIB.Engine.FontFace(m_pNObj); } }
+        public unsafe string FontFace { get { return Engine.FontFace(m_pNObj); } }
 
-        public unsafe GdiInterop.LOGFONT GetWinLogFont() { return SX_PDF_LIB.Engine.FontLogFont(m_pNObj); }
+        public unsafe GdiInterop.LOGFONT GetWinLogFont() { return Engine.FontLogFont(m_pNObj); }
 
-        public unsafe void SetFontFile(string sFontFile) { SX_PDF_LIB.Engine.SetFontFile(m_pNObj, sFontFile); }
+        public unsafe void SetFontFile(string sFontFile) { Engine.SetFontFile(m_pNObj, sFontFile); }
 
-        public unsafe void SetWinLogFont(GdiInterop.LOGFONT logFont) { SX_PDF_LIB.Engine.SetFontLogFont(m_pNObj, logFont); }
+        public unsafe void SetWinLogFont(GdiInterop.LOGFONT logFont) { Engine.SetFontLogFont(m_pNObj, logFont); }
 
-        public unsafe PDF_FONT_TYPE Type { get { return SX_PDF_LIB.Engine.FontType(m_pNObj); } }
+        public unsafe PDF_FONT_TYPE Type { get { return Engine.FontType(m_pNObj); } }
     }
 
     class CFonts : IFonts
@@ -1664,13 +1665,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pFonts;
         }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.ResourceCount(m_pNObj, "/Font"); } }
+        public unsafe ulong Count { get { return Engine.ResourceCount(m_pNObj, "/Font"); } }
 
-        public unsafe PDF_FONT_EMB Embedding { get { return SX_PDF_LIB.Engine.Get<PDF_FONT_EMB>(m_pNObj, "FontEmbedding"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "FontEmbedding", value); } }
+        public unsafe PDF_FONT_EMB Embedding { get { return Engine.Get<PDF_FONT_EMB>(m_pNObj, "FontEmbedding"); } set { Engine.Set(m_pNObj, "FontEmbedding", value); } }
 
-        public unsafe IFontItem GetItem(ulong iIndex) { return new CFontItem(SX_PDF_LIB.Engine.ResourceItem<SX_PDF_LIB.IFontItem>(m_pNObj, "/Font", iIndex)); }
+        public unsafe IFontItem GetItem(ulong iIndex) { return new CFontItem(Engine.ResourceItem<SX_PDF_LIB.IFontItem>(m_pNObj, "/Font", iIndex)); }
 
-        public unsafe void Refresh() { SX_PDF_LIB.Engine.ResourceRefresh(m_pNObj, "/Font"); }
+        public unsafe void Refresh() { Engine.ResourceRefresh(m_pNObj, "/Font"); }
     }
 
 
@@ -1683,16 +1684,16 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add(string sName, bool bVisible) { return SX_PDF_LIB.Engine.LayerGroupAdd(m_pNObj, sName, bVisible); }
+        public unsafe ulong Add(string sName, bool bVisible) { return Engine.LayerGroupAdd(m_pNObj, sName, bVisible); }
 
-        public unsafe ILayerGroup GetItem(ulong iIndex) { return new CLayerGroup(SX_PDF_LIB.Engine.LayerGroupItem(m_pNObj, iIndex)); }
+        public unsafe ILayerGroup GetItem(ulong iIndex) { return new CLayerGroup(Engine.LayerGroupItem(m_pNObj, iIndex)); }
 
         // The handle is the pointer of the group; one not of this document is out of range.
-        public unsafe ILayerGroup GetItemByHandle(IntPtr hLayerGroup) { return GetItem(SX_PDF_LIB.Engine.LayerGroupIndex(m_pNObj, (SX_PDF_LIB.ILayerGroup*)hLayerGroup)); }
+        public unsafe ILayerGroup GetItemByHandle(IntPtr hLayerGroup) { return GetItem(Engine.LayerGroupIndex(m_pNObj, (SX_PDF_LIB.ILayerGroup*)hLayerGroup)); }
 
-        public unsafe ulong IndexOf(ILayerGroup pLayerGroup) { return SX_PDF_LIB.Engine.LayerGroupIndex(m_pNObj, ((CLayerGroup)pLayerGroup).m_pNObj); }
+        public unsafe ulong IndexOf(ILayerGroup pLayerGroup) { return Engine.LayerGroupIndex(m_pNObj, ((CLayerGroup)pLayerGroup).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex, bool bRemoveContent) { SX_PDF_LIB.Engine.LayerGroupRemove(m_pNObj, iIndex, bRemoveContent); }
+        public unsafe void Remove(ulong iIndex, bool bRemoveContent) { Engine.LayerGroupRemove(m_pNObj, iIndex, bRemoveContent); }
     }
     
 
@@ -1705,15 +1706,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe void GetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/EF/F", CIStreamWrapper.Create(pData)); }
+        public unsafe void GetData(System.IO.Stream pData) { Engine.GetData(m_pNObj, "/EF/F", CIStreamWrapper.Create(pData)); }
 
-        public unsafe string Name { set { SX_PDF_LIB.Engine.SetEmbFileName(m_pNObj, value); } get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/UF") ?? SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/F"); } }
+        public unsafe string Name { set { Engine.SetEmbFileName(m_pNObj, value); } get { return Engine.Get<string>(m_pNObj, "/UF") ?? Engine.Get<string>(m_pNObj, "/F"); } }
 
-        public unsafe void SetData(System.IO.Stream pData) { SX_PDF_LIB.Engine.SetEmbFileData(m_pNObj, CIStreamWrapper.Create(pData)); }
+        public unsafe void SetData(System.IO.Stream pData) { Engine.SetEmbFileData(m_pNObj, CIStreamWrapper.Create(pData)); }
 
-        public unsafe ulong Size { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "/EF/F/Params/Size"); } }
+        public unsafe ulong Size { get { return Engine.Get<ulong>(m_pNObj, "/EF/F/Params/Size"); } }
 
-        public unsafe DateTime Time { get { return SX_PDF_LIB.Engine.Get<DateTime>(m_pNObj, "/EF/F/Params/ModDate"); } }
+        public unsafe DateTime Time { get { return Engine.Get<DateTime>(m_pNObj, "/EF/F/Params/ModDate"); } }
     }
 
     class CEmbFiles : IEmbFiles
@@ -1725,13 +1726,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.EmbFileAdd(m_pNObj); }
+        public unsafe ulong Add() { return Engine.EmbFileAdd(m_pNObj); }
 
-        public unsafe IEmbFile GetItem(ulong iIndex) { return new CEmbFile(SX_PDF_LIB.Engine.EmbFileItem(m_pNObj, iIndex)); }
+        public unsafe IEmbFile GetItem(ulong iIndex) { return new CEmbFile(Engine.EmbFileItem(m_pNObj, iIndex)); }
 
-        public unsafe ulong IndexOf(IEmbFile pEF) { return SX_PDF_LIB.Engine.EmbFileIndex(m_pNObj, ((CEmbFile)pEF).m_pNObj); }
+        public unsafe ulong IndexOf(IEmbFile pEF) { return Engine.EmbFileIndex(m_pNObj, ((CEmbFile)pEF).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.EmbFileRemove(m_pNObj, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.EmbFileRemove(m_pNObj, iIndex); }
     }
 
   
@@ -1753,11 +1754,11 @@ namespace SX_PDF_LIB_NET
             {
                 if (sPath != null)
                 {
-                    SX_PDF_LIB.Engine.Load(m_pNObj, sPath, sPass, pPassRoot, pProgress);
+                    Engine.Load(m_pNObj, sPath, sPass, pPassRoot, pProgress);
                 }
                 else
                 {
-                    SX_PDF_LIB.Engine.Load(m_pNObj, CIStreamWrapper.Create(pStream), sPass, pPassRoot, pProgress);
+                    Engine.Load(m_pNObj, CIStreamWrapper.Create(pStream), sPass, pPassRoot, pProgress);
                 }
             }
             finally
@@ -1778,11 +1779,11 @@ namespace SX_PDF_LIB_NET
             {
                 if (sPath != null)
                 {
-                    SX_PDF_LIB.Engine.Save(m_pNObj, sPath, pProgress, pSignature, bPDFA);
+                    Engine.Save(m_pNObj, sPath, pProgress, pSignature, bPDFA);
                 }
                 else
                 {
-                    SX_PDF_LIB.Engine.Save(m_pNObj, CIStreamWrapper.Create(pStream), pProgress, pSignature, bPDFA);
+                    Engine.Save(m_pNObj, CIStreamWrapper.Create(pStream), pProgress, pSignature, bPDFA);
                 }
             }
             finally
@@ -1812,53 +1813,53 @@ namespace SX_PDF_LIB_NET
 
         public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) { Save(null, sPath, pProg, pSign, true); }
 
-        public unsafe void Clear() { SX_PDF_LIB.Engine.Clear(m_pNObj); }
+        public unsafe void Clear() { Engine.Clear(m_pNObj); }
 
-        public unsafe void GetMetaData(Stream pMetaData) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
+        public unsafe void GetMetaData(Stream pMetaData) { Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
 
-        public unsafe void SetMetaData(Stream pMetaData) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
+        public unsafe void SetMetaData(Stream pMetaData) { Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData)); }
 
-        public unsafe void GetXFA(Stream pXFA) { SX_PDF_LIB.Engine.GetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA)); }
+        public unsafe void GetXFA(Stream pXFA) { Engine.GetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA)); }
 
-        public unsafe void SetXFA(Stream pXFA) { SX_PDF_LIB.Engine.SetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA)); }
+        public unsafe void SetXFA(Stream pXFA) { Engine.SetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA)); }
 
         public unsafe IPages Pages { get { return new CPages((SX_PDF_LIB.IPages*)m_pNObj); } }
 
-        public unsafe IPDFPrinter PDFPrinter { get { return new CPDFPrinter(SX_PDF_LIB.Engine.Printer(m_pNObj)); } }
+        public unsafe IPDFPrinter PDFPrinter { get { return new CPDFPrinter(Engine.Printer(m_pNObj)); } }
 
-        public unsafe IDocumentInfo DocumentInfo { get { return new CDocumentInfo(SX_PDF_LIB.Engine.Part<SX_PDF_LIB.IDocumentInfo>(m_pNObj, "Info")); } }
+        public unsafe IDocumentInfo DocumentInfo { get { return new CDocumentInfo(Engine.Part<SX_PDF_LIB.IDocumentInfo>(m_pNObj, "Info")); } }
 
-        public unsafe ISecurityInfo SecurityInfo { get { return new CSecurityInfo(SX_PDF_LIB.Engine.SecurityInfo(m_pNObj)); } }
+        public unsafe ISecurityInfo SecurityInfo { get { return new CSecurityInfo(Engine.SecurityInfo(m_pNObj)); } }
 
-        public unsafe string JScript { get { return SX_PDF_LIB.Engine.GetJScript(m_pNObj); } set { SX_PDF_LIB.Engine.SetJScript(m_pNObj, value); } }
+        public unsafe string JScript { get { return Engine.GetJScript(m_pNObj); } set { Engine.SetJScript(m_pNObj, value); } }
 
-        public unsafe IBookmarks Bookmarks { get { return new CBookmarks(SX_PDF_LIB.Engine.Bookmarks(m_pNObj)); } }
+        public unsafe IBookmarks Bookmarks { get { return new CBookmarks(Engine.Bookmarks(m_pNObj)); } }
 
-        public unsafe IFormFields FormFields { get { return new CFormFields(SX_PDF_LIB.Engine.FormFields(m_pNObj)); } }
+        public unsafe IFormFields FormFields { get { return new CFormFields(Engine.FormFields(m_pNObj)); } }
 
-        public unsafe IImages Images { get { return new CImages(SX_PDF_LIB.Engine.Images(m_pNObj)); } }
+        public unsafe IImages Images { get { return new CImages(Engine.Images(m_pNObj)); } }
 
-        public unsafe IFonts Fonts { get { return new CFonts(SX_PDF_LIB.Engine.Fonts(m_pNObj)); } }
+        public unsafe IFonts Fonts { get { return new CFonts(Engine.Fonts(m_pNObj)); } }
 
-        public unsafe ILayerGroups LayerGroups { get { return new CLayerGroups(SX_PDF_LIB.Engine.LayerGroups(m_pNObj)); } }
+        public unsafe ILayerGroups LayerGroups { get { return new CLayerGroups(Engine.LayerGroups(m_pNObj)); } }
 
-        public unsafe IEmbFiles EmbFiles { get { return new CEmbFiles(SX_PDF_LIB.Engine.EmbFiles(m_pNObj)); } }
+        public unsafe IEmbFiles EmbFiles { get { return new CEmbFiles(Engine.EmbFiles(m_pNObj)); } }
 
-        public unsafe IPDFConverter PDFConverter { get { return new CPDFConverter(SX_PDF_LIB.Engine.Converter(m_pNObj)); } }
+        public unsafe IPDFConverter PDFConverter { get { return new CPDFConverter(Engine.Converter(m_pNObj)); } }
 
-        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(Engine.Actions(m_pNObj, eType)); }
 
-        public unsafe void PrepareCombine() { SX_PDF_LIB.Engine.PrepareCombine(m_pNObj); }
+        public unsafe void PrepareCombine() { Engine.PrepareCombine(m_pNObj); }
 
-        public unsafe void Combine(IDocument pSourceDocument, int eFlags) { SX_PDF_LIB.Engine.Combine(m_pNObj, ((CDocument)pSourceDocument).m_pNObj, eFlags); }
+        public unsafe void Combine(IDocument pSourceDocument, int eFlags) { Engine.Combine(m_pNObj, ((CDocument)pSourceDocument).m_pNObj, eFlags); }
 
-        public unsafe IntPtr GetHandle(ulong iNum) { return SX_PDF_LIB.Engine.GetHandle(m_pNObj, iNum); }
+        public unsafe IntPtr GetHandle(ulong iNum) { return Engine.GetHandle(m_pNObj, iNum); }
 
-        public unsafe bool EnableCompressedSave { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "EnableCompressedSave"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EnableCompressedSave", value); } }
+        public unsafe bool EnableCompressedSave { get { return Engine.Get<bool>(m_pNObj, "EnableCompressedSave"); } set { Engine.Set(m_pNObj, "EnableCompressedSave", value); } }
 
-        public unsafe bool EnableQuickLoad { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "EnableQuickLoad"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EnableQuickLoad", value); } }
+        public unsafe bool EnableQuickLoad { get { return Engine.Get<bool>(m_pNObj, "EnableQuickLoad"); } set { Engine.Set(m_pNObj, "EnableQuickLoad", value); } }
 
-        public unsafe bool LockSource { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "LockSource"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "LockSource", value); } }
+        public unsafe bool LockSource { get { return Engine.Get<bool>(m_pNObj, "LockSource"); } set { Engine.Set(m_pNObj, "LockSource", value); } }
     }
 
     class CDocuments : IDocuments
@@ -1870,21 +1871,21 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pDoc;
         }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.DocCount(m_pNObj); } }
+        public unsafe ulong Count { get { return Engine.DocCount(m_pNObj); } }
 
-        public unsafe ulong Add() { return SX_PDF_LIB.Engine.DocAdd(m_pNObj); }
+        public unsafe ulong Add() { return Engine.DocAdd(m_pNObj); }
 
         public unsafe IDocument AddDocument() { return GetItem(Add()); }
 
-        public unsafe IDocument GetItem(ulong iIndex) { return new CDocument(SX_PDF_LIB.Engine.DocItem(m_pNObj, iIndex)); }
+        public unsafe IDocument GetItem(ulong iIndex) { return new CDocument(Engine.DocItem(m_pNObj, iIndex)); }
 
-        public unsafe ulong IndexOf(IDocument pDoc) { return SX_PDF_LIB.Engine.DocIndexOf(m_pNObj, ((CDocument)pDoc).m_pNObj); }
+        public unsafe ulong IndexOf(IDocument pDoc) { return Engine.DocIndexOf(m_pNObj, ((CDocument)pDoc).m_pNObj); }
 
-        public unsafe void Remove(ulong iIndex) { SX_PDF_LIB.Engine.DocRemove(m_pNObj, iIndex); }
+        public unsafe void Remove(ulong iIndex) { Engine.DocRemove(m_pNObj, iIndex); }
 
         public unsafe void RemoveDocument(IDocument pDocument) { Remove(IndexOf(pDocument)); }
 
-        public unsafe void SetResDirectory(string sResDirectory) { SX_PDF_LIB.Engine.SetResDirectory(m_pNObj, sResDirectory); }
+        public unsafe void SetResDirectory(string sResDirectory) { Engine.SetResDirectory(m_pNObj, sResDirectory); }
     }
 
 }

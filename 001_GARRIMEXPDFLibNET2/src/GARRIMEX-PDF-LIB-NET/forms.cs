@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Engine = SX_PDF_LIB.Engine;
 
 namespace SX_PDF_LIB_NET
 {
@@ -14,17 +15,17 @@ namespace SX_PDF_LIB_NET
 
         public unsafe IFieldControls Controls { get { return new CFieldControls((SX_PDF_LIB.IFieldControls*)m_pNObj); } }
 
-        public unsafe string Description { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "/TU"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "/TU", value); } }
+        public unsafe string Description { get { return Engine.Get<string>(m_pNObj, "/TU"); } set { Engine.Set(m_pNObj, "/TU", value); } }
 
-        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(SX_PDF_LIB.Engine.Actions(m_pNObj, eType)); }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(Engine.Actions(m_pNObj, eType)); }
 
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.FieldName(m_pNObj); } }
+        public unsafe string Name { get { return Engine.FieldName(m_pNObj); } }
 
-        public unsafe bool NoExport { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Ff", 4); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Ff", 4, value); } }
+        public unsafe bool NoExport { get { return Engine.GetFlag(m_pNObj, "/Ff", 4); } set { Engine.SetFlag(m_pNObj, "/Ff", 4, value); } }
 
-        public unsafe bool ReadOnly { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Ff", 1); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Ff", 1, value); } }
+        public unsafe bool ReadOnly { get { return Engine.GetFlag(m_pNObj, "/Ff", 1); } set { Engine.SetFlag(m_pNObj, "/Ff", 1, value); } }
 
-        public unsafe bool Required { get { return SX_PDF_LIB.Engine.GetFlag(m_pNObj, "/Ff", 2); } set { SX_PDF_LIB.Engine.SetFlag(m_pNObj, "/Ff", 2, value); } }
+        public unsafe bool Required { get { return Engine.GetFlag(m_pNObj, "/Ff", 2); } set { Engine.SetFlag(m_pNObj, "/Ff", 2, value); } }
     }
 
     class CFieldControls : IFieldControls
@@ -36,8 +37,8 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Count { get { return (ulong)SX_PDF_LIB.Engine.Controls(m_pNObj).Count; } }
+        public unsafe ulong Count { get { return (ulong)Engine.Controls(m_pNObj).Count; } }
 
-        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)SX_PDF_LIB.Engine.At(SX_PDF_LIB.Engine.Controls(m_pNObj), iIndex)); }
+        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)Engine.At(Engine.Controls(m_pNObj), iIndex)); }
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using SX_PDF_LIB_NET;
+using Engine = SX_PDF_LIB.Engine;
 
 namespace SX_PDF_LIB_NET.RichEdit
 {
@@ -16,13 +17,13 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj; 
         }
 
-        public unsafe void Free() { SX_PDF_LIB.Engine.Free(m_pNObj); }
+        public unsafe void Free() { Engine.Free(m_pNObj); }
 
-        public unsafe bool IsChildrenModified() { return SX_PDF_LIB.Engine.IsChildrenModified(m_pNObj); }
+        public unsafe bool IsChildrenModified() { return Engine.IsChildrenModified(m_pNObj); }
 
-        public unsafe bool IsModified() { return SX_PDF_LIB.Engine.IsModified(m_pNObj); }
+        public unsafe bool IsModified() { return Engine.IsModified(m_pNObj); }
 
-        public unsafe string ObjectName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "ObjectName"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ObjectName", value); } }
+        public unsafe string ObjectName { get { return Engine.Get<string>(m_pNObj, "ObjectName"); } set { Engine.Set(m_pNObj, "ObjectName", value); } }
     }
 
     class CBitmap : CBaseObject, IBitmap
@@ -33,11 +34,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CBitmap((SX_PDF_LIB.RichEdit.IBitmap*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CBitmap((SX_PDF_LIB.RichEdit.IBitmap*)Engine.Copy(m_pNObj)); }
 
-        public unsafe System.Drawing.Bitmap Bitmap { get { return SX_PDF_LIB.Engine.Get<System.Drawing.Bitmap>(m_pNObj, "Bitmap"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Bitmap", value); } }
+        public unsafe System.Drawing.Bitmap Bitmap { get { return Engine.Get<System.Drawing.Bitmap>(m_pNObj, "Bitmap"); } set { Engine.Set(m_pNObj, "Bitmap", value); } }
 
-        public unsafe bool Interpolate { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "Interpolate"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Interpolate", value); } }
+        public unsafe bool Interpolate { get { return Engine.Get<bool>(m_pNObj, "Interpolate"); } set { Engine.Set(m_pNObj, "Interpolate", value); } }
     }
     
     abstract class CContentObject : CBaseObject, IContentObject
@@ -48,29 +49,29 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe bool AddNestedTag(ITag pTag) { return SX_PDF_LIB.Engine.AddNestedTag(m_pNObj, CObjects.Ptr(pTag)); }
+        public unsafe bool AddNestedTag(ITag pTag) { return Engine.AddNestedTag(m_pNObj, CObjects.Ptr(pTag)); }
 
-        public unsafe IContentObject Clip { get { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Clip")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Clip", CObjects.Ptr(value)); } }
+        public unsafe IContentObject Clip { get { return (IContentObject)CObjects.Create(Engine.Ref(m_pNObj, "Clip")); } set { Engine.SetRef(m_pNObj, "Clip", CObjects.Ptr(value)); } }
 
-        public unsafe void Draw(System.Drawing.Graphics graphics) { SX_PDF_LIB.Engine.Draw(m_pNObj, graphics); }
+        public unsafe void Draw(System.Drawing.Graphics graphics) { Engine.Draw(m_pNObj, graphics); }
 
-        public unsafe ulong Flags { get { return SX_PDF_LIB.Engine.Get<ulong>(m_pNObj, "Flags"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Flags", value); } }
+        public unsafe ulong Flags { get { return Engine.Get<ulong>(m_pNObj, "Flags"); } set { Engine.Set(m_pNObj, "Flags", value); } }
 
-        public unsafe IDrawing Mask { get { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Mask")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Mask", CObjects.Ptr(value)); } }
+        public unsafe IDrawing Mask { get { return (IDrawing)CObjects.Create(Engine.Ref(m_pNObj, "Mask")); } set { Engine.SetRef(m_pNObj, "Mask", CObjects.Ptr(value)); } }
 
-        public unsafe PDF_RE_MASK_TYPE MaskType { get { return SX_PDF_LIB.Engine.Get<PDF_RE_MASK_TYPE>(m_pNObj, "MaskType"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "MaskType", value); } }
+        public unsafe PDF_RE_MASK_TYPE MaskType { get { return Engine.Get<PDF_RE_MASK_TYPE>(m_pNObj, "MaskType"); } set { Engine.Set(m_pNObj, "MaskType", value); } }
 
-        public unsafe IContentObject Parent { get { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.Parent(m_pNObj)); } }
+        public unsafe IContentObject Parent { get { return (IContentObject)CObjects.Create(Engine.Parent(m_pNObj)); } }
 
-        public unsafe RectangleF RectArea { get { return SX_PDF_LIB.Engine.RectArea(m_pNObj); } }
+        public unsafe RectangleF RectArea { get { return Engine.RectArea(m_pNObj); } }
 
-        public unsafe bool RemoveNestedTag() { return SX_PDF_LIB.Engine.RemoveNestedTag(m_pNObj); }
+        public unsafe bool RemoveNestedTag() { return Engine.RemoveNestedTag(m_pNObj); }
 
-        public unsafe ITag Tag { get { return (ITag)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Tag")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Tag", CObjects.Ptr(value)); } }
+        public unsafe ITag Tag { get { return (ITag)CObjects.Create(Engine.Ref(m_pNObj, "Tag")); } set { Engine.SetRef(m_pNObj, "Tag", CObjects.Ptr(value)); } }
 
-        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
 
-        public unsafe PDF_RE_OBJECT_TYPE Type { get { return SX_PDF_LIB.Engine.Get<PDF_RE_OBJECT_TYPE>(m_pNObj, "Type"); } }
+        public unsafe PDF_RE_OBJECT_TYPE Type { get { return Engine.Get<PDF_RE_OBJECT_TYPE>(m_pNObj, "Type"); } }
     }
 
 
@@ -83,15 +84,15 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CBitmapImage((SX_PDF_LIB.RichEdit.IBitmapImage*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CBitmapImage((SX_PDF_LIB.RichEdit.IBitmapImage*)Engine.Copy(m_pNObj)); }
 
-        public unsafe RectangleF BBox { get { return SX_PDF_LIB.Engine.Get<RectangleF>(m_pNObj, "BBox"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "BBox", value); } }
+        public unsafe RectangleF BBox { get { return Engine.Get<RectangleF>(m_pNObj, "BBox"); } set { Engine.Set(m_pNObj, "BBox", value); } }
 
-        public unsafe IBitmap Bitmap { get { return (IBitmap)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Bitmap")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Bitmap", CObjects.Ptr(value)); } }
+        public unsafe IBitmap Bitmap { get { return (IBitmap)CObjects.Create(Engine.Ref(m_pNObj, "Bitmap")); } set { Engine.SetRef(m_pNObj, "Bitmap", CObjects.Ptr(value)); } }
 
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
 
-        public unsafe double Opacity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Opacity"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Opacity", value); } }
+        public unsafe double Opacity { get { return Engine.Get<double>(m_pNObj, "Opacity"); } set { Engine.Set(m_pNObj, "Opacity", value); } }
     }
 
     abstract class CBrush : CBaseObject, IBrush
@@ -102,9 +103,9 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe double Opacity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Opacity"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Opacity", value); } }
+        public unsafe double Opacity { get { return Engine.Get<double>(m_pNObj, "Opacity"); } set { Engine.Set(m_pNObj, "Opacity", value); } }
 
-        public unsafe PDF_RE_BRUSH_TYPE Type { get { return SX_PDF_LIB.Engine.Get<PDF_RE_BRUSH_TYPE>(m_pNObj, "Type"); } }
+        public unsafe PDF_RE_BRUSH_TYPE Type { get { return Engine.Get<PDF_RE_BRUSH_TYPE>(m_pNObj, "Type"); } }
     }
 
     class CSolidBrush : CBrush, ISolidBrush
@@ -115,9 +116,9 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CSolidBrush((SX_PDF_LIB.RichEdit.ISolidBrush*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CSolidBrush((SX_PDF_LIB.RichEdit.ISolidBrush*)Engine.Copy(m_pNObj)); }
 
-        public unsafe Color Color { get { return SX_PDF_LIB.Engine.Get<Color>(m_pNObj, "Color"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Color", value); } }
+        public unsafe Color Color { get { return Engine.Get<Color>(m_pNObj, "Color"); } set { Engine.Set(m_pNObj, "Color", value); } }
     }
     
     class CPatternBrush : CBrush, IPatternBrush
@@ -128,13 +129,13 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CPatternBrush((SX_PDF_LIB.RichEdit.IPatternBrush*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CPatternBrush((SX_PDF_LIB.RichEdit.IPatternBrush*)Engine.Copy(m_pNObj)); }
 
-        public unsafe IDrawing Pattern { get { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Pattern")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Pattern", CObjects.Ptr(value)); } }
+        public unsafe IDrawing Pattern { get { return (IDrawing)CObjects.Create(Engine.Ref(m_pNObj, "Pattern")); } set { Engine.SetRef(m_pNObj, "Pattern", CObjects.Ptr(value)); } }
 
-        public unsafe double XStep { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "XStep"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "XStep", value); } }
+        public unsafe double XStep { get { return Engine.Get<double>(m_pNObj, "XStep"); } set { Engine.Set(m_pNObj, "XStep", value); } }
 
-        public unsafe double YStep { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "YStep"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "YStep", value); } }
+        public unsafe double YStep { get { return Engine.Get<double>(m_pNObj, "YStep"); } set { Engine.Set(m_pNObj, "YStep", value); } }
     }
 
     class CGradientBrush : CBrush, IGradientBrush
@@ -145,11 +146,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CGradientBrush((SX_PDF_LIB.RichEdit.IGradientBrush*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CGradientBrush((SX_PDF_LIB.RichEdit.IGradientBrush*)Engine.Copy(m_pNObj)); }
 
-        public unsafe IGradient Gradient { get { return (IGradient)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Gradient")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Gradient", CObjects.Ptr(value)); } }
+        public unsafe IGradient Gradient { get { return (IGradient)CObjects.Create(Engine.Ref(m_pNObj, "Gradient")); } set { Engine.SetRef(m_pNObj, "Gradient", CObjects.Ptr(value)); } }
 
-        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
     }
 
     class CDrawing : CBaseObject, IDrawing
@@ -160,23 +161,23 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return CObjects.Create(SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return CObjects.Create(Engine.Copy(m_pNObj)); }
 
         public unsafe IContentObjectCollection Children { get { return new CContentObjectCollection((SX_PDF_LIB.RichEdit.IContentObjectCollection*)m_pNObj); } }
 
-        public unsafe void Draw(System.Drawing.Graphics graphics) { SX_PDF_LIB.Engine.Draw(m_pNObj, graphics); }
+        public unsafe void Draw(System.Drawing.Graphics graphics) { Engine.Draw(m_pNObj, graphics); }
 
-        public unsafe void Export(IntPtr hPDFObject) { SX_PDF_LIB.Engine.Export(m_pNObj, hPDFObject); }
+        public unsafe void Export(IntPtr hPDFObject) { Engine.Export(m_pNObj, hPDFObject); }
 
-        public unsafe IntPtr GetPrivateData(string sAppName) { return SX_PDF_LIB.Engine.Get<IntPtr>(m_pNObj, "Private:" + sAppName); }
+        public unsafe IntPtr GetPrivateData(string sAppName) { return Engine.Get<IntPtr>(m_pNObj, "Private:" + sAppName); }
 
-        public unsafe void Import(IntPtr hPDFObject) { SX_PDF_LIB.Engine.Import(m_pNObj, hPDFObject); }
+        public unsafe void Import(IntPtr hPDFObject) { Engine.Import(m_pNObj, hPDFObject); }
 
-        public unsafe RectangleF RectArea { get { return SX_PDF_LIB.Engine.Get<RectangleF>(m_pNObj, "RectArea"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "RectArea", value); } }
+        public unsafe RectangleF RectArea { get { return Engine.Get<RectangleF>(m_pNObj, "RectArea"); } set { Engine.Set(m_pNObj, "RectArea", value); } }
 
-        public unsafe void SetPrivateData(string sAppName, IntPtr hData) { SX_PDF_LIB.Engine.Set(m_pNObj, "Private:" + sAppName, hData); }
+        public unsafe void SetPrivateData(string sAppName, IntPtr hData) { Engine.Set(m_pNObj, "Private:" + sAppName, hData); }
 
-        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
     }
 
     class CTag : CBaseObject, ITag
@@ -187,11 +188,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CTag((SX_PDF_LIB.RichEdit.ITag*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CTag((SX_PDF_LIB.RichEdit.ITag*)Engine.Copy(m_pNObj)); }
 
-        public unsafe ITag CoveringTag { get { return (ITag)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "CoveringTag")); } }
+        public unsafe ITag CoveringTag { get { return (ITag)CObjects.Create(Engine.Ref(m_pNObj, "CoveringTag")); } }
 
-        public unsafe string Name { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "Name"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Name", value); } }
+        public unsafe string Name { get { return Engine.Get<string>(m_pNObj, "Name"); } set { Engine.Set(m_pNObj, "Name", value); } }
     }
 
     class CContentObjectCollection : IContentObjectCollection
@@ -203,25 +204,25 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add(IContentObject pItem) { return SX_PDF_LIB.Engine.KidAdd(m_pNObj, CObjects.Ptr(pItem)); }
+        public unsafe ulong Add(IContentObject pItem) { return Engine.KidAdd(m_pNObj, CObjects.Ptr(pItem)); }
 
-        public unsafe void Clear() { SX_PDF_LIB.Engine.KidsClear(m_pNObj); }
+        public unsafe void Clear() { Engine.KidsClear(m_pNObj); }
 
-        public unsafe bool Contains(IContentObject pItem) { return SX_PDF_LIB.Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)) != ulong.MaxValue; }
+        public unsafe bool Contains(IContentObject pItem) { return Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)) != ulong.MaxValue; }
 
-        public unsafe ulong Count { get { return SX_PDF_LIB.Engine.KidCount(m_pNObj); } }
+        public unsafe ulong Count { get { return Engine.KidCount(m_pNObj); } }
 
-        public unsafe IContentObject GetItem(ulong index) { return (IContentObject)CObjects.Create(SX_PDF_LIB.Engine.KidAt<SX_PDF_LIB.RichEdit.IBaseObject>(m_pNObj, index)); }
+        public unsafe IContentObject GetItem(ulong index) { return (IContentObject)CObjects.Create(Engine.KidAt<SX_PDF_LIB.RichEdit.IBaseObject>(m_pNObj, index)); }
 
-        public unsafe ulong IndexOf(IContentObject pItem) { return SX_PDF_LIB.Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)); }
+        public unsafe ulong IndexOf(IContentObject pItem) { return Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)); }
 
-        public unsafe ulong Insert(ulong index, IContentObject pItem) { return SX_PDF_LIB.Engine.KidInsert(m_pNObj, index, CObjects.Ptr(pItem)); }
+        public unsafe ulong Insert(ulong index, IContentObject pItem) { return Engine.KidInsert(m_pNObj, index, CObjects.Ptr(pItem)); }
 
-        public unsafe ulong Move(ulong from, ulong to) { return SX_PDF_LIB.Engine.KidMove(m_pNObj, from, to); }
+        public unsafe ulong Move(ulong from, ulong to) { return Engine.KidMove(m_pNObj, from, to); }
 
         public void Remove(IContentObject pItem) { Remove(IndexOf(pItem)); }
 
-        public unsafe void Remove(ulong index) { SX_PDF_LIB.Engine.KidRemove(m_pNObj, index); }
+        public unsafe void Remove(ulong index) { Engine.KidRemove(m_pNObj, index); }
     }
 
     class CDocument : IDocument
@@ -233,13 +234,13 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj;
         }
 
-        public unsafe void Free() { SX_PDF_LIB.Engine.Free((SX_PDF_LIB.RichEdit.IBaseObject*)m_pNObj); }
+        public unsafe void Free() { Engine.Free((SX_PDF_LIB.RichEdit.IBaseObject*)m_pNObj); }
 
-        public unsafe IPage GetPage(ulong uPageIndex) { return new CPage(SX_PDF_LIB.Engine.KidAt<SX_PDF_LIB.RichEdit.IPage>(m_pNObj, uPageIndex)); }
+        public unsafe IPage GetPage(ulong uPageIndex) { return new CPage(Engine.KidAt<SX_PDF_LIB.RichEdit.IPage>(m_pNObj, uPageIndex)); }
 
-        public unsafe void InsertPage(ulong iBeforePage, IPage pPage) { SX_PDF_LIB.Engine.KidInsert(m_pNObj, iBeforePage, CObjects.Ptr(pPage)); }
+        public unsafe void InsertPage(ulong iBeforePage, IPage pPage) { Engine.KidInsert(m_pNObj, iBeforePage, CObjects.Ptr(pPage)); }
 
-        public unsafe void RemovePage(ulong uPageIndex) { SX_PDF_LIB.Engine.KidRemove(m_pNObj, uPageIndex); }
+        public unsafe void RemovePage(ulong uPageIndex) { Engine.KidRemove(m_pNObj, uPageIndex); }
     }
 
     class CPage : CDrawing, IPage
@@ -250,15 +251,15 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe double AnnotationsOpacity { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "AnnotationsOpacity"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "AnnotationsOpacity", value); } }
+        public unsafe double AnnotationsOpacity { get { return Engine.Get<double>(m_pNObj, "AnnotationsOpacity"); } set { Engine.Set(m_pNObj, "AnnotationsOpacity", value); } }
 
         public unsafe void ImportAnnotations(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { ImportAnnotations((IntPtr)((SX_PDF_LIB_NET.CDocument)pDocument).m_pNObj, iPageIndex, eAnnotationsOverlay); }
 
-        public unsafe void ImportAnnotations(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { SX_PDF_LIB.Engine.ImportAnnotations(m_pNObj, hDocument, iPageIndex, eAnnotationsOverlay); }
+        public unsafe void ImportAnnotations(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { Engine.ImportAnnotations(m_pNObj, hDocument, iPageIndex, eAnnotationsOverlay); }
 
-        public unsafe PDF_ROTATION_ANGLE Orientation { get { return SX_PDF_LIB.Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "Orientation"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Orientation", value); } }
+        public unsafe PDF_ROTATION_ANGLE Orientation { get { return Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "Orientation"); } set { Engine.Set(m_pNObj, "Orientation", value); } }
 
-        public unsafe double UserUnit { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "UserUnit"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "UserUnit", value); } }
+        public unsafe double UserUnit { get { return Engine.Get<double>(m_pNObj, "UserUnit"); } set { Engine.Set(m_pNObj, "UserUnit", value); } }
     }
 
     class CDrawingImage : CContentObject, IDrawingImage
@@ -269,11 +270,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CDrawingImage((SX_PDF_LIB.RichEdit.IDrawingImage*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CDrawingImage((SX_PDF_LIB.RichEdit.IDrawingImage*)Engine.Copy(m_pNObj)); }
 
-        public unsafe IDrawing Drawing { get { return (IDrawing)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Drawing")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Drawing", CObjects.Ptr(value)); } }
+        public unsafe IDrawing Drawing { get { return (IDrawing)CObjects.Create(Engine.Ref(m_pNObj, "Drawing")); } set { Engine.SetRef(m_pNObj, "Drawing", CObjects.Ptr(value)); } }
 
-        public unsafe void RegenerateModified() { SX_PDF_LIB.Engine.Regenerate(m_pNObj); }
+        public unsafe void RegenerateModified() { Engine.Regenerate(m_pNObj); }
     }
 
     class CGroup : CContentObject, IGroup
@@ -284,11 +285,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)Engine.Copy(m_pNObj)); }
 
         public unsafe IContentObjectCollection Children { get { return new CContentObjectCollection((SX_PDF_LIB.RichEdit.IContentObjectCollection*)m_pNObj); } }
 
-        public unsafe bool Ungroup(IContentObjectCollection pCollection, ulong index, bool bCheckOnly) { return SX_PDF_LIB.Engine.Ungroup(m_pNObj, ((CContentObjectCollection)pCollection).m_pNObj, index, bCheckOnly); }
+        public unsafe bool Ungroup(IContentObjectCollection pCollection, ulong index, bool bCheckOnly) { return Engine.Ungroup(m_pNObj, ((CContentObjectCollection)pCollection).m_pNObj, index, bCheckOnly); }
     }
 
     class CPath : CContentObject, IPath
@@ -299,13 +300,13 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CPath((SX_PDF_LIB.RichEdit.IPath*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CPath((SX_PDF_LIB.RichEdit.IPath*)Engine.Copy(m_pNObj)); }
 
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
 
-        public unsafe GraphicsPath Geometry { get { return (GraphicsPath)SX_PDF_LIB.Engine.Get<GraphicsPath>(m_pNObj, "Geometry").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Geometry", (GraphicsPath)value.Clone()); } }
+        public unsafe GraphicsPath Geometry { get { return (GraphicsPath)Engine.Get<GraphicsPath>(m_pNObj, "Geometry").Clone(); } set { Engine.Set(m_pNObj, "Geometry", (GraphicsPath)value.Clone()); } }
 
-        public unsafe IPen Pen { get { return (IPen)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Pen")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
+        public unsafe IPen Pen { get { return (IPen)CObjects.Create(Engine.Ref(m_pNObj, "Pen")); } set { Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
     }
 
 
@@ -317,41 +318,41 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CText((SX_PDF_LIB.RichEdit.IText*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CText((SX_PDF_LIB.RichEdit.IText*)Engine.Copy(m_pNObj)); }
 
         public bool AppendText(string text, ITextStyle pStyle) { return InsertText(Length, text, pStyle); }
 
         public void Clear() { RemoveText(0, Length); }
 
-        public unsafe bool InsertLineBreak(ulong index) { return SX_PDF_LIB.Engine.InsertText(m_pNObj, index, "\n", null); }
+        public unsafe bool InsertLineBreak(ulong index) { return Engine.InsertText(m_pNObj, index, "\n", null); }
 
-        public unsafe bool InsertText(ulong index, string text, ITextStyle pStyle) { return SX_PDF_LIB.Engine.InsertText(m_pNObj, index, text, CObjects.Ptr(pStyle)); }
+        public unsafe bool InsertText(ulong index, string text, ITextStyle pStyle) { return Engine.InsertText(m_pNObj, index, text, CObjects.Ptr(pStyle)); }
 
         public ulong Length { get { return (ulong)Text.Length; } }
 
-        public unsafe ulong LinesCount { get { return SX_PDF_LIB.Engine.LineStart(m_pNObj, 0, true); } }
+        public unsafe ulong LinesCount { get { return Engine.LineStart(m_pNObj, 0, true); } }
 
-        public unsafe PointF Position { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "Position"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Position", value); } }
+        public unsafe PointF Position { get { return Engine.Get<PointF>(m_pNObj, "Position"); } set { Engine.Set(m_pNObj, "Position", value); } }
 
-        public unsafe void RemoveText(ulong index, ulong len) { SX_PDF_LIB.Engine.RemoveText(m_pNObj, index, len); }
+        public unsafe void RemoveText(ulong index, ulong len) { Engine.RemoveText(m_pNObj, index, len); }
 
-        public unsafe string Text { get { return SX_PDF_LIB.Engine.TextOf(m_pNObj); } }
+        public unsafe string Text { get { return Engine.TextOf(m_pNObj); } }
 
-        public unsafe Matrix TextTransform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "TextTransform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "TextTransform", (Matrix)value.Clone()); } }
+        public unsafe Matrix TextTransform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "TextTransform").Clone(); } set { Engine.Set(m_pNObj, "TextTransform", (Matrix)value.Clone()); } }
 
-        public unsafe char get_Char(ulong index) { return SX_PDF_LIB.Engine.GlyphChar(m_pNObj, index); }
+        public unsafe char get_Char(ulong index) { return Engine.GlyphChar(m_pNObj, index); }
 
-        public unsafe double get_CharKerning(ulong index) { return SX_PDF_LIB.Engine.GlyphKerning(m_pNObj, index); }
+        public unsafe double get_CharKerning(ulong index) { return Engine.GlyphKerning(m_pNObj, index); }
 
-        public unsafe ITextStyle get_Style(ulong index) { return (ITextStyle)CObjects.Create(SX_PDF_LIB.Engine.StyleAt(m_pNObj, index)); }
+        public unsafe ITextStyle get_Style(ulong index) { return (ITextStyle)CObjects.Create(Engine.StyleAt(m_pNObj, index)); }
 
-        public unsafe void set_Char(ulong index, char ch) { SX_PDF_LIB.Engine.SetGlyphChar(m_pNObj, index, ch); }
+        public unsafe void set_Char(ulong index, char ch) { Engine.SetGlyphChar(m_pNObj, index, ch); }
 
-        public unsafe void set_CharKerning(ulong index, double dKerning) { SX_PDF_LIB.Engine.SetGlyphKerning(m_pNObj, index, dKerning); }
+        public unsafe void set_CharKerning(ulong index, double dKerning) { Engine.SetGlyphKerning(m_pNObj, index, dKerning); }
 
-        public unsafe void set_Style(ulong index, ulong len, ITextStyle pStyle) { SX_PDF_LIB.Engine.SetStyle(m_pNObj, index, len, CObjects.Ptr(pStyle)); }
+        public unsafe void set_Style(ulong index, ulong len, ITextStyle pStyle) { Engine.SetStyle(m_pNObj, index, len, CObjects.Ptr(pStyle)); }
 
-        public unsafe ulong this[ulong lineIndex] { get { return SX_PDF_LIB.Engine.LineStart(m_pNObj, lineIndex, false); } }
+        public unsafe ulong this[ulong lineIndex] { get { return Engine.LineStart(m_pNObj, lineIndex, false); } }
     }
 
     abstract class CGradient : CBaseObject, IGradient
@@ -362,7 +363,7 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe PDF_RE_GRADIENT_TYPE Type { get { return SX_PDF_LIB.Engine.Get<PDF_RE_GRADIENT_TYPE>(m_pNObj, "Type"); } }
+        public unsafe PDF_RE_GRADIENT_TYPE Type { get { return Engine.Get<PDF_RE_GRADIENT_TYPE>(m_pNObj, "Type"); } }
     }
 
     class CLinearGradient : CGradient, ILinearGradient
@@ -373,23 +374,23 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CLinearGradient((SX_PDF_LIB.RichEdit.ILinearGradient*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CLinearGradient((SX_PDF_LIB.RichEdit.ILinearGradient*)Engine.Copy(m_pNObj)); }
 
-        public unsafe PointF StartPoint { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "StartPoint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "StartPoint", value); } }
+        public unsafe PointF StartPoint { get { return Engine.Get<PointF>(m_pNObj, "StartPoint"); } set { Engine.Set(m_pNObj, "StartPoint", value); } }
 
-        public unsafe PointF EndPoint { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "EndPoint"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EndPoint", value); } }
+        public unsafe PointF EndPoint { get { return Engine.Get<PointF>(m_pNObj, "EndPoint"); } set { Engine.Set(m_pNObj, "EndPoint", value); } }
 
-        public unsafe bool ExtendStart { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendStart", value); } }
+        public unsafe bool ExtendStart { get { return Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { Engine.Set(m_pNObj, "ExtendStart", value); } }
 
-        public unsafe bool ExtendEnd { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendEnd", value); } }
+        public unsafe bool ExtendEnd { get { return Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { Engine.Set(m_pNObj, "ExtendEnd", value); } }
 
-        public unsafe Color GetColor(double offset) { return SX_PDF_LIB.Engine.GradientColor(m_pNObj, offset); }
+        public unsafe Color GetColor(double offset) { return Engine.GradientColor(m_pNObj, offset); }
 
         public unsafe void SetColors(Color startColor, Color endColor, double interpolationExponent)
         {
-            SX_PDF_LIB.Engine.Set(m_pNObj, "StartColor", startColor);
-            SX_PDF_LIB.Engine.Set(m_pNObj, "EndColor", endColor);
-            SX_PDF_LIB.Engine.Set(m_pNObj, "Exponent", interpolationExponent);
+            Engine.Set(m_pNObj, "StartColor", startColor);
+            Engine.Set(m_pNObj, "EndColor", endColor);
+            Engine.Set(m_pNObj, "Exponent", interpolationExponent);
         }
     }
 
@@ -401,27 +402,27 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CRadialGradient((SX_PDF_LIB.RichEdit.IRadialGradient*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CRadialGradient((SX_PDF_LIB.RichEdit.IRadialGradient*)Engine.Copy(m_pNObj)); }
 
-        public unsafe PointF StartCenter { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "StartCenter"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "StartCenter", value); } }
+        public unsafe PointF StartCenter { get { return Engine.Get<PointF>(m_pNObj, "StartCenter"); } set { Engine.Set(m_pNObj, "StartCenter", value); } }
 
-        public unsafe PointF EndCenter { get { return SX_PDF_LIB.Engine.Get<PointF>(m_pNObj, "EndCenter"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EndCenter", value); } }
+        public unsafe PointF EndCenter { get { return Engine.Get<PointF>(m_pNObj, "EndCenter"); } set { Engine.Set(m_pNObj, "EndCenter", value); } }
 
-        public unsafe double StartRadius { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "StartRadius"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "StartRadius", value); } }
+        public unsafe double StartRadius { get { return Engine.Get<double>(m_pNObj, "StartRadius"); } set { Engine.Set(m_pNObj, "StartRadius", value); } }
 
-        public unsafe double EndRadius { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "EndRadius"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "EndRadius", value); } }
+        public unsafe double EndRadius { get { return Engine.Get<double>(m_pNObj, "EndRadius"); } set { Engine.Set(m_pNObj, "EndRadius", value); } }
 
-        public unsafe bool ExtendStart { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendStart", value); } }
+        public unsafe bool ExtendStart { get { return Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { Engine.Set(m_pNObj, "ExtendStart", value); } }
 
-        public unsafe bool ExtendEnd { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "ExtendEnd", value); } }
+        public unsafe bool ExtendEnd { get { return Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { Engine.Set(m_pNObj, "ExtendEnd", value); } }
 
-        public unsafe Color GetColor(double offset) { return SX_PDF_LIB.Engine.GradientColor(m_pNObj, offset); }
+        public unsafe Color GetColor(double offset) { return Engine.GradientColor(m_pNObj, offset); }
 
         public unsafe void SetColors(Color startColor, Color endColor, double interpolationExponent)
         {
-            SX_PDF_LIB.Engine.Set(m_pNObj, "StartColor", startColor);
-            SX_PDF_LIB.Engine.Set(m_pNObj, "EndColor", endColor);
-            SX_PDF_LIB.Engine.Set(m_pNObj, "Exponent", interpolationExponent);
+            Engine.Set(m_pNObj, "StartColor", startColor);
+            Engine.Set(m_pNObj, "EndColor", endColor);
+            Engine.Set(m_pNObj, "Exponent", interpolationExponent);
         }
     }
 
@@ -433,25 +434,25 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CPen((SX_PDF_LIB.RichEdit.IPen*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CPen((SX_PDF_LIB.RichEdit.IPen*)Engine.Copy(m_pNObj)); }
 
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
 
-        public unsafe PDF_RE_LINECAP_STYLE CapStyle { get { return SX_PDF_LIB.Engine.Get<PDF_RE_LINECAP_STYLE>(m_pNObj, "CapStyle"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "CapStyle", value); } }
+        public unsafe PDF_RE_LINECAP_STYLE CapStyle { get { return Engine.Get<PDF_RE_LINECAP_STYLE>(m_pNObj, "CapStyle"); } set { Engine.Set(m_pNObj, "CapStyle", value); } }
 
-        public unsafe double DashOffset { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "DashOffset"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "DashOffset", value); } }
+        public unsafe double DashOffset { get { return Engine.Get<double>(m_pNObj, "DashOffset"); } set { Engine.Set(m_pNObj, "DashOffset", value); } }
 
-        public unsafe double[] DashPattern { get { return (double[])SX_PDF_LIB.Engine.Get<double[]>(m_pNObj, "DashPattern").Clone(); } }
+        public unsafe double[] DashPattern { get { return (double[])Engine.Get<double[]>(m_pNObj, "DashPattern").Clone(); } }
 
-        public unsafe ulong DashPatternCount { get { return (ulong)SX_PDF_LIB.Engine.Get<double[]>(m_pNObj, "DashPattern").Length; } }
+        public unsafe ulong DashPatternCount { get { return (ulong)Engine.Get<double[]>(m_pNObj, "DashPattern").Length; } }
 
-        public unsafe PDF_RE_LINEJOIN_STYLE JoinStyle { get { return SX_PDF_LIB.Engine.Get<PDF_RE_LINEJOIN_STYLE>(m_pNObj, "JoinStyle"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "JoinStyle", value); } }
+        public unsafe PDF_RE_LINEJOIN_STYLE JoinStyle { get { return Engine.Get<PDF_RE_LINEJOIN_STYLE>(m_pNObj, "JoinStyle"); } set { Engine.Set(m_pNObj, "JoinStyle", value); } }
 
-        public unsafe double MiterLimit { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "MiterLimit"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "MiterLimit", value); } }
+        public unsafe double MiterLimit { get { return Engine.Get<double>(m_pNObj, "MiterLimit"); } set { Engine.Set(m_pNObj, "MiterLimit", value); } }
 
-        public unsafe double Width { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Width"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Width", value); } }
+        public unsafe double Width { get { return Engine.Get<double>(m_pNObj, "Width"); } set { Engine.Set(m_pNObj, "Width", value); } }
 
-        public unsafe ulong this[double[] pPattern] { set { SX_PDF_LIB.Engine.SetDash(m_pNObj, pPattern, value); } }
+        public unsafe ulong this[double[] pPattern] { set { Engine.SetDash(m_pNObj, pPattern, value); } }
     }
 
     class CTextStyle : CBaseObject, ITextStyle
@@ -462,43 +463,43 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CTextStyle((SX_PDF_LIB.RichEdit.ITextStyle*)SX_PDF_LIB.Engine.Copy(m_pNObj)); }
+        public override unsafe IBaseObject Clone() { return new CTextStyle((SX_PDF_LIB.RichEdit.ITextStyle*)Engine.Copy(m_pNObj)); }
 
-        public unsafe double Ascent { get { return SX_PDF_LIB.Engine.FontMetric(m_pNObj, 0); } }
+        public unsafe double Ascent { get { return Engine.FontMetric(m_pNObj, 0); } }
 
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Brush")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
+        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
 
-        public unsafe bool CanEncodeChar(char ch) { return SX_PDF_LIB.Engine.CanEncode(m_pNObj, ch.ToString()); }
+        public unsafe bool CanEncodeChar(char ch) { return Engine.CanEncode(m_pNObj, ch.ToString()); }
 
-        public unsafe bool CanEncodeString(string @string) { return SX_PDF_LIB.Engine.CanEncode(m_pNObj, @string); }
+        public unsafe bool CanEncodeString(string @string) { return Engine.CanEncode(m_pNObj, @string); }
 
-        public unsafe double Descent { get { return SX_PDF_LIB.Engine.FontMetric(m_pNObj, 1); } }
+        public unsafe double Descent { get { return Engine.FontMetric(m_pNObj, 1); } }
 
-        public unsafe bool Equal(ITextStyle pStyle) { return SX_PDF_LIB.Engine.Equal(m_pNObj, CObjects.Ptr(pStyle)); }
+        public unsafe bool Equal(ITextStyle pStyle) { return Engine.Equal(m_pNObj, CObjects.Ptr(pStyle)); }
 
-        public unsafe string FaceName { get { return SX_PDF_LIB.Engine.Get<string>(m_pNObj, "FaceName"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "FaceName", value); } }
+        public unsafe string FaceName { get { return Engine.Get<string>(m_pNObj, "FaceName"); } set { Engine.Set(m_pNObj, "FaceName", value); } }
 
-        public unsafe string FontFamily { get { return SX_PDF_LIB.Engine.FontFamilyName(m_pNObj); } }
+        public unsafe string FontFamily { get { return Engine.FontFamilyName(m_pNObj); } }
 
-        public unsafe double FontSize { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "FontSize"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "FontSize", value); } }
+        public unsafe double FontSize { get { return Engine.Get<double>(m_pNObj, "FontSize"); } set { Engine.Set(m_pNObj, "FontSize", value); } }
 
-        public unsafe double HorizontalScale { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "HorizontalScale"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "HorizontalScale", value); } }
+        public unsafe double HorizontalScale { get { return Engine.Get<double>(m_pNObj, "HorizontalScale"); } set { Engine.Set(m_pNObj, "HorizontalScale", value); } }
 
-        public unsafe bool Italic { get { return SX_PDF_LIB.Engine.Get<bool>(m_pNObj, "Italic"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Italic", value); } }
+        public unsafe bool Italic { get { return Engine.Get<bool>(m_pNObj, "Italic"); } set { Engine.Set(m_pNObj, "Italic", value); } }
 
-        public unsafe double Kerning { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Kerning"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Kerning", value); } }
+        public unsafe double Kerning { get { return Engine.Get<double>(m_pNObj, "Kerning"); } set { Engine.Set(m_pNObj, "Kerning", value); } }
 
-        public unsafe double Leading { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Leading"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Leading", value); } }
+        public unsafe double Leading { get { return Engine.Get<double>(m_pNObj, "Leading"); } set { Engine.Set(m_pNObj, "Leading", value); } }
 
-        public unsafe IPen Pen { get { return (IPen)CObjects.Create(SX_PDF_LIB.Engine.Ref(m_pNObj, "Pen")); } set { SX_PDF_LIB.Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
+        public unsafe IPen Pen { get { return (IPen)CObjects.Create(Engine.Ref(m_pNObj, "Pen")); } set { Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
 
-        public unsafe double Rise { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "Rise"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Rise", value); } }
+        public unsafe double Rise { get { return Engine.Get<double>(m_pNObj, "Rise"); } set { Engine.Set(m_pNObj, "Rise", value); } }
 
-        public unsafe double SpKerning { get { return SX_PDF_LIB.Engine.Get<double>(m_pNObj, "SpKerning"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "SpKerning", value); } }
+        public unsafe double SpKerning { get { return Engine.Get<double>(m_pNObj, "SpKerning"); } set { Engine.Set(m_pNObj, "SpKerning", value); } }
 
-        public unsafe Matrix Transform { get { return (Matrix)SX_PDF_LIB.Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
 
-        public unsafe long Weight { get { return SX_PDF_LIB.Engine.Get<long>(m_pNObj, "Weight"); } set { SX_PDF_LIB.Engine.Set(m_pNObj, "Weight", value); } }
+        public unsafe long Weight { get { return Engine.Get<long>(m_pNObj, "Weight"); } set { Engine.Set(m_pNObj, "Weight", value); } }
     }
 
     // The wrapper of a RichEdit engine object, made by its type: a content object's by PDF_RE_OBJECT_TYPE, a
@@ -507,7 +508,7 @@ namespace SX_PDF_LIB_NET.RichEdit
     {
         internal static unsafe IBaseObject Create(SX_PDF_LIB.RichEdit.IBaseObject* p)
         {
-            switch (p == null ? null : SX_PDF_LIB.Engine.Get<object>(p, "Type"))
+            switch (p == null ? null : Engine.Get<object>(p, "Type"))
             {
                 case PDF_RE_OBJECT_TYPE.GroupObject: return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)p);
                 case PDF_RE_OBJECT_TYPE.PathObject: return new CPath((SX_PDF_LIB.RichEdit.IPath*)p);
