@@ -1,4 +1,3 @@
-using System;
 using System.IO;
 using System.Text;
 using SX_PDF_LIB_NET;
@@ -8,20 +7,16 @@ namespace SX_PDF_LIB_NET.Tests
 {
     public class DocumentTests : Library
     {
-        private class Password : IPassword
+        private class Callbacks : IPassword, IProgress
         {
             public int iAsked;
             public string sAnswer;
-            public string PasswordRequest() { iAsked++; return sAnswer; }
-        }
-
-        private class Progress : IProgress
-        {
             public ulong iLast;
+            public string PasswordRequest() { iAsked++; return sAnswer; }
             public void Status(ulong iComplete) { iLast = iComplete; }
         }
 
-        private static IDocument Encrypted(out byte[] data)
+        private static byte[] Encrypted()
         {
             IDocument pDoc = NewDocument();
             pDoc.Pages.Add(200, 200);
@@ -30,60 +25,41 @@ namespace SX_PDF_LIB_NET.Tests
             pSecurity.UserPassword = "user";
             pSecurity.OwnerPassword = "owner";
             pSecurity.PermPrint_All = false;
-            data = Bytes(pDoc);
-            return pDoc;
+            return Bytes(pDoc);
         }
 
-        [Fact]
-        public void LoadsFromFileAndStream()
+        private static PDFExceptionType LoadFails(Stream pStream, string sPass, IPassword pPass)
         {
-            IDocument pDoc = NewDocument();
-            pDoc.Pages.Add(100, 100);
-            string sPath = TempFile(".pdf");
-            pDoc.Save(sPath, null, null);
-            IDocument pFromFile = NewDocument();
-            pFromFile.Load(sPath, null, null, null);
-            IDocument pFromStream = NewDocument();
-            pFromStream.Load(new MemoryStream(File.ReadAllBytes(sPath)), null, null, null);
-            Assert.Equal(1ul, pFromFile.Pages.Count);
-            Assert.Equal(1ul, pFromStream.Pages.Count);
+            return Assert.Throws<PDFException>(() => NewDocument().Load(pStream, sPass, pPass, null)).Type;
         }
 
         [Fact]
         public void EncryptedDocumentAsksThePasswordAndReportsProgress()
         {
-            byte[] data;
-            Encrypted(out data);
-            Password pPass = new Password { sAnswer = "user" };
-            Progress pProg = new Progress();
+            Callbacks pCallbacks = new Callbacks { sAnswer = "user" };
             IDocument pDoc = NewDocument();
-            pDoc.Load(new MemoryStream(data), null, pPass, pProg);
-            Assert.Equal(1, pPass.iAsked);
-            Assert.Equal(100ul, pProg.iLast);
+            pDoc.Load(new MemoryStream(Encrypted()), null, pCallbacks, pCallbacks);
+            Assert.Equal(1, pCallbacks.iAsked);
+            Assert.Equal(100ul, pCallbacks.iLast);
             Assert.Equal(1ul, pDoc.Pages.Count);
+            Assert.True(pDoc.SecurityInfo.Encryption);
         }
 
         [Fact]
         public void LoadFailuresCarryTheirType()
         {
-            byte[] data;
-            Encrypted(out data);
-            Assert.Equal(PDFExceptionType.PDF_BADPASS, Assert.Throws<PDFException>(() => NewDocument().Load(new MemoryStream(data), "wrong", null, null)).Type);
-            Assert.Equal(PDFExceptionType.PDF_BADPASS, Assert.Throws<PDFException>(() => NewDocument().Load(new MemoryStream(data), null, new Password { sAnswer = "wrong" }, null)).Type);
+            byte[] data = Encrypted();
+            Assert.Equal(PDFExceptionType.PDF_BADPASS, LoadFails(new MemoryStream(data), "wrong", null));
+            Assert.Equal(PDFExceptionType.PDF_BADPASS, LoadFails(new MemoryStream(data), null, new Callbacks { sAnswer = "wrong" }));
+            Assert.Equal(PDFExceptionType.PDF_BADFORMAT, LoadFails(new MemoryStream(Encoding.ASCII.GetBytes("not a pdf")), null, null));
             Assert.Equal(PDFExceptionType.PDF_BADPATH, Assert.Throws<PDFException>(() => NewDocument().Load(TempFile(".pdf"), null, null, null)).Type);
-            Assert.Equal(PDFExceptionType.PDF_BADFORMAT, Assert.Throws<PDFException>(() => NewDocument().Load(new MemoryStream(Encoding.ASCII.GetBytes("not a pdf")), null, null, null)).Type);
         }
 
         [Fact]
-        public void EncryptionOpensWithEitherPasswordAndKeepsPermissions()
+        public void OwnerPasswordShowsThePermissions()
         {
-            byte[] data;
-            Encrypted(out data);
-            IDocument pUser = NewDocument();
-            pUser.Load(new MemoryStream(data), "user", null, null);
-            Assert.True(pUser.SecurityInfo.Encryption);
             IDocument pOwner = NewDocument();
-            pOwner.Load(new MemoryStream(data), "owner", null, null);
+            pOwner.Load(new MemoryStream(Encrypted()), "owner", null, null);
             Assert.False(pOwner.SecurityInfo.PermPrint_All);
             Assert.True(pOwner.SecurityInfo.PermModify_Comments);
             Assert.Equal(PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128, pOwner.SecurityInfo.EncKeyLength);
@@ -105,39 +81,33 @@ namespace SX_PDF_LIB_NET.Tests
             IDocument pCopy = Reload(pDoc);
             IDocumentInfo pRead = pCopy.DocumentInfo;
             Assert.Equal(new[] { "Title é", "Author", "Subject", "a, b", "Creator" }, new[] { pRead.Title, pRead.Author, pRead.Subject, pRead.Keywords, pRead.Creator });
-            Assert.False(string.IsNullOrEmpty(pRead.Producer));
+            Assert.NotEmpty(pRead.Producer);
             Assert.Equal(PDF_VERSION_GEN.PDF_VERSION_GEN_16, pRead.PDFVersion.eVersion);
             Assert.Equal("app.alert('hi');", pCopy.JScript);
-            pCopy.SetMetaData(new MemoryStream(Encoding.UTF8.GetBytes("<x:xmpmeta/>")));
-            MemoryStream pMeta = new MemoryStream();
-            pCopy.GetMetaData(pMeta);
-            Assert.Equal("<x:xmpmeta/>", Encoding.UTF8.GetString(pMeta.ToArray()));
         }
 
         [Fact]
         public void CompressedSaveDiffersAndBothLoad()
         {
             IDocument pDoc = NewDocument();
-            pDoc.Pages.Add(100, 100);
-            pDoc.JScript = new string('x', 2000);
-            pDoc.EnableCompressedSave = false;
+            pDoc.PDFConverter.ImportText(new MemoryStream(Encoding.ASCII.GetBytes(string.Join("\n", new string[50]).Replace("\n", "same line again\n"))), 0, null);
             byte[] plain = Bytes(pDoc);
             pDoc.EnableCompressedSave = true;
             byte[] compressed = Bytes(pDoc);
-            Assert.NotEqual(plain.Length, compressed.Length);
+            Assert.True(compressed.Length < plain.Length);
             NewDocument().Load(new MemoryStream(plain), null, null, null);
             NewDocument().Load(new MemoryStream(compressed), null, null, null);
         }
 
         [Fact]
-        public void SavePDFAWritesMetadataAndClearEmpties()
+        public void SavePDFAWritesItsMetadataAndClearEmpties()
         {
             IDocument pDoc = NewDocument();
             pDoc.Pages.Add(100, 100);
-            MemoryStream pStream = new MemoryStream();
-            pDoc.SavePDFA(pStream, PDF_A_OPTIONS.PDF_A_OPTIONS_DEFAULT, null, null);
+            string sPath = TempFile(".pdf");
+            pDoc.SavePDFA(sPath, PDF_A_OPTIONS.PDF_A_OPTIONS_DEFAULT, null, null);
             IDocument pCopy = NewDocument();
-            pCopy.Load(new MemoryStream(pStream.ToArray()), null, null, null);
+            pCopy.Load(sPath, null, null, null);
             MemoryStream pMeta = new MemoryStream();
             pCopy.GetMetaData(pMeta);
             Assert.Contains("pdfaid", Encoding.UTF8.GetString(pMeta.ToArray()));

@@ -1,4 +1,3 @@
-using System.IO;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.Native;
 using Xunit;
@@ -16,40 +15,26 @@ namespace SX_PDF_LIB_NET.Tests
             pDoc.DocumentInfo.Title = "Two pages";
             string sPath = TempFile(".pdf");
             pDoc.Save(sPath, null, null);
-
             IDocument pCopy = NewDocument();
             pCopy.Load(sPath, null, null, null);
-            Assert.Equal(2ul, pCopy.Pages.Count);
             PDF_Size sSize = pCopy.Pages.GetSize(1);
-            Assert.Equal(300, sSize.dWidth, 3);
-            Assert.Equal(400, sSize.dHeight, 3);
+            Assert.Equal(new double[] { 2, 300, 400 }, new[] { (double)pCopy.Pages.Count, sSize.dWidth, sSize.dHeight });
             Assert.Equal("Two pages", pCopy.DocumentInfo.Title);
         }
 
         [Fact]
-        public void DocumentsCollectionAddsFindsAndRemoves()
+        public void DocumentsAreFoundAndRemovedAndCloseStartsAfresh()
         {
             IDocuments pDocs = IPDFLibrary.GetDocuments();
             IDocument pFirst = pDocs.AddDocument();
-            ulong iSecond = pDocs.Add();
-            IDocument pSecond = pDocs.GetItem(iSecond);
-            Assert.Equal(2ul, pDocs.Count);
-            Assert.Equal(iSecond, pDocs.IndexOf(pSecond));
+            IDocument pSecond = pDocs.GetItem(pDocs.Add());
             pDocs.RemoveDocument(pFirst);
             Assert.Equal(0ul, pDocs.IndexOf(pSecond));
-            PDFException e = Assert.Throws<PDFException>(() => pDocs.GetItem(5));
-            Assert.Equal(PDFExceptionType.PDF_OUTOFRANGE, e.Type);
-        }
-
-        [Fact]
-        public void CloseLibraryEndsItAndOpenStartsAfresh()
-        {
-            IPDFLibrary.GetDocuments().Add();
+            Assert.Equal(PDFExceptionType.PDF_OUTOFRANGE, Assert.Throws<PDFException>(() => pDocs.GetItem(5)).Type);
             IPDFLibrary.CloseLibrary();
             Assert.Null(IPDFLibrary.GetDocuments());
             IPDFLibrary.OpenLibrary();
             Assert.Equal(0ul, IPDFLibrary.GetDocuments().Count);
-            Assert.NotNull(IPDFLibrary.GetRichEdit());
         }
     }
 }

@@ -1,22 +1,13 @@
-// Stand-in for the native engine SX_PDF_LIB: the RichEdit objects, an editable model of page content.
-// Each RichEdit object is a small class below whose values are kept in Engine.Bag under the names of the
-// wrapper's properties ("Width", "FontSize", "Children", "Glyphs"...). Draw paints objects with System.Drawing,
-// Export paints them onto a PDF page through PDFsharp's XGraphics, Import reads a PDF page with PdfPig.
-// Coordinates: drawing coordinates are PDF points with the origin at the top-left corner of the page and
-// y pointing down, as in System.Drawing and XGraphics. Import turns PDF's y-up coordinates into them
-// (PdfPig gives them from the MediaBox's lower-left corner: y = its height - y); Export lets XGraphics turn
-// them back.
-// Masks are painted as clips to the mask drawing's shapes, and Export writes text filled (not stroked),
-// linear gradients with exponent 1, radial ones as their middle colour and no marked-content tags: what
-// PDFsharp's XGraphics can write.
+// Stand-in for the native engine SX_PDF_LIB: RichEdit objects, an editable model of page content. Each is a ReObject
+// whose values live in Engine.Bag under the wrapper's names; a text keeps its characters ('\n' a line break), styles
+// and kernings in the lists "Chars", "Styles", "Kernings". Coordinates: PDF points from the page's top-left, y down.
+// Painting is plain: a brush paints one colour (a gradient its middle one, a pattern black), a pen its width, clip and
+// mask clip to their shapes. Export writes paths and text onto a PDF page, Import reads a page's text.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
-using System.Drawing.Imaging;
-using System.Globalization;
-using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
@@ -26,1322 +17,639 @@ using PdfSharp.Pdf;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.RichEdit;
 using UglyToad.PdfPig.Content;
-using UglyToad.PdfPig.Core;
-using UglyToad.PdfPig.Graphics;
-using static SX_PDF_LIB.Engine;
-using R = SX_PDF_LIB.RichEdit.ReModel;
+using static SX_PDF_LIB_NET.RichEdit.PDF_RE_OBJECT_TYPE;
 
-namespace SX_PDF_LIB.RichEdit
+namespace SX_PDF_LIB;
+
+using SX_PDF_LIB.RichEdit;
+
+internal static unsafe partial class Engine
 {
-    internal sealed class Factory
+    private static XGraphics s_Measure;
+
+    private static ReObject Re(void* p)
     {
+        return Obj<ReObject>(p);
     }
 
-    // A RichEdit object. Owner: the drawing, group or document whose "Children" hold it; Baseline: its values when
-    // it was last imported, exported or regenerated (null for a new object, which counts as modified).
-    internal class ReObject
+    private static T V<T>(ReObject o, string sKey)
     {
-        internal ReObject Owner;
-        internal string Baseline;
+        return o != null && Bag(o).TryGetValue(sKey, out object v) && v != null ? (T)v : default(T);
     }
 
-    internal sealed class ReDocument : ReObject { }
-    internal class ReDrawing : ReObject { }
-    internal sealed class RePage : ReDrawing { }
-    internal sealed class ReGroup : ReObject { }
-    internal sealed class RePath : ReObject { }
-    internal sealed class ReText : ReObject { }
-    internal sealed class ReBitmapImage : ReObject { }
-    internal sealed class ReDrawingImage : ReObject { }
-    internal sealed class ReBitmap : ReObject { }
-    internal sealed class RePen : ReObject { }
-    internal sealed class ReTextStyle : ReObject { }
-    internal sealed class ReTag : ReObject { }
-    internal sealed class ReSolidBrush : ReObject { }
-    internal sealed class RePatternBrush : ReObject { }
-    internal sealed class ReGradientBrush : ReObject { }
-    internal sealed class ReLinearGradient : ReObject { }
-    internal sealed class ReRadialGradient : ReObject { }
-
-    // A character of a text: a line break is '\n'; Kerning is space added after it, in text space units.
-    internal sealed class ReGlyph
+    private static Matrix M(ReObject o, string sKey)
     {
-        internal char Char;
-        internal ReObject Style;
-        internal double Kerning;
+        return V<Matrix>(o, sKey)?.Clone() ?? new Matrix();
     }
 
-    // The model: making, copying and comparing objects, their children, text layout and shapes.
-    internal static class ReModel
+    private static List<ReObject> Kids(ReObject o)
     {
-        private static XGraphics s_Measure;
-        private static readonly Dictionary<string, FontFamily> s_Families = new Dictionary<string, FontFamily>(StringComparer.OrdinalIgnoreCase);
+        return V<List<ReObject>>(o, "Children") ?? new List<ReObject>();
+    }
 
-        internal static T V<T>(ReObject o, string sKey)
+    private static ReObject Put(ReObject o, params object[] values)
+    {
+        for (int i = 0; i < values.Length; i += 2)
         {
-            object v;
-            return o != null && Bag(o).TryGetValue(sKey, out v) && v != null ? (T)v : default(T);
+            Bag(o)[(string)values[i]] = values[i + 1];
         }
+        return o;
+    }
 
-        internal static Matrix M(ReObject o, string sKey)
+    private static ReObject Make(object eKind)
+    {
+        ReObject o = Put(new ReObject(), "Type", eKind, "ObjectName", "", "Transform", new Matrix());
+        switch (eKind)
         {
-            return V<Matrix>(o, sKey)?.Clone() ?? new Matrix();
+            case GroupObject:
+            case "Document":
+            case "Drawing":
+                return Put(o, "Children", new List<ReObject>());
+            case "Page":
+                return Put(o, "Children", new List<ReObject>(), "UserUnit", 1.0, "AnnotationsOpacity", 1.0);
+            case PathObject:
+                return Put(o, "Geometry", new GraphicsPath());
+            case TextObject:
+                return Put(o, "Chars", new List<char>(), "Styles", new List<ReObject>(), "Kernings", new List<double>(), "TextTransform", new Matrix());
+            case DrawingImageObject:
+            case "Bitmap":
+                return o;
+            case BitmapImageObject:
+            case PDF_RE_BRUSH_TYPE.Solid:
+            case PDF_RE_BRUSH_TYPE.Pattern:
+            case PDF_RE_BRUSH_TYPE.Gradient:
+                return Put(o, "Opacity", 1.0, "Color", Color.Black);
+            case PDF_RE_GRADIENT_TYPE.Linear:
+            case PDF_RE_GRADIENT_TYPE.Radial:
+                return Put(o, "StartColor", Color.Black, "EndColor", Color.White, "Exponent", 1.0);
+            case "Pen":
+                return Put(o, "Width", 1.0, "MiterLimit", 10.0, "DashPattern", new double[0]);
+            case "TextStyle":
+                return Put(o, "FaceName", "Arial", "FontSize", 12.0, "Weight", 400L, "HorizontalScale", 100.0);
+            case "Tag":
+                return Put(o, "Name", "");
         }
+        throw Fail(PDFExceptionType.PDF_INVALIDUSE, eKind + " objects are not supported");
+    }
 
-        internal static List<ReObject> Kids(ReObject o)
+    private static object Copy(object v, Dictionary<ReObject, ReObject> pDone)
+    {
+        switch (v)
         {
-            return V<List<ReObject>>(o, "Children") ?? new List<ReObject>();
-        }
-
-        internal static List<ReGlyph> Glyphs(ReObject o)
-        {
-            return V<List<ReGlyph>>(o, "Glyphs");
-        }
-
-        internal static ReObject Make(object eKind)
-        {
-            switch (eKind)
-            {
-                case PDF_RE_OBJECT_TYPE.GroupObject: return Init(new ReGroup(), eKind, "Children", new List<ReObject>());
-                case PDF_RE_OBJECT_TYPE.PathObject: return Init(new RePath(), eKind, "Geometry", new GraphicsPath());
-                case PDF_RE_OBJECT_TYPE.TextObject: return Init(new ReText(), eKind, "Glyphs", new List<ReGlyph>(), "TextTransform", new Matrix());
-                case PDF_RE_OBJECT_TYPE.BitmapImageObject: return Init(new ReBitmapImage(), eKind, "Opacity", 1.0);
-                case PDF_RE_OBJECT_TYPE.DrawingImageObject: return Init(new ReDrawingImage(), eKind);
-                case PDF_RE_BRUSH_TYPE.Solid: return Init(new ReSolidBrush(), eKind, "Color", Color.Black, "Opacity", 1.0);
-                case PDF_RE_BRUSH_TYPE.Pattern: return Init(new RePatternBrush(), eKind, "Opacity", 1.0);
-                case PDF_RE_BRUSH_TYPE.Gradient: return Init(new ReGradientBrush(), eKind, "Opacity", 1.0, "Transform", new Matrix());
-                case PDF_RE_GRADIENT_TYPE.Linear: return Init(new ReLinearGradient(), eKind, "EndPoint", new PointF(1, 0), "StartColor", Color.Black, "EndColor", Color.White, "Exponent", 1.0);
-                case PDF_RE_GRADIENT_TYPE.Radial: return Init(new ReRadialGradient(), eKind, "EndRadius", 1.0, "StartColor", Color.Black, "EndColor", Color.White, "Exponent", 1.0);
-                case "Document": return Init(new ReDocument(), eKind, "Children", new List<ReObject>());
-                case "Drawing": return Init(new ReDrawing(), eKind, "Children", new List<ReObject>(), "Transform", new Matrix());
-                case "Page": return Init(new RePage(), eKind, "Children", new List<ReObject>(), "Transform", new Matrix(), "UserUnit", 1.0, "AnnotationsOpacity", 1.0, "Orientation", PDF_ROTATION_ANGLE.PDF_ROTATION_ANGLE_0);
-                case "Pen": return Init(new RePen(), eKind, "Width", 1.0, "MiterLimit", 10.0, "DashPattern", new double[0]);
-                case "TextStyle": return Init(new ReTextStyle(), eKind, "FaceName", "Arial", "FontSize", 12.0, "Weight", 400L, "HorizontalScale", 100.0, "Transform", new Matrix());
-                case "Bitmap": return Init(new ReBitmap(), eKind, "Interpolate", true);
-                case "Tag": return Init(new ReTag(), eKind, "Name", "");
-            }
-            throw Fail(PDFExceptionType.PDF_INVALIDUSE, eKind + " objects are not supported");
-        }
-
-        private static ReObject Init(ReObject o, object eKind, params object[] values)
-        {
-            Dictionary<string, object> pBag = Bag(o);
-            pBag["Type"] = eKind;
-            pBag["ObjectName"] = "";
-            if (eKind is PDF_RE_OBJECT_TYPE)
-            {
-                pBag["Transform"] = new Matrix();
-            }
-            for (int i = 0; i < values.Length; i += 2)
-            {
-                pBag[(string)values[i]] = values[i + 1];
-            }
-            return o;
-        }
-
-        // A deep copy; objects that the original shares stay shared in the copy.
-        internal static object Copy(object v, Dictionary<object, object> pDone)
-        {
-            object pCopy = null;
-            if (v == null || pDone.TryGetValue(v, out pCopy))
-            {
-                return pCopy;
-            }
-            switch (v)
-            {
-                case ReObject o:
-                    ReObject pNew = (ReObject)Activator.CreateInstance(o.GetType(), true);
-                    pDone[o] = pNew;
-                    Bag(pNew)["Type"] = Bag(o)["Type"];
+            case ReObject o:
+                if (!pDone.TryGetValue(o, out ReObject pNew))
+                {
+                    pDone[o] = pNew = Put(new ReObject(), "Type", Bag(o)["Type"]);
                     Fill(pNew, o, pDone);
-                    return pNew;
-                case ReGlyph g:
-                    return new ReGlyph { Char = g.Char, Style = (ReObject)Copy(g.Style, pDone), Kerning = g.Kerning };
-                case Matrix m:
-                    return m.Clone();
-                case IList pList when !(pList is Array):
-                    IList pNewList = (IList)Activator.CreateInstance(pList.GetType());
-                    foreach (object x in pList)
-                    {
-                        pNewList.Add(Copy(x, pDone));
-                    }
-                    return pNewList;
-                case ICloneable c:
-                    return c.Clone();
-            }
-            return v;
-        }
-
-        // Copies the values of pFrom (its type excepted) into o, whose children they become.
-        internal static void Fill(ReObject o, ReObject pFrom, Dictionary<object, object> pDone)
-        {
-            foreach (KeyValuePair<string, object> e in Bag(pFrom).Where(e => e.Key != "Type").ToList())
-            {
-                Bag(o)[e.Key] = Copy(e.Value, pDone);
-            }
-            foreach (ReObject k in Kids(o))
-            {
-                k.Owner = o;
-            }
-        }
-
-        // The values of an object as text: the objects it holds by identity, or (bDeep) by their values.
-        internal static string Describe(ReObject o, bool bDeep)
-        {
-            return string.Join(";", Bag(o).Where(e => e.Key != "ObjectName").OrderBy(e => e.Key, StringComparer.Ordinal).Select(e => e.Key + "=" + State(e.Value, bDeep)));
-        }
-
-        private static string State(object v, bool bDeep)
-        {
-            switch (v)
-            {
-                case null: return "";
-                case ReObject o: return bDeep ? "{" + Describe(o, true) + "}" : "#" + RuntimeHelpers.GetHashCode(o);
-                case ReGlyph g: return g.Char + State(g.Style, bDeep) + g.Kerning.ToString("R");
-                case Matrix m: return string.Join(",", m.Elements);
-                case GraphicsPath p: return p.PointCount == 0 ? "" : string.Join(",", p.PathPoints) + string.Join(",", p.PathTypes) + p.FillMode;
-                case Color c: return c.ToArgb().ToString();
-                case string s: return s;
-                case IEnumerable pList: return "[" + string.Join(",", pList.Cast<object>().Select(x => State(x, bDeep))) + "]";
-                case System.Drawing.Image _: return "#" + RuntimeHelpers.GetHashCode(v);
-            }
-            return Convert.ToString(v, CultureInfo.InvariantCulture);
-        }
-
-        // The objects that an object holds: its children, pen, brush, styles, tag...
-        internal static IEnumerable<ReObject> Parts(ReObject o)
-        {
-            foreach (object v in Bag(o).Values.ToList())
-            {
-                IEnumerable<ReObject> parts = v is ReObject ? new[] { (ReObject)v } : v is List<ReObject> ? (List<ReObject>)v : v is List<ReGlyph> ? ((List<ReGlyph>)v).Select(g => g.Style).Distinct() : Enumerable.Empty<ReObject>();
-                foreach (ReObject x in parts)
-                {
-                    yield return x;
                 }
-            }
-        }
-
-        internal static bool Modified(ReObject o)
-        {
-            return o.Baseline != Describe(o, false);
-        }
-
-        internal static bool ChildrenModified(ReObject o)
-        {
-            return Parts(o).Any(x => Modified(x) || ChildrenModified(x));
-        }
-
-        internal static void Rebase(ReObject o)
-        {
-            o.Baseline = Describe(o, false);
-            foreach (ReObject x in Parts(o))
-            {
-                Rebase(x);
-            }
-        }
-
-        internal static void Detach(ReObject o)
-        {
-            if (o.Owner != null)
-            {
-                Kids(o.Owner).Remove(o);
-                o.Owner = null;
-            }
-        }
-
-        // Puts an object into an owner's children at an index; an object has one owner and never holds itself.
-        internal static ulong Insert(ReObject pOwner, ulong iIndex, ReObject o)
-        {
-            for (ReObject a = pOwner; a != null; a = a.Owner)
-            {
-                if (a == o)
+                return pNew;
+            case Matrix m:
+                return m.Clone();
+            case IList pList when !(pList is Array):
+                IList pNewList = (IList)Activator.CreateInstance(pList.GetType());
+                foreach (object x in pList)
                 {
-                    throw Fail(PDFExceptionType.PDF_INVALIDUSE, "an object cannot hold itself");
+                    pNewList.Add(Copy(x, pDone));
                 }
-            }
-            List<ReObject> kids = Kids(pOwner);
-            if (iIndex > (ulong)(kids.Count - (o.Owner == pOwner ? 1 : 0)))
-            {
-                throw OutOfRange(iIndex);
-            }
-            Detach(o);
-            kids.Insert((int)iIndex, o);
-            o.Owner = pOwner;
-            return iIndex;
+                return pNewList;
+            case ICloneable c:
+                return c.Clone();
         }
+        return v;
+    }
 
-        internal static Color GradientColor(ReObject g, double dOffset)
+    private static void Fill(ReObject o, ReObject pFrom, Dictionary<ReObject, ReObject> pDone)
+    {
+        foreach (KeyValuePair<string, object> e in Bag(pFrom).Where(e => e.Key != "Type").ToList())
         {
-            if ((dOffset < 0 && !V<bool>(g, "ExtendStart")) || (dOffset > 1 && !V<bool>(g, "ExtendEnd")))
-            {
-                return Color.Transparent;
-            }
-            double f = Math.Pow(Math.Min(1, Math.Max(0, dOffset)), V<double>(g, "Exponent"));
-            Color a = V<Color>(g, "StartColor"), b = V<Color>(g, "EndColor");
-            Func<int, int, int> mix = (x, y) => (int)Math.Round(x + (y - x) * f);
-            return Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
+            Bag(o)[e.Key] = Copy(e.Value, pDone);
         }
+        Kids(o).ForEach(k => k.Owner = o);
+    }
 
-        // The one colour of a brush (a gradient's middle colour), with the brush's opacity.
-        internal static Color SolidColor(ReObject b)
+    // Objects, paths and images count by identity, or (bDeep) objects by value.
+    private static string Describe(ReObject o, bool bDeep)
+    {
+        return string.Join(";", Bag(o).Where(e => e.Key != "ObjectName").OrderBy(e => e.Key).Select(e => e.Key + "=" + State(e.Value, bDeep)));
+    }
+
+    private static string State(object v, bool bDeep)
+    {
+        switch (v)
         {
-            Color c = b is ReSolidBrush ? V<Color>(b, "Color") : b is ReGradientBrush && V<ReObject>(b, "Gradient") != null ? GradientColor(V<ReObject>(b, "Gradient"), 0.5) : Color.Black;
-            return Color.FromArgb((int)(c.A * (b == null ? 1 : V<double>(b, "Opacity"))), c);
+            case ReObject o when bDeep: return "{" + Describe(o, true) + "}";
+            case ReObject _:
+            case Image _:
+            case GraphicsPath _: return "#" + RuntimeHelpers.GetHashCode(v);
+            case Matrix m: return string.Join(",", m.Elements);
+            case IEnumerable pList: return "[" + string.Join(",", pList.Cast<object>().Select(x => State(x, bDeep))) + "]";
         }
+        return Convert.ToString(v);
+    }
 
-        internal static XFont Font(ReObject s)
+    private static List<ReObject> Parts(ReObject o)
+    {
+        return Bag(o).Values.SelectMany(v => v as IEnumerable<ReObject> ?? new[] { v as ReObject }).Where(x => x != null).Distinct().ToList();
+    }
+
+    private static bool Modified(ReObject o, bool bChildren)
+    {
+        return bChildren ? Parts(o).Any(x => Modified(x, false) || Modified(x, true)) : o.Baseline != Describe(o, false);
+    }
+
+    private static void Rebase(ReObject o)
+    {
+        o.Baseline = Describe(o, false);
+        Parts(o).ForEach(Rebase);
+    }
+
+    private static bool Within(ReObject a, ReObject o, Func<ReObject, ReObject> pNext)
+    {
+        return a != null && (a == o || Within(pNext(a), o, pNext));
+    }
+
+    private static ulong Last(ReObject pOwner, ReObject o)
+    {
+        return (ulong)(Kids(pOwner).Count - (o.Owner == pOwner ? 1 : 0));
+    }
+
+    private static void Detach(ReObject o)
+    {
+        Kids(o.Owner).Remove(o);
+        o.Owner = null;
+    }
+
+    private static ulong Insert(ReObject pOwner, ulong iIndex, ReObject o)
+    {
+        if (Within(pOwner, o, a => a.Owner))
         {
-            return new XFont(V<string>(s, "FaceName"), V<double>(s, "FontSize"), (XFontStyleEx)((V<long>(s, "Weight") >= 600 ? 1 : 0) | (V<bool>(s, "Italic") ? 2 : 0)));
+            throw Fail(PDFExceptionType.PDF_INVALIDUSE, "an object cannot hold itself");
         }
-
-        internal static FontFamily Family(ReObject s)
+        if (iIndex > Last(pOwner, o))
         {
-            string sFace = V<string>(s, "FaceName") ?? "";
-            FontFamily pFamily;
-            if (!s_Families.TryGetValue(sFace, out pFamily))
-            {
-                s_Families[sFace] = pFamily = FontFamily.Families.FirstOrDefault(f => string.Equals(f.Name, sFace, StringComparison.OrdinalIgnoreCase)) ?? FontFamily.GenericSansSerif;
-            }
-            return pFamily;
+            throw OutOfRange(iIndex);
         }
+        Detach(o);
+        Kids(pOwner).Insert((int)iIndex, o);
+        o.Owner = pOwner;
+        return iIndex;
+    }
 
-        internal static FontStyle Style(ReObject s)
-        {
-            return (V<long>(s, "Weight") >= 600 ? FontStyle.Bold : FontStyle.Regular) | (V<bool>(s, "Italic") ? FontStyle.Italic : FontStyle.Regular);
-        }
+    private static Color GradientColor(ReObject g, double dOffset)
+    {
+        double f = Math.Pow(Math.Min(1, Math.Max(0, dOffset)), V<double>(g, "Exponent"));
+        Color a = V<Color>(g, "StartColor"), b = V<Color>(g, "EndColor");
+        Func<int, int, int> mix = (x, y) => (int)Math.Round(x + (y - x) * f);
+        bool bOutside = (dOffset < 0 && !V<bool>(g, "ExtendStart")) || (dOffset > 1 && !V<bool>(g, "ExtendEnd"));
+        return bOutside ? Color.Transparent : Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
+    }
 
-        // A metric of a style's font from its System.Drawing family: 0 ascent, 1 descent, 2 line spacing.
-        internal static double Metric(ReObject s, int iWhich)
-        {
-            FontFamily f = Family(s);
-            FontStyle e = Style(s);
-            double dCell = iWhich == 0 ? f.GetCellAscent(e) : iWhich == 1 ? f.GetCellDescent(e) : f.GetLineSpacing(e);
-            return V<double>(s, "FontSize") * dCell / f.GetEmHeight(e);
-        }
+    private static Color SolidColor(ReObject b)
+    {
+        Color c = b == null ? Color.Black : V<ReObject>(b, "Gradient") != null ? GradientColor(V<ReObject>(b, "Gradient"), 0.5) : V<Color>(b, "Color");
+        return Color.FromArgb((int)(c.A * (b == null ? 1 : V<double>(b, "Opacity"))), c);
+    }
 
-        internal static bool CanEncode(ReObject s, string sText)
-        {
-            XFont pFont = Font(s);
-            return sText.All(ch => ch == '\n' || GlyphHelper.GlyphIndexFromCodePoint(ch, pFont) != 0);
-        }
+    private static XFont Font(ReObject s)
+    {
+        return new XFont(V<string>(s, "FaceName"), V<double>(s, "FontSize"), (XFontStyleEx)((V<long>(s, "Weight") >= 600 ? 1 : 0) | (V<bool>(s, "Italic") ? 2 : 0)));
+    }
 
-        private static double Width(char ch, ReObject s)
-        {
-            s_Measure = s_Measure ?? XGraphics.CreateMeasureContext(new XSize(1000, 1000), XGraphicsUnit.Point, XPageDirection.Downwards, null);
-            return s_Measure.MeasureString(ch.ToString(), Font(s)).Width;
-        }
+    // 0 ascent, 1 descent, 2 line spacing.
+    private static double Metric(ReObject s, int iWhich)
+    {
+        XFont f = Font(s);
+        return f.Size * new[] { f.CellAscent, f.CellDescent, f.CellSpace }[iWhich] / f.Metrics.UnitsPerEm;
+    }
 
-        internal static double Advance(ReGlyph g)
-        {
-            return Width(g.Char, g.Style) * V<double>(g.Style, "HorizontalScale") / 100 + V<double>(g.Style, "Kerning") + (g.Char == ' ' ? V<double>(g.Style, "SpKerning") : 0) + g.Kerning;
-        }
+    private static bool CanEncode(ReObject s, string sText)
+    {
+        return sText.All(ch => ch == '\n' || GlyphHelper.GlyphIndexFromCodePoint(ch, Font(s)) != 0);
+    }
 
-        // The glyphs of a text, each with the matrix that places its origin (on the baseline). The first line's
-        // baseline starts at Position; a line break moves down by the line's leading (the style's Leading, or
-        // else its font's line spacing). Glyph space: Rise, then the style's Transform and HorizontalScale.
-        internal static IEnumerable<KeyValuePair<ReGlyph, Matrix>> Layout(ReObject t)
-        {
-            PointF sPosition = V<PointF>(t, "Position");
-            double x = 0, y = 0, dLeading = 0;
-            foreach (ReGlyph g in Glyphs(t).ToList())
-            {
-                double dStyleLeading = V<double>(g.Style, "Leading");
-                dLeading = Math.Max(dLeading, dStyleLeading > 0 ? dStyleLeading : Metric(g.Style, 2));
-                if (g.Char == '\n')
-                {
-                    x = 0;
-                    y += dLeading;
-                    dLeading = 0;
-                    continue;
-                }
-                Matrix m = new Matrix();
-                m.Translate(sPosition.X, sPosition.Y);
-                m.Multiply(M(t, "TextTransform"));
-                m.Translate((float)x, (float)(y - V<double>(g.Style, "Rise")));
-                m.Multiply(M(g.Style, "Transform"));
-                m.Scale((float)(V<double>(g.Style, "HorizontalScale") / 100), 1);
-                yield return new KeyValuePair<ReGlyph, Matrix>(g, m);
-                x += Advance(g);
-            }
-        }
+    private static double Width(char ch, ReObject s)
+    {
+        s_Measure = s_Measure ?? XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null);
+        return s_Measure.MeasureString(ch.ToString(), Font(s)).Width;
+    }
 
-        // A glyph's outline (bCells false) or its cell, in glyph space.
-        internal static GraphicsPath Glyph(ReGlyph g, bool bCells)
-        {
-            GraphicsPath p = new GraphicsPath();
-            float dAscent = (float)Metric(g.Style, 0);
-            if (bCells)
-            {
-                p.AddRectangle(new RectangleF(0, -dAscent, (float)Width(g.Char, g.Style), dAscent + (float)Metric(g.Style, 1)));
-            }
-            else
-            {
-                p.AddString(g.Char.ToString(), Family(g.Style), (int)Style(g.Style), (float)V<double>(g.Style, "FontSize"), new PointF(0, -dAscent), StringFormat.GenericTypographic);
-            }
-            return p;
-        }
+    private static void InsertText(ReObject t, int iIndex, string sText, ReObject s)
+    {
+        V<List<char>>(t, "Chars").InsertRange(iIndex, sText);
+        V<List<ReObject>>(t, "Styles").InsertRange(iIndex, sText.Select(ch => s));
+        V<List<double>>(t, "Kernings").InsertRange(iIndex, sText.Select(ch => 0.0));
+    }
 
-        // The area of a content object in its parent's space: glyph cells (bCells) or outlines for text.
-        internal static GraphicsPath Shape(ReObject o, bool bCells)
+    // The characters but line breaks at their origins in text space; a line break moves down by Leading.
+    private static IEnumerable<(char Char, ReObject Style, float X, float Y)> Layout(ReObject t)
+    {
+        double x = 0, y = 0;
+        for (int i = 0; i < V<List<char>>(t, "Chars").Count; i++)
         {
-            GraphicsPath p = new GraphicsPath();
-            switch (o)
+            char ch = V<List<char>>(t, "Chars")[i];
+            ReObject s = V<List<ReObject>>(t, "Styles")[i];
+            if (ch == '\n')
             {
-                case RePath _:
-                    p = (GraphicsPath)V<GraphicsPath>(o, "Geometry").Clone();
-                    break;
-                case ReText _:
-                    foreach (KeyValuePair<ReGlyph, Matrix> g in Layout(o))
-                    {
-                        GraphicsPath q = Glyph(g.Key, bCells);
-                        q.Transform(g.Value);
-                        p.AddPath(q, false);
-                    }
-                    break;
-                case ReBitmapImage _:
-                    p.AddRectangle(V<RectangleF>(o, "BBox"));
-                    break;
-                case ReDrawingImage _:
-                case ReDrawing _:
-                    ReObject d = o is ReDrawing ? o : V<ReObject>(o, "Drawing");
-                    if (o is ReDrawingImage && !V<RectangleF>(d, "RectArea").IsEmpty)
-                    {
-                        p.AddRectangle(V<RectangleF>(d, "RectArea"));
-                    }
-                    else
-                    {
-                        Kids(d).ForEach(k => p.AddPath(Shape(k, bCells), false));
-                    }
-                    p.Transform(o is ReDrawing ? new Matrix() : M(d, "Transform"));
-                    break;
-                case ReGroup _:
-                    Kids(o).ForEach(k => p.AddPath(Shape(k, bCells), false));
-                    break;
+                x = 0;
+                y += V<double>(s, "Leading") > 0 ? V<double>(s, "Leading") : Metric(s, 2);
+                continue;
             }
-            p.Transform(M(o, "Transform"));
-            return p;
-        }
-
-        internal static void Paint(ReObject o, ReCanvas c)
-        {
-            if ((V<ulong>(o, "Flags") & (ulong)PDF_RE_OBJECT_FLAGS.DisableDrawing) != 0)
-            {
-                return;
-            }
-            c.Save();
-            if (V<ReObject>(o, "Clip") != null)
-            {
-                c.Clip(Shape(V<ReObject>(o, "Clip"), false));
-            }
-            if (V<ReObject>(o, "Mask") != null)
-            {
-                c.Clip(Shape(V<ReObject>(o, "Mask"), false));
-            }
-            if (!(o is ReDrawing))
-            {
-                c.Transform(M(o, "Transform"));
-            }
-            switch (o)
-            {
-                case RePath _:
-                    Fill(c, V<GraphicsPath>(o, "Geometry"), V<ReObject>(o, "Brush"));
-                    c.Stroke(V<GraphicsPath>(o, "Geometry"), V<ReObject>(o, "Pen"));
-                    break;
-                case ReText _:
-                    foreach (KeyValuePair<ReGlyph, Matrix> g in Layout(o))
-                    {
-                        ReObject s = g.Key.Style, pBrush = V<ReObject>(s, "Brush"), pPen = V<ReObject>(s, "Pen");
-                        pBrush = pBrush ?? (pPen == null ? Make(PDF_RE_BRUSH_TYPE.Solid) : null);
-                        if (c.X != null)
-                        {
-                            c.Glyph(g.Key.Char.ToString(), s, pBrush ?? V<ReObject>(pPen, "Brush"), g.Value);
-                            continue;
-                        }
-                        GraphicsPath q = Glyph(g.Key, false);
-                        q.Transform(g.Value);
-                        Fill(c, q, pBrush);
-                        c.Stroke(q, pPen);
-                    }
-                    break;
-                case ReBitmapImage _:
-                    c.Picture(Baked(o), V<RectangleF>(o, "BBox"), V<bool>(V<ReObject>(o, "Bitmap"), "Interpolate"));
-                    break;
-                case ReDrawingImage _:
-                    ReObject d = V<ReObject>(o, "Drawing");
-                    if (d != null)
-                    {
-                        c.Transform(M(d, "Transform"));
-                        if (!V<RectangleF>(d, "RectArea").IsEmpty)
-                        {
-                            GraphicsPath pBox = new GraphicsPath();
-                            pBox.AddRectangle(V<RectangleF>(d, "RectArea"));
-                            c.Clip(pBox);
-                        }
-                        Kids(d).ForEach(k => Paint(k, c));
-                    }
-                    break;
-                case ReDrawing _:
-                    c.Transform(M(o, "Transform"));
-                    Kids(o).ForEach(k => Paint(k, c));
-                    break;
-                case ReGroup _:
-                    Kids(o).ForEach(k => Paint(k, c));
-                    break;
-            }
-            c.Restore();
-        }
-
-        // Fills a shape; a pattern brush paints its drawing in tiles of XStep x YStep clipped to the shape.
-        private static void Fill(ReCanvas c, GraphicsPath p, ReObject b)
-        {
-            ReObject d = V<ReObject>(b, "Pattern");
-            if (!(b is RePatternBrush))
-            {
-                if (b != null)
-                {
-                    c.Fill(p, b);
-                }
-                return;
-            }
-            if (d == null)
-            {
-                return;
-            }
-            RectangleF r = p.GetBounds(), rCell = V<RectangleF>(d, "RectArea");
-            double dx = Math.Max(V<double>(b, "XStep") > 0 ? V<double>(b, "XStep") : rCell.Width, r.Width / 100 + 0.01);
-            double dy = Math.Max(V<double>(b, "YStep") > 0 ? V<double>(b, "YStep") : rCell.Height, r.Height / 100 + 0.01);
-            c.Save();
-            c.Clip(p);
-            for (double y = Math.Floor(r.Top / dy) * dy; y < r.Bottom; y += dy)
-            {
-                for (double x = Math.Floor(r.Left / dx) * dx; x < r.Right; x += dx)
-                {
-                    c.Save();
-                    c.Transform(new Matrix(1, 0, 0, 1, (float)x, (float)y));
-                    Paint(d, c);
-                    c.Restore();
-                }
-            }
-            c.Restore();
-        }
-
-        // An image object's bitmap with its opacity; with a brush the bitmap is a stencil painted where it is dark.
-        private static System.Drawing.Bitmap Baked(ReObject o)
-        {
-            System.Drawing.Bitmap pSource = V<System.Drawing.Bitmap>(V<ReObject>(o, "Bitmap"), "Bitmap");
-            if (pSource == null)
-            {
-                return null;
-            }
-            float f = (float)V<double>(o, "Opacity");
-            ReObject b = V<ReObject>(o, "Brush");
-            Color c = SolidColor(b);
-            float[][] m = b == null
-                ? new[] { new float[] { 1, 0, 0, 0, 0 }, new float[] { 0, 1, 0, 0, 0 }, new float[] { 0, 0, 1, 0, 0 }, new float[] { 0, 0, 0, f, 0 }, new float[] { 0, 0, 0, 0, 1 } }
-                : new[] { new float[] { 0, 0, 0, -0.3f * f, 0 }, new float[] { 0, 0, 0, -0.59f * f, 0 }, new float[] { 0, 0, 0, -0.11f * f, 0 }, new float[5], new float[] { c.R / 255f, c.G / 255f, c.B / 255f, f * c.A / 255f, 1 } };
-            System.Drawing.Bitmap pBaked = new System.Drawing.Bitmap(pSource.Width, pSource.Height, PixelFormat.Format32bppArgb);
-            using (Graphics g = Graphics.FromImage(pBaked))
-            using (ImageAttributes pAttributes = new ImageAttributes())
-            {
-                pAttributes.SetColorMatrix(new ColorMatrix(m));
-                g.DrawImage(pSource, new Rectangle(0, 0, pSource.Width, pSource.Height), 0, 0, pSource.Width, pSource.Height, GraphicsUnit.Pixel, pAttributes);
-            }
-            return pBaked;
-        }
-
-        // A page that a handle names: a document's (IDocument.GetHandle, a document pointer) or a page pointer.
-        internal static unsafe PdfPage PdfPageOf(IntPtr hObject, ulong iPageIndex)
-        {
-            object o = Obj((void*)hObject);
-            PdfPage pPage = o is PdfDocument ? At(((PdfDocument)o).Pages, iPageIndex) : o as PdfPage;
-            if (pPage == null)
-            {
-                throw Fail(PDFExceptionType.PDF_INVALIDUSE, "the handle is not a PDF document or page");
-            }
-            return pPage;
-        }
-
-        internal static void Export(ReObject d, PdfPage pPage)
-        {
-            using (XGraphics x = XGraphics.FromPdfPage(pPage, XGraphicsPdfPageOptions.Append))
-            {
-                // XGraphics flips y with its own idea of the page height and ignores the MediaBox origin.
-                ReCanvas c = new ReCanvas { X = x };
-                c.Transform(new Matrix(1, 0, 0, 1, (float)pPage.MediaBox.X1, (float)(pPage.Height.Point - pPage.MediaBox.Y2)));
-                Paint(d, c);
-            }
-            if (d is RePage)
-            {
-                pPage.Rotate = (int)V<PDF_ROTATION_ANGLE>(d, "Orientation");
-                if (V<double>(d, "UserUnit") != 1)
-                {
-                    pPage.Elements["/UserUnit"] = new PdfReal(V<double>(d, "UserUnit"));
-                }
-            }
-            Rebase(d);
-        }
-
-        // Reads a page's paths, images and text into a drawing: a text object for each run of letters along a
-        // baseline, turned by TextTransform to the baseline's angle, its letters kept in place by glyph kerning.
-        internal static void Import(ReObject d, PdfPage pPage)
-        {
-            double dHeight = pPage.MediaBox.Height;
-            Func<PdfPoint, PointF> at = p => new PointF((float)p.X, (float)(dHeight - p.Y));
-            PdfDocument pDoc = DocumentOf(pPage);
-            using (UglyToad.PdfPig.PdfDocument pPig = UglyToad.PdfPig.PdfDocument.Open(SaveCopy(pDoc)))
-            {
-                Page pRead = pPig.GetPage(pDoc.Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1);
-                foreach (PdfPath pPath in pRead.ExperimentalAccess.Paths.Where(p => p.IsFilled || p.IsStroked))
-                {
-                    GraphicsPath g = new GraphicsPath(pPath.FillingRule == FillingRule.EvenOdd ? FillMode.Alternate : FillMode.Winding);
-                    foreach (PdfSubpath pSub in pPath)
-                    {
-                        g.StartFigure();
-                        foreach (PdfSubpath.IPathCommand pCommand in pSub.Commands)
-                        {
-                            if (pCommand is PdfSubpath.Line l)
-                            {
-                                g.AddLine(at(l.From), at(l.To));
-                            }
-                            else if (pCommand is PdfSubpath.CubicBezierCurve b)
-                            {
-                                g.AddBezier(at(b.StartPoint), at(b.FirstControlPoint), at(b.SecondControlPoint), at(b.EndPoint));
-                            }
-                            else if (pCommand is PdfSubpath.Close)
-                            {
-                                g.CloseFigure();
-                            }
-                        }
-                    }
-                    AddPath(d, g, pPath.IsFilled ? Rgb(pPath.FillColor) : (Color?)null, pPath.IsStroked ? Rgb(pPath.StrokeColor) : (Color?)null, pPath.LineWidth);
-                }
-                foreach (IPdfImage pImage in pRead.GetImages())
-                {
-                    byte[] png;
-                    if (pImage.TryGetPng(out png))
-                    {
-                        ReObject o = Make(PDF_RE_OBJECT_TYPE.BitmapImageObject), pBitmap = Make("Bitmap");
-                        Bag(pBitmap)["Bitmap"] = new System.Drawing.Bitmap(new MemoryStream(png));
-                        Bag(pBitmap)["Interpolate"] = pImage.Interpolate;
-                        Bag(o)["Bitmap"] = pBitmap;
-                        PointF sTopLeft = at(pImage.Bounds.TopLeft);
-                        Bag(o)["BBox"] = new RectangleF(sTopLeft.X, sTopLeft.Y, (float)pImage.Bounds.Width, (float)pImage.Bounds.Height);
-                        Insert(d, (ulong)Kids(d).Count, o);
-                    }
-                }
-                Dictionary<string, ReObject> styles = new Dictionary<string, ReObject>();
-                ReObject t = null;
-                Letter pLast = null;
-                double dAngle = 0;
-                foreach (Letter l in pRead.Letters)
-                {
-                    string sKey = l.FontName + "|" + l.PointSize + "|" + Rgb(l.Color).ToArgb();
-                    ReObject s;
-                    if (!styles.TryGetValue(sKey, out s))
-                    {
-                        styles[sKey] = s = Make("TextStyle");
-                        string sName = (l.FontName ?? "").Substring((l.FontName ?? "").IndexOf('+') + 1);
-                        Bag(s)["FaceName"] = sName.Split('-', ',')[0];
-                        Bag(s)["FontSize"] = l.PointSize;
-                        Bag(s)["Weight"] = sName.Contains("Bold") ? 700L : 400L;
-                        Bag(s)["Italic"] = sName.Contains("Italic") || sName.Contains("Oblique");
-                        Bag(s)["Brush"] = Make(PDF_RE_BRUSH_TYPE.Solid);
-                        Bag((ReObject)Bag(s)["Brush"])["Color"] = Rgb(l.Color);
-                    }
-                    double dGap = pLast == null ? double.MaxValue : Math.Sqrt(Math.Pow(l.StartBaseLine.X - pLast.EndBaseLine.X, 2) + Math.Pow(l.StartBaseLine.Y - pLast.EndBaseLine.Y, 2));
-                    if (t == null || dGap > l.PointSize / 2 || Glyphs(t).Count == 0)
-                    {
-                        t = Make(PDF_RE_OBJECT_TYPE.TextObject);
-                        Bag(t)["Position"] = at(l.StartBaseLine);
-                        dAngle = Math.Atan2(l.EndBaseLine.Y - l.StartBaseLine.Y, l.EndBaseLine.X - l.StartBaseLine.X);
-                        ((Matrix)Bag(t)["TextTransform"]).Rotate((float)(-dAngle * 180 / Math.PI));
-                        Insert(d, (ulong)Kids(d).Count, t);
-                    }
-                    else
-                    {
-                        ReGlyph g = Glyphs(t).Last();
-                        g.Kerning = (l.StartBaseLine.X - pLast.StartBaseLine.X) * Math.Cos(dAngle) + (l.StartBaseLine.Y - pLast.StartBaseLine.Y) * Math.Sin(dAngle) - Advance(g);
-                    }
-                    Glyphs(t).AddRange(l.Value.Select(ch => new ReGlyph { Char = ch, Style = s }));
-                    pLast = l;
-                }
-            }
-            Rebase(d);
-        }
-
-        // Overlays a page's annotations of the types asked: each a group tagged with its subtype holding its
-        // rectangle (stroked in /C, filled in /IC, at /CA times AnnotationsOpacity) and a FreeText's text.
-        internal static void ImportAnnotations(ReObject d, PdfPage pPage, PDF_ANNOTATION_TYPE eTypes)
-        {
-            string[] names = "Link Text Stamp Widget Watermark FileAttachment Sound Movie 3D FreeText Line Square Circle Polygon PolyLine Highlight Underline Squiggly StrikeOut Caret Ink Popup Screen PrinterMark TrapNet Redact".Split(' ');
-            PdfArray pAnnots = Deref(pPage.Elements["/Annots"]) as PdfArray;
-            foreach (PdfDictionary a in pAnnots == null ? new PdfDictionary[0] : pAnnots.Elements.Select(Deref).OfType<PdfDictionary>().ToArray())
-            {
-                string sType = a.Elements.GetName("/Subtype").TrimStart('/');
-                int i = System.Array.IndexOf(names, sType);
-                long iBit = i < 0 ? (long)PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNKNOWN : 1L << i;
-                if (((long)eTypes & iBit) == 0 || (a.Elements.GetInteger("/F") & 2) != 0 || !(Deref(a.Elements["/Rect"]) is PdfArray))
-                {
-                    continue;
-                }
-                PDF_Rect r = (PDF_Rect)FromPdf(a.Elements["/Rect"], typeof(PDF_Rect));
-                RectangleF rArea = RectangleF.FromLTRB((float)(Math.Min(r.dLeft, r.dRight) - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - Math.Max(r.dTop, r.dBottom)), (float)(Math.Max(r.dLeft, r.dRight) - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - Math.Min(r.dTop, r.dBottom)));
-                double dOpacity = (a.Elements.ContainsKey("/CA") ? a.Elements.GetReal("/CA") : 1) * V<double>(d, "AnnotationsOpacity");
-                ReObject pGroup = Make(PDF_RE_OBJECT_TYPE.GroupObject), pTag = Make("Tag");
-                Bag(pTag)["Name"] = sType;
-                Bag(pGroup)["Tag"] = pTag;
-                GraphicsPath g = new GraphicsPath();
-                g.AddRectangle(rArea);
-                PdfArray pBorder = Deref(a.Elements["/Border"]) as PdfArray;
-                double dWidth = Deref(a.Elements["/BS"]) is PdfDictionary pStyle && pStyle.Elements.ContainsKey("/W") ? pStyle.Elements.GetReal("/W") : pBorder != null && pBorder.Elements.Count > 2 ? (double)FromPdf(pBorder.Elements[2], typeof(double)) : 1;
-                AddPath(pGroup, g, PdfColor(a.Elements["/IC"], dOpacity), PdfColor(a.Elements["/C"], dOpacity), dWidth);
-                if (sType == "FreeText" && a.Elements.ContainsKey("/Contents"))
-                {
-                    ReObject t = Make(PDF_RE_OBJECT_TYPE.TextObject), s = Make("TextStyle");
-                    Bag(t)["Position"] = new PointF(rArea.Left + 2, rArea.Top + 12);
-                    Glyphs(t).AddRange(((string)FromPdf(a.Elements["/Contents"], typeof(string))).Replace("\r\n", "\n").Replace('\r', '\n').Select(ch => new ReGlyph { Char = ch, Style = s }));
-                    Insert(pGroup, 1, t);
-                }
-                Insert(d, (ulong)Kids(d).Count, pGroup);
-            }
-        }
-
-        private static void AddPath(ReObject d, GraphicsPath g, Color? cFill, Color? cStroke, double dWidth)
-        {
-            ReObject o = Make(PDF_RE_OBJECT_TYPE.PathObject);
-            Bag(o)["Geometry"] = g;
-            if (cFill != null)
-            {
-                Bag(o)["Brush"] = Make(PDF_RE_BRUSH_TYPE.Solid);
-                Bag((ReObject)Bag(o)["Brush"])["Color"] = cFill.Value;
-            }
-            if (cStroke != null)
-            {
-                ReObject pPen = Make("Pen"), b = Make(PDF_RE_BRUSH_TYPE.Solid);
-                Bag(b)["Color"] = cStroke.Value;
-                Bag(pPen)["Brush"] = b;
-                Bag(pPen)["Width"] = dWidth;
-                Bag(o)["Pen"] = pPen;
-            }
-            Insert(d, (ulong)Kids(d).Count, o);
-        }
-
-        private static Color Rgb(UglyToad.PdfPig.Graphics.Colors.IColor c)
-        {
-            if (c == null || c.ColorSpace == UglyToad.PdfPig.Graphics.Colors.ColorSpace.Pattern)
-            {
-                return Color.Black;
-            }
-            var v = c.ToRGBValues();
-            return Color.FromArgb((int)Math.Round(v.Item1 * 255), (int)Math.Round(v.Item2 * 255), (int)Math.Round(v.Item3 * 255));
-        }
-
-        private static Color? PdfColor(PdfItem pItem, double dOpacity)
-        {
-            PdfArray pArray = Deref(pItem) as PdfArray;
-            if (pArray == null || pArray.Elements.Count == 0)
-            {
-                return null;
-            }
-            PDF_Color s = (PDF_Color)FromPdf(pArray, typeof(PDF_Color));
-            double k = 1 - s.dC3;
-            Func<double, int> channel = v => (int)Math.Round(255 * (s.eColorSpace == PDF_COLOR_SPACE.PDF_COLOR_SPACE_CMYK ? (1 - v) * k : v));
-            return Color.FromArgb((int)Math.Round(255 * dOpacity), channel(s.dC0), channel(s.dC1), channel(s.dC2));
+            yield return (ch, s, (float)x, (float)y);
+            x += Width(ch, s) + V<List<double>>(t, "Kernings")[i];
         }
     }
 
-    // Where objects are painted: a System.Drawing Graphics (Draw) or PDFsharp's XGraphics on a PDF page (Export).
-    internal sealed class ReCanvas
+    // For a text also its Position and TextTransform.
+    private static Matrix Place(ReObject o)
     {
-        internal Graphics G;
-        internal XGraphics X;
-        private readonly Stack<GraphicsState> m_States = new Stack<GraphicsState>();
+        Matrix m = M(o, "Transform");
+        m.Translate(V<PointF>(o, "Position").X, V<PointF>(o, "Position").Y);
+        m.Multiply(M(o, "TextTransform"));
+        return m;
+    }
 
-        internal void Save()
+    private static GraphicsPath Shape(ReObject o)
+    {
+        GraphicsPath p = new GraphicsPath();
+        switch (Bag(o)["Type"])
         {
-            if (G != null)
-            {
-                m_States.Push(G.Save());
-            }
-            else
-            {
-                X.Save();
-            }
+            case PathObject:
+                p = (GraphicsPath)V<GraphicsPath>(o, "Geometry").Clone();
+                break;
+            case TextObject:
+                Layout(o).ToList().ForEach(c => p.AddRectangle(new RectangleF(c.X, c.Y - (float)Metric(c.Style, 0), (float)Width(c.Char, c.Style), (float)(Metric(c.Style, 0) + Metric(c.Style, 1)))));
+                break;
+            case BitmapImageObject:
+                p.AddRectangle(V<RectangleF>(o, "BBox"));
+                break;
+            case DrawingImageObject when V<ReObject>(o, "Drawing") != null:
+                p = Shape(V<ReObject>(o, "Drawing"));
+                break;
+            default:
+                Kids(o).ForEach(k => p.AddPath(Shape(k), false));
+                break;
         }
+        p.Transform(Place(o));
+        return p;
+    }
 
-        internal void Restore()
+    private static void Paint(ReObject o, Graphics g, XGraphics x)
+    {
+        if ((V<ulong>(o, "Flags") & (ulong)PDF_RE_OBJECT_FLAGS.DisableDrawing) != 0)
         {
-            if (G != null)
-            {
-                G.Restore(m_States.Pop());
-            }
-            else
-            {
-                X.Restore();
-            }
+            return;
         }
-
-        internal void Transform(Matrix m)
+        GraphicsState pState = g?.Save();
+        x?.Save();
+        foreach (ReObject c in new[] { V<ReObject>(o, "Clip"), V<ReObject>(o, "Mask") }.Where(c => c != null))
         {
-            if (G != null)
-            {
-                G.MultiplyTransform(m);
-            }
-            else
-            {
-                X.MultiplyTransform(XM(m));
-            }
+            g?.SetClip(Shape(c), CombineMode.Intersect);
+            x?.IntersectClip(XPath(Shape(c)));
         }
-
-        internal void Clip(GraphicsPath p)
+        g?.MultiplyTransform(Place(o));
+        x?.MultiplyTransform(XM(Place(o)));
+        ReObject pPen = V<ReObject>(o, "Pen"), pBrush = V<ReObject>(o, "Brush");
+        Color cFill = pBrush == null ? Color.Transparent : SolidColor(pBrush), cLine = pPen == null ? Color.Transparent : SolidColor(V<ReObject>(pPen, "Brush"));
+        Image pImage = V<Image>(V<ReObject>(o, "Bitmap"), "Bitmap");
+        switch (Bag(o)["Type"])
         {
-            if (G != null)
-            {
-                G.SetClip(p, CombineMode.Intersect);
-            }
-            else
-            {
-                X.IntersectClip(XPath(p));
-            }
-        }
-
-        internal void Fill(GraphicsPath p, ReObject b)
-        {
-            if (G != null)
-            {
-                using (Brush pBrush = GBrush(b))
+            case PathObject:
+                g?.FillPath(new SolidBrush(cFill), V<GraphicsPath>(o, "Geometry"));
+                g?.DrawPath(new Pen(cLine, (float)V<double>(pPen, "Width")), V<GraphicsPath>(o, "Geometry"));
+                x?.DrawPath(new XPen(XC(cLine), V<double>(pPen, "Width")), new XSolidBrush(XC(cFill)), XPath(V<GraphicsPath>(o, "Geometry")));
+                break;
+            case TextObject:
+                foreach (var c in Layout(o))
                 {
-                    G.FillPath(pBrush, p);
+                    XFont f = Font(c.Style);
+                    Color cText = SolidColor(V<ReObject>(c.Style, "Brush") ?? V<ReObject>(V<ReObject>(c.Style, "Pen"), "Brush"));
+                    g?.DrawString(c.Char.ToString(), new Font(f.FontFamily.Name, (float)f.Size, (FontStyle)f.Style, GraphicsUnit.Pixel), new SolidBrush(cText), c.X, c.Y - (float)Metric(c.Style, 0), StringFormat.GenericTypographic);
+                    x?.DrawString(c.Char.ToString(), f, new XSolidBrush(XC(cText)), c.X, c.Y, XStringFormats.BaseLineLeft);
                 }
-            }
-            else
+                break;
+            case BitmapImageObject when pImage != null:
+                g?.DrawImage(pImage, V<RectangleF>(o, "BBox"));
+                break;
+            case DrawingImageObject when V<ReObject>(o, "Drawing") != null:
+                Paint(V<ReObject>(o, "Drawing"), g, x);
+                break;
+            default:
+                Kids(o).ForEach(k => Paint(k, g, x));
+                break;
+        }
+        g?.Restore(pState);
+        x?.Restore();
+    }
+
+    private static XColor XC(Color c)
+    {
+        return XColor.FromArgb(c.A, c.R, c.G, c.B);
+    }
+
+    private static XMatrix XM(Matrix m)
+    {
+        float[] e = m.Elements;
+        return new XMatrix(e[0], e[1], e[2], e[3], e[4], e[5]);
+    }
+
+    private static XGraphicsPath XPath(GraphicsPath p)
+    {
+        XGraphicsPath x = new XGraphicsPath { FillMode = (XFillMode)p.FillMode };
+        GraphicsPathIterator pFigures = new GraphicsPathIterator(p);
+        GraphicsPath q = new GraphicsPath();
+        while (pFigures.NextSubpath(q, out bool bClosed) > 0)
+        {
+            q.Flatten();
+            x.StartFigure();
+            x.AddLines(q.PathPoints.Select(a => new XPoint(a.X, a.Y)).ToArray());
+            if (bClosed)
             {
-                X.DrawPath(XBrushOf(b), XPath(p));
+                x.CloseFigure();
             }
         }
+        return x;
+    }
 
-        internal void Stroke(GraphicsPath p, ReObject pPen)
+    private static PdfPage PdfPageOf(IntPtr hObject, ulong iPageIndex)
+    {
+        object o = Obj((void*)hObject);
+        return o as PdfPage ?? At(((PdfDocument)o).Pages, iPageIndex);
+    }
+
+    // eKind: a PDF_RE_* type, or "Document", "Drawing", "Page", "Pen", "TextStyle", "Bitmap", "Tag".
+    internal static IBaseObject* NewObject(RichEdit.IRichEdit* pRichEdit, object eKind, IBaseObject* pFrom, params object[] values)
+    {
+        ReObject o = Put(Make(eKind), values);
+        if (pFrom != null)
         {
-            if (pPen == null)
-            {
-                return;
-            }
-            double w = R.V<double>(pPen, "Width"), w1 = w > 0 ? w : 1;
-            double[] dashes = R.V<double[]>(pPen, "DashPattern") ?? new double[0];
-            dashes = dashes.Length % 2 == 1 ? dashes.Concat(dashes).ToArray() : dashes;
-            int iCap = (int)R.V<PDF_RE_LINECAP_STYLE>(pPen, "CapStyle"), iJoin = (int)R.V<PDF_RE_LINEJOIN_STYLE>(pPen, "JoinStyle");
-            if (G != null)
-            {
-                using (Pen pGPen = new Pen(GBrush(R.V<ReObject>(pPen, "Brush")), (float)w))
-                {
-                    pGPen.StartCap = pGPen.EndCap = (LineCap)iCap;
-                    pGPen.LineJoin = (LineJoin)iJoin;
-                    pGPen.MiterLimit = (float)R.V<double>(pPen, "MiterLimit");
-                    if (dashes.Length > 0)
-                    {
-                        pGPen.DashPattern = dashes.Select(x => (float)Math.Max(x / w1, 0.01)).ToArray();
-                        pGPen.DashOffset = (float)(R.V<double>(pPen, "DashOffset") / w1);
-                    }
-                    G.DrawPath(pGPen, p);
-                }
-                return;
-            }
-            XPen pXPen = new XPen(XC(R.SolidColor(R.V<ReObject>(pPen, "Brush"))), w);
-            pXPen.LineCap = new[] { XLineCap.Flat, XLineCap.Square, XLineCap.Round }[iCap];
-            pXPen.LineJoin = new[] { XLineJoin.Miter, XLineJoin.Bevel, XLineJoin.Round }[iJoin];
-            pXPen.MiterLimit = R.V<double>(pPen, "MiterLimit");
-            if (dashes.Length > 0)
-            {
-                pXPen.DashPattern = dashes.Select(x => x / w1).ToArray();
-                pXPen.DashOffset = R.V<double>(pPen, "DashOffset") / w1;
-            }
-            X.DrawPath(pXPen, XPath(p));
+            Fill(o, Re(pFrom), new Dictionary<ReObject, ReObject>());
         }
+        return Ptr<IBaseObject>(o);
+    }
 
-        // One glyph on XGraphics, as text that PDF readers extract.
-        internal void Glyph(string s, ReObject pStyle, ReObject b, Matrix m)
-        {
-            X.Save();
-            X.MultiplyTransform(XM(m));
-            X.DrawString(s, R.Font(pStyle), XBrushOf(b), 0, 0, XStringFormats.BaseLineLeft);
-            X.Restore();
-        }
+    internal static IBaseObject* Copy(IBaseObject* p)
+    {
+        return Ptr<IBaseObject>(Copy(Obj(p), new Dictionary<ReObject, ReObject>()));
+    }
 
-        internal void Picture(System.Drawing.Bitmap b, RectangleF r, bool bInterpolate)
+    internal static void Free(IBaseObject* p)
+    {
+        ReObject o = Re(p);
+        Detach(o);
+        lock (s_Ptrs)
         {
-            if (b == null)
-            {
-                return;
-            }
-            if (G != null)
-            {
-                InterpolationMode eMode = G.InterpolationMode;
-                G.InterpolationMode = bInterpolate ? InterpolationMode.HighQualityBilinear : InterpolationMode.NearestNeighbor;
-                G.DrawImage(b, r);
-                G.InterpolationMode = eMode;
-                return;
-            }
-            MemoryStream pStream = new MemoryStream();
-            b.Save(pStream, ImageFormat.Png);
-            pStream.Position = 0;
-            XImage pImage = XImage.FromStream(pStream);
-            pImage.Interpolate = bInterpolate;
-            X.DrawImage(pImage, r.X, r.Y, r.Width, r.Height);
-        }
-
-        // A gradient's geometry in user space: its points (linear) or centres and radii (radial) through the
-        // brush's Transform.
-        private static void Geometry(ReObject b, out ReObject g, out PointF[] points, out double[] radii)
-        {
-            g = R.V<ReObject>(b, "Gradient");
-            bool bLinear = g is ReLinearGradient;
-            points = new[] { R.V<PointF>(g, bLinear ? "StartPoint" : "StartCenter"), R.V<PointF>(g, bLinear ? "EndPoint" : "EndCenter") };
-            Matrix m = R.M(b, "Transform");
-            m.TransformPoints(points);
-            double dScale = Math.Sqrt(Math.Abs(m.Elements[0] * m.Elements[3] - m.Elements[1] * m.Elements[2]));
-            radii = new[] { R.V<double>(g, "StartRadius") * dScale, R.V<double>(g, "EndRadius") * dScale };
-        }
-
-        private static Brush GBrush(ReObject b)
-        {
-            if (!(b is ReGradientBrush) || R.V<ReObject>(b, "Gradient") == null)
-            {
-                return new SolidBrush(b == null ? Color.Black : R.SolidColor(b));
-            }
-            ReObject g;
-            PointF[] points;
-            double[] radii;
-            Geometry(b, out g, out points, out radii);
-            double dOpacity = R.V<double>(b, "Opacity");
-            Func<double, Color> color = t => { Color c = R.GradientColor(g, t); return Color.FromArgb((int)(c.A * dOpacity), c); };
-            if (g is ReLinearGradient && points[0] != points[1])
-            {
-                // The span runs 9 gradient lengths beyond both ends, where the colour is extended or transparent.
-                float[] offsets = { -9, -0.0001f, 0, 0.1f, 0.2f, 0.3f, 0.4f, 0.5f, 0.6f, 0.7f, 0.8f, 0.9f, 1, 1.0001f, 10 };
-                PointF d = new PointF(points[1].X - points[0].X, points[1].Y - points[0].Y);
-                LinearGradientBrush pLinear = new LinearGradientBrush(new PointF(points[0].X - 9 * d.X, points[0].Y - 9 * d.Y), new PointF(points[0].X + 10 * d.X, points[0].Y + 10 * d.Y), Color.Black, Color.Black);
-                pLinear.InterpolationColors = new ColorBlend { Colors = offsets.Select(t => color(t)).ToArray(), Positions = offsets.Select(t => (t + 9) / 19).ToArray() };
-                return pLinear;
-            }
-            if (g is ReRadialGradient && radii[1] > 0)
-            {
-                GraphicsPath pCircle = new GraphicsPath();
-                pCircle.AddEllipse((float)(points[1].X - radii[1]), (float)(points[1].Y - radii[1]), (float)(2 * radii[1]), (float)(2 * radii[1]));
-                float[] offsets = Enumerable.Range(0, 11).Select(i => i / 10f).ToArray();
-                return new PathGradientBrush(pCircle) { CenterPoint = points[0], InterpolationColors = new ColorBlend { Colors = offsets.Select(t => color(1 - t)).ToArray(), Positions = offsets } };
-            }
-            return new SolidBrush(R.SolidColor(b));
-        }
-
-        // PDFsharp fills with linear gradients only: a radial one is filled with its middle colour.
-        private static XBrush XBrushOf(ReObject b)
-        {
-            ReObject g = R.V<ReObject>(b, "Gradient");
-            if (!(b is ReGradientBrush) || !(g is ReLinearGradient))
-            {
-                return new XSolidBrush(XC(R.SolidColor(b)));
-            }
-            PointF[] points;
-            double[] radii;
-            Geometry(b, out g, out points, out radii);
-            Func<string, XColor> color = k => XC(Color.FromArgb((int)(R.V<Color>(g, k).A * R.V<double>(b, "Opacity")), R.V<Color>(g, k)));
-            return new XLinearGradientBrush(new XPoint(points[0].X, points[0].Y), new XPoint(points[1].X, points[1].Y), color("StartColor"), color("EndColor"))
-            {
-                ExtendLeft = R.V<bool>(g, "ExtendStart"),
-                ExtendRight = R.V<bool>(g, "ExtendEnd")
-            };
-        }
-
-        private static XColor XC(Color c)
-        {
-            return XColor.FromArgb(c.A, c.R, c.G, c.B);
-        }
-
-        private static XMatrix XM(Matrix m)
-        {
-            float[] e = m.Elements;
-            return new XMatrix(e[0], e[1], e[2], e[3], e[4], e[5]);
-        }
-
-        private static XGraphicsPath XPath(GraphicsPath p)
-        {
-            XGraphicsPath x = new XGraphicsPath { FillMode = p.FillMode == FillMode.Winding ? XFillMode.Winding : XFillMode.Alternate };
-            PointF[] points = p.PointCount == 0 ? new PointF[0] : p.PathPoints;
-            byte[] types = p.PointCount == 0 ? new byte[0] : p.PathTypes;
-            for (int i = 0; i < points.Length; i++)
-            {
-                int iType = types[i] & (int)PathPointType.PathTypeMask;
-                if (iType == (int)PathPointType.Start)
-                {
-                    x.StartFigure();
-                }
-                else if (iType == (int)PathPointType.Line)
-                {
-                    x.AddLine(points[i - 1].X, points[i - 1].Y, points[i].X, points[i].Y);
-                }
-                else
-                {
-                    x.AddBezier(points[i - 1].X, points[i - 1].Y, points[i].X, points[i].Y, points[i + 1].X, points[i + 1].Y, points[i + 2].X, points[i + 2].Y);
-                    i += 2;
-                }
-                if ((types[i] & (int)PathPointType.CloseSubpath) != 0)
-                {
-                    x.CloseFigure();
-                }
-            }
-            return x;
+            s_Ptrs.Remove(o);
+            GCHandle.FromIntPtr(*(IntPtr*)p).Free();
+            *(IntPtr*)p = IntPtr.Zero;
         }
     }
-}
 
-namespace SX_PDF_LIB
-{
-    using SX_PDF_LIB.RichEdit;
-
-    internal static unsafe partial class Engine
+    internal static bool Modified(IBaseObject* p, bool bChildren)
     {
-        // A new RichEdit object of a kind (a PDF_RE_* type, or "Document", "Drawing", "Page", "Pen", "TextStyle",
-        // "Bitmap", "Tag") with its defaults, taking the values of pFrom when given.
-        internal static RichEdit.IBaseObject* NewObject(RichEdit.IRichEdit* pRichEdit, object eKind, RichEdit.IBaseObject* pFrom)
+        return Modified(Re(p), bChildren);
+    }
+
+    internal static IBaseObject* Ref(IBaseObject* p, string sKey)
+    {
+        return Ptr<IBaseObject>(V<ReObject>(Re(p), sKey));
+    }
+
+    internal static void SetRef(IBaseObject* p, string sKey, IBaseObject* pValue)
+    {
+        Bag(Obj(p))[sKey] = Re(pValue);
+    }
+
+    internal static IBaseObject* KidAt(void* pOwner, ulong iIndex)
+    {
+        return Ptr<IBaseObject>(At(Kids(Re(pOwner)), iIndex));
+    }
+
+    internal static ulong KidIndex(void* pOwner, IBaseObject* pItem)
+    {
+        return (ulong)(long)Kids(Re(pOwner)).IndexOf(Re(pItem));
+    }
+
+    // At the index given, or at the end for ulong.MaxValue.
+    internal static ulong KidInsert(void* pOwner, ulong iIndex, IBaseObject* pItem)
+    {
+        ReObject pParent = Re(pOwner), o = Re(pItem);
+        return Insert(pParent, iIndex == ulong.MaxValue ? Last(pParent, o) : iIndex, o);
+    }
+
+    internal static void KidRemove(void* pOwner, ulong iIndex)
+    {
+        Detach(At(Kids(Re(pOwner)), iIndex));
+    }
+
+    internal static void KidsClear(void* pOwner)
+    {
+        Kids(Re(pOwner)).ToList().ForEach(Detach);
+    }
+
+    internal static IBaseObject* Parent(IBaseObject* p)
+    {
+        ReObject pOwner = Re(p).Owner;
+        return Ptr<IBaseObject>(V<object>(pOwner, "Type") is PDF_RE_OBJECT_TYPE ? pOwner : null);
+    }
+
+    internal static RectangleF RectArea(IBaseObject* p)
+    {
+        return Shape(Re(p)).GetBounds();
+    }
+
+    internal static void Draw(IBaseObject* p, Graphics graphics)
+    {
+        Paint(Re(p), graphics, null);
+    }
+
+    internal static void Export(IBaseObject* p, IntPtr hPDFObject)
+    {
+        PdfPage pPage = PdfPageOf(hPDFObject, 0);
+        using (XGraphics x = XGraphics.FromPdfPage(pPage, XGraphicsPdfPageOptions.Append))
         {
-            ReObject o = R.Make(eKind);
-            if (pFrom != null)
+            // XGraphics flips y with its own idea of the page height and ignores the MediaBox origin.
+            x.TranslateTransform(pPage.MediaBox.X1, pPage.Height.Point - pPage.MediaBox.Y2);
+            Paint(Re(p), null, x);
+        }
+        Rebase(Re(p));
+    }
+
+    // A text object for each run of letters in one font along a baseline.
+    internal static void Import(IBaseObject* p, IntPtr hPDFObject)
+    {
+        ReObject d = Re(p), t = null, s = null;
+        PdfPage pPage = PdfPageOf(hPDFObject, 0);
+        Letter pLast = null;
+        using (var pPig = UglyToad.PdfPig.PdfDocument.Open(SaveCopy(DocumentOf(pPage))))
+        {
+            foreach (Letter l in pPig.GetPage(DocumentOf(pPage).Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1).Letters)
             {
-                R.Fill(o, Obj<ReObject>(pFrom), new Dictionary<object, object>());
-            }
-            return Ptr<RichEdit.IBaseObject>(o);
-        }
-
-        internal static RichEdit.IBaseObject* Copy(RichEdit.IBaseObject* p)
-        {
-            return Ptr<RichEdit.IBaseObject>(R.Copy(Obj(p), new Dictionary<object, object>()));
-        }
-
-        // Takes the object out of its owner and ends its pointer.
-        internal static void Free(RichEdit.IBaseObject* p)
-        {
-            ReObject o = Obj<ReObject>(p);
-            R.Detach(o);
-            lock (s_Ptrs)
-            {
-                s_Ptrs.Remove(o);
-                GCHandle.FromIntPtr(*(IntPtr*)p).Free();
-                *(IntPtr*)p = IntPtr.Zero;
-            }
-        }
-
-        internal static bool IsModified(RichEdit.IBaseObject* p)
-        {
-            return R.Modified(Obj<ReObject>(p));
-        }
-
-        internal static bool IsChildrenModified(RichEdit.IBaseObject* p)
-        {
-            return R.ChildrenModified(Obj<ReObject>(p));
-        }
-
-        // An object that another holds under a key (its pen, brush, tag, clip...).
-        internal static RichEdit.IBaseObject* Ref(RichEdit.IBaseObject* p, string sKey)
-        {
-            return Ptr<RichEdit.IBaseObject>(R.V<ReObject>(Obj<ReObject>(p), sKey));
-        }
-
-        internal static void SetRef(RichEdit.IBaseObject* p, string sKey, RichEdit.IBaseObject* pValue)
-        {
-            Bag(Obj(p))[sKey] = pValue == null ? null : Obj(pValue);
-        }
-
-        // The children of a drawing, group or document.
-        internal static ulong KidCount(void* pOwner)
-        {
-            return (ulong)R.Kids(Obj<ReObject>(pOwner)).Count;
-        }
-
-        internal static T* KidAt<T>(void* pOwner, ulong iIndex) where T : unmanaged
-        {
-            return Ptr<T>(At(R.Kids(Obj<ReObject>(pOwner)), iIndex));
-        }
-
-        internal static ulong KidIndex(void* pOwner, RichEdit.IBaseObject* pItem)
-        {
-            return (ulong)(long)R.Kids(Obj<ReObject>(pOwner)).IndexOf(Obj<ReObject>(pItem));
-        }
-
-        internal static ulong KidAdd(void* pOwner, RichEdit.IBaseObject* pItem)
-        {
-            ReObject pParent = Obj<ReObject>(pOwner), o = Obj<ReObject>(pItem);
-            return R.Insert(pParent, (ulong)(R.Kids(pParent).Count - (o.Owner == pParent ? 1 : 0)), o);
-        }
-
-        internal static ulong KidInsert(void* pOwner, ulong iIndex, RichEdit.IBaseObject* pItem)
-        {
-            return R.Insert(Obj<ReObject>(pOwner), iIndex, Obj<ReObject>(pItem));
-        }
-
-        internal static ulong KidMove(void* pOwner, ulong iFrom, ulong iTo)
-        {
-            List<ReObject> kids = R.Kids(Obj<ReObject>(pOwner));
-            ReObject o = At(kids, iFrom);
-            At(kids, iTo);
-            kids.RemoveAt((int)iFrom);
-            kids.Insert((int)iTo, o);
-            return iTo;
-        }
-
-        internal static void KidRemove(void* pOwner, ulong iIndex)
-        {
-            R.Detach(At(R.Kids(Obj<ReObject>(pOwner)), iIndex));
-        }
-
-        internal static void KidsClear(void* pOwner)
-        {
-            R.Kids(Obj<ReObject>(pOwner)).ToList().ForEach(R.Detach);
-        }
-
-        internal static RichEdit.IBaseObject* Parent(RichEdit.IBaseObject* p)
-        {
-            return Ptr<RichEdit.IBaseObject>(Obj<ReObject>(p).Owner as ReGroup);
-        }
-
-        internal static RectangleF RectArea(RichEdit.IBaseObject* p)
-        {
-            return R.Shape(Obj<ReObject>(p), true).GetBounds();
-        }
-
-        internal static void Draw(RichEdit.IBaseObject* p, Graphics graphics)
-        {
-            R.Paint(Obj<ReObject>(p), new ReCanvas { G = graphics });
-        }
-
-        // Paints the drawing onto the PDF page that the handle names, in drawing coordinates (y down from the top).
-        internal static void Export(RichEdit.IBaseObject* p, IntPtr hPDFObject)
-        {
-            R.Export(Obj<ReObject>(p), R.PdfPageOf(hPDFObject, 0));
-        }
-
-        internal static void Import(RichEdit.IBaseObject* p, IntPtr hPDFObject)
-        {
-            ReObject d = Obj<ReObject>(p);
-            PdfPage pPage = R.PdfPageOf(hPDFObject, 0);
-            if (R.V<RectangleF>(d, "RectArea").IsEmpty)
-            {
-                Bag(d)["RectArea"] = new RectangleF(0, 0, (float)pPage.MediaBox.Width, (float)pPage.MediaBox.Height);
-            }
-            R.Import(d, pPage);
-        }
-
-        // A page of a PDF page's size and orientation holding its content and the annotations asked.
-        internal static RichEdit.IPage* CreatePage(RichEdit.IRichEdit* pRichEdit, IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
-        {
-            PdfPage pPage = R.PdfPageOf(hDocument, iPageIndex);
-            ReObject o = R.Make("Page");
-            Bag(o)["RectArea"] = new RectangleF(0, 0, (float)pPage.MediaBox.Width, (float)pPage.MediaBox.Height);
-            Bag(o)["Orientation"] = (PDF_ROTATION_ANGLE)((pPage.Rotate % 360 + 360) % 360);
-            Bag(o)["UserUnit"] = pPage.Elements.ContainsKey("/UserUnit") ? pPage.Elements.GetReal("/UserUnit") : 1.0;
-            R.Import(o, pPage);
-            R.ImportAnnotations(o, pPage, eAnnotationsOverlay);
-            R.Rebase(o);
-            return Ptr<RichEdit.IPage>(o);
-        }
-
-        internal static void ImportAnnotations(RichEdit.IBaseObject* p, IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
-        {
-            R.ImportAnnotations(Obj<ReObject>(p), R.PdfPageOf(hDocument, iPageIndex), eAnnotationsOverlay);
-        }
-
-        // Moves a group's children into a collection at an index, in place of the group, their transforms taking
-        // the group's. Not possible (false) into the group itself or its descendants, for a group with a clip or
-        // a mask, or at an index beyond the collection.
-        internal static bool Ungroup(RichEdit.IBaseObject* p, void* pCollection, ulong iIndex, bool bCheckOnly)
-        {
-            ReObject g = Obj<ReObject>(p), pTarget = Obj<ReObject>(pCollection);
-            for (ReObject a = pTarget; a != null; a = a.Owner)
-            {
-                if (a == g)
+                if (pLast == null || l.FontName != pLast.FontName || l.PointSize != pLast.PointSize || Math.Abs(l.StartBaseLine.X - pLast.EndBaseLine.X) + Math.Abs(l.StartBaseLine.Y - pLast.EndBaseLine.Y) > l.PointSize / 2)
                 {
-                    return false;
+                    t = Put(Make(TextObject), "Position", new PointF((float)(l.StartBaseLine.X - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - l.StartBaseLine.Y)));
+                    s = Put(Make("TextStyle"), "FaceName", l.FontName.Substring(l.FontName.IndexOf('+') + 1).Split('-', ',')[0], "FontSize", l.PointSize);
+                    Insert(d, Last(d, t), t);
                 }
+                InsertText(t, V<List<char>>(t, "Chars").Count, l.Value, s);
+                pLast = l;
             }
-            if (R.V<ReObject>(g, "Clip") != null || R.V<ReObject>(g, "Mask") != null || iIndex > (ulong)(R.Kids(pTarget).Count - (g.Owner == pTarget ? 1 : 0)))
+        }
+        Rebase(d);
+    }
+
+    internal static RichEdit.IPage* CreatePage(RichEdit.IRichEdit* pRichEdit, IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
+    {
+        PdfPage pPage = PdfPageOf(hDocument, iPageIndex);
+        IBaseObject* p = NewObject(pRichEdit, "Page", null, "RectArea", new RectangleF(0, 0, (float)pPage.MediaBox.Width, (float)pPage.MediaBox.Height), "Orientation", (PDF_ROTATION_ANGLE)((pPage.Rotate % 360 + 360) % 360), "UserUnit", FromPdf(pPage.Elements["/UserUnit"], typeof(double)) ?? 1.0);
+        Import(p, (IntPtr)Ptr<IPage>(pPage));
+        ImportAnnotations(p, (IntPtr)Ptr<IPage>(pPage), 0, eAnnotationsOverlay);
+        Regenerate(p);
+        return (RichEdit.IPage*)p;
+    }
+
+    // Each annotation of the types asked becomes a path of its rectangle tagged with its subtype.
+    internal static void ImportAnnotations(IBaseObject* p, IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
+    {
+        ReObject d = Re(p);
+        PdfPage pPage = PdfPageOf(hDocument, iPageIndex);
+        foreach (PdfDictionary a in ((Deref(pPage.Elements["/Annots"]) as PdfArray)?.Elements.Select(Deref).OfType<PdfDictionary>() ?? new PdfDictionary[0]).Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eAnnotationsOverlay) != 0))
+        {
+            PDF_Rect r = (PDF_Rect)FromPdf(a.Elements["/Rect"], typeof(PDF_Rect));
+            ReObject b = Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Opacity", (double)(FromPdf(a.Elements["/CA"], typeof(double)) ?? 1.0) * V<double>(d, "AnnotationsOpacity"));
+            ReObject o = Put(Make(PathObject), "Pen", Put(Make("Pen"), "Brush", b), "Tag", Put(Make("Tag"), "Name", a.Elements.GetName("/Subtype").TrimStart('/')), "Transform", new Matrix(1, 0, 0, -1, -(float)pPage.MediaBox.X1, (float)pPage.MediaBox.Y2));
+            V<GraphicsPath>(o, "Geometry").AddRectangle(RectangleF.FromLTRB((float)r.dLeft, (float)r.dBottom, (float)r.dRight, (float)r.dTop));
+            Insert(d, Last(d, o), o);
+        }
+    }
+
+    internal static bool Ungroup(IBaseObject* p, void* pCollection, ulong iIndex, bool bCheckOnly)
+    {
+        ReObject g = Re(p), pTarget = Re(pCollection);
+        if (Within(pTarget, g, a => a.Owner) || iIndex > Last(pTarget, g))
+        {
+            return false;
+        }
+        if (!bCheckOnly)
+        {
+            Detach(g);
+            foreach (ReObject k in Kids(g).ToList())
             {
-                return false;
+                Matrix m = M(k, "Transform");
+                m.Multiply(M(g, "Transform"), MatrixOrder.Append);
+                Insert(pTarget, iIndex++, Put(k, "Transform", m));
             }
-            if (!bCheckOnly)
-            {
-                R.Detach(g);
-                foreach (ReObject k in R.Kids(g).ToList())
-                {
-                    Matrix m = R.M(k, "Transform");
-                    m.Multiply(R.M(g, "Transform"), MatrixOrder.Append);
-                    Bag(k)["Transform"] = m;
-                    R.Insert(pTarget, iIndex++, k);
-                }
-            }
-            return true;
         }
+        return true;
+    }
 
-        // The drawing image takes in its drawing's changes: they count as unmodified from now on.
-        internal static void Regenerate(RichEdit.IBaseObject* p)
-        {
-            R.Rebase(Obj<ReObject>(p));
-        }
+    internal static void Regenerate(IBaseObject* p)
+    {
+        Rebase(Re(p));
+    }
 
-        // Nests a tag inside the object's tag (the new tag is covered by the old one).
-        internal static bool AddNestedTag(RichEdit.IBaseObject* p, RichEdit.IBaseObject* pTag)
+    internal static bool AddNestedTag(IBaseObject* p, IBaseObject* pTag)
+    {
+        ReObject o = Re(p), t = Re(pTag);
+        if (Within(V<ReObject>(o, "Tag"), t, a => V<ReObject>(a, "CoveringTag")) || V<ReObject>(t, "CoveringTag") != null)
         {
-            ReObject o = Obj<ReObject>(p), t = Obj<ReObject>(pTag);
-            for (ReObject a = R.V<ReObject>(o, "Tag"); a != null; a = R.V<ReObject>(a, "CoveringTag"))
-            {
-                if (a == t)
-                {
-                    return false;
-                }
-            }
-            if (R.V<ReObject>(t, "CoveringTag") != null)
-            {
-                return false;
-            }
-            Bag(t)["CoveringTag"] = R.V<ReObject>(o, "Tag");
-            Bag(o)["Tag"] = t;
-            return true;
+            return false;
         }
+        Put(t, "CoveringTag", V<ReObject>(o, "Tag"));
+        Put(o, "Tag", t);
+        return true;
+    }
 
-        internal static bool RemoveNestedTag(RichEdit.IBaseObject* p)
+    internal static bool RemoveNestedTag(IBaseObject* p)
+    {
+        ReObject o = Re(p), t = V<ReObject>(o, "Tag");
+        if (t == null)
         {
-            ReObject o = Obj<ReObject>(p), t = R.V<ReObject>(o, "Tag");
-            if (t == null)
-            {
-                return false;
-            }
-            Bag(o)["Tag"] = R.V<ReObject>(t, "CoveringTag");
-            Bag(t)["CoveringTag"] = null;
-            return true;
+            return false;
         }
+        Put(o, "Tag", V<ReObject>(t, "CoveringTag"));
+        Put(t, "CoveringTag", null);
+        return true;
+    }
 
-        internal static Color GradientColor(RichEdit.IBaseObject* p, double dOffset)
-        {
-            return R.GradientColor(Obj<ReObject>(p), dOffset);
-        }
+    internal static Color GradientColor(IBaseObject* p, double dOffset)
+    {
+        return GradientColor(Re(p), dOffset);
+    }
 
-        // The first iCount entries of a pattern become the dash pattern: non-negative, not all zero.
-        internal static void SetDash(RichEdit.IBaseObject* p, double[] pPattern, ulong iCount)
+    internal static void SetDash(IBaseObject* p, double[] pPattern, ulong iCount)
+    {
+        if (iCount > (ulong)pPattern.Length)
         {
-            if (iCount > (ulong)pPattern.Length)
-            {
-                throw OutOfRange(iCount);
-            }
-            double[] dashes = pPattern.Take((int)iCount).ToArray();
-            if (dashes.Any(d => d < 0) || (dashes.Length > 0 && dashes.All(d => d == 0)))
-            {
-                throw Fail(PDFExceptionType.PDF_INVALIDUSE, "dash lengths must be non-negative and not all zero");
-            }
-            Bag(Obj(p))["DashPattern"] = dashes;
+            throw OutOfRange(iCount);
         }
+        Bag(Obj(p))["DashPattern"] = pPattern.Take((int)iCount).ToArray();
+    }
 
-        internal static double FontMetric(RichEdit.IBaseObject* p, int iWhich)
-        {
-            return R.Metric(Obj<ReObject>(p), iWhich);
-        }
+    internal static double FontMetric(IBaseObject* p, int iWhich)
+    {
+        return Metric(Re(p), iWhich);
+    }
 
-        internal static string FontFamilyName(RichEdit.IBaseObject* p)
-        {
-            return R.Family(Obj<ReObject>(p)).Name;
-        }
+    internal static string FontFamilyName(IBaseObject* p)
+    {
+        return Font(Re(p)).FontFamily.Name;
+    }
 
-        internal static bool CanEncode(RichEdit.IBaseObject* p, string sText)
-        {
-            return R.CanEncode(Obj<ReObject>(p), sText);
-        }
+    internal static bool CanEncode(IBaseObject* p, string sText)
+    {
+        return CanEncode(Re(p), sText);
+    }
 
-        internal static bool Equal(RichEdit.IBaseObject* p, RichEdit.IBaseObject* pOther)
-        {
-            return R.Describe(Obj<ReObject>(p), true) == R.Describe(Obj<ReObject>(pOther), true);
-        }
+    internal static bool Equal(IBaseObject* p, IBaseObject* pOther)
+    {
+        return Describe(Re(p), true) == Describe(Re(pOther), true);
+    }
 
-        // Text: its characters, each with a style and kerning; '\n' is a line break.
-        internal static string TextOf(RichEdit.IBaseObject* p)
+    internal static void SetItem<T>(IBaseObject* p, string sKey, ulong iIndex, ulong iLength, T value)
+    {
+        List<T> items = Get<List<T>>(p, sKey);
+        if (iIndex + iLength > (ulong)items.Count)
         {
-            return new string(R.Glyphs(Obj<ReObject>(p)).Select(g => g.Char).ToArray());
+            throw OutOfRange(iIndex + iLength);
         }
+        items.RemoveRange((int)iIndex, (int)iLength);
+        items.InsertRange((int)iIndex, Enumerable.Repeat(value, (int)iLength));
+    }
 
-        private static ReGlyph GlyphAt(RichEdit.IBaseObject* p, ulong iIndex)
-        {
-            return At(R.Glyphs(Obj<ReObject>(p)), iIndex);
-        }
+    internal static IBaseObject* StyleAt(IBaseObject* p, ulong iIndex)
+    {
+        return Ptr<IBaseObject>(At(Get<List<ReObject>>(p, "Styles"), iIndex));
+    }
 
-        internal static char GlyphChar(RichEdit.IBaseObject* p, ulong iIndex)
-        {
-            return GlyphAt(p, iIndex).Char;
-        }
+    internal static void SetStyle(IBaseObject* p, ulong iIndex, ulong iLength, IBaseObject* pStyle)
+    {
+        SetItem(p, "Styles", iIndex, iLength, Re(pStyle));
+    }
 
-        internal static void SetGlyphChar(RichEdit.IBaseObject* p, ulong iIndex, char ch)
-        {
-            GlyphAt(p, iIndex).Char = ch;
-        }
+    internal static List<ulong> LineStarts(IBaseObject* p)
+    {
+        List<char> chars = Get<List<char>>(p, "Chars");
+        return Enumerable.Range(0, chars.Count).Where(i => i == 0 || chars[i - 1] == '\n').Select(i => (ulong)i).ToList();
+    }
 
-        internal static double GlyphKerning(RichEdit.IBaseObject* p, ulong iIndex)
+    // A null style is the one before the index (else after it, else a new one).
+    internal static bool InsertText(IBaseObject* p, ulong iIndex, string sText, IBaseObject* pStyle)
+    {
+        List<ReObject> styles = Get<List<ReObject>>(p, "Styles");
+        ReObject s = Re(pStyle) ?? styles.ElementAtOrDefault((int)iIndex - 1) ?? styles.FirstOrDefault() ?? Make("TextStyle");
+        if (iIndex > (ulong)styles.Count || !CanEncode(s, sText))
         {
-            return GlyphAt(p, iIndex).Kerning;
+            return false;
         }
+        InsertText(Re(p), (int)iIndex, sText, s);
+        return true;
+    }
 
-        internal static void SetGlyphKerning(RichEdit.IBaseObject* p, ulong iIndex, double dKerning)
-        {
-            GlyphAt(p, iIndex).Kerning = dKerning;
-        }
-
-        internal static RichEdit.IBaseObject* StyleAt(RichEdit.IBaseObject* p, ulong iIndex)
-        {
-            return Ptr<RichEdit.IBaseObject>(GlyphAt(p, iIndex).Style);
-        }
-
-        internal static void SetStyle(RichEdit.IBaseObject* p, ulong iIndex, ulong iLength, RichEdit.IBaseObject* pStyle)
-        {
-            List<ReGlyph> glyphs = R.Glyphs(Obj<ReObject>(p));
-            if (iIndex + iLength > (ulong)glyphs.Count)
-            {
-                throw OutOfRange(iIndex + iLength);
-            }
-            glyphs.Skip((int)iIndex).Take((int)iLength).ToList().ForEach(g => g.Style = Obj<ReObject>(pStyle));
-        }
-
-        // The index of each line's first character (none for an empty text).
-        internal static ulong LineStart(RichEdit.IBaseObject* p, ulong iLine, bool bCount)
-        {
-            List<ReGlyph> glyphs = R.Glyphs(Obj<ReObject>(p));
-            List<ulong> starts = Enumerable.Range(0, glyphs.Count).Where(i => glyphs[i].Char == '\n').Select(i => (ulong)i + 1).ToList();
-            if (glyphs.Count > 0)
-            {
-                starts.Insert(0, 0);
-            }
-            return bCount ? (ulong)starts.Count : At(starts, iLine);
-        }
-
-        // Inserts text in a style (null: the style of the character before, or a new default style); false when
-        // the index is beyond the text or the style's font cannot encode the text.
-        internal static bool InsertText(RichEdit.IBaseObject* p, ulong iIndex, string sText, RichEdit.IBaseObject* pStyle)
-        {
-            List<ReGlyph> glyphs = R.Glyphs(Obj<ReObject>(p));
-            if (iIndex > (ulong)glyphs.Count)
-            {
-                return false;
-            }
-            ReObject s = pStyle != null ? Obj<ReObject>(pStyle) : glyphs.Count == 0 ? R.Make("TextStyle") : glyphs[Math.Max(0, (int)iIndex - 1)].Style;
-            if (!R.CanEncode(s, sText))
-            {
-                return false;
-            }
-            glyphs.InsertRange((int)iIndex, sText.Select(ch => new ReGlyph { Char = ch, Style = s }));
-            return true;
-        }
-
-        internal static void RemoveText(RichEdit.IBaseObject* p, ulong iIndex, ulong iLength)
-        {
-            List<ReGlyph> glyphs = R.Glyphs(Obj<ReObject>(p));
-            if (iIndex + iLength > (ulong)glyphs.Count)
-            {
-                throw OutOfRange(iIndex + iLength);
-            }
-            glyphs.RemoveRange((int)iIndex, (int)iLength);
-        }
+    internal static void RemoveText(IBaseObject* p, ulong iIndex, ulong iLength)
+    {
+        SetItem(p, "Kernings", iIndex, iLength, 0.0);    // checks the range
+        Get<List<char>>(p, "Chars").RemoveRange((int)iIndex, (int)iLength);
+        Get<List<ReObject>>(p, "Styles").RemoveRange((int)iIndex, (int)iLength);
+        Get<List<double>>(p, "Kernings").RemoveRange((int)iIndex, (int)iLength);
     }
 }

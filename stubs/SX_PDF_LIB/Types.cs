@@ -111,4 +111,16 @@ namespace SX_PDF_LIB.RichEdit
     public struct ITag { internal IntPtr hObject; }
     public struct IText { internal IntPtr hObject; }
     public struct ITextStyle { internal IntPtr hObject; }
+
+    // The RichEdit factory and objects of the stand-in (see RichEdit.cs).
+    internal sealed class Factory
+    {
+    }
+
+    // Baseline: its values when last imported, exported or regenerated.
+    internal sealed class ReObject
+    {
+        internal ReObject Owner;
+        internal string Baseline;
+    }
 }

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using Engine = SX_PDF_LIB.Engine;
 
 namespace SX_PDF_LIB_NET
@@ -13,19 +11,13 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe IFieldControls Controls { get { return new CFieldControls((SX_PDF_LIB.IFieldControls*)m_pNObj); } }
-
-        public unsafe string Description { get { return Engine.Get<string>(m_pNObj, "/TU"); } set { Engine.Set(m_pNObj, "/TU", value); } }
-
-        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) { return new CActions(Engine.Actions(m_pNObj, eType)); }
-
-        public unsafe string Name { get { return Engine.FieldName(m_pNObj); } }
-
-        public unsafe bool NoExport { get { return Engine.GetFlag(m_pNObj, "/Ff", 4); } set { Engine.SetFlag(m_pNObj, "/Ff", 4, value); } }
-
-        public unsafe bool ReadOnly { get { return Engine.GetFlag(m_pNObj, "/Ff", 1); } set { Engine.SetFlag(m_pNObj, "/Ff", 1, value); } }
-
-        public unsafe bool Required { get { return Engine.GetFlag(m_pNObj, "/Ff", 2); } set { Engine.SetFlag(m_pNObj, "/Ff", 2, value); } }
+        public unsafe IFieldControls Controls => new CFieldControls((SX_PDF_LIB.IFieldControls*)m_pNObj);
+        public unsafe string Description { get => Engine.Get<string>(m_pNObj, "/TU"); set => Engine.Set(m_pNObj, "/TU", value); }
+        public unsafe IActions GetActions(PDF_EVENT_TYPE eType) => new CActions(Engine.Actions(m_pNObj, eType));
+        public unsafe string Name => Engine.FieldName(m_pNObj);
+        public unsafe bool NoExport { get => Engine.GetFlag(m_pNObj, "/Ff", 4); set => Engine.SetFlag(m_pNObj, "/Ff", 4, value); }
+        public unsafe bool ReadOnly { get => Engine.GetFlag(m_pNObj, "/Ff", 1); set => Engine.SetFlag(m_pNObj, "/Ff", 1, value); }
+        public unsafe bool Required { get => Engine.GetFlag(m_pNObj, "/Ff", 2); set => Engine.SetFlag(m_pNObj, "/Ff", 2, value); }
     }
 
     class CFieldControls : IFieldControls
@@ -37,8 +29,7 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Count { get { return (ulong)Engine.Controls(m_pNObj).Count; } }
-
-        public unsafe IFormControl GetItem(ulong iIndex) { return CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)Engine.At(Engine.Controls(m_pNObj), iIndex)); }
+        public unsafe ulong Count => (ulong)Engine.Controls(m_pNObj).Count;
+        public unsafe IFormControl GetItem(ulong iIndex) => CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)Engine.At(Engine.Controls(m_pNObj), iIndex));
     }
 }

@@ -1,8 +1,14 @@
 using System;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Collections;
+using System.Collections.Generic;
 using SX_PDF_LIB_NET;
+using static SX_PDF_LIB_NET.RichEdit.PDF_RE_BRUSH_TYPE;
+using static SX_PDF_LIB_NET.RichEdit.PDF_RE_GRADIENT_TYPE;
+using static SX_PDF_LIB_NET.RichEdit.PDF_RE_OBJECT_TYPE;
 using Engine = SX_PDF_LIB.Engine;
+using NativeRE = SX_PDF_LIB.RichEdit;
 
 namespace SX_PDF_LIB_NET.RichEdit
 {
@@ -17,13 +23,15 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj; 
         }
 
-        public unsafe void Free() { Engine.Free(m_pNObj); }
-
-        public unsafe bool IsChildrenModified() { return Engine.IsChildrenModified(m_pNObj); }
-
-        public unsafe bool IsModified() { return Engine.IsModified(m_pNObj); }
-
-        public unsafe string ObjectName { get { return Engine.Get<string>(m_pNObj, "ObjectName"); } set { Engine.Set(m_pNObj, "ObjectName", value); } }
+        internal unsafe IBaseObject Copy() => CObjects.Create(Engine.Copy(m_pNObj));
+        internal unsafe T Get<T>(string sKey) => Engine.Get<T>(m_pNObj, sKey);
+        internal unsafe void Set<T>(string sKey, T value) => Engine.Set(m_pNObj, sKey, value);
+        internal unsafe T Ref<T>(string sKey) => (T)CObjects.Create(Engine.Ref(m_pNObj, sKey));
+        internal unsafe void Ref(string sKey, IBaseObject pValue) => Engine.SetRef(m_pNObj, sKey, CObjects.Ptr(pValue));
+        public unsafe void Free() => Engine.Free(m_pNObj);
+        public unsafe bool IsChildrenModified() => Engine.Modified(m_pNObj, true);
+        public unsafe bool IsModified() => Engine.Modified(m_pNObj, false);
+        public string ObjectName { get => Get<string>("ObjectName"); set => Set("ObjectName", value); }
     }
 
     class CBitmap : CBaseObject, IBitmap
@@ -34,11 +42,9 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CBitmap((SX_PDF_LIB.RichEdit.IBitmap*)Engine.Copy(m_pNObj)); }
-
-        public unsafe System.Drawing.Bitmap Bitmap { get { return Engine.Get<System.Drawing.Bitmap>(m_pNObj, "Bitmap"); } set { Engine.Set(m_pNObj, "Bitmap", value); } }
-
-        public unsafe bool Interpolate { get { return Engine.Get<bool>(m_pNObj, "Interpolate"); } set { Engine.Set(m_pNObj, "Interpolate", value); } }
+        public override IBaseObject Clone() => Copy();
+        public System.Drawing.Bitmap Bitmap { get => Get<System.Drawing.Bitmap>("Bitmap"); set => Set("Bitmap", value); }
+        public bool Interpolate { get => Get<bool>("Interpolate"); set => Set("Interpolate", value); }
     }
     
     abstract class CContentObject : CBaseObject, IContentObject
@@ -49,32 +55,20 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe bool AddNestedTag(ITag pTag) { return Engine.AddNestedTag(m_pNObj, CObjects.Ptr(pTag)); }
-
-        public unsafe IContentObject Clip { get { return (IContentObject)CObjects.Create(Engine.Ref(m_pNObj, "Clip")); } set { Engine.SetRef(m_pNObj, "Clip", CObjects.Ptr(value)); } }
-
-        public unsafe void Draw(System.Drawing.Graphics graphics) { Engine.Draw(m_pNObj, graphics); }
-
-        public unsafe ulong Flags { get { return Engine.Get<ulong>(m_pNObj, "Flags"); } set { Engine.Set(m_pNObj, "Flags", value); } }
-
-        public unsafe IDrawing Mask { get { return (IDrawing)CObjects.Create(Engine.Ref(m_pNObj, "Mask")); } set { Engine.SetRef(m_pNObj, "Mask", CObjects.Ptr(value)); } }
-
-        public unsafe PDF_RE_MASK_TYPE MaskType { get { return Engine.Get<PDF_RE_MASK_TYPE>(m_pNObj, "MaskType"); } set { Engine.Set(m_pNObj, "MaskType", value); } }
-
-        public unsafe IContentObject Parent { get { return (IContentObject)CObjects.Create(Engine.Parent(m_pNObj)); } }
-
-        public unsafe RectangleF RectArea { get { return Engine.RectArea(m_pNObj); } }
-
-        public unsafe bool RemoveNestedTag() { return Engine.RemoveNestedTag(m_pNObj); }
-
-        public unsafe ITag Tag { get { return (ITag)CObjects.Create(Engine.Ref(m_pNObj, "Tag")); } set { Engine.SetRef(m_pNObj, "Tag", CObjects.Ptr(value)); } }
-
-        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
-
-        public unsafe PDF_RE_OBJECT_TYPE Type { get { return Engine.Get<PDF_RE_OBJECT_TYPE>(m_pNObj, "Type"); } }
+        public override IBaseObject Clone() => Copy();
+        public unsafe bool AddNestedTag(ITag pTag) => Engine.AddNestedTag(m_pNObj, CObjects.Ptr(pTag));
+        public IContentObject Clip { get => Ref<IContentObject>("Clip"); set => Ref("Clip", value); }
+        public unsafe void Draw(System.Drawing.Graphics graphics) => Engine.Draw(m_pNObj, graphics);
+        public ulong Flags { get => Get<ulong>("Flags"); set => Set("Flags", value); }
+        public IDrawing Mask { get => Ref<IDrawing>("Mask"); set => Ref("Mask", value); }
+        public PDF_RE_MASK_TYPE MaskType { get => Get<PDF_RE_MASK_TYPE>("MaskType"); set => Set("MaskType", value); }
+        public unsafe IContentObject Parent => (IContentObject)CObjects.Create(Engine.Parent(m_pNObj));
+        public unsafe RectangleF RectArea => Engine.RectArea(m_pNObj);
+        public unsafe bool RemoveNestedTag() => Engine.RemoveNestedTag(m_pNObj);
+        public ITag Tag { get => Ref<ITag>("Tag"); set => Ref("Tag", value); }
+        public Matrix Transform { get => Get<Matrix>("Transform").Clone(); set => Set("Transform", value.Clone()); }
+        public PDF_RE_OBJECT_TYPE Type => Get<PDF_RE_OBJECT_TYPE>("Type");
     }
-
-
 
     class CBitmapImage : CContentObject, IBitmapImage
     {
@@ -84,15 +78,10 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CBitmapImage((SX_PDF_LIB.RichEdit.IBitmapImage*)Engine.Copy(m_pNObj)); }
-
-        public unsafe RectangleF BBox { get { return Engine.Get<RectangleF>(m_pNObj, "BBox"); } set { Engine.Set(m_pNObj, "BBox", value); } }
-
-        public unsafe IBitmap Bitmap { get { return (IBitmap)CObjects.Create(Engine.Ref(m_pNObj, "Bitmap")); } set { Engine.SetRef(m_pNObj, "Bitmap", CObjects.Ptr(value)); } }
-
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
-
-        public unsafe double Opacity { get { return Engine.Get<double>(m_pNObj, "Opacity"); } set { Engine.Set(m_pNObj, "Opacity", value); } }
+        public RectangleF BBox { get => Get<RectangleF>("BBox"); set => Set("BBox", value); }
+        public IBitmap Bitmap { get => Ref<IBitmap>("Bitmap"); set => Ref("Bitmap", value); }
+        public IBrush Brush { get => Ref<IBrush>("Brush"); set => Ref("Brush", value); }
+        public double Opacity { get => Get<double>("Opacity"); set => Set("Opacity", value); }
     }
 
     abstract class CBrush : CBaseObject, IBrush
@@ -103,9 +92,9 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe double Opacity { get { return Engine.Get<double>(m_pNObj, "Opacity"); } set { Engine.Set(m_pNObj, "Opacity", value); } }
-
-        public unsafe PDF_RE_BRUSH_TYPE Type { get { return Engine.Get<PDF_RE_BRUSH_TYPE>(m_pNObj, "Type"); } }
+        public override IBaseObject Clone() => Copy();
+        public double Opacity { get => Get<double>("Opacity"); set => Set("Opacity", value); }
+        public PDF_RE_BRUSH_TYPE Type => Get<PDF_RE_BRUSH_TYPE>("Type");
     }
 
     class CSolidBrush : CBrush, ISolidBrush
@@ -116,9 +105,7 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CSolidBrush((SX_PDF_LIB.RichEdit.ISolidBrush*)Engine.Copy(m_pNObj)); }
-
-        public unsafe Color Color { get { return Engine.Get<Color>(m_pNObj, "Color"); } set { Engine.Set(m_pNObj, "Color", value); } }
+        public Color Color { get => Get<Color>("Color"); set => Set("Color", value); }
     }
     
     class CPatternBrush : CBrush, IPatternBrush
@@ -129,13 +116,9 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CPatternBrush((SX_PDF_LIB.RichEdit.IPatternBrush*)Engine.Copy(m_pNObj)); }
-
-        public unsafe IDrawing Pattern { get { return (IDrawing)CObjects.Create(Engine.Ref(m_pNObj, "Pattern")); } set { Engine.SetRef(m_pNObj, "Pattern", CObjects.Ptr(value)); } }
-
-        public unsafe double XStep { get { return Engine.Get<double>(m_pNObj, "XStep"); } set { Engine.Set(m_pNObj, "XStep", value); } }
-
-        public unsafe double YStep { get { return Engine.Get<double>(m_pNObj, "YStep"); } set { Engine.Set(m_pNObj, "YStep", value); } }
+        public IDrawing Pattern { get => Ref<IDrawing>("Pattern"); set => Ref("Pattern", value); }
+        public double XStep { get => Get<double>("XStep"); set => Set("XStep", value); }
+        public double YStep { get => Get<double>("YStep"); set => Set("YStep", value); }
     }
 
     class CGradientBrush : CBrush, IGradientBrush
@@ -146,11 +129,8 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CGradientBrush((SX_PDF_LIB.RichEdit.IGradientBrush*)Engine.Copy(m_pNObj)); }
-
-        public unsafe IGradient Gradient { get { return (IGradient)CObjects.Create(Engine.Ref(m_pNObj, "Gradient")); } set { Engine.SetRef(m_pNObj, "Gradient", CObjects.Ptr(value)); } }
-
-        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+        public IGradient Gradient { get => Ref<IGradient>("Gradient"); set => Ref("Gradient", value); }
+        public Matrix Transform { get => Get<Matrix>("Transform").Clone(); set => Set("Transform", value.Clone()); }
     }
 
     class CDrawing : CBaseObject, IDrawing
@@ -161,23 +141,15 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return CObjects.Create(Engine.Copy(m_pNObj)); }
-
-        public unsafe IContentObjectCollection Children { get { return new CContentObjectCollection((SX_PDF_LIB.RichEdit.IContentObjectCollection*)m_pNObj); } }
-
-        public unsafe void Draw(System.Drawing.Graphics graphics) { Engine.Draw(m_pNObj, graphics); }
-
-        public unsafe void Export(IntPtr hPDFObject) { Engine.Export(m_pNObj, hPDFObject); }
-
-        public unsafe IntPtr GetPrivateData(string sAppName) { return Engine.Get<IntPtr>(m_pNObj, "Private:" + sAppName); }
-
-        public unsafe void Import(IntPtr hPDFObject) { Engine.Import(m_pNObj, hPDFObject); }
-
-        public unsafe RectangleF RectArea { get { return Engine.Get<RectangleF>(m_pNObj, "RectArea"); } set { Engine.Set(m_pNObj, "RectArea", value); } }
-
-        public unsafe void SetPrivateData(string sAppName, IntPtr hData) { Engine.Set(m_pNObj, "Private:" + sAppName, hData); }
-
-        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
+        public override IBaseObject Clone() => Copy();
+        public unsafe IContentObjectCollection Children => new CContentObjectCollection((NativeRE.IContentObjectCollection*)m_pNObj);
+        public unsafe void Draw(System.Drawing.Graphics graphics) => Engine.Draw(m_pNObj, graphics);
+        public unsafe void Export(IntPtr hPDFObject) => Engine.Export(m_pNObj, hPDFObject);
+        public IntPtr GetPrivateData(string sAppName) => Get<IntPtr>("Private:" + sAppName);
+        public unsafe void Import(IntPtr hPDFObject) => Engine.Import(m_pNObj, hPDFObject);
+        public RectangleF RectArea { get => Get<RectangleF>("RectArea"); set => Set("RectArea", value); }
+        public void SetPrivateData(string sAppName, IntPtr hData) => Set("Private:" + sAppName, hData);
+        public Matrix Transform { get => Get<Matrix>("Transform").Clone(); set => Set("Transform", value.Clone()); }
     }
 
     class CTag : CBaseObject, ITag
@@ -188,11 +160,9 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CTag((SX_PDF_LIB.RichEdit.ITag*)Engine.Copy(m_pNObj)); }
-
-        public unsafe ITag CoveringTag { get { return (ITag)CObjects.Create(Engine.Ref(m_pNObj, "CoveringTag")); } }
-
-        public unsafe string Name { get { return Engine.Get<string>(m_pNObj, "Name"); } set { Engine.Set(m_pNObj, "Name", value); } }
+        public override IBaseObject Clone() => Copy();
+        public ITag CoveringTag => Ref<ITag>("CoveringTag");
+        public string Name { get => Get<string>("Name"); set => Set("Name", value); }
     }
 
     class CContentObjectCollection : IContentObjectCollection
@@ -204,25 +174,16 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj;
         }
 
-        public unsafe ulong Add(IContentObject pItem) { return Engine.KidAdd(m_pNObj, CObjects.Ptr(pItem)); }
-
-        public unsafe void Clear() { Engine.KidsClear(m_pNObj); }
-
-        public unsafe bool Contains(IContentObject pItem) { return Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)) != ulong.MaxValue; }
-
-        public unsafe ulong Count { get { return Engine.KidCount(m_pNObj); } }
-
-        public unsafe IContentObject GetItem(ulong index) { return (IContentObject)CObjects.Create(Engine.KidAt<SX_PDF_LIB.RichEdit.IBaseObject>(m_pNObj, index)); }
-
-        public unsafe ulong IndexOf(IContentObject pItem) { return Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem)); }
-
-        public unsafe ulong Insert(ulong index, IContentObject pItem) { return Engine.KidInsert(m_pNObj, index, CObjects.Ptr(pItem)); }
-
-        public unsafe ulong Move(ulong from, ulong to) { return Engine.KidMove(m_pNObj, from, to); }
-
-        public void Remove(IContentObject pItem) { Remove(IndexOf(pItem)); }
-
-        public unsafe void Remove(ulong index) { Engine.KidRemove(m_pNObj, index); }
+        public unsafe ulong Add(IContentObject pItem) => Engine.KidInsert(m_pNObj, ulong.MaxValue, CObjects.Ptr(pItem));
+        public unsafe void Clear() => Engine.KidsClear(m_pNObj);
+        public bool Contains(IContentObject pItem) => IndexOf(pItem) != ulong.MaxValue;
+        public unsafe ulong Count => (ulong)Engine.Get<ICollection>(m_pNObj, "Children").Count;
+        public unsafe IContentObject GetItem(ulong index) => (IContentObject)CObjects.Create(Engine.KidAt(m_pNObj, index));
+        public unsafe ulong IndexOf(IContentObject pItem) => Engine.KidIndex(m_pNObj, CObjects.Ptr(pItem));
+        public unsafe ulong Insert(ulong index, IContentObject pItem) => Engine.KidInsert(m_pNObj, index, CObjects.Ptr(pItem));
+        public ulong Move(ulong from, ulong to) => Insert(to, GetItem(from));
+        public void Remove(IContentObject pItem) => Remove(IndexOf(pItem));
+        public unsafe void Remove(ulong index) => Engine.KidRemove(m_pNObj, index);
     }
 
     class CDocument : IDocument
@@ -234,13 +195,10 @@ namespace SX_PDF_LIB_NET.RichEdit
             m_pNObj = pNObj;
         }
 
-        public unsafe void Free() { Engine.Free((SX_PDF_LIB.RichEdit.IBaseObject*)m_pNObj); }
-
-        public unsafe IPage GetPage(ulong uPageIndex) { return new CPage(Engine.KidAt<SX_PDF_LIB.RichEdit.IPage>(m_pNObj, uPageIndex)); }
-
-        public unsafe void InsertPage(ulong iBeforePage, IPage pPage) { Engine.KidInsert(m_pNObj, iBeforePage, CObjects.Ptr(pPage)); }
-
-        public unsafe void RemovePage(ulong uPageIndex) { Engine.KidRemove(m_pNObj, uPageIndex); }
+        public unsafe void Free() => Engine.Free((NativeRE.IBaseObject*)m_pNObj);
+        public unsafe IPage GetPage(ulong uPageIndex) => (IPage)CObjects.Create(Engine.KidAt(m_pNObj, uPageIndex));
+        public unsafe void InsertPage(ulong iBeforePage, IPage pPage) => Engine.KidInsert(m_pNObj, iBeforePage, CObjects.Ptr(pPage));
+        public unsafe void RemovePage(ulong uPageIndex) => Engine.KidRemove(m_pNObj, uPageIndex);
     }
 
     class CPage : CDrawing, IPage
@@ -251,15 +209,11 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe double AnnotationsOpacity { get { return Engine.Get<double>(m_pNObj, "AnnotationsOpacity"); } set { Engine.Set(m_pNObj, "AnnotationsOpacity", value); } }
-
-        public unsafe void ImportAnnotations(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { ImportAnnotations((IntPtr)((SX_PDF_LIB_NET.CDocument)pDocument).m_pNObj, iPageIndex, eAnnotationsOverlay); }
-
-        public unsafe void ImportAnnotations(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) { Engine.ImportAnnotations(m_pNObj, hDocument, iPageIndex, eAnnotationsOverlay); }
-
-        public unsafe PDF_ROTATION_ANGLE Orientation { get { return Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "Orientation"); } set { Engine.Set(m_pNObj, "Orientation", value); } }
-
-        public unsafe double UserUnit { get { return Engine.Get<double>(m_pNObj, "UserUnit"); } set { Engine.Set(m_pNObj, "UserUnit", value); } }
+        public double AnnotationsOpacity { get => Get<double>("AnnotationsOpacity"); set => Set("AnnotationsOpacity", value); }
+        public unsafe void ImportAnnotations(SX_PDF_LIB_NET.IDocument pDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) => ImportAnnotations((IntPtr)((SX_PDF_LIB_NET.CDocument)pDocument).m_pNObj, iPageIndex, eAnnotationsOverlay);
+        public unsafe void ImportAnnotations(IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay) => Engine.ImportAnnotations(m_pNObj, hDocument, iPageIndex, eAnnotationsOverlay);
+        public PDF_ROTATION_ANGLE Orientation { get => Get<PDF_ROTATION_ANGLE>("Orientation"); set => Set("Orientation", value); }
+        public double UserUnit { get => Get<double>("UserUnit"); set => Set("UserUnit", value); }
     }
 
     class CDrawingImage : CContentObject, IDrawingImage
@@ -270,11 +224,8 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CDrawingImage((SX_PDF_LIB.RichEdit.IDrawingImage*)Engine.Copy(m_pNObj)); }
-
-        public unsafe IDrawing Drawing { get { return (IDrawing)CObjects.Create(Engine.Ref(m_pNObj, "Drawing")); } set { Engine.SetRef(m_pNObj, "Drawing", CObjects.Ptr(value)); } }
-
-        public unsafe void RegenerateModified() { Engine.Regenerate(m_pNObj); }
+        public IDrawing Drawing { get => Ref<IDrawing>("Drawing"); set => Ref("Drawing", value); }
+        public unsafe void RegenerateModified() => Engine.Regenerate(m_pNObj);
     }
 
     class CGroup : CContentObject, IGroup
@@ -285,11 +236,8 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)Engine.Copy(m_pNObj)); }
-
-        public unsafe IContentObjectCollection Children { get { return new CContentObjectCollection((SX_PDF_LIB.RichEdit.IContentObjectCollection*)m_pNObj); } }
-
-        public unsafe bool Ungroup(IContentObjectCollection pCollection, ulong index, bool bCheckOnly) { return Engine.Ungroup(m_pNObj, ((CContentObjectCollection)pCollection).m_pNObj, index, bCheckOnly); }
+        public unsafe IContentObjectCollection Children => new CContentObjectCollection((NativeRE.IContentObjectCollection*)m_pNObj);
+        public unsafe bool Ungroup(IContentObjectCollection pCollection, ulong index, bool bCheckOnly) => Engine.Ungroup(m_pNObj, ((CContentObjectCollection)pCollection).m_pNObj, index, bCheckOnly);
     }
 
     class CPath : CContentObject, IPath
@@ -300,15 +248,10 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CPath((SX_PDF_LIB.RichEdit.IPath*)Engine.Copy(m_pNObj)); }
-
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
-
-        public unsafe GraphicsPath Geometry { get { return (GraphicsPath)Engine.Get<GraphicsPath>(m_pNObj, "Geometry").Clone(); } set { Engine.Set(m_pNObj, "Geometry", (GraphicsPath)value.Clone()); } }
-
-        public unsafe IPen Pen { get { return (IPen)CObjects.Create(Engine.Ref(m_pNObj, "Pen")); } set { Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
+        public IBrush Brush { get => Ref<IBrush>("Brush"); set => Ref("Brush", value); }
+        public GraphicsPath Geometry { get => (GraphicsPath)Get<GraphicsPath>("Geometry").Clone(); set => Set("Geometry", value.Clone()); }
+        public IPen Pen { get => Ref<IPen>("Pen"); set => Ref("Pen", value); }
     }
-
 
     class CText : CContentObject, IText
     {
@@ -318,41 +261,23 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CText((SX_PDF_LIB.RichEdit.IText*)Engine.Copy(m_pNObj)); }
-
-        public bool AppendText(string text, ITextStyle pStyle) { return InsertText(Length, text, pStyle); }
-
-        public void Clear() { RemoveText(0, Length); }
-
-        public unsafe bool InsertLineBreak(ulong index) { return Engine.InsertText(m_pNObj, index, "\n", null); }
-
-        public unsafe bool InsertText(ulong index, string text, ITextStyle pStyle) { return Engine.InsertText(m_pNObj, index, text, CObjects.Ptr(pStyle)); }
-
-        public ulong Length { get { return (ulong)Text.Length; } }
-
-        public unsafe ulong LinesCount { get { return Engine.LineStart(m_pNObj, 0, true); } }
-
-        public unsafe PointF Position { get { return Engine.Get<PointF>(m_pNObj, "Position"); } set { Engine.Set(m_pNObj, "Position", value); } }
-
-        public unsafe void RemoveText(ulong index, ulong len) { Engine.RemoveText(m_pNObj, index, len); }
-
-        public unsafe string Text { get { return Engine.TextOf(m_pNObj); } }
-
-        public unsafe Matrix TextTransform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "TextTransform").Clone(); } set { Engine.Set(m_pNObj, "TextTransform", (Matrix)value.Clone()); } }
-
-        public unsafe char get_Char(ulong index) { return Engine.GlyphChar(m_pNObj, index); }
-
-        public unsafe double get_CharKerning(ulong index) { return Engine.GlyphKerning(m_pNObj, index); }
-
-        public unsafe ITextStyle get_Style(ulong index) { return (ITextStyle)CObjects.Create(Engine.StyleAt(m_pNObj, index)); }
-
-        public unsafe void set_Char(ulong index, char ch) { Engine.SetGlyphChar(m_pNObj, index, ch); }
-
-        public unsafe void set_CharKerning(ulong index, double dKerning) { Engine.SetGlyphKerning(m_pNObj, index, dKerning); }
-
-        public unsafe void set_Style(ulong index, ulong len, ITextStyle pStyle) { Engine.SetStyle(m_pNObj, index, len, CObjects.Ptr(pStyle)); }
-
-        public unsafe ulong this[ulong lineIndex] { get { return Engine.LineStart(m_pNObj, lineIndex, false); } }
+        public bool AppendText(string text, ITextStyle pStyle) => InsertText(Length, text, pStyle);
+        public void Clear() => RemoveText(0, Length);
+        public unsafe bool InsertLineBreak(ulong index) => Engine.InsertText(m_pNObj, index, "\n", null);
+        public unsafe bool InsertText(ulong index, string text, ITextStyle pStyle) => Engine.InsertText(m_pNObj, index, text, CObjects.Ptr(pStyle));
+        public ulong Length => (ulong)Get<ICollection>("Chars").Count;
+        public unsafe ulong LinesCount => (ulong)Engine.LineStarts(m_pNObj).Count;
+        public PointF Position { get => Get<PointF>("Position"); set => Set("Position", value); }
+        public unsafe void RemoveText(ulong index, ulong len) => Engine.RemoveText(m_pNObj, index, len);
+        public string Text => new string(Get<List<char>>("Chars").ToArray());
+        public Matrix TextTransform { get => Get<Matrix>("TextTransform").Clone(); set => Set("TextTransform", value.Clone()); }
+        public char get_Char(ulong index) => Engine.At(Get<List<char>>("Chars"), index);
+        public double get_CharKerning(ulong index) => Engine.At(Get<List<double>>("Kernings"), index);
+        public unsafe ITextStyle get_Style(ulong index) => (ITextStyle)CObjects.Create(Engine.StyleAt(m_pNObj, index));
+        public unsafe void set_Char(ulong index, char ch) => Engine.SetItem(m_pNObj, "Chars", index, 1, ch);
+        public unsafe void set_CharKerning(ulong index, double dKerning) => Engine.SetItem(m_pNObj, "Kernings", index, 1, dKerning);
+        public unsafe void set_Style(ulong index, ulong len, ITextStyle pStyle) => Engine.SetStyle(m_pNObj, index, len, CObjects.Ptr(pStyle));
+        public unsafe ulong this[ulong lineIndex] => Engine.At(Engine.LineStarts(m_pNObj), lineIndex);
     }
 
     abstract class CGradient : CBaseObject, IGradient
@@ -363,7 +288,18 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public unsafe PDF_RE_GRADIENT_TYPE Type { get { return Engine.Get<PDF_RE_GRADIENT_TYPE>(m_pNObj, "Type"); } }
+        public override IBaseObject Clone() => Copy();
+        public PDF_RE_GRADIENT_TYPE Type => Get<PDF_RE_GRADIENT_TYPE>("Type");
+        public bool ExtendStart { get => Get<bool>("ExtendStart"); set => Set("ExtendStart", value); }
+        public bool ExtendEnd { get => Get<bool>("ExtendEnd"); set => Set("ExtendEnd", value); }
+        public unsafe Color GetColor(double offset) => Engine.GradientColor(m_pNObj, offset);
+
+        public void SetColors(Color startColor, Color endColor, double interpolationExponent)
+        {
+            Set("StartColor", startColor);
+            Set("EndColor", endColor);
+            Set("Exponent", interpolationExponent);
+        }
     }
 
     class CLinearGradient : CGradient, ILinearGradient
@@ -374,24 +310,8 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CLinearGradient((SX_PDF_LIB.RichEdit.ILinearGradient*)Engine.Copy(m_pNObj)); }
-
-        public unsafe PointF StartPoint { get { return Engine.Get<PointF>(m_pNObj, "StartPoint"); } set { Engine.Set(m_pNObj, "StartPoint", value); } }
-
-        public unsafe PointF EndPoint { get { return Engine.Get<PointF>(m_pNObj, "EndPoint"); } set { Engine.Set(m_pNObj, "EndPoint", value); } }
-
-        public unsafe bool ExtendStart { get { return Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { Engine.Set(m_pNObj, "ExtendStart", value); } }
-
-        public unsafe bool ExtendEnd { get { return Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { Engine.Set(m_pNObj, "ExtendEnd", value); } }
-
-        public unsafe Color GetColor(double offset) { return Engine.GradientColor(m_pNObj, offset); }
-
-        public unsafe void SetColors(Color startColor, Color endColor, double interpolationExponent)
-        {
-            Engine.Set(m_pNObj, "StartColor", startColor);
-            Engine.Set(m_pNObj, "EndColor", endColor);
-            Engine.Set(m_pNObj, "Exponent", interpolationExponent);
-        }
+        public PointF StartPoint { get => Get<PointF>("StartPoint"); set => Set("StartPoint", value); }
+        public PointF EndPoint { get => Get<PointF>("EndPoint"); set => Set("EndPoint", value); }
     }
 
     class CRadialGradient : CGradient, IRadialGradient
@@ -402,28 +322,10 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CRadialGradient((SX_PDF_LIB.RichEdit.IRadialGradient*)Engine.Copy(m_pNObj)); }
-
-        public unsafe PointF StartCenter { get { return Engine.Get<PointF>(m_pNObj, "StartCenter"); } set { Engine.Set(m_pNObj, "StartCenter", value); } }
-
-        public unsafe PointF EndCenter { get { return Engine.Get<PointF>(m_pNObj, "EndCenter"); } set { Engine.Set(m_pNObj, "EndCenter", value); } }
-
-        public unsafe double StartRadius { get { return Engine.Get<double>(m_pNObj, "StartRadius"); } set { Engine.Set(m_pNObj, "StartRadius", value); } }
-
-        public unsafe double EndRadius { get { return Engine.Get<double>(m_pNObj, "EndRadius"); } set { Engine.Set(m_pNObj, "EndRadius", value); } }
-
-        public unsafe bool ExtendStart { get { return Engine.Get<bool>(m_pNObj, "ExtendStart"); } set { Engine.Set(m_pNObj, "ExtendStart", value); } }
-
-        public unsafe bool ExtendEnd { get { return Engine.Get<bool>(m_pNObj, "ExtendEnd"); } set { Engine.Set(m_pNObj, "ExtendEnd", value); } }
-
-        public unsafe Color GetColor(double offset) { return Engine.GradientColor(m_pNObj, offset); }
-
-        public unsafe void SetColors(Color startColor, Color endColor, double interpolationExponent)
-        {
-            Engine.Set(m_pNObj, "StartColor", startColor);
-            Engine.Set(m_pNObj, "EndColor", endColor);
-            Engine.Set(m_pNObj, "Exponent", interpolationExponent);
-        }
+        public PointF StartCenter { get => Get<PointF>("StartCenter"); set => Set("StartCenter", value); }
+        public PointF EndCenter { get => Get<PointF>("EndCenter"); set => Set("EndCenter", value); }
+        public double StartRadius { get => Get<double>("StartRadius"); set => Set("StartRadius", value); }
+        public double EndRadius { get => Get<double>("EndRadius"); set => Set("EndRadius", value); }
     }
 
     class CPen : CBaseObject, IPen
@@ -434,24 +336,15 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CPen((SX_PDF_LIB.RichEdit.IPen*)Engine.Copy(m_pNObj)); }
-
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
-
-        public unsafe PDF_RE_LINECAP_STYLE CapStyle { get { return Engine.Get<PDF_RE_LINECAP_STYLE>(m_pNObj, "CapStyle"); } set { Engine.Set(m_pNObj, "CapStyle", value); } }
-
-        public unsafe double DashOffset { get { return Engine.Get<double>(m_pNObj, "DashOffset"); } set { Engine.Set(m_pNObj, "DashOffset", value); } }
-
-        public unsafe double[] DashPattern { get { return (double[])Engine.Get<double[]>(m_pNObj, "DashPattern").Clone(); } }
-
-        public unsafe ulong DashPatternCount { get { return (ulong)Engine.Get<double[]>(m_pNObj, "DashPattern").Length; } }
-
-        public unsafe PDF_RE_LINEJOIN_STYLE JoinStyle { get { return Engine.Get<PDF_RE_LINEJOIN_STYLE>(m_pNObj, "JoinStyle"); } set { Engine.Set(m_pNObj, "JoinStyle", value); } }
-
-        public unsafe double MiterLimit { get { return Engine.Get<double>(m_pNObj, "MiterLimit"); } set { Engine.Set(m_pNObj, "MiterLimit", value); } }
-
-        public unsafe double Width { get { return Engine.Get<double>(m_pNObj, "Width"); } set { Engine.Set(m_pNObj, "Width", value); } }
-
+        public override IBaseObject Clone() => Copy();
+        public IBrush Brush { get => Ref<IBrush>("Brush"); set => Ref("Brush", value); }
+        public PDF_RE_LINECAP_STYLE CapStyle { get => Get<PDF_RE_LINECAP_STYLE>("CapStyle"); set => Set("CapStyle", value); }
+        public double DashOffset { get => Get<double>("DashOffset"); set => Set("DashOffset", value); }
+        public double[] DashPattern => (double[])Get<double[]>("DashPattern").Clone();
+        public ulong DashPatternCount => (ulong)Get<double[]>("DashPattern").Length;
+        public PDF_RE_LINEJOIN_STYLE JoinStyle { get => Get<PDF_RE_LINEJOIN_STYLE>("JoinStyle"); set => Set("JoinStyle", value); }
+        public double MiterLimit { get => Get<double>("MiterLimit"); set => Set("MiterLimit", value); }
+        public double Width { get => Get<double>("Width"); set => Set("Width", value); }
         public unsafe ulong this[double[] pPattern] { set { Engine.SetDash(m_pNObj, pPattern, value); } }
     }
 
@@ -463,43 +356,25 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
         }
 
-        public override unsafe IBaseObject Clone() { return new CTextStyle((SX_PDF_LIB.RichEdit.ITextStyle*)Engine.Copy(m_pNObj)); }
-
-        public unsafe double Ascent { get { return Engine.FontMetric(m_pNObj, 0); } }
-
-        public unsafe IBrush Brush { get { return (IBrush)CObjects.Create(Engine.Ref(m_pNObj, "Brush")); } set { Engine.SetRef(m_pNObj, "Brush", CObjects.Ptr(value)); } }
-
-        public unsafe bool CanEncodeChar(char ch) { return Engine.CanEncode(m_pNObj, ch.ToString()); }
-
-        public unsafe bool CanEncodeString(string @string) { return Engine.CanEncode(m_pNObj, @string); }
-
-        public unsafe double Descent { get { return Engine.FontMetric(m_pNObj, 1); } }
-
-        public unsafe bool Equal(ITextStyle pStyle) { return Engine.Equal(m_pNObj, CObjects.Ptr(pStyle)); }
-
-        public unsafe string FaceName { get { return Engine.Get<string>(m_pNObj, "FaceName"); } set { Engine.Set(m_pNObj, "FaceName", value); } }
-
-        public unsafe string FontFamily { get { return Engine.FontFamilyName(m_pNObj); } }
-
-        public unsafe double FontSize { get { return Engine.Get<double>(m_pNObj, "FontSize"); } set { Engine.Set(m_pNObj, "FontSize", value); } }
-
-        public unsafe double HorizontalScale { get { return Engine.Get<double>(m_pNObj, "HorizontalScale"); } set { Engine.Set(m_pNObj, "HorizontalScale", value); } }
-
-        public unsafe bool Italic { get { return Engine.Get<bool>(m_pNObj, "Italic"); } set { Engine.Set(m_pNObj, "Italic", value); } }
-
-        public unsafe double Kerning { get { return Engine.Get<double>(m_pNObj, "Kerning"); } set { Engine.Set(m_pNObj, "Kerning", value); } }
-
-        public unsafe double Leading { get { return Engine.Get<double>(m_pNObj, "Leading"); } set { Engine.Set(m_pNObj, "Leading", value); } }
-
-        public unsafe IPen Pen { get { return (IPen)CObjects.Create(Engine.Ref(m_pNObj, "Pen")); } set { Engine.SetRef(m_pNObj, "Pen", CObjects.Ptr(value)); } }
-
-        public unsafe double Rise { get { return Engine.Get<double>(m_pNObj, "Rise"); } set { Engine.Set(m_pNObj, "Rise", value); } }
-
-        public unsafe double SpKerning { get { return Engine.Get<double>(m_pNObj, "SpKerning"); } set { Engine.Set(m_pNObj, "SpKerning", value); } }
-
-        public unsafe Matrix Transform { get { return (Matrix)Engine.Get<Matrix>(m_pNObj, "Transform").Clone(); } set { Engine.Set(m_pNObj, "Transform", (Matrix)value.Clone()); } }
-
-        public unsafe long Weight { get { return Engine.Get<long>(m_pNObj, "Weight"); } set { Engine.Set(m_pNObj, "Weight", value); } }
+        public override IBaseObject Clone() => Copy();
+        public unsafe double Ascent => Engine.FontMetric(m_pNObj, 0);
+        public IBrush Brush { get => Ref<IBrush>("Brush"); set => Ref("Brush", value); }
+        public unsafe bool CanEncodeChar(char ch) => Engine.CanEncode(m_pNObj, ch.ToString());
+        public unsafe bool CanEncodeString(string @string) => Engine.CanEncode(m_pNObj, @string);
+        public unsafe double Descent => Engine.FontMetric(m_pNObj, 1);
+        public unsafe bool Equal(ITextStyle pStyle) => Engine.Equal(m_pNObj, CObjects.Ptr(pStyle));
+        public string FaceName { get => Get<string>("FaceName"); set => Set("FaceName", value); }
+        public unsafe string FontFamily => Engine.FontFamilyName(m_pNObj);
+        public double FontSize { get => Get<double>("FontSize"); set => Set("FontSize", value); }
+        public double HorizontalScale { get => Get<double>("HorizontalScale"); set => Set("HorizontalScale", value); }
+        public bool Italic { get => Get<bool>("Italic"); set => Set("Italic", value); }
+        public double Kerning { get => Get<double>("Kerning"); set => Set("Kerning", value); }
+        public double Leading { get => Get<double>("Leading"); set => Set("Leading", value); }
+        public IPen Pen { get => Ref<IPen>("Pen"); set => Ref("Pen", value); }
+        public double Rise { get => Get<double>("Rise"); set => Set("Rise", value); }
+        public double SpKerning { get => Get<double>("SpKerning"); set => Set("SpKerning", value); }
+        public Matrix Transform { get => Get<Matrix>("Transform").Clone(); set => Set("Transform", value.Clone()); }
+        public long Weight { get => Get<long>("Weight"); set => Set("Weight", value); }
     }
 
     // The wrapper of a RichEdit engine object, made by its type: a content object's by PDF_RE_OBJECT_TYPE, a
@@ -510,22 +385,22 @@ namespace SX_PDF_LIB_NET.RichEdit
         {
             switch (p == null ? null : Engine.Get<object>(p, "Type"))
             {
-                case PDF_RE_OBJECT_TYPE.GroupObject: return new CGroup((SX_PDF_LIB.RichEdit.IGroup*)p);
-                case PDF_RE_OBJECT_TYPE.PathObject: return new CPath((SX_PDF_LIB.RichEdit.IPath*)p);
-                case PDF_RE_OBJECT_TYPE.TextObject: return new CText((SX_PDF_LIB.RichEdit.IText*)p);
-                case PDF_RE_OBJECT_TYPE.BitmapImageObject: return new CBitmapImage((SX_PDF_LIB.RichEdit.IBitmapImage*)p);
-                case PDF_RE_OBJECT_TYPE.DrawingImageObject: return new CDrawingImage((SX_PDF_LIB.RichEdit.IDrawingImage*)p);
-                case PDF_RE_BRUSH_TYPE.Solid: return new CSolidBrush((SX_PDF_LIB.RichEdit.ISolidBrush*)p);
-                case PDF_RE_BRUSH_TYPE.Pattern: return new CPatternBrush((SX_PDF_LIB.RichEdit.IPatternBrush*)p);
-                case PDF_RE_BRUSH_TYPE.Gradient: return new CGradientBrush((SX_PDF_LIB.RichEdit.IGradientBrush*)p);
-                case PDF_RE_GRADIENT_TYPE.Linear: return new CLinearGradient((SX_PDF_LIB.RichEdit.ILinearGradient*)p);
-                case PDF_RE_GRADIENT_TYPE.Radial: return new CRadialGradient((SX_PDF_LIB.RichEdit.IRadialGradient*)p);
-                case "Drawing": return new CDrawing((SX_PDF_LIB.RichEdit.IDrawing*)p);
-                case "Page": return new CPage((SX_PDF_LIB.RichEdit.IPage*)p);
-                case "Pen": return new CPen((SX_PDF_LIB.RichEdit.IPen*)p);
-                case "TextStyle": return new CTextStyle((SX_PDF_LIB.RichEdit.ITextStyle*)p);
-                case "Bitmap": return new CBitmap((SX_PDF_LIB.RichEdit.IBitmap*)p);
-                case "Tag": return new CTag((SX_PDF_LIB.RichEdit.ITag*)p);
+                case GroupObject: return new CGroup((NativeRE.IGroup*)p);
+                case PathObject: return new CPath((NativeRE.IPath*)p);
+                case TextObject: return new CText((NativeRE.IText*)p);
+                case BitmapImageObject: return new CBitmapImage((NativeRE.IBitmapImage*)p);
+                case DrawingImageObject: return new CDrawingImage((NativeRE.IDrawingImage*)p);
+                case Solid: return new CSolidBrush((NativeRE.ISolidBrush*)p);
+                case Pattern: return new CPatternBrush((NativeRE.IPatternBrush*)p);
+                case Gradient: return new CGradientBrush((NativeRE.IGradientBrush*)p);
+                case Linear: return new CLinearGradient((NativeRE.ILinearGradient*)p);
+                case Radial: return new CRadialGradient((NativeRE.IRadialGradient*)p);
+                case "Drawing": return new CDrawing((NativeRE.IDrawing*)p);
+                case "Page": return new CPage((NativeRE.IPage*)p);
+                case "Pen": return new CPen((NativeRE.IPen*)p);
+                case "TextStyle": return new CTextStyle((NativeRE.ITextStyle*)p);
+                case "Bitmap": return new CBitmap((NativeRE.IBitmap*)p);
+                case "Tag": return new CTag((NativeRE.ITag*)p);
             }
             return null;
         }
@@ -535,5 +410,4 @@ namespace SX_PDF_LIB_NET.RichEdit
             return o == null ? null : ((CBaseObject)o).m_pNObj;
         }
     }
-
 }
