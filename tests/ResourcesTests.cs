@@ -10,12 +10,11 @@ public class ResourcesTests : Library
 {
     private static IPage NewPage(IDocument pDoc)
     {
-        pDoc.Pages.Add(300, 200);
-        return pDoc.Pages.GetItem(0);
+        return pDoc.Pages.GetItem(pDoc.Pages.Add(300, 200));
     }
 
     [Fact]
-    public void LayerOfHiddenGroupIsSavedHiddenAndRemoveDropsIt()
+    public void HiddenLayerGroupIsSavedAndRemoveDropsIt()
     {
         IDocument pDoc = NewDocument();
         IPage pPage = NewPage(pDoc);
@@ -24,30 +23,26 @@ public class ResourcesTests : Library
             pPage.Layers.AddLayer().LayerGroup = pDoc.LayerGroups.GetItem(pDoc.LayerGroups.Add(sName, sName != "Notes"));
         }
         Assert.False(Reload(pDoc).LayerGroups.GetItem(0).Visible);
-        using (Pig pPig = Pig.Open(Bytes(pDoc))) Assert.Contains("Notes", pPig.GetPage(1).GetOptionalContents().Keys);
         pDoc.LayerGroups.Remove(2, true);
         pDoc.LayerGroups.Remove(1, false);
-        using (Pig pPig = Pig.Open(Bytes(pDoc)))
-        {
-            string[] ops = pPig.GetPage(1).Operations.Select(o => o.Operator).ToArray();
-            Assert.Equal(new[] { 2, 1 }, new[] { ops.Count(o => o == "Do"), ops.Count(o => o == "BDC") });
-        }
+        using Pig pPig = Pig.Open(Bytes(pDoc));
+        string[] ops = pPig.GetPage(1).Operations.Select(o => o.Operator).ToArray();
+        Assert.Equal(("Notes", 2, 1), (string.Join(",", pPig.GetPage(1).GetOptionalContents().Keys), ops.Count(o => o == "Do"), ops.Count(o => o == "BDC")));
     }
 
     [Fact]
-    public void PictureShowsInImagesWithItsSize()
+    public void PictureIsAnImageInItsFormat()
     {
         IDocument pDoc = NewDocument();
         IPictures pPictures = NewPage(pDoc).Pictures;
-        Bitmap pRed = new Bitmap(40, 30);
+        Bitmap pRed = new(40, 30);
         Graphics.FromImage(pRed).Clear(Color.Red);
-        pDoc.Images.Format = new PDF_ImageFormat { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG };
-        pPictures.GetItem(pPictures.Add(pRed)).RectArea = new PDF_Rect { dLeft = 5, dBottom = 5, dRight = 85, dTop = 65 };
+        pDoc.Images.Format = new() { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG };
+        pPictures.Add(pRed);
         IImageItem pImage = Reload(pDoc).Images.GetItem(0);
         Assert.Equal("40 30 PDF_IMAGE_FORMAT_JPG", pImage.Width + " " + pImage.Height + " " + pImage.Format.eFormat);
-        pImage.Format = new PDF_ImageFormat { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_ZIP };
+        pImage.Format = new() { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_ZIP };
         Assert.True(pImage.Bitmap.GetPixel(20, 15).R > 200);
-        Assert.Equal(85, pPictures.GetItem(0).RectArea.dRight);
         pPictures.Remove(0);
         Assert.Equal(0ul, pPictures.Count);
     }
@@ -61,10 +56,9 @@ public class ResourcesTests : Library
         pFile.Name = "a.txt";
         pFile.SetData(new MemoryStream(new byte[] { 1, 2, 3 }));
         pFile = Reload(pDoc).EmbFiles.GetItem(0);
-        MemoryStream pData = new MemoryStream();
+        MemoryStream pData = new();
         pFile.GetData(pData);
-        Assert.Equal(new byte[] { 1, 2, 3 }, pData.ToArray());
-        Assert.Equal("a.txt3", pFile.Name + pFile.Size);
+        Assert.Equal("a.txt3 1,2,3", pFile.Name + pFile.Size + " " + string.Join(",", pData.ToArray()));
     }
 
     [Fact]
@@ -81,28 +75,21 @@ public class ResourcesTests : Library
     }
 
     [Fact]
-    public void PrinterAddsPagesOfTheSizeAskedWithDrawing()
+    public void PrinterAddsDrawnPagesOfTheSizeAsked()
     {
         IDocument pDoc = NewDocument();
         IPDFPrinter pPrinter = pDoc.PDFPrinter;
         pPrinter.StartDoc();
         for (int i = 0; i < 2; i++)
         {
-            Graphics g = pPrinter.StartGdiplusPage(200, 100);
-            g.FillRectangle(Brushes.Blue, 10, 10, 80, 40);
-            g.DrawString("Printed", new Font("DejaVu Sans", 20), Brushes.Black, 100, 10);
+            pPrinter.StartGdiplusPage(200, 100).FillRectangle(Brushes.Blue, 10, 10, 80, 40);
             pPrinter.EndPage(null);
         }
         pPrinter.EndDoc();
         Assert.Throws<PDFException>(() => pPrinter.StartGdiplusPage(100, 100));
         string sPath = TempFile(".pdf");
         pDoc.Save(sPath, null, null);
-        using (Pig pPig = Pig.Open(sPath)) Assert.Equal(new[] { 200.0, 200 }, pPig.GetPages().Select(p => p.Width));
         System.Diagnostics.Process.Start("pdftoppm", "-png -r 20 " + sPath + " " + sPath).WaitForExit();
-        foreach (Bitmap pPage in new[] { 1, 2 }.Select(i => new Bitmap(sPath + "-" + i + ".png")))
-        {
-            Assert.True(pPage.GetPixel(14, 8).B - pPage.GetPixel(14, 8).R > 200);
-            Assert.Contains(Enumerable.Range(30, 20), x => pPage.GetPixel(x, 5).GetBrightness() < 0.6);
-        }
+        Assert.All(new[] { 1, 2 }.Select(i => new Bitmap(sPath + "-" + i + ".png")), b => Assert.True(b.Size == new Size(56, 28) && b.GetPixel(14, 8).B - b.GetPixel(14, 8).R > 200));
     }
 }

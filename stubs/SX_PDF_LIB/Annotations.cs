@@ -1,6 +1,5 @@
-// Stand-in for the native engine SX_PDF_LIB: annotations and their canvas.
-// An annotation is its raw dictionary in the page's /Annots; a page's annotation collections are the PdfPage.
-// A canvas is its owner dictionary: it paints the owner's normal appearance (/AP /N) with PDFsharp's XGraphics.
+// Stand-in for the native engine SX_PDF_LIB: annotations (dictionaries in the page's /Annots; a page's
+// collections are the PdfPage) and their canvas (the owner dictionary).
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,11 +16,11 @@ namespace SX_PDF_LIB;
 
 internal static unsafe partial class Engine
 {
-    // By the bit of each PDF_ANNOTATION_TYPE: its /Subtype and the engine type of its page collection.
+    // By PDF_ANNOTATION_TYPE bit: the /Subtype and the page collection's engine type.
     private static readonly string[] s_Subtypes = "Link Text Stamp Widget Watermark FileAttachment Sound Movie 3D FreeText Line Square Circle Polygon PolyLine Highlight Underline Squiggly StrikeOut Caret Ink Popup Screen PrinterMark TrapNet Redact".Split(' ');
-    private static readonly string[] s_Collections = "ILinks IComments IStamps - IWatermarks IAttachments ISounds IMovies I3DArtworks IFreeTexts ILines ISquares ICircles IPolygons IPolyLines IHighlights IUnderlines ISquigglies IStrikeOuts ICarets IInks - IScreens".Split(' ');
+    private static readonly string[] s_Collections = "ILinks IComments IStamps IControls IWatermarks IAttachments ISounds IMovies I3DArtworks IFreeTexts ILines ISquares ICircles IPolygons IPolyLines IHighlights IUnderlines ISquigglies IStrikeOuts ICarets IInks - IScreens".Split(' ');
 
-    // The PDF names of an enum's values, by value ("": the entry is absent).
+    // The PDF names of an enum's values, by value ("": no entry).
     private static readonly Dictionary<Type, string> s_Names = new Dictionary<Type, string>
     {
         { typeof(PDF_COMMENT_TYPE), " Comment Key Note Help NewParagraph Paragraph Insert Check Circle Cross Star RightArrow UpArrow UpLeftArrow RightPointer" },
@@ -37,9 +36,9 @@ internal static unsafe partial class Engine
         { typeof(PDF_3DVIEW_PROJECTION_TYPE), "O P" },
         { typeof(PDF_3DVIEW_RENDER_MODE), "Solid SolidWireframe Transparent TransparentWireframe BoundingBox TransparentBoundingBox TransparentBoundingBoxOutline Wireframe ShadedWireframe HiddenWireframe Vertices ShadedVertices Illustration SolidOutline ShadedIllustration" },
         { typeof(PDF_3DVIEW_LIGHTING_SCHEME), "Artwork None White Day Night Hard Primary Blue Red Cube CAD Headlamp" },
+        { typeof(PDF_SIGN_TYPE), "adbe.x509.rsa_sha1 adbe.pkcs7.sha1 adbe.pkcs7.detached" },
     };
 
-    // The PDF_ANNOTATION_TYPE of the name at its bit in the names, else eNone.
     private static PDF_ANNOTATION_TYPE Bit(string[] names, string sName, PDF_ANNOTATION_TYPE eNone)
     {
         int i = System.Array.IndexOf(names, sName);
@@ -51,11 +50,11 @@ internal static unsafe partial class Engine
         return Bit(s_Subtypes, Get<string>(pAnnot, "/Subtype"), PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNKNOWN);
     }
 
-    // The annotations of the kind that the page collection T holds (IAnnotations: all of them).
+    // The annotations of collection T's kind (IAnnotations: all).
     private static List<PdfDictionary> Annots<T>(T* pPage) where T : unmanaged
     {
         PDF_ANNOTATION_TYPE eKind = Bit(s_Collections, typeof(T).Name, 0);
-        return List(pPage, "/Annots", -1, false).Elements.Select(Deref).OfType<PdfDictionary>().Where(a => eKind == 0 || AnnotType(Ptr<IAnnotation>(a)) == eKind).ToList();
+        return Dicts(Obj<PdfDictionary>(pPage).Elements["/Annots"]).Where(a => eKind == 0 || AnnotType(Ptr<IAnnotation>(a)) == eKind).ToList();
     }
 
     internal static ulong AnnotCount<T>(T* pPage) where T : unmanaged
@@ -68,29 +67,25 @@ internal static unsafe partial class Engine
         return Ptr<IAnnotation>(At(Annots(pPage), iIndex));
     }
 
-    // Compares pointers only, so any handle may be asked about.
+    // By pointer: any handle may be asked about.
     internal static ulong AnnotIndexOf<T>(T* pPage, IAnnotation* pAnnot) where T : unmanaged
     {
         return (ulong)Annots(pPage).FindIndex(a => Ptr<IAnnotation>(a) == pAnnot);
     }
 
-    // Takes the annotation and its popup off the page.
     internal static void AnnotRemove<T>(T* pPage, ulong iIndex) where T : unmanaged
     {
         PdfDictionary pAnnot = At(Annots(pPage), iIndex);
-        List(pPage, "/Annots", -1, true).Elements.Remove(pAnnot.Reference);
-        List(pPage, "/Annots", -1, true).Elements.Remove(pAnnot.Elements["/Popup"]);
+        PdfArray pAnnots = ArrayAt(pPage, "/Annots");
+        pAnnots.Elements.Remove(pAnnot.Reference);
+        pAnnots.Elements.Remove(pAnnot.Elements["/Popup"]);
     }
 
-    // A new annotation of the kind of the collection T (of eType for IAnnotations): its index in the collection.
+    // A new annotation of collection T's kind (IAnnotations: of eType); its index there.
     internal static ulong AnnotAdd<T>(T* pPage, PDF_ANNOTATION_TYPE eType = 0) where T : unmanaged
     {
         eType |= Bit(s_Collections, typeof(T).Name, 0);
-        string sSubtype = s_Subtypes.Where((s, i) => (int)eType == 1 << i && s != "Widget").FirstOrDefault();
-        if (sSubtype == null)
-        {
-            throw Fail(PDFExceptionType.PDF_INVALIDUSE, eType + " is no annotation type");
-        }
+        string sSubtype = s_Subtypes.Where((s, i) => (int)eType == 1 << i && s != "Widget").FirstOrDefault() ?? throw Fail(PDFExceptionType.PDF_INVALIDUSE, eType + " is no annotation type");
         PdfDictionary pAnnot = NewAnnot(Obj<PdfPage>(pPage), sSubtype);
         if (sSubtype == "Line")
         {
@@ -105,11 +100,11 @@ internal static unsafe partial class Engine
 
     private static PdfDictionary NewAnnot(PdfPage pPage, string sSubtype)
     {
-        PdfDictionary pAnnot = NewIndirect(DocumentOf(pPage));
+        PdfDictionary pAnnot = NewIndirect(pPage.Owner);
         pAnnot.Elements.SetName("/Subtype", "/" + sSubtype);
         pAnnot.Elements["/Rect"] = Array(100, 100, 200, 200);
         pAnnot.Elements["/P"] = pPage.Reference;
-        List(Ptr<IPage>(pPage), "/Annots", -1, true).Elements.Add(pAnnot.Reference);
+        ArrayAt(Ptr<IPage>(pPage), "/Annots").Elements.Add(pAnnot.Reference);
         return pAnnot;
     }
 
@@ -118,11 +113,11 @@ internal static unsafe partial class Engine
         return DocumentOf(pAnnot).Pages.Cast<PdfPage>().First(p => Annots(Ptr<IAnnotations>(p)).Contains(pAnnot));
     }
 
-    // The annotation's popup; a new one on its page when it has none.
+    // The popup, made on the page when missing.
     internal static IAnnotation* Popup(IAnnotation* pAnnot)
     {
         PdfDictionary pParent = Obj<PdfDictionary>(pAnnot);
-        if (!(Deref(pParent.Elements["/Popup"]) is PdfDictionary))
+        if (pParent.Elements["/Popup"] == null)
         {
             PdfDictionary pPopup = NewAnnot(PageOf(pParent), "Popup");
             pPopup.Elements["/Parent"] = pParent.Reference;
@@ -131,25 +126,22 @@ internal static unsafe partial class Engine
         return Ptr<IAnnotation>(Deref(pParent.Elements["/Popup"]));
     }
 
-    // The dictionary at the key path, made when missing.
     internal static T* Child<T>(void* p, string sKey) where T : unmanaged
     {
-        string sLast;
-        return Ptr<T>(Walk(Obj(p), sKey + "/Child", true, out sLast));
+        return Ptr<T>(Walk(Obj(p), sKey + "/Child", true, out _));
     }
 
-    // An enum value kept as a PDF name (item iItem of the pair of names at the key path when iItem >= 0: /LE); an
-    // absent or unknown name is the value named "", else UNDEFINED (-1) if the enum has it, else 0.
+    // An enum as a PDF name (iItem >= 0: of the pair /LE); unknown: the value "", else -1 if defined, else 0.
     internal static T GetName<T>(void* p, string sKey, int iItem = -1) where T : struct
     {
-        string sName = iItem < 0 ? Get<string>(p, sKey) : (string)FromPdf(List(p, sKey, -1, false).Elements.ElementAtOrDefault(iItem), typeof(string));
+        string sName = iItem < 0 ? Get<string>(p, sKey) : Text(List(p, sKey, -1, false).Elements.ElementAtOrDefault(iItem));
         int i = System.Array.IndexOf(s_Names[typeof(T)].Split(' '), sName ?? "");
         return (T)Enum.ToObject(typeof(T), i < 0 && !Enum.IsDefined(typeof(T), -1) ? 0 : i);
     }
 
     internal static void SetName<T>(void* p, string sKey, T eValue, int iItem = -1) where T : struct
     {
-        string sName = s_Names[typeof(T)].Split(' ').ElementAtOrDefault(Convert.ToInt32(eValue)) ?? "";
+        string sName = s_Names[typeof(T)].Split(' ').ElementAtOrDefault(Convert.ToInt32(eValue));
         if (iItem < 0)
         {
             SetPdfName(p, sKey, sName);
@@ -160,38 +152,27 @@ internal static unsafe partial class Engine
         {
             pList.Elements.Add(new PdfName("/None"));
         }
-        pList.Elements[iItem] = new PdfName("/" + (sName == "" ? "None" : sName));
+        pList.Elements[iItem] = new PdfName("/" + sName);
     }
 
     // A PDF name at the key path; null or "" removes it.
     internal static void SetPdfName(void* p, string sKey, string sName)
     {
-        if (string.IsNullOrEmpty(sName))
-        {
-            Set<string>(p, sKey, null);
-        }
-        else
+        Set<string>(p, sKey, null);
+        if (!string.IsNullOrEmpty(sName))
         {
             SetName(p, sKey, sName);
         }
     }
 
-    // The array at the key path, or its array iStroke when iStroke >= 0 (/InkList); made when bCreate, else an
-    // empty one when missing.
+    // The array at the key path (made when bCreate), or its array iStroke (/InkList).
     private static PdfArray List(void* p, string sKey, long iStroke, bool bCreate)
     {
-        string sLast;
-        PdfDictionary pDict = Walk(Obj(p), sKey, bCreate, out sLast);
-        PdfArray pList = pDict == null ? null : Deref(pDict.Elements[sLast]) as PdfArray;
-        if (pList == null && bCreate)
-        {
-            pDict.Elements[sLast] = pList = new PdfArray();
-        }
-        pList = pList ?? new PdfArray();
+        PdfArray pList = bCreate ? ArrayAt(p, sKey) : Deref(Walk(Obj(p), sKey, false, out string sLast)?.Elements[sLast]) as PdfArray ?? new PdfArray();
         return iStroke < 0 ? pList : (PdfArray)Deref(At(pList.Elements, (ulong)iStroke));
     }
 
-    // A point is two numbers (x y) of a list; setting one past the end pads the list with zeros.
+    // A point is two numbers of a list; setting one past the end pads the list with zeros.
     internal static ulong PointCount(void* p, string sKey, long iStroke)
     {
         return (ulong)List(p, sKey, iStroke, false).Elements.Count / 2;
@@ -200,8 +181,7 @@ internal static unsafe partial class Engine
     internal static PDF_Pos GetPoint(void* p, string sKey, long iStroke, ulong iIndex)
     {
         PdfArray pList = List(p, sKey, iStroke, false);
-        At(pList.Elements, iIndex * 2 + 1);
-        return new PDF_Pos { dX = Number(pList.Elements[(int)iIndex * 2]), dY = Number(pList.Elements[(int)iIndex * 2 + 1]) };
+        return new PDF_Pos { dX = Number(At(pList.Elements, iIndex * 2)), dY = Number(At(pList.Elements, iIndex * 2 + 1)) };
     }
 
     internal static void SetPoint(void* p, string sKey, long iStroke, ulong iIndex, PDF_Pos sPos, bool bInsert)
@@ -233,62 +213,51 @@ internal static unsafe partial class Engine
         return (ulong)List(pInk, "/InkList", -1, false).Elements.Count;
     }
 
-    // Inserts a new stroke at the index of /InkList (bInsert), or removes the stroke there.
     internal static void Stroke(IAnnotation* pInk, ulong iIndex, bool bInsert)
     {
         PdfArray pList = List(pInk, "/InkList", -1, true);
-        if (iIndex >= (ulong)pList.Elements.Count + (bInsert ? 1ul : 0))
-        {
-            throw OutOfRange(iIndex);
-        }
-        if (bInsert)
+        if (bInsert && iIndex <= (ulong)pList.Elements.Count)
         {
             pList.Elements.Insert((int)iIndex, new PdfArray());
         }
         else
         {
-            pList.Elements.RemoveAt((int)iIndex);
+            pList.Elements.Remove(At(pList.Elements, iIndex));
         }
     }
 
-    // /RD is [left top right bottom]: swaps a PDF_Rect read or written in /Rect order to and from it.
+    // /RD is [left top right bottom]: swaps a PDF_Rect in /Rect order to and from it.
     internal static PDF_Rect Margins(PDF_Rect sRect)
     {
         return new PDF_Rect { dLeft = sRect.dLeft, dTop = sRect.dBottom, dRight = sRect.dRight, dBottom = sRect.dTop };
     }
 
-    // A text markup's appearance drawn anew from its quads (bClearOnly: only taken away); its /Rect encloses them.
+    // Draws a text markup's appearance from its quads (bClearOnly: removes it); /Rect encloses them.
     internal static void RefreshMarkup(IAnnotation* pAnnot, bool bClearOnly)
     {
         List<PDF_Quad> quads = Quads(QuadSelection(pAnnot), 0);
-        PDF_Rect sBox = Bounds(quads);
         string sType = Get<string>(pAnnot, "/Subtype");
-        XColor sColor = ColorOf(Get<PDF_Color>(pAnnot, "/C"));
         Set<string>(pAnnot, "/AP", null);
         if (bClearOnly || quads.Count == 0)
         {
             return;
         }
+        PDF_Rect sBox = Bounds(quads);
         Set(pAnnot, "/Rect", sBox);
+        XPen pPen = new XPen(XColor.FromArgb(sType == "Highlight" ? 100 : 255, ColorOf(pAnnot, "/C"))) { DashStyle = sType == "Squiggly" ? XDashStyle.Dot : XDashStyle.Solid };
         Paint(pAnnot, (g, r) =>
         {
             foreach (PDF_Quad q in quads)
             {
-                XRect b = new XRect(q.sP1.dX - sBox.dLeft, sBox.dTop - q.sP1.dY, q.sP4.dX - q.sP1.dX, q.sP1.dY - q.sP4.dY);
-                double y = sType == "StrikeOut" ? b.Y + b.Height / 2 : b.Bottom - b.Height / 10;
-                if (sType == "Highlight")
-                {
-                    g.DrawRectangle(new XSolidBrush(XColor.FromArgb(100, sColor)), b);
-                }
-                else
-                {
-                    g.DrawLine(new XPen(sColor, b.Height / 14) { DashStyle = sType == "Squiggly" ? XDashStyle.Dot : XDashStyle.Solid }, b.X, y, b.Right, y);
-                }
+                double h = q.sP1.dY - q.sP4.dY;
+                double y = sBox.dTop - q.sP1.dY + (sType is "Underline" or "Squiggly" ? h * 0.9 : h / 2);
+                pPen.Width = sType == "Highlight" ? h : h / 14;
+                g.DrawLine(pPen, q.sP1.dX - sBox.dLeft, y, q.sP4.dX - sBox.dLeft, y);
             }
         });
     }
 
-    // Puts the caret over the character at the page's text index, by the Text area's selection of it.
+    // Puts the caret over the character at the page's text index.
     internal static void CaretTextPos(IAnnotation* pCaret, ulong uPos)
     {
         TextSelection(Ptr<IPage>(PageOf(Obj<PdfDictionary>(pCaret))), QuadSelection(pCaret), uPos, uPos + 1, false);
@@ -296,59 +265,58 @@ internal static unsafe partial class Engine
         Set<string>(pCaret, "/QuadPoints", null);
     }
 
-    // The canvas of a dictionary with a /Rect (an annotation, a layer) is that dictionary.
+    // The canvas of a dictionary with a /Rect is the dictionary.
     internal static IPDFCanvas* Canvas(void* pOwner)
     {
         return (IPDFCanvas*)pOwner;
     }
 
-    private static XColor ColorOf(PDF_Color c)
+    private static XColor ColorOf(void* p, string sKey)
     {
+        PDF_Color c = Get<PDF_Color>(p, sKey);
         return c.eColorSpace == PDF_COLOR_SPACE.PDF_COLOR_SPACE_CMYK ? XColor.FromCmyk(c.dC0, c.dC1, c.dC2, c.dC3) : XColor.FromArgb((int)(c.dC0 * 255), (int)(c.dC1 * 255), (int)(c.dC2 * 255));
     }
 
-    // Draws, turned by the canvas's rotation, into a new form of the owner's size, then draws that form with the
-    // canvas's opacity in the owner's normal appearance (made when it has none).
+    // Draws into a new form (turned by Rotation), added with the canvas's opacity to the owner's /AP /N.
     private static void Paint(void* pCanvas, Action<XGraphics, XRect> pDraw)
     {
         PdfDictionary pOwner = Obj<PdfDictionary>(pCanvas);
-        PDF_Rect r = Get<PDF_Rect>(pCanvas, "/Rect");
-        XRect sBox = new XRect(0, 0, Math.Abs(r.dRight - r.dLeft), Math.Abs(r.dTop - r.dBottom));
-        XForm pForm = new XForm(DocumentOf(pOwner), sBox);
-        using (XGraphics g = XGraphics.FromForm(pForm))
+        XRect sBox = new XRect(pOwner.Elements.GetRectangle("/Rect").Size);
+        PdfDictionary pAPs = Walk(pOwner, "/AP/N", true, out string sLast);
+        if (pAPs.Elements[sLast] == null)
         {
-            g.RotateAtTransform(Get<ulong>(pCanvas, "Rotation"), sBox.Center);
-            pDraw(g, sBox);
-        }
-        string sLast;
-        PdfDictionary pAPs = Walk(pOwner, "/AP/N", true, out sLast);
-        if (!(Deref(pAPs.Elements[sLast]) is PdfDictionary))
-        {
-            PdfDictionary pNew = NewIndirect(DocumentOf(pOwner));
-            pNew.Elements.SetName("/Subtype", "/Form");
-            pNew.Elements["/BBox"] = Array(0, 0, sBox.Width, sBox.Height);
-            pNew.CreateStream(new byte[0]);
-            pAPs.Elements[sLast] = pNew.Reference;
+            pAPs.Elements[sLast] = NewForm(pOwner, sBox, null).Reference;
         }
         PdfDictionary pAP = (PdfDictionary)Deref(pAPs.Elements[sLast]);
         PdfDictionary pForms = Walk(pAP, "/Resources/XObject/X", true, out sLast);
         string sName = "/SX" + pForms.Elements.Count;
-        pForms.Elements[sName] = ((PdfDictionary)typeof(XForm).GetProperty("PdfForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pForm)).Reference;
+        pForms.Elements[sName] = NewForm(pOwner, sBox, g =>
+        {
+            g.RotateAtTransform(Get<ulong>(pCanvas, "Rotation"), sBox.Center);
+            pDraw(g, sBox);
+        }).Reference;
         PdfDictionary pState = Walk(pAP, "/Resources/ExtGState" + sName + "/CA", true, out sLast);
-        pState.Elements["/CA"] = pState.Elements["/ca"] = new PdfReal((Bag(pOwner).ContainsKey("Opacity") ? Get<ulong>(pCanvas, "Opacity") : 100) / 100.0);
-        byte[] content = pAP.Stream.UnfilteredValue.Concat(Encoding.ASCII.GetBytes("q " + sName + " gs " + sName + " Do Q\n")).ToArray();
+        pState.Elements["/CA"] = pState.Elements["/ca"] = new PdfReal((Get<ulong?>(pCanvas, "Opacity") ?? 100) / 100.0);
+        pAP.Stream.Value = pAP.Stream.UnfilteredValue.Concat(Encoding.ASCII.GetBytes("q " + sName + " gs " + sName + " Do Q\n")).ToArray();
         pAP.Elements.Remove("/Filter");
-        pAP.Stream.Value = content;
+    }
+
+    private static PdfDictionary NewForm(PdfDictionary pOwner, XRect sBox, Action<XGraphics> pDraw)
+    {
+        XForm pForm = new XForm(DocumentOf(pOwner), sBox);
+        using (XGraphics g = XGraphics.FromForm(pForm))
+        {
+            pDraw?.Invoke(g);
+        }
+        return (PdfDictionary)typeof(XForm).GetProperty("PdfForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pForm);
     }
 
     internal static void CanvasText(IPDFCanvas* pCanvas, string sText, string sFontFace, double dFontSize)
     {
-        XFont pFont = new XFont(sFontFace, dFontSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pCanvas, "TextStyle"));
-        XBrush pBrush = new XSolidBrush(ColorOf(Get<PDF_Color>(pCanvas, "TextColor")));
-        Paint(pCanvas, (g, r) => new XTextFormatter(g).DrawString(sText, pFont, pBrush, r));
+        Paint(pCanvas, (g, r) => new XTextFormatter(g).DrawString(sText, new XFont(sFontFace, dFontSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pCanvas, "TextStyle")), new XSolidBrush(ColorOf(pCanvas, "TextColor")), r));
     }
 
-    // A bitmap, or a metafile drawn on a bitmap, stretched over the canvas.
+    // The image stretched over the canvas.
     internal static void CanvasImage(IPDFCanvas* pCanvas, Image pImage)
     {
         MemoryStream pPng = new MemoryStream();
@@ -356,7 +324,7 @@ internal static unsafe partial class Engine
         Paint(pCanvas, (g, r) => g.DrawImage(XImage.FromStream(pPng), r));
     }
 
-    // A GDI+ device context on a new transparent bitmap of that size; CanvasRelease paints the bitmap.
+    // A device context on a new bitmap; CanvasRelease paints the bitmap.
     internal static IntPtr CanvasContext(IPDFCanvas* pCanvas, double dWidth, double dHeight)
     {
         Bitmap pBitmap = new Bitmap((int)Math.Ceiling(dWidth), (int)Math.Ceiling(dHeight));
@@ -367,11 +335,7 @@ internal static unsafe partial class Engine
 
     internal static void CanvasRelease(IPDFCanvas* pCanvas, CNPDFProgressWrapper* pProg)
     {
-        Graphics g = Get<Graphics>(pCanvas, "Graphics");
-        if (g == null)
-        {
-            throw Fail(PDFExceptionType.PDF_INVALIDUSE, "the canvas has no context to release");
-        }
+        Graphics g = Get<Graphics>(pCanvas, "Graphics") ?? throw Fail(PDFExceptionType.PDF_INVALIDUSE, "no context to release");
         Set<Graphics>(pCanvas, "Graphics", null);
         g.ReleaseHdc();
         g.Dispose();
@@ -379,15 +343,9 @@ internal static unsafe partial class Engine
         Progress(pProg, 100);
     }
 
-    // A clip art: the icon's name in a rounded frame.
+    // A clip art stand-in: the icon's name as text.
     internal static void CanvasClipArt(IPDFCanvas* pCanvas, Enum eType)
     {
-        string sName = s_Names[eType.GetType()].Split(' ')[Convert.ToInt32(eType)];
-        XColor sColor = ColorOf(Get<PDF_Color>(pCanvas, "TextColor"));
-        Paint(pCanvas, (g, r) =>
-        {
-            g.DrawRoundedRectangle(new XPen(sColor, 2), r, new XSize(r.Height / 4, r.Height / 4));
-            g.DrawString(sName, new XFont("DejaVu Sans", r.Height / 4), new XSolidBrush(sColor), r, XStringFormats.Center);
-        });
+        CanvasText(pCanvas, s_Names[eType.GetType()].Split(' ')[Convert.ToInt32(eType)], "DejaVu Sans", 12);
     }
 }

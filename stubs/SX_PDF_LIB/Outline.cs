@@ -1,34 +1,32 @@
-// Stand-in for the native engine SX_PDF_LIB: bookmarks (the outline), destinations, actions and the lists
-// of fields, annotations and layer groups that actions name. A chain is the items from a key along /Next:
-// the children of an outline item (or /Outlines) from /First, or the actions of an event of an owner.
+// Stand-in for the native engine SX_PDF_LIB: bookmarks, destinations, actions and the lists they name.
+// A chain: the items along /Next from a key (an item's children from /First, an event's actions).
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using PdfSharp.Pdf;
 using SX_PDF_LIB_NET;
 using Chain = System.Tuple<PdfSharp.Pdf.PdfDictionary, string>;
-using StatePart = System.Tuple<PdfSharp.Pdf.PdfArray, string>;
 
 namespace SX_PDF_LIB;
 
 internal static unsafe partial class Engine
 {
-    // Keys of the events by bit of PDF_EVENT_TYPE, /S names of the actions by bit of PDF_ACTION_TYPE.
-    private static readonly string[] s_Events = { "/A", "/AA/D", "/AA/E", "/AA/X", "/AA/Fo", "/AA/Bl", "/AA/PO", "/AA/PC", "/AA/PV", "/AA/PI", "/AA/O", "/AA/C", "/OpenAction", "/AA/WC", "/AA/WS", "/AA/DS", "/AA/WP", "/AA/DP", "/AA/K", "/AA/F", "/AA/V", "/AA/C" };
-    private static readonly string[] s_ActionTypes = { "GoTo", "GoToR", "GoToE", "Launch", "Thread", "URI", "Sound", "Movie", "Hide", "Named", "SubmitForm", "ResetForm", "ImportData", "JavaScript", "SetOCGState", "Rendition", "Trans", "GoTo3DView" };
-    // Destination kinds by PDF_DEST_DISPLAY_MODE and their numbers (l left, t top, r right, b bottom, z zoom).
-    private static readonly string[] s_Fits = { "/XYZ", "/Fit", null, "/FitH", "/FitV", "/FitR", "/FitB", "/FitBH", "/FitBV" };
-    private static readonly string[] s_FitArgs = { "ltz", "", "", "t", "l", "lbrt", "", "t", "l" };
+    // By bit of PDF_EVENT_TYPE, of PDF_ACTION_TYPE.
+    private static readonly string[] s_Events = "/A /AA/D /AA/E /AA/X /AA/Fo /AA/Bl /AA/PO /AA/PC /AA/PV /AA/PI /AA/O /AA/C /OpenAction /AA/WC /AA/WS /AA/DS /AA/WP /AA/DP /AA/K /AA/F /AA/V /AA/C".Split(' ');
+    private static readonly string[] s_ActionTypes = "GoTo GoToR GoToE Launch Thread URI Sound Movie Hide Named SubmitForm ResetForm ImportData JavaScript SetOCGState Rendition Trans GoTo3DView".Split(' ');
+    // By PDF_DEST_DISPLAY_MODE; their numbers: left, top, right, bottom, zoom.
+    private static readonly string[] s_Fits = "/XYZ /Fit - /FitH /FitV /FitR /FitB /FitBH /FitBV".Split(' ');
+    private static readonly string[] s_FitArgs = "ltz,,,t,l,lbrt,,t,l".Split(',');
 
     internal static IBookmarks* Bookmarks(IDocument* pDoc)
     {
-        PdfDictionary pCatalog = Obj<PdfDocument>(pDoc).Internals.Catalog;
-        return Ptr<IBookmarks>(Deref(pCatalog.Elements["/Outlines"] ?? (pCatalog.Elements["/Outlines"] = NewIndirect(Obj<PdfDocument>(pDoc)).Reference)));
+        PdfDictionary pCatalog = Walk(Obj(pDoc), "/X", false, out _);
+        return Ptr<IBookmarks>(Deref(pCatalog.Elements["/Outlines"] ?? (pCatalog.Elements["/Outlines"] = NewIndirect(Obj<PdfDocument>(pDoc)))));
     }
 
     internal static IActions* Actions(void* pOwner, PDF_EVENT_TYPE eType)
     {
-        PdfDictionary pOwnerDict = (Obj(pOwner) as PdfDocument)?.Internals.Catalog ?? Obj<PdfDictionary>(pOwner);
+        PdfDictionary pOwnerDict = Walk(Obj(pOwner), "/X", false, out _);
         string sKey = BitName((long)eType, s_Events);
         return Kept<IActions>(pOwnerDict, sKey, new Chain(pOwnerDict, sKey));
     }
@@ -41,8 +39,7 @@ internal static unsafe partial class Engine
 
     private static string BitName(long iValue, string[] names)
     {
-        int i = System.Array.IndexOf(names.Select((s, k) => 1L << k).ToArray(), iValue);
-        return i >= 0 ? names[i] : throw Fail(PDFExceptionType.PDF_INVALIDUSE, "unknown type " + iValue);
+        return names.Where((s, k) => 1L << k == iValue).FirstOrDefault() ?? throw Fail(PDFExceptionType.PDF_INVALIDUSE, "unknown type " + iValue);
     }
 
     private static T* Kept<T>(object o, string sKey, object pNew) where T : unmanaged
@@ -91,7 +88,7 @@ internal static unsafe partial class Engine
         if (bOutline)
         {
             SetLink(c.Item1, "/Last", items.LastOrDefault());
-            // /Count: the descendants (all open).
+            // /Count: all descendants (open).
             for (PdfDictionary pItem = c.Item1; pItem != null; pItem = Deref(pItem.Elements["/Parent"]) as PdfDictionary)
             {
                 pItem.Elements.SetInteger("/Count", Visible(pItem));
@@ -109,7 +106,7 @@ internal static unsafe partial class Engine
         pDict.Elements.Remove(sKey);
         if (pTarget != null)
         {
-            pDict.Elements[sKey] = pTarget.IsIndirect ? (PdfItem)pTarget.Reference : pTarget;
+            pDict.Elements[sKey] = pTarget;
         }
     }
 
@@ -132,8 +129,7 @@ internal static unsafe partial class Engine
     {
         Chain c = AsChain(Obj(pChain));
         PdfDictionary pItem = NewIndirect(DocumentOf(c.Item1));
-        bool bOutline = c.Item2 == "/First";
-        pItem.Elements[bOutline ? "/Title" : "/S"] = bOutline ? new PdfString("") : new PdfName("/" + BitName((long)eType, s_ActionTypes));
+        pItem.Elements[c.Item2 == "/First" ? "/Title" : "/S"] = c.Item2 == "/First" ? ToPdf("") : new PdfName("/" + BitName((long)eType, s_ActionTypes));
         return Put(c, Items(c), pItem, iBefore);
     }
 
@@ -178,14 +174,14 @@ internal static unsafe partial class Engine
         return Get<string>(pOwner, "/A/S") is "GoTo" or "GoToR" ? "/A/D" : "/Dest";
     }
 
-    // The GoTo action heading a link's or outline item's actions; made in place of /Dest when missing.
+    // The GoTo heading the owner's actions, made from /Dest when missing.
     internal static IAction* GoTo(void* pOwner)
     {
         IActions* pActions = Actions(pOwner, PDF_EVENT_TYPE.PDF_EVENT_ANT_MOUSEUP);
         if (DestKey(pOwner) == "/Dest")
         {
             ChainInsert(pActions, 0, PDF_ACTION_TYPE.PDF_ACTION_GOTO);
-            Obj<PdfDictionary>(pOwner).Elements.Remove("/Dest");
+            Set<string>(pOwner, "/Dest", null);
         }
         return ChainItem<IAction>(pActions, 0);
     }
@@ -197,23 +193,19 @@ internal static unsafe partial class Engine
         SetDest(GoTo(pOwner), sDest);
     }
 
-    // [page /XYZ left top zoom] and the other kinds; the page of a GoToR or GoToE is a number.
+    // The page of a GoToR or GoToE is a number.
     internal static PDF_LinkDestPage GetDest(void* p, string sKey)
     {
         PdfDictionary pOwner = Obj<PdfDictionary>(p);
         PdfArray pDest = Deref(Walk(pOwner, sKey, false, out string sLast)?.Elements[sLast]) as PdfArray;
         if (pDest == null)
         {
-            return new PDF_LinkDestPage();
+            return default;
         }
         PdfItem pPage = pDest.Elements[0];
         int iMode = Math.Max(0, System.Array.IndexOf(s_Fits, pDest.Elements.GetName(1)));
-        double[] v = new double[5];
-        for (int i = 0; i < s_FitArgs[iMode].Length; i++)
-        {
-            v["ltrbz".IndexOf(s_FitArgs[iMode][i])] = Number(pDest.Elements[i + 2]);
-        }
-        return new PDF_LinkDestPage { iPage = pPage is PdfInteger ? (ulong)Number(pPage) : (ulong)DocumentOf(pOwner).Pages.Cast<PdfPage>().ToList().FindIndex(k => ReferenceEquals(k.Reference, pPage)), eMode = (PDF_DEST_DISPLAY_MODE)iMode, dLeft = v[0], dTop = v[1], dRight = v[2], dBottom = v[3], dZoom = v[4] };
+        double[] v = "ltrbz".Select(c => s_FitArgs[iMode].IndexOf(c)).Select(i => i < 0 ? 0 : Number(pDest.Elements[i + 2])).ToArray();
+        return new PDF_LinkDestPage { iPage = pPage is PdfInteger ? (ulong)Number(pPage) : (ulong)DocumentOf(pOwner).Pages.Cast<PdfPage>().ToList().FindIndex(k => k.Reference == pPage), eMode = (PDF_DEST_DISPLAY_MODE)iMode, dLeft = v[0], dTop = v[1], dRight = v[2], dBottom = v[3], dZoom = v[4] };
     }
 
     internal static void SetDest(IAction* p, PDF_LinkDestPage sDest)
@@ -221,7 +213,7 @@ internal static unsafe partial class Engine
         PdfDictionary pAction = Obj<PdfDictionary>(p);
         double[] v = { sDest.dLeft, sDest.dTop, sDest.dRight, sDest.dBottom, sDest.dZoom };
         PdfArray pDest = Array(s_FitArgs[(int)sDest.eMode].Select(c => v["ltrbz".IndexOf(c)]).ToArray());
-        pDest.Elements.Insert(0, pAction.Elements.GetName("/S") != "/GoTo" ? new PdfInteger((int)sDest.iPage) : (PdfItem)At(DocumentOf(pAction).Pages, sDest.iPage).Reference);
+        pDest.Elements.Insert(0, Get<string>(p, "/S") != "GoTo" ? new PdfInteger((int)sDest.iPage) : (PdfItem)At(DocumentOf(pAction).Pages, sDest.iPage).Reference);
         pDest.Elements.Insert(1, new PdfName(s_Fits[(int)sDest.eMode]));
         pAction.Elements["/D"] = pDest;
     }
@@ -229,7 +221,7 @@ internal static unsafe partial class Engine
     internal static T* ListAt<T>(void* p, string sKey, string sPart = null) where T : unmanaged
     {
         PdfArray pArray = ArrayAt(p, sKey);
-        return sPart == null ? Ptr<T>(pArray) : Kept<T>(pArray, sPart, new StatePart(pArray, "/" + sPart));
+        return sPart == null ? Ptr<T>(pArray) : Kept<T>(pArray, sPart, Tuple.Create(pArray, "/" + sPart));
     }
 
     internal static void* NewList()
@@ -237,11 +229,10 @@ internal static unsafe partial class Engine
         return Ptr<IFieldsList>(new PdfArray());
     }
 
-    // The positions, last first, of the list's entries that refer to the item; a /State part is the entries
-    // after its name (added when missing).
+    // The item's entries, last first; a /State part: those after its name (added when missing).
     private static List<int> Entries(void* pList, void* pItem, out PdfArray pArray, out int iEnd)
     {
-        StatePart pPart = Obj(pList) as StatePart;
+        Tuple<PdfArray, string> pPart = Obj(pList) as Tuple<PdfArray, string>;
         PdfArray a = pArray = pPart?.Item1 ?? (PdfArray)Obj(pList);
         int iBegin = pPart == null ? 0 : a.Elements.TakeWhile(e => (e as PdfName)?.Value != pPart.Item2).Count() + 1;
         if (iBegin > a.Elements.Count)
@@ -249,8 +240,7 @@ internal static unsafe partial class Engine
             a.Elements.Add(new PdfName(pPart.Item2));
         }
         iEnd = iBegin + a.Elements.Skip(iBegin).TakeWhile(e => !(e is PdfName)).Count();
-        object o = Obj(pItem);
-        return Enumerable.Range(iBegin, iEnd - iBegin).Where(i => ReferenceEquals(Deref(a.Elements[i]), o)).Reverse().ToList();
+        return Enumerable.Range(iBegin, iEnd - iBegin).Where(i => Deref(a.Elements[i]) == Obj(pItem)).Reverse().ToList();
     }
 
     internal static void ListAttach(void* pList, void* pItem)
@@ -276,18 +266,18 @@ internal static unsafe partial class Engine
     {
         PdfDictionary pAction = Obj<PdfDictionary>(p);
         string sState = null;
-        switch (pAction.Elements.GetName("/S"))
+        switch (Get<string>(p, "/S"))
         {
-            case "/ResetForm":
+            case "ResetForm":
                 ResetFields(DocumentOf(pAction), Deref(pAction.Elements["/Fields"]) as PdfArray, GetFlag(p, "/Flags", 1));
                 break;
-            case "/Hide":
-                foreach (PdfDictionary pAnnot in ArrayAt(p, "/T").Elements.Select(Deref).OfType<PdfDictionary>())
+            case "Hide":
+                foreach (PdfDictionary pAnnot in Derefs(ArrayAt(p, "/T")).OfType<PdfDictionary>())
                 {
-                    SetFlag(Ptr<IAnnotation>(pAnnot), "/F", 2, !(pAction.Elements["/H"] is PdfBoolean pHide) || pHide.Value);
+                    SetFlag(Ptr<IAnnotation>(pAnnot), "/F", 2, Get<string>(p, "/H") != "False");
                 }
                 break;
-            case "/SetOCGState":
+            case "SetOCGState":
                 foreach (PdfItem pItem in ArrayAt(p, "/State").Elements)
                 {
                     ILayerGroup* pGroup = Ptr<ILayerGroup>(Deref(pItem) as PdfDictionary);
@@ -298,28 +288,27 @@ internal static unsafe partial class Engine
                     }
                 }
                 break;
-            case "/ImportData":
+            case "ImportData":
                 PdfDictionary pData = Deref(Walk(pAction, "/F/EF/F", false, out string sLast)?.Elements[sLast]) as PdfDictionary;
                 ImportFDFData(DocumentOf(pAction), pData?.Stream.UnfilteredValue ?? ReadFile(Get<string>(p, "/F/F")));
                 break;
             default:
-                // The others need a viewer, a browser or the OS.
+                // Others need a viewer or the OS.
                 return false;
         }
         return true;
     }
 
-    // Flags: 256 the document, 32 XFDF, 4 an HTML form's query string, else FDF; 2 fields without a value too.
+    // Flags: 256 the document, 32 XFDF, 4 HTML query, else FDF; 2 empty fields too.
     internal static void SubmitData(IAction* p, CIStreamWrapper* pStream)
     {
-        PdfDictionary pAction = Obj<PdfDictionary>(p);
-        IDocument* pDoc = Ptr<IDocument>(DocumentOf(pAction));
+        IDocument* pDoc = Ptr<IDocument>(DocumentOf(Obj<PdfDictionary>(p)));
         long iFlags = Get<long>(p, "/Flags");
         if ((iFlags & 256) != 0)
         {
             Save(pDoc, pStream, null, null, false);
             return;
         }
-        ExportForm(pDoc, (iFlags & 32) != 0 ? "XFDF" : (iFlags & 4) != 0 ? "URL" : "FDF", pStream, null, (iFlags & 2) != 0 ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0, Ptr<IFieldsList>(Deref(pAction.Elements["/Fields"]) as PdfArray));
+        ExportForm(pDoc, (iFlags & 32) != 0 ? "XFDF" : (iFlags & 4) != 0 ? "URL" : "FDF", pStream, null, (iFlags & 2) != 0 ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0, Ptr<IFieldsList>(Deref(Obj<PdfDictionary>(p).Elements["/Fields"]) as PdfArray));
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for the native engine SX_PDF_LIB: pages. Pages are PDFsharp's PdfPage objects of the document's
-// page list; copying and merging copy the PDF objects themselves, so a page keeps its content, resources
-// and the annotations asked for. Drawing a page and its thumbnails are renderer stand-ins (a white page).
+// Stand-in for the native engine SX_PDF_LIB: pages; drawing and thumbnails are white stand-ins.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -10,12 +8,11 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Text;
-using System.Text.RegularExpressions;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
-using PdfSharp.Pdf.Advanced;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.Native;
+using Map = System.Collections.Generic.Dictionary<PdfSharp.Pdf.PdfObject, PdfSharp.Pdf.PdfObject>;
 
 namespace SX_PDF_LIB;
 
@@ -38,43 +35,39 @@ internal static unsafe partial class Engine
         return new PDF_Size { dWidth = Obj<PdfPage>(pPage).MediaBox.Width, dHeight = Obj<PdfPage>(pPage).MediaBox.Height };
     }
 
-    // Through the MediaBox setter: PDFsharp keeps the page's size in fields of its own beside /MediaBox.
+    // Through the setter: PDFsharp keeps the size beside /MediaBox.
     internal static void SetPageSize(IPage* pPage, double dWidth, double dHeight)
     {
-        PdfPage pPdfPage = Obj<PdfPage>(pPage);
-        pPdfPage.MediaBox = new PdfRectangle(new XPoint(pPdfPage.MediaBox.X1, pPdfPage.MediaBox.Y1), new XSize(dWidth, dHeight));
+        Obj<PdfPage>(pPage).MediaBox = new PdfRectangle(Obj<PdfPage>(pPage).MediaBox.Location, new XSize(dWidth, dHeight));
     }
 
     internal static ulong NewPage(IPages* pPages, ulong iBeforePage, double dWidth, double dHeight)
     {
-        PdfPages pages = Obj<PdfDocument>(pPages).Pages;
-        if (iBeforePage > (ulong)pages.Count)
+        if (iBeforePage > Get<ulong>(pPages, "/Pages/Count"))
         {
             throw OutOfRange(iBeforePage);
         }
-        SetPageSize(Ptr<IPage>(pages.Insert((int)iBeforePage)), dWidth, dHeight);
+        Obj<PdfDocument>(pPages).Pages.Insert((int)iBeforePage).MediaBox = new PdfRectangle(new XRect(0, 0, dWidth, dHeight));
         return iBeforePage;
     }
 
     internal static ulong MovePage(IPages* pPages, ulong iMovePage, ulong iBeforePage)
     {
-        PdfPages pages = Obj<PdfDocument>(pPages).Pages;
         ulong iNew = iBeforePage > iMovePage ? iBeforePage - 1 : iBeforePage;
-        At(pages, Math.Max(iMovePage, iNew));
-        pages.MovePage((int)iMovePage, (int)iNew);
+        Page(pPages, Math.Max(iMovePage, iNew));
+        Obj<PdfDocument>(pPages).Pages.MovePage((int)iMovePage, (int)iNew);
         return iNew;
     }
 
     internal static void RemovePage(IPages* pPages, ulong iIndex)
     {
-        Obj<PdfDocument>(pPages).Pages.Remove(At(Obj<PdfDocument>(pPages).Pages, iIndex));
+        Obj<PdfDocument>(pPages).Pages.Remove(Obj<PdfPage>(Page(pPages, iIndex)));
     }
 
     [DllImport("libc")]
     private static extern int msync(IntPtr pAddress, UIntPtr iLength, int iFlags);
 
-    // libgdiplus crashes on a metafile handle that is not its metafile object: the handle must lie in mapped
-    // memory (msync) and hold an image of kind 2.
+    // libgdiplus crashes on a handle that is not a metafile: mapped memory of image kind 2.
     internal static ulong InsertMetafile(IPages* pPages, ulong iBeforePage, Metafile pMetafile, IntPtr hEMF, bool bEnhanced, CNPDFProgressWrapper* pProg)
     {
         int iPage = Environment.SystemPageSize;
@@ -85,15 +78,14 @@ internal static unsafe partial class Engine
         MemoryStream pPng = new MemoryStream();
         try
         {
-            pMetafile = pMetafile ?? (bEnhanced ? new Metafile(hEMF, false) : new Metafile(hEMF, new WmfPlaceableFileHeader()));
+            pMetafile ??= bEnhanced ? new Metafile(hEMF, false) : new Metafile(hEMF, new WmfPlaceableFileHeader());
             new Bitmap(pMetafile).Save(pPng, ImageFormat.Png);
         }
         catch (Exception e)
         {
             throw Fail(PDFExceptionType.PDF_BADFORMAT, e.Message);
         }
-        NewPage(pPages, iBeforePage, pMetafile.PhysicalDimension.Width * 72 / 2540, pMetafile.PhysicalDimension.Height * 72 / 2540);
-        using (XGraphics pGfx = XGraphics.FromPdfPage(Obj<PdfDocument>(pPages).Pages[(int)iBeforePage]))
+        using (XGraphics pGfx = XGraphics.FromPdfPage(Obj<PdfPage>(Page(pPages, NewPage(pPages, iBeforePage, pMetafile.PhysicalDimension.Width * 72 / 2540, pMetafile.PhysicalDimension.Height * 72 / 2540)))))
         {
             pGfx.DrawImage(XImage.FromStream(pPng), new XRect(pGfx.PageSize));
         }
@@ -101,22 +93,21 @@ internal static unsafe partial class Engine
         return iBeforePage;
     }
 
-    // Objects of other documents are copied once for the whole series of copies.
+    // Other documents' objects are copied once for the whole series.
     internal static void PrepareCombine(IDocument* pDoc)
     {
-        Set(pDoc, "Imported", new Dictionary<PdfObject, PdfObject>(new SameObject()));
+        Set(pDoc, "Imported", new Map());
     }
 
     internal static void Combine(IDocument* pDoc, IDocument* pSource, int eFlags)
     {
-        PdfDocument pTarget = Obj<PdfDocument>(pDoc);
-        Obj<PdfDocument>(pSource).Pages.ToList<PdfPage>().ForEach(p => CopyPage(Ptr<IPages>(pTarget), (ulong)pTarget.PageCount, Ptr<IPage>(p), (PDF_ANNOTATION_TYPE)eFlags, null));
+        Obj<PdfDocument>(pSource).Pages.ToList<PdfPage>().ForEach(p => CopyPage((IPages*)pDoc, Get<ulong>(pDoc, "/Pages/Count"), Ptr<IPage>(p), (PDF_ANNOTATION_TYPE)eFlags, null));
     }
 
     internal static ulong CopyPage(IPages* pPages, ulong iBeforePage, IPage* pSourcePage, PDF_ANNOTATION_TYPE eOptions, CNPDFProgressWrapper* pProg)
     {
-        PdfPage pSource = Obj<PdfPage>(pSourcePage), pPage = Obj<PdfDocument>(pPages).Pages[(int)NewPage(pPages, iBeforePage, 0, 0)];
-        Dictionary<PdfObject, PdfObject> pMap = ImportMap(pSource, pPage);
+        PdfPage pSource = Obj<PdfPage>(pSourcePage), pPage = Obj<PdfPage>(Page(pPages, NewPage(pPages, iBeforePage, 0, 0)));
+        Map pMap = ImportMap(pSource, pPage);
         Fill(pPage, pSource, pMap);
         pPage.MediaBox = pPage.MediaBox;
         CopyAnnotations(pSource, pPage, eOptions, pMap);
@@ -124,40 +115,39 @@ internal static unsafe partial class Engine
         return iBeforePage;
     }
 
-    // The source document's fonts are completed first, as saving would, or its text drawn since has no glyphs.
-    private static Dictionary<PdfObject, PdfObject> ImportMap(PdfPage pSource, PdfPage pPage)
+    // Fonts are completed first, as saving would, or text drawn since has no glyphs.
+    private static Map ImportMap(PdfPage pSource, PdfPage pPage)
     {
         object pFonts = typeof(PdfDocument).GetField("_fontTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(DocumentOf(pSource));
         pFonts?.GetType().GetMethod("PrepareForSave").Invoke(pFonts, null);
-        Dictionary<PdfObject, PdfObject> pMap = Get<Dictionary<PdfObject, PdfObject>>(Ptr<IDocument>(DocumentOf(pPage)), "Imported") ?? new Dictionary<PdfObject, PdfObject>(new SameObject());
+        Map pMap = Get<Map>(Ptr<IDocument>(DocumentOf(pPage)), "Imported") ?? new Map();
         pMap[pSource] = pPage;
         return pMap;
     }
 
-    // Objects of pDoc are shared, those of another document copied once each; pages are left out.
-    private static PdfItem Clone(PdfItem pItem, PdfDocument pDoc, Dictionary<PdfObject, PdfObject> pMap)
+    // pDoc's objects are shared, another document's copied once; pages left out.
+    private static PdfItem Clone(PdfItem pItem, PdfDocument pDoc, Map pMap)
     {
         PdfObject pSource = Deref(pItem) as PdfObject, pCopy = null;
-        if (pSource == null || pMap.TryGetValue(pSource, out pCopy) || (pItem is PdfReference && DocumentOf(pSource) == pDoc))
+        if (pSource == null || pMap.TryGetValue(pSource, out pCopy) || (pItem != pSource && DocumentOf(pSource) == pDoc))
         {
-            return pCopy?.Reference ?? pItem;
+            return pCopy ?? pItem;
         }
-        if (pSource is not (PdfDictionary or PdfArray) || (pSource as PdfDictionary)?.Elements.GetName("/Type") is "/Page" or "/Pages")
+        if (pSource is PdfPage or PdfPages or not (PdfDictionary or PdfArray))
         {
             return PdfNull.Value;
         }
         pCopy = pSource is PdfArray ? new PdfArray(pDoc) : new PdfDictionary(pDoc);
-        if (pItem is PdfReference)
+        if (pItem != pSource)
         {
             pDoc.Internals.AddObject(pCopy);
             pMap[pSource] = pCopy;
         }
         Fill(pCopy, pSource, pMap);
-        return pCopy.Reference ?? (PdfItem)pCopy;
+        return pCopy;
     }
 
-    // A page keeps its own /Parent and /Annots.
-    private static void Fill(PdfObject pCopy, PdfObject pSource, Dictionary<PdfObject, PdfObject> pMap)
+    private static void Fill(PdfObject pCopy, PdfObject pSource, Map pMap)
     {
         PdfDictionary pDict = pSource as PdfDictionary;
         (pSource as PdfArray)?.Elements.ToList().ForEach(p => ((PdfArray)pCopy).Elements.Add(Clone(p, DocumentOf(pCopy), pMap)));
@@ -168,38 +158,30 @@ internal static unsafe partial class Engine
         }
     }
 
-    private static List<PdfDictionary> CopyAnnotations(PdfPage pSource, PdfPage pPage, PDF_ANNOTATION_TYPE eKinds, Dictionary<PdfObject, PdfObject> pMap)
+    private static List<PdfDictionary> CopyAnnotations(PdfPage pSource, PdfPage pPage, PDF_ANNOTATION_TYPE eKinds, Map pMap)
     {
-        List<PdfDictionary> annots = ((Deref(pSource.Elements["/Annots"]) as PdfArray)?.Elements.Select(Deref).OfType<PdfDictionary>() ?? new PdfDictionary[0]).Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eKinds) != 0).ToList();
-        List<PdfDictionary> copies = annots.Select(a => (PdfDictionary)(pMap[a] = NewIndirect(DocumentOf(pPage)))).ToList();
+        List<PdfDictionary> annots = Dicts(pSource.Elements["/Annots"]).FindAll(a => (AnnotType(Ptr<IAnnotation>(a)) & eKinds) != 0), copies = annots.ConvertAll(a => (PdfDictionary)(pMap[a] = NewIndirect(DocumentOf(pPage))));
         annots.ForEach(a => Fill(pMap[a], a, pMap));
-        copies.ForEach(c => Entry<PdfArray>(pPage, "/Annots").Elements.Add(c.Reference));
+        copies.ForEach(ArrayAt(Ptr<IPage>(pPage), "/Annots").Elements.Add);
         return copies;
     }
 
-    private static T Entry<T>(PdfDictionary pDict, string sKey) where T : PdfObject, new()
-    {
-        if (Deref(pDict.Elements[sKey]) is not T)
-        {
-            pDict.Elements[sKey] = new T();
-        }
-        return (T)Deref(pDict.Elements[sKey]);
-    }
-
-    // The foreground page as a form over (or under) the content, the lower left corner of its turned box at sPos.
+    // The foreground page as a form over (or under) the content, its turned box's lower left at sPos.
     internal static ulong MergePage(IPages* pPages, ulong iBackgroundPage, IPage* pForegroundPage, PDF_Pos sPos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, CNPDFProgressWrapper* pProg, void* pLayerGroup, bool bToBack)
     {
-        PdfPage pPage = At(Obj<PdfDocument>(pPages).Pages, iBackgroundPage), pForeground = Obj<PdfPage>(pForegroundPage);
-        Dictionary<PdfObject, PdfObject> pMap = ImportMap(pForeground, pPage);
-        PdfDictionary pForm = new PdfDictionary(DocumentOf(pPage)) { Elements = { ["/Subtype"] = new PdfName("/Form"), ["/BBox"] = pForeground.MediaBox, ["/Resources"] = Clone(pForeground.Resources, DocumentOf(pPage), pMap) } };
-        DocumentOf(pPage).Internals.AddObject(pForm);
+        PdfPage pPage = Obj<PdfPage>(Page(pPages, iBackgroundPage)), pForeground = Obj<PdfPage>(pForegroundPage);
+        Map pMap = ImportMap(pForeground, pPage);
+        PdfDictionary pForm = NewIndirect(DocumentOf(pPage));
+        pForm.Elements["/Subtype"] = new PdfName("/Form");
+        pForm.Elements["/BBox"] = pForeground.MediaBox;
+        pForm.Elements["/Resources"] = Clone(pForeground.Resources, DocumentOf(pPage), pMap);
         string sName = "/SXFm" + pForm.Internals.ObjectNumber;
         if (pLayerGroup != null)
         {
-            pForm.Elements["/OC"] = Obj<PdfDictionary>(pLayerGroup).Reference;
+            pForm.Elements["/OC"] = Obj<PdfDictionary>(pLayerGroup);
         }
         pForm.CreateStream(pForeground.Contents.CreateSingleContent().Stream.Value);
-        Entry<PdfDictionary>(pPage.Resources, "/XObject").Elements[sName] = pForm.Reference;
+        Walk(pPage, "/Resources/XObject/X", true, out _).Elements[sName] = pForm;
         XMatrix m = new XMatrix(dZoom, 0, 0, dZoom, 0, 0);
         m.RotateAppend(-(int)eRotation);
         XRect sBox = XRect.Transform(pForeground.MediaBox.ToXRect(), m);
@@ -232,123 +214,103 @@ internal static unsafe partial class Engine
     {
         PdfPage pPdfPage = Obj<PdfPage>(pPage);
         byte[] content = pPdfPage.Contents.CreateSingleContent().Stream.Value;
-        string sContent = Encoding.GetEncoding(28591).GetString(content);
         PdfDictionary pResources = new PdfDictionary(DocumentOf(pPdfPage));
         pPdfPage.Contents.Elements.Clear();
         pPdfPage.Contents.AppendContent().CreateStream(content);
         foreach (KeyValuePair<string, PdfItem> pKind in pPdfPage.Resources)
         {
             PdfDictionary pNames = Deref(pKind.Value) as PdfDictionary, pUsed = new PdfDictionary(DocumentOf(pPdfPage));
-            (pNames ?? pUsed).Where(n => Regex.IsMatch(sContent, Regex.Escape(n.Key) + @"(?![^\s/\[\]<>(){}%])")).ToList().ForEach(n => pUsed.Elements[n.Key] = n.Value);
+            (pNames ?? pUsed).Where(n => Encoding.ASCII.GetString(content).Contains(n.Key)).ToList().ForEach(n => pUsed.Elements[n.Key] = n.Value);
             pResources.Elements[pKind.Key] = pNames == null || (pKind.Key == "/XObject" && !bPictures) ? pKind.Value : pUsed;
         }
         pPdfPage.Elements["/Resources"] = pResources;
         typeof(PdfPage).GetField("_resources", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pPdfPage, null);
     }
 
-    // The label ranges by first page; decimal from 1 before the first.
-    private static SortedDictionary<ulong, PDF_PageLabel> Labels(PdfDocument pDoc)
+    // Label dictionaries by first page; decimal from 1 before the first.
+    private static SortedDictionary<ulong, PdfDictionary> Labels(PdfDocument pDoc)
     {
-        SortedDictionary<ulong, PDF_PageLabel> labels = new SortedDictionary<ulong, PDF_PageLabel> { [0] = new PDF_PageLabel { eStyle = PDF_LABEL_STYLE.PDF_LABEL_STYLE_DECIMAL, iFirstNumber = 1 } };
-        PdfItem[] nums = (Deref(pDoc.Internals.Catalog.Elements.GetDictionary("/PageLabels")?.Elements["/Nums"]) as PdfArray)?.Elements.ToArray() ?? new PdfItem[0];
+        SortedDictionary<ulong, PdfDictionary> labels = new() { [0] = new PdfDictionary { Elements = { ["/S"] = new PdfName("/D") } } };
+        PdfItem[] nums = (Deref(Walk(pDoc, "/PageLabels/Nums", false, out _)?.Elements["/Nums"]) as PdfArray)?.Elements.ToArray() ?? new PdfItem[0];
         for (int i = 0; i + 1 < nums.Length; i += 2)
         {
-            PdfDictionary pLabel = (PdfDictionary)Deref(nums[i + 1]);
-            labels[(ulong)Number(nums[i])] = new PDF_PageLabel { eStyle = (PDF_LABEL_STYLE)System.Array.IndexOf(s_LabelStyles, pLabel.Elements.GetName("/S")), sPrefix = pLabel.Elements.GetString("/P"), iFirstNumber = (ulong)Math.Max(1, pLabel.Elements.GetInteger("/St")) };
+            labels[(ulong)Number(nums[i])] = (PdfDictionary)Deref(nums[i + 1]);
         }
         return labels;
     }
 
     internal static PDF_PageLabel GetLabelInfo(IPages* pPages, ulong iIndex, out ulong iFromPage)
     {
-        SortedDictionary<ulong, PDF_PageLabel> labels = Labels(Obj<PdfDocument>(pPages));
-        At(Obj<PdfDocument>(pPages).Pages, iIndex);
-        iFromPage = labels.Keys.Last(k => k <= iIndex);
-        return labels[iFromPage];
+        Page(pPages, iIndex);
+        KeyValuePair<ulong, PdfDictionary> pRange = Labels(Obj<PdfDocument>(pPages)).Last(r => r.Key <= iIndex);
+        iFromPage = pRange.Key;
+        return new PDF_PageLabel { eStyle = (PDF_LABEL_STYLE)System.Array.IndexOf(s_LabelStyles, pRange.Value.Elements.GetName("/S")), sPrefix = pRange.Value.Elements.GetString("/P"), iFirstNumber = (ulong)Math.Max(1, pRange.Value.Elements.GetInteger("/St")) };
     }
 
     // The page after the range keeps the label it had.
     internal static void SetLabelInfo(IPages* pPages, ulong iFromPage, ulong iToPage, PDF_PageLabel sInfo)
     {
         PdfDocument pDoc = Obj<PdfDocument>(pPages);
-        SortedDictionary<ulong, PDF_PageLabel> labels = Labels(pDoc);
-        PdfArray pNums = new PdfArray(pDoc);
-        ulong iNext = iToPage + 1, iStart;
-        At(pDoc.Pages, iToPage);
-        if (iNext < (ulong)pDoc.PageCount)
-        {
-            PDF_PageLabel sNext = GetLabelInfo(pPages, iNext, out iStart);
-            sNext.iFirstNumber += iNext - iStart;
-            labels[iNext] = sNext;
-        }
+        SortedDictionary<ulong, PdfDictionary> labels = Labels(pDoc);
+        ulong iNext = iToPage + 1, iStart = labels.Keys.Last(k => k <= iNext);
+        PdfDictionary pNext = labels[iStart].Clone(), pLabel = new PdfDictionary { Elements = { ["/P"] = ToPdf(sInfo.sPrefix ?? ""), ["/St"] = ToPdf(Math.Max(1, sInfo.iFirstNumber)) } };
+        pNext.Elements["/St"] = ToPdf(Math.Max(1, pNext.Elements.GetInteger("/St")) + (long)(iNext - iStart));
+        Page(pPages, iToPage);
         labels.Keys.Where(k => k >= iFromPage && k <= iToPage).ToList().ForEach(k => labels.Remove(k));
-        labels[iFromPage] = sInfo;
-        foreach (KeyValuePair<ulong, PDF_PageLabel> pRange in labels)
+        labels[iNext] = pNext;
+        if (sInfo.eStyle != 0)
         {
-            PdfDictionary pLabel = new PdfDictionary(pDoc) { Elements = { ["/P"] = ToPdf(pRange.Value.sPrefix ?? ""), ["/St"] = ToPdf(Math.Max(1, pRange.Value.iFirstNumber)) } };
-            if (pRange.Value.eStyle != 0)
-            {
-                pLabel.Elements.SetName("/S", s_LabelStyles[(int)pRange.Value.eStyle]);
-            }
-            pNums.Elements.Add(ToPdf(pRange.Key));
-            pNums.Elements.Add(pLabel);
+            pLabel.Elements.SetName("/S", s_LabelStyles[(int)sInfo.eStyle]);
         }
-        pDoc.Internals.Catalog.Elements["/PageLabels"] = new PdfDictionary(pDoc) { Elements = { ["/Nums"] = pNums } };
+        labels[iFromPage] = pLabel;
+        pDoc.Internals.Catalog.Elements["/PageLabels"] = new PdfDictionary(pDoc) { Elements = { ["/Nums"] = new PdfArray(pDoc, labels.Where(r => r.Key < (ulong)pDoc.PageCount).SelectMany(r => new[] { ToPdf(r.Key), r.Value }).ToArray()) } };
     }
 
     internal static string GetLabel(IPages* pPages, ulong iIndex)
     {
         PDF_PageLabel sInfo = GetLabelInfo(pPages, iIndex, out ulong iFromPage);
         ulong n = sInfo.iFirstNumber + iIndex - iFromPage;
-        string sNumber = (int)sInfo.eStyle > 3 ? new string((char)('A' + (n - 1) % 26), (int)((n - 1) / 26 + 1)) : (int)sInfo.eStyle == 1 ? n.ToString() : "";
-        string[] roman = "M CM D CD C XC L XL X IX V IV I".Split(' ');
-        int[] values = { 1000, 900, 500, 400, 100, 90, 50, 40, 10, 9, 5, 4, 1 };
-        for (int i = 0; i < 13 && (int)sInfo.eStyle / 2 == 1; i++)
-        {
-            sNumber += string.Concat(Enumerable.Repeat(roman[i], (int)(n / (ulong)values[i])));
-            n %= (ulong)values[i];
-        }
-        return sInfo.sPrefix + ((int)sInfo.eStyle % 2 == 1 ? sNumber.ToLowerInvariant() : sNumber);
+        int iStyle = (int)sInfo.eStyle;
+        string sNumber = iStyle > 3 ? new string((char)('A' + (n - 1) % 26), (int)((n - 1) / 26 + 1)) : iStyle == 1 ? n.ToString() : iStyle == 0 ? ""
+            : new string('I', (int)n).Replace("IIIII", "V").Replace("VV", "X").Replace("XXXXX", "L").Replace("LL", "C").Replace("CCCCC", "D").Replace("DD", "M")
+            .Replace("VIIII", "IX").Replace("IIII", "IV").Replace("LXXXX", "XC").Replace("XXXX", "XL").Replace("DCCCC", "CM").Replace("CCCC", "CD");
+        return sInfo.sPrefix + (iStyle % 2 == 1 ? sNumber.ToLowerInvariant() : sNumber);
     }
 
     internal static void SetThumbInfo(IPages* pPages, ulong iFromPage, ulong iToPage, PDF_PageThumb sInfo)
     {
         for (ulong i = iFromPage; i <= iToPage; i++)
         {
-            Set(Page(pPages, i), "ThumbInfo", sInfo);
-            Set(Page(pPages, i), "ThumbFrom", iFromPage);
+            Set(Page(pPages, i), "ThumbInfo", (iFromPage, sInfo));
         }
     }
 
     internal static PDF_PageThumb GetThumbInfo(IPages* pPages, ulong iIndex, out ulong iFromPage)
     {
-        PdfRectangle sBox = Obj<PdfPage>(Page(pPages, iIndex)).MediaBox;
-        iFromPage = Get<ulong?>(Page(pPages, iIndex), "ThumbFrom") ?? iIndex;
-        return Get<PDF_PageThumb?>(Page(pPages, iIndex), "ThumbInfo") ?? new PDF_PageThumb { iWidth = (ulong)Math.Ceiling(sBox.Width / 8), iHeight = (ulong)Math.Ceiling(sBox.Height / 8) };
+        PDF_Size sSize = PageSize(Page(pPages, iIndex));
+        (iFromPage, PDF_PageThumb sInfo) = Get<(ulong, PDF_PageThumb)?>(Page(pPages, iIndex), "ThumbInfo") ?? (iIndex, new PDF_PageThumb { iWidth = (ulong)Math.Ceiling(sSize.dWidth / 8), iHeight = (ulong)Math.Ceiling(sSize.dHeight / 8) });
+        return sInfo;
     }
 
-    // Renderer stand-in: a white bitmap of the thumbnail size (by default an eighth of the page's), remade on bUpdate.
+    // Renderer stand-in: white, by default an eighth of the page's size; remade on bUpdate.
     internal static Bitmap GetThumb(IPages* pPages, ulong iIndex, bool bUpdate)
     {
-        PDF_PageThumb sInfo = GetThumbInfo(pPages, iIndex, out ulong iFromPage);
+        PDF_PageThumb sInfo = GetThumbInfo(pPages, iIndex, out _);
         IPage* pPage = Page(pPages, iIndex);
         if (bUpdate || Get<Bitmap>(pPage, "Thumb") == null)
         {
-            Set(pPage, "Thumb", new Bitmap((int)sInfo.iWidth, (int)sInfo.iHeight));
-            using (Graphics pGraphics = Graphics.FromImage(Get<Bitmap>(pPage, "Thumb")))
-            {
-                pGraphics.Clear(Color.White);
-            }
+            Bitmap pThumb = new Bitmap((int)sInfo.iWidth, (int)sInfo.iHeight);
+            Graphics.FromImage(pThumb).Clear(Color.White);
+            Set(pPage, "Thumb", pThumb);
         }
         return new Bitmap(Get<Bitmap>(pPage, "Thumb"));
     }
 
-    // Renderer stand-in: a white page of the page's size, zoomed, turned, at sPos.
+    // Renderer stand-in: a white page of the page's size.
     internal static void Draw(IPages* pPages, ulong iPageIndex, Graphics pGraphics, PDF_Pos sPos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
     {
-        PdfPage pPage = At(Obj<PdfDocument>(pPages).Pages, iPageIndex);
-        bool bTurned = (pPage.Rotate + (int)eRotation) % 180 != 0;
-        XSize sSize = pPage.MediaBox.Size;
-        pGraphics.FillRectangle(Brushes.White, (float)sPos.dX, (float)sPos.dY, (float)((bTurned ? sSize.Height : sSize.Width) * dZoom * pGraphics.DpiX / 72), (float)((bTurned ? sSize.Width : sSize.Height) * dZoom * pGraphics.DpiY / 72));
+        PdfPage pPage = Obj<PdfPage>(Page(pPages, iPageIndex));
+        XSize sSize = (pPage.Rotate + (int)eRotation) % 180 == 0 ? pPage.MediaBox.Size : new XSize(pPage.MediaBox.Height, pPage.MediaBox.Width);
+        pGraphics.FillRectangle(Brushes.White, (float)sPos.dX, (float)sPos.dY, (float)(sSize.Width * dZoom * pGraphics.DpiX / 72), (float)(sSize.Height * dZoom * pGraphics.DpiY / 72));
     }
 }

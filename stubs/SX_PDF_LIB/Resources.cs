@@ -10,44 +10,35 @@ using System.Text;
 using System.Text.RegularExpressions;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
-using PdfSharp.Pdf.Advanced;
 using SX_PDF_LIB_NET;
 
 namespace SX_PDF_LIB;
 
-internal sealed class PdfPrinter
+internal class PdfPrinter
 {
-    internal PdfDocument Doc;
-    internal bool Started;
     internal Bitmap Surface;
     internal Graphics Graphics;
-    internal IntPtr Hdc;
     internal PDF_Rect Size;
+    internal IntPtr Hdc;
 }
 
 internal static unsafe partial class Engine
 {
-    private static PdfArray CatalogArray(PdfDocument pDoc, string sPath)
-    {
-        PdfDictionary pDict = Walk(pDoc, sPath, true, out string sLast);
-        return Deref(pDict.Elements[sLast]) as PdfArray ?? (PdfArray)(pDict.Elements[sLast] = new PdfArray(pDoc));
-    }
-
     private static List<PdfItem> Derefs(PdfArray pArray)
     {
         return pArray.Elements.Select(Deref).ToList();
     }
 
-    // Its name in the page's resources of that kind, added when missing (entries are never removed).
+    // Its name in the page's resources (added when missing).
     private static string PageResource(PdfPage pPage, string sKind, PdfDictionary pObject)
     {
-        PdfDictionary pKind = Walk(pPage, "/Resources" + sKind + "/X", true, out string sLast);
+        PdfDictionary pKind = Walk(pPage, "/Resources" + sKind + "/X", true, out _);
         string sName = pKind.Elements.Keys.FirstOrDefault(k => Deref(pKind.Elements[k]) == pObject) ?? "/Sx" + pKind.Elements.Count;
-        pKind.Elements[sName] = pObject.Reference;
+        pKind.Elements[sName] = pObject;
         return sName;
     }
 
-    // Through Contents, so that they keep their objects when PDFsharp draws.
+    // Through Contents: PDFsharp drawing keeps them.
     private static List<PdfDictionary> ContentStreams(PdfPage pPage)
     {
         return Derefs(pPage.Contents).OfType<PdfDictionary>().ToList();
@@ -66,7 +57,7 @@ internal static unsafe partial class Engine
         (pStream.Stream ?? pStream.CreateStream(data)).Value = data;
     }
 
-    // ---- Layer groups: the OCGs of the catalog's /OCProperties; visible: not in /D/OFF.
+    // ---- Layer groups: the catalog's /OCProperties /OCGs; visible: not in /D/OFF.
 
     internal static ILayerGroups* LayerGroups(IDocument* pDoc)
     {
@@ -75,33 +66,30 @@ internal static unsafe partial class Engine
 
     internal static ulong LayerGroupAdd(ILayerGroups* p, string sName, bool bVisible)
     {
-        PdfDictionary pGroup = NewIndirect(Obj<PdfDocument>(p));
-        ILayerGroup* pPtr = Ptr<ILayerGroup>(pGroup);
-        pGroup.Elements.SetName("/Type", "/OCG");
-        pGroup.Elements["/Name"] = ToPdf(sName);
-        ListAttach(OCGList(pPtr, "/OCGs"), pPtr);
-        ListAttach(OCGList(pPtr, "/D/Order"), pPtr);
-        OCGSetInList(pPtr, "/OFF", !bVisible);
-        return LayerGroupIndex(p, pPtr);
+        ILayerGroup* pGroup = Ptr<ILayerGroup>(NewIndirect(Obj<PdfDocument>(p)));
+        SetName(pGroup, "/Type", "OCG");
+        Set(pGroup, "/Name", sName);
+        ListAttach(OCGList(pGroup, "/OCGs"), pGroup);
+        OCGSetInList(pGroup, "/Order", true);
+        OCGSetInList(pGroup, "/OFF", !bVisible);
+        return LayerGroupIndex(p, pGroup);
     }
 
     internal static ILayerGroup* LayerGroupItem(ILayerGroups* p, ulong iIndex)
     {
-        return Ptr<ILayerGroup>(Deref(At(CatalogArray(Obj<PdfDocument>(p), "/OCProperties/OCGs").Elements, iIndex)));
+        return Ptr<ILayerGroup>(At(Derefs(ArrayAt(p, "/OCProperties/OCGs")), iIndex));
     }
 
     internal static ulong LayerGroupIndex(ILayerGroups* p, ILayerGroup* pGroup)
     {
-        return (ulong)Derefs(CatalogArray(Obj<PdfDocument>(p), "/OCProperties/OCGs")).IndexOf(Obj<PdfDictionary>(pGroup));
+        return (ulong)Derefs(ArrayAt(p, "/OCProperties/OCGs")).IndexOf(Obj<PdfDictionary>(pGroup));
     }
 
-    // An array of /OCProperties as a list.
     private static void* OCGList(void* pGroup, string sList)
     {
-        return Ptr<ILayerGroupsList>(CatalogArray(DocumentOf(Obj<PdfDictionary>(pGroup)), "/OCProperties" + sList));
+        return ListAt<ILayerGroupsList>(Ptr<IDocument>(DocumentOf(Obj<PdfDictionary>(pGroup))), "/OCProperties" + sList);
     }
 
-    // sList: "/OFF", "/Locked".
     internal static bool OCGInList(ILayerGroup* p, string sList)
     {
         return ListInList(OCGList(p, "/D" + sList), p);
@@ -116,24 +104,21 @@ internal static unsafe partial class Engine
         }
     }
 
-    // Drops its marks (/OC marked content, not nested) and /OC entries; with bRemoveContent also what they mark.
+    // Drops its /OC marks (not nested) and /OC entries, with bRemoveContent what they mark.
     internal static void LayerGroupRemove(ILayerGroups* p, ulong iIndex, bool bRemoveContent)
     {
         ILayerGroup* pGroup = LayerGroupItem(p, iIndex);
         PdfDictionary pOCG = Obj<PdfDictionary>(pGroup);
-        foreach (string sList in new[] { "/OCGs", "/D/ON", "/D/OFF", "/D/Locked", "/D/Order" })
+        foreach (string sList in "/OCGs /D/ON /D/OFF /D/Locked /D/Order".Split(' '))
         {
             ListDetach(OCGList(pGroup, sList), pGroup);
         }
         foreach (PdfPage pPage in Obj<PdfDocument>(p).Pages)
         {
-            PdfDictionary pMarks = Walk(pPage, "/Resources/Properties/X", false, out string sLast) ?? new PdfDictionary();
-            foreach (string sMark in pMarks.Elements.Keys.Where(k => Deref(pMarks.Elements[k]) == pOCG).ToList())
+            PdfDictionary pMarks = Walk(pPage, "/Resources/Properties/X", false, out _);
+            foreach (PdfDictionary pStream in ContentStreams(pPage).Where(s => pMarks != null))
             {
-                foreach (PdfDictionary pStream in ContentStreams(pPage))
-                {
-                    SetStream(pStream, Regex.Replace(Encoding.GetEncoding(28591).GetString(pStream.Stream.UnfilteredValue), "/OC\\s*" + Regex.Escape(sMark) + "\\s*BDC(.*?)EMC", bRemoveContent ? "" : "$1", RegexOptions.Singleline));
-                }
+                SetStream(pStream, Regex.Replace(Encoding.GetEncoding(28591).GetString(pStream.Stream.UnfilteredValue), "/OC\\s*(/\\S+)\\s*BDC(.*?)EMC", m => Deref(pMarks.Elements[m.Groups[1].Value]) != pOCG ? m.Value : bRemoveContent ? "" : m.Groups[2].Value, RegexOptions.Singleline));
             }
         }
         foreach (PdfDictionary pDict in Obj<PdfDocument>(p).Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => Deref(d.Elements["/OC"]) == pOCG))
@@ -146,13 +131,18 @@ internal static unsafe partial class Engine
         }
     }
 
-    // ---- Layers and pictures (of ILayers and IPictures, the page): content streams drawing their /AP /N (a
-    // form, which the canvas paints, or an image) at their /Rect.
+    // ---- Layers and pictures (of the page): streams drawing their /AP /N (form or image) at /Rect.
 
-    private static PdfDictionary AddDrawing(PdfPage pPage, PdfDictionary pXObject, PDF_Rect sRect)
+    private static PdfDictionary AddDrawing(PdfPage pPage, Bitmap pBitmap, PDF_Rect sRect)
     {
-        PdfDictionary pStream = pPage.Contents.AppendContent();
-        Walk(pStream, "/AP/N", true, out string sLast).Elements[sLast] = pXObject.Reference;
+        PdfDictionary pXObject = NewIndirect(DocumentOf(pPage)), pStream = pPage.Contents.AppendContent();
+        pXObject.Elements.SetName("/Subtype", "/Form");
+        SetStream(pXObject, "");
+        if (pBitmap != null)
+        {
+            SetImage(Ptr<IImageItem>(pXObject), pBitmap, null);
+        }
+        Walk(pStream, "/AP/N", true, out string sLast).Elements[sLast] = pXObject;
         Place(Ptr<ILayer>(pStream), sRect, null);
         return pStream;
     }
@@ -161,15 +151,15 @@ internal static unsafe partial class Engine
     {
         PdfDictionary pStream = Obj<PdfDictionary>(p);
         PdfPage pPage = DocumentOf(pStream).Pages.Cast<PdfPage>().First(g => ContentStreams(g).Contains(pStream));
-        PdfDictionary pXObject = (PdfDictionary)Deref(Walk(pStream, "/AP/N", false, out string sLast).Elements[sLast]);
+        PdfDictionary pXObject = Obj<PdfDictionary>(PictureImage((IPicture*)p));
+        double w = r.dRight - r.dLeft, h = r.dTop - r.dBottom;
         bool bImage = Get<string>(p, "/AP/N/Subtype") == "Image";
         Set(p, "/Rect", r);
-        pXObject.Elements["/BBox"] = Array(0, 0, r.dRight - r.dLeft, r.dTop - r.dBottom);
-        string sDraw = FormattableString.Invariant($"q {(bImage ? r.dRight - r.dLeft : 1):0.###} 0 0 {(bImage ? r.dTop - r.dBottom : 1):0.###} {r.dLeft:0.###} {r.dBottom:0.###} cm {PageResource(pPage, "/XObject", pXObject)} Do Q");
-        pStream.Elements.Remove("/OC");
+        pXObject.Elements["/BBox"] = Array(0, 0, w, h);
+        string sDraw = FormattableString.Invariant($"q {(bImage ? w : 1):0.###} 0 0 {(bImage ? h : 1):0.###} {r.dLeft:0.###} {r.dBottom:0.###} cm {PageResource(pPage, "/XObject", pXObject)} Do Q");
+        SetLink(pStream, "/OC", Obj<PdfDictionary>(pGroup));
         if (pGroup != null)
         {
-            pStream.Elements["/OC"] = Obj<PdfDictionary>(pGroup).Reference;
             sDraw = "/OC " + PageResource(pPage, "/Properties", Obj<PdfDictionary>(pGroup)) + " BDC " + sDraw + " EMC";
         }
         SetStream(pStream, sDraw);
@@ -177,10 +167,7 @@ internal static unsafe partial class Engine
 
     internal static ILayer* LayerAdd(ILayers* p)
     {
-        PdfDictionary pForm = NewIndirect(DocumentOf(Obj<PdfPage>(p)));
-        pForm.Elements.SetName("/Subtype", "/Form");
-        SetStream(pForm, "");
-        return Ptr<ILayer>(AddDrawing(Obj<PdfPage>(p), pForm, Get<PDF_Rect>(p, "/MediaBox")));
+        return Ptr<ILayer>(AddDrawing(Obj<PdfPage>(p), null, Get<PDF_Rect>(p, "/MediaBox")));
     }
 
     internal static ILayerGroup* LayerGroupOf(ILayer* p)
@@ -193,19 +180,13 @@ internal static unsafe partial class Engine
         return ContentStreams(Obj<PdfPage>(pPage)).Where(s => Get<string>(Ptr<IPicture>(s), "/AP/N/Subtype") == "Image").ToList();
     }
 
-    private static ulong AddPicture(PdfPage pPage, Bitmap pBitmap, PDF_Rect sRect)
-    {
-        PdfDictionary pImage = NewIndirect(DocumentOf(pPage));
-        SetImage(Ptr<IImageItem>(pImage), pBitmap, null);
-        PdfDictionary pStream = AddDrawing(pPage, pImage, sRect);
-        return (ulong)Pictures(Ptr<IPage>(pPage)).IndexOf(pStream);
-    }
-
     // At the top left, a point a pixel.
     internal static ulong PictureAdd(IPictures* p, Bitmap pBitmap)
     {
         PDF_Rect r = Get<PDF_Rect>(p, "/MediaBox");
-        return AddPicture(Obj<PdfPage>(p), pBitmap, new PDF_Rect { dLeft = r.dLeft, dTop = r.dTop, dRight = r.dLeft + pBitmap.Width, dBottom = r.dTop - pBitmap.Height });
+        r.dRight = r.dLeft + pBitmap.Width;
+        r.dBottom = r.dTop - pBitmap.Height;
+        return PictureIndex(p, Ptr<IPicture>(AddDrawing(Obj<PdfPage>(p), pBitmap, r)));
     }
 
     internal static ulong PictureCount(IPictures* p)
@@ -238,8 +219,7 @@ internal static unsafe partial class Engine
         return Ptr<IImageItem>(Deref(Walk(Obj(p), "/AP/N", false, out string sLast).Elements[sLast]));
     }
 
-    // ---- Images and fonts (of IImages and IFonts, the document): those among its objects (Type0 fonts: their
-    // descendants) at the first call or the last Refresh.
+    // ---- Images and fonts (of the document): as found at the first call or Refresh (no Type0).
 
     internal static IImages* Images(IDocument* pDoc)
     {
@@ -251,48 +231,42 @@ internal static unsafe partial class Engine
         return (IFonts*)pDoc;
     }
 
-    private static List<PdfDictionary> Scanned(void* pDoc, string sKind, bool bRescan)
+    internal static ulong ResourceCount(void* pDoc, string sKind, bool bRescan)
     {
         if (bRescan || Get<object>(pDoc, sKind) == null)
         {
-            Set(pDoc, sKind, Obj<PdfDocument>(pDoc).Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => sKind == "Image" ? "" + d.Elements["/Subtype"] == "/Image" : "" + d.Elements["/Type"] == "/Font" && "" + d.Elements["/Subtype"] != "/Type0").ToList());
+            Set(pDoc, sKind, Obj<PdfDocument>(pDoc).Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => "" + d.Elements[sKind == "Image" ? "/Subtype" : "/Type"] == "/" + sKind && "" + d.Elements["/Subtype"] != "/Type0").ToList());
         }
-        return Get<List<PdfDictionary>>(pDoc, sKind);
-    }
-
-    internal static ulong ResourceCount(void* pDoc, string sKind, bool bRescan)
-    {
-        return (ulong)Scanned(pDoc, sKind, bRescan).Count;
+        return (ulong)Get<List<PdfDictionary>>(pDoc, sKind).Count;
     }
 
     internal static T* ResourceItem<T>(void* pDoc, string sKind, ulong iIndex) where T : unmanaged
     {
-        return Ptr<T>(At(Scanned(pDoc, sKind, false), iIndex));
+        ResourceCount(pDoc, sKind, false);
+        return Ptr<T>(At(Get<List<PdfDictionary>>(pDoc, sKind), iIndex));
     }
 
-    // By PDF_IMAGE_FORMAT value.
-    private static readonly string[] s_ImageFilters = { "-", null, "RunLengthDecode", "FlateDecode", "DCTDecode", "JPXDecode", "LZWDecode", "CCITTFaxDecode", "JBIG2Decode" };
+    private static readonly string[] s_ImageFilters = "- RAW RunLengthDecode FlateDecode DCTDecode JPXDecode LZWDecode CCITTFaxDecode JBIG2Decode".Split(' ');
 
     internal static PDF_ImageFormat ImageFormatOf(IImageItem* p)
     {
-        return new PDF_ImageFormat { eFormat = (PDF_IMAGE_FORMAT)Math.Max(0, System.Array.IndexOf(s_ImageFilters, Get<string>(p, "/Filter"))) };
+        return new PDF_ImageFormat { eFormat = (PDF_IMAGE_FORMAT)Math.Max(0, System.Array.IndexOf(s_ImageFilters, Get<string>(p, "/Filter") ?? "RAW")) };
     }
 
     // JPEG, or 8-bit Gray or RGB samples.
     internal static Bitmap ImageBitmap(IImageItem* p)
     {
-        PdfDictionary pImage = Obj<PdfDictionary>(p);
         if (Get<string>(p, "/Filter") == "DCTDecode")
         {
-            return new Bitmap(new MemoryStream(pImage.Stream.Value));
+            return new Bitmap(new MemoryStream(Obj<PdfDictionary>(p).Stream.Value));
         }
-        byte[] data = pImage.Stream.UnfilteredValue;
+        byte[] data = Obj<PdfDictionary>(p).Stream.UnfilteredValue;
         int w = Get<int>(p, "/Width"), h = Get<int>(p, "/Height"), n = data.Length / (w * h);
         if (Get<int>(p, "/BitsPerComponent") != 8 || (n != 1 && n != 3) || ("" + Get<string>(p, "/ColorSpace")).Contains("Indexed"))
         {
             throw Fail(PDFExceptionType.PDF_BADFORMAT, "the image cannot be decoded");
         }
-        Bitmap pBitmap = new Bitmap(w, h);
+        Bitmap pBitmap = new(w, h);
         for (int i = 0; i < w * h; i++)
         {
             pBitmap.SetPixel(i % w, i / w, Color.FromArgb(data[i * n], data[i * n + n / 2], data[i * n + n - 1]));
@@ -300,20 +274,20 @@ internal static unsafe partial class Engine
         return pBitmap;
     }
 
-    // In the format given, else the document's (IImages.Format): JPG (default quality), RAW, else Flate.
+    // In the format given, else the document's: JPG, RAW, else Flate.
     internal static void SetImage(IImageItem* p, Bitmap pBitmap, PDF_ImageFormat? sFormat)
     {
         PdfDictionary pImage = Obj<PdfDictionary>(p);
         PDF_IMAGE_FORMAT eFormat = (sFormat ?? Get<PDF_ImageFormat>(Ptr<IImages>(DocumentOf(pImage)), "ImageFormat")).eFormat;
-        MemoryStream pData = new MemoryStream();
+        MemoryStream pData = new();
         pBitmap.Save(pData, eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG ? ImageFormat.Jpeg : ImageFormat.Bmp);
-        PdfImage pNew = new PdfImage(DocumentOf(pImage), XImage.FromStream(pData));
+        PdfSharp.Pdf.Advanced.PdfImage pNew = new(DocumentOf(pImage), XImage.FromStream(pData));
         pImage.Elements.Clear();
+        SetStream(pImage, pNew.Stream.Value);
         foreach (string sKey in pNew.Elements.Keys)
         {
             pImage.Elements[sKey] = pNew.Elements[sKey];
         }
-        (pImage.Stream ?? pImage.CreateStream(pNew.Stream.Value)).Value = pNew.Stream.Value;
         if (eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_RAW)
         {
             SetStream(pImage, pImage.Stream.UnfilteredValue);
@@ -322,8 +296,7 @@ internal static unsafe partial class Engine
 
     internal static List<string> FontFileKeys(IFontItem* p)
     {
-        PdfDictionary pDescriptor = Deref(Obj<PdfDictionary>(p).Elements["/FontDescriptor"]) as PdfDictionary ?? new PdfDictionary();
-        return pDescriptor.Elements.Keys.Where(k => k.StartsWith("/FontFile")).ToList();
+        return (Walk(Obj(p), "/FontDescriptor/X", false, out _)?.Elements.Keys ?? new string[0]).Where(k => k.StartsWith("/FontFile")).ToList();
     }
 
     internal static string FontFace(IFontItem* p)
@@ -331,8 +304,8 @@ internal static unsafe partial class Engine
         return Regex.Replace(Get<string>(p, "/BaseFont") ?? "", "^[A-Z]{6}\\+", "");
     }
 
-    // By PDF_FONT_TYPE value (MMType1 is Type1).
-    private static readonly string[] s_FontTypes = { "Type1", "MMType1", "TrueType", "Type3", null, "CIDFontType0", "CIDFontType2" };
+    // MMType1 is Type1.
+    private static readonly string[] s_FontTypes = "Type1 MMType1 TrueType Type3 - CIDFontType0 CIDFontType2".Split(' ');
 
     internal static PDF_FONT_TYPE FontType(IFontItem* p)
     {
@@ -344,13 +317,13 @@ internal static unsafe partial class Engine
     internal static void SetFontEmbedded(IFontItem* p, bool bEmbedded)
     {
         GdiInterop.LOGFONT sFont = FontLogFont(p);
-        if (bEmbedded && FontFileKeys(p).Count == 0)
+        if (!bEmbedded)
+        {
+            FontFileKeys(p).ForEach(k => Set<string>(p, "/FontDescriptor" + k, null));
+        }
+        else if (FontFileKeys(p).Count == 0)
         {
             SetFontFile(p, FontFiles.Find(sFont.lfFaceName, sFont.lfWeight >= 600, sFont.lfItalic != 0));
-        }
-        foreach (string sKey in bEmbedded ? new List<string>() : FontFileKeys(p))
-        {
-            Set<string>(p, "/FontDescriptor" + sKey, null);
         }
     }
 
@@ -360,8 +333,8 @@ internal static unsafe partial class Engine
         SetFontEmbedded(p, false);
         SetData(p, "/FontDescriptor/FontFile2", pData);
         Set(p, "/FontDescriptor/FontFile2/Length1", Get<int>(p, "/FontDescriptor/FontFile2/Length"));
-        Obj<PdfDictionary>(p).Elements.SetName("/Subtype", FontType(p) >= PDF_FONT_TYPE.PDF_FONT_TYPE1_CID ? "/CIDFontType2" : "/TrueType");
-        Obj<PdfDictionary>(p).Elements.SetName("/BaseFont", "/" + FontFace(p));
+        SetName(p, "/Subtype", FontType(p) >= PDF_FONT_TYPE.PDF_FONT_TYPE1_CID ? "CIDFontType2" : "TrueType");
+        SetName(p, "/BaseFont", FontFace(p));
     }
 
     // From its name ("Face,BoldItalic", "Face-Oblique").
@@ -379,10 +352,10 @@ internal static unsafe partial class Engine
 
     internal static void SetFontLogFont(IFontItem* p, GdiInterop.LOGFONT sFont)
     {
-        Obj<PdfDictionary>(p).Elements.SetName("/BaseFont", "/" + sFont.lfFaceName + ("," + (sFont.lfWeight >= 600 ? "Bold" : "") + (sFont.lfItalic != 0 ? "Italic" : "")).TrimEnd(','));
+        SetName(p, "/BaseFont", (sFont.lfFaceName + "," + (sFont.lfWeight >= 600 ? "Bold" : "") + (sFont.lfItalic != 0 ? "Italic" : "")).TrimEnd(','));
     }
 
-    // ---- Embedded files (of IEmbFiles, the document): the specifications in the /EmbeddedFiles name tree.
+    // ---- Embedded files (of the document): the specs in /Names /EmbeddedFiles.
 
     internal static IEmbFiles* EmbFiles(IDocument* pDoc)
     {
@@ -391,7 +364,7 @@ internal static unsafe partial class Engine
 
     private static PdfArray EmbNames(void* pDoc)
     {
-        return CatalogArray(Obj<PdfDocument>(pDoc), "/Names/EmbeddedFiles/Names");
+        return ArrayAt(pDoc, "/Names/EmbeddedFiles/Names");
     }
 
     private static List<PdfItem> EmbSpecs(void* pDoc)
@@ -404,7 +377,7 @@ internal static unsafe partial class Engine
         PdfDictionary pSpec = NewIndirect(Obj<PdfDocument>(p));
         pSpec.Elements.SetName("/Type", "/Filespec");
         EmbNames(p).Elements.Add(ToPdf(""));
-        EmbNames(p).Elements.Add(pSpec.Reference);
+        EmbNames(p).Elements.Add(pSpec);
         return (ulong)EmbSpecs(p).Count - 1;
     }
 
@@ -440,37 +413,35 @@ internal static unsafe partial class Engine
         Set(p, "/EF/F/Params/ModDate", DateTime.Now);
     }
 
-    // ---- The PDF printer (of IPDFPrinter, kept by the document): its surface is a Graphics (or HDC) over a
-    // white Bitmap of the page at 150 dpi, which EndPage places as a picture filling a new page.
+    // ---- The PDF printer (state kept by the document): EndPage adds the drawn Bitmap as a page.
 
     internal static IPDFPrinter* Printer(IDocument* pDoc)
     {
-        Set(pDoc, "Printer", Get<PdfPrinter>(pDoc, "Printer") ?? new PdfPrinter { Doc = Obj<PdfDocument>(pDoc) });
-        return Ptr<IPDFPrinter>(Get<PdfPrinter>(pDoc, "Printer"));
+        return (IPDFPrinter*)pDoc;
     }
 
     internal static void PrinterStartDoc(IPDFPrinter* p)
     {
-        Obj<PdfPrinter>(p).Started = true;
+        Set(p, "Printer", new PdfPrinter());
     }
 
-    // It must have a document started and a page started (bPage) or none.
+    // Started, a page open (bPage) or none.
     private static PdfPrinter PrinterIn(IPDFPrinter* p, bool bPage)
     {
-        PdfPrinter pPrinter = Obj<PdfPrinter>(p);
-        if (!pPrinter.Started || (pPrinter.Surface != null) != bPage)
+        PdfPrinter pPrinter = Get<PdfPrinter>(p, "Printer");
+        if (pPrinter == null || (pPrinter.Surface != null) != bPage)
         {
-            throw Fail(PDFExceptionType.PDF_INVALIDUSE, bPage ? "no page started" : "no document started, or a page not ended");
+            throw Fail(PDFExceptionType.PDF_INVALIDUSE, bPage ? "no page started" : "no document started or a page open");
         }
         return pPrinter;
     }
 
-    // Drawn on in points: a Bitmap that says 72 dpi, scaled to 150 dpi. Its page's box is the bounds.
+    // In points, at 150 dpi.
     internal static Graphics PrinterStartPage(IPDFPrinter* p, PDF_Rect sBounds)
     {
         PdfPrinter pPrinter = PrinterIn(p, false);
         pPrinter.Size = sBounds;
-        pPrinter.Surface = new Bitmap((int)((sBounds.dRight - sBounds.dLeft) * 150 / 72) + 1, (int)((sBounds.dTop - sBounds.dBottom) * 150 / 72) + 1);
+        pPrinter.Surface = new((int)((sBounds.dRight - sBounds.dLeft) * 150 / 72) + 1, (int)((sBounds.dTop - sBounds.dBottom) * 150 / 72) + 1);
         pPrinter.Surface.SetResolution(72, 72);
         pPrinter.Graphics = Graphics.FromImage(pPrinter.Surface);
         pPrinter.Graphics.Clear(Color.White);
@@ -480,10 +451,10 @@ internal static unsafe partial class Engine
 
     internal static IntPtr PrinterStartHdcPage(IPDFPrinter* p, PDF_Rect sBounds)
     {
-        return Obj<PdfPrinter>(p).Hdc = PrinterStartPage(p, sBounds).GetHdc();
+        Graphics pGraphics = PrinterStartPage(p, sBounds);
+        return Get<PdfPrinter>(p, "Printer").Hdc = pGraphics.GetHdc();
     }
 
-    // The size in points of a reference surface.
     internal static PDF_Rect PrinterBounds(Graphics pgrRef)
     {
         return new PDF_Rect { dRight = pgrRef.VisibleClipBounds.Width * 72 / pgrRef.DpiX, dTop = pgrRef.VisibleClipBounds.Height * 72 / pgrRef.DpiY };
@@ -491,10 +462,7 @@ internal static unsafe partial class Engine
 
     internal static PDF_Rect PrinterBounds(IntPtr hdcRef)
     {
-        using (Graphics pgrRef = Graphics.FromHdc(hdcRef))
-        {
-            return PrinterBounds(pgrRef);
-        }
+        return PrinterBounds(Graphics.FromHdc(hdcRef));
     }
 
     internal static void PrinterEndPage(IPDFPrinter* p, CNPDFProgressWrapper* pProg)
@@ -503,23 +471,22 @@ internal static unsafe partial class Engine
         if (pPrinter.Hdc != IntPtr.Zero)
         {
             pPrinter.Graphics.ReleaseHdc(pPrinter.Hdc);
-            pPrinter.Hdc = IntPtr.Zero;
         }
         pPrinter.Graphics.Dispose();
-        PdfPage pPage = pPrinter.Doc.AddPage();
+        PdfPage pPage = Obj<PdfDocument>(p).AddPage();
         pPage.Elements["/MediaBox"] = ToPdf(pPrinter.Size);
-        AddPicture(pPage, pPrinter.Surface, pPrinter.Size);
-        pPrinter.Surface.Dispose();
-        pPrinter.Surface = null;
+        AddDrawing(pPage, pPrinter.Surface, pPrinter.Size);
+        PrinterStartDoc(p);
         Progress(pProg, 100);
     }
 
     internal static void PrinterEndDoc(IPDFPrinter* p)
     {
-        if (Obj<PdfPrinter>(p).Surface != null)
+        if (Get<PdfPrinter>(p, "Printer")?.Surface != null)
         {
             PrinterEndPage(p, null);
         }
-        PrinterIn(p, false).Started = false;
+        PrinterIn(p, false);
+        Set<PdfPrinter>(p, "Printer", null);
     }
 }

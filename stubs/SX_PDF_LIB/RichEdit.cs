@@ -1,22 +1,16 @@
-// Stand-in for the native engine SX_PDF_LIB: RichEdit objects, an editable model of page content. Each is a ReObject
-// whose values live in Engine.Bag under the wrapper's names; a text keeps its characters ('\n' a line break), styles
-// and kernings in the lists "Chars", "Styles", "Kernings". Coordinates: PDF points from the page's top-left, y down.
-// Painting is plain: a brush paints one colour (a gradient its middle one, a pattern black), a pen its width, clip and
-// mask clip to their shapes. Export writes paths and text onto a PDF page, Import reads a page's text.
+// Stand-in for the native engine SX_PDF_LIB: RichEdit objects are ReObjects keeping values in their Bag under the
+// wrapper's names; y runs down from the page's top. Plain painting: a brush is one colour, clip and mask clip.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Linq;
-using System.Runtime.CompilerServices;
-using System.Runtime.InteropServices;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.RichEdit;
-using UglyToad.PdfPig.Content;
 using static SX_PDF_LIB_NET.RichEdit.PDF_RE_OBJECT_TYPE;
 
 namespace SX_PDF_LIB;
@@ -25,8 +19,6 @@ using SX_PDF_LIB.RichEdit;
 
 internal static unsafe partial class Engine
 {
-    private static XGraphics s_Measure;
-
     private static ReObject Re(void* p)
     {
         return Obj<ReObject>(p);
@@ -34,7 +26,7 @@ internal static unsafe partial class Engine
 
     private static T V<T>(ReObject o, string sKey)
     {
-        return o != null && Bag(o).TryGetValue(sKey, out object v) && v != null ? (T)v : default(T);
+        return o != null && Bag(o).TryGetValue(sKey, out object v) && v is T t ? t : default(T);
     }
 
     private static Matrix M(ReObject o, string sKey)
@@ -44,7 +36,7 @@ internal static unsafe partial class Engine
 
     private static List<ReObject> Kids(ReObject o)
     {
-        return V<List<ReObject>>(o, "Children") ?? new List<ReObject>();
+        return V<List<ReObject>>(o, "Children");
     }
 
     private static ReObject Put(ReObject o, params object[] values)
@@ -58,30 +50,23 @@ internal static unsafe partial class Engine
 
     private static ReObject Make(object eKind)
     {
-        ReObject o = Put(new ReObject(), "Type", eKind, "ObjectName", "", "Transform", new Matrix());
+        ReObject o = Put(new ReObject(), "Type", eKind, "ObjectName", "", "Transform", new Matrix(), "Children", new List<ReObject>());
         switch (eKind)
         {
-            case GroupObject:
-            case "Document":
-            case "Drawing":
-                return Put(o, "Children", new List<ReObject>());
             case "Page":
-                return Put(o, "Children", new List<ReObject>(), "UserUnit", 1.0, "AnnotationsOpacity", 1.0);
+                return Put(o, "UserUnit", 1.0, "AnnotationsOpacity", 1.0);
             case PathObject:
                 return Put(o, "Geometry", new GraphicsPath());
             case TextObject:
                 return Put(o, "Chars", new List<char>(), "Styles", new List<ReObject>(), "Kernings", new List<double>(), "TextTransform", new Matrix());
-            case DrawingImageObject:
-            case "Bitmap":
-                return o;
             case BitmapImageObject:
-            case PDF_RE_BRUSH_TYPE.Solid:
-            case PDF_RE_BRUSH_TYPE.Pattern:
-            case PDF_RE_BRUSH_TYPE.Gradient:
+            case PDF_RE_BRUSH_TYPE _:
                 return Put(o, "Opacity", 1.0, "Color", Color.Black);
             case PDF_RE_GRADIENT_TYPE.Linear:
             case PDF_RE_GRADIENT_TYPE.Radial:
                 return Put(o, "StartColor", Color.Black, "EndColor", Color.White, "Exponent", 1.0);
+            case PDF_RE_GRADIENT_TYPE _:
+                throw Fail(PDFExceptionType.PDF_INVALIDUSE, eKind + " is not supported");
             case "Pen":
                 return Put(o, "Width", 1.0, "MiterLimit", 10.0, "DashPattern", new double[0]);
             case "TextStyle":
@@ -89,7 +74,7 @@ internal static unsafe partial class Engine
             case "Tag":
                 return Put(o, "Name", "");
         }
-        throw Fail(PDFExceptionType.PDF_INVALIDUSE, eKind + " objects are not supported");
+        return o;
     }
 
     private static object Copy(object v, Dictionary<ReObject, ReObject> pDone)
@@ -99,19 +84,16 @@ internal static unsafe partial class Engine
             case ReObject o:
                 if (!pDone.TryGetValue(o, out ReObject pNew))
                 {
-                    pDone[o] = pNew = Put(new ReObject(), "Type", Bag(o)["Type"]);
+                    pDone[o] = pNew = new ReObject();
                     Fill(pNew, o, pDone);
                 }
                 return pNew;
             case Matrix m:
                 return m.Clone();
+            case List<ReObject> pList:
+                return pList.Select(x => (ReObject)Copy(x, pDone)).ToList();
             case IList pList when !(pList is Array):
-                IList pNewList = (IList)Activator.CreateInstance(pList.GetType());
-                foreach (object x in pList)
-                {
-                    pNewList.Add(Copy(x, pDone));
-                }
-                return pNewList;
+                return Activator.CreateInstance(pList.GetType(), pList);
             case ICloneable c:
                 return c.Clone();
         }
@@ -120,46 +102,36 @@ internal static unsafe partial class Engine
 
     private static void Fill(ReObject o, ReObject pFrom, Dictionary<ReObject, ReObject> pDone)
     {
-        foreach (KeyValuePair<string, object> e in Bag(pFrom).Where(e => e.Key != "Type").ToList())
+        foreach (var e in Bag(pFrom).ToList())
         {
             Bag(o)[e.Key] = Copy(e.Value, pDone);
         }
         Kids(o).ForEach(k => k.Owner = o);
     }
 
-    // Objects, paths and images count by identity, or (bDeep) objects by value.
-    private static string Describe(ReObject o, bool bDeep)
-    {
-        return string.Join(";", Bag(o).Where(e => e.Key != "ObjectName").OrderBy(e => e.Key).Select(e => e.Key + "=" + State(e.Value, bDeep)));
-    }
-
-    private static string State(object v, bool bDeep)
+    // Objects by value to iDepth, then by identity like paths and images.
+    private static string State(object v, int iDepth)
     {
         switch (v)
         {
-            case ReObject o when bDeep: return "{" + Describe(o, true) + "}";
+            case ReObject o when iDepth > 0: return "{" + string.Join(";", Bag(o).OrderBy(e => e.Key).Select(e => e.Key + "=" + State(e.Value, iDepth - 1))) + "}";
             case ReObject _:
             case Image _:
-            case GraphicsPath _: return "#" + RuntimeHelpers.GetHashCode(v);
+            case GraphicsPath _: return "#" + v.GetHashCode();
             case Matrix m: return string.Join(",", m.Elements);
-            case IEnumerable pList: return "[" + string.Join(",", pList.Cast<object>().Select(x => State(x, bDeep))) + "]";
+            case IEnumerable pList: return "[" + string.Join(",", pList.Cast<object>().Select(x => State(x, iDepth))) + "]";
         }
         return Convert.ToString(v);
     }
 
     private static List<ReObject> Parts(ReObject o)
     {
-        return Bag(o).Values.SelectMany(v => v as IEnumerable<ReObject> ?? new[] { v as ReObject }).Where(x => x != null).Distinct().ToList();
-    }
-
-    private static bool Modified(ReObject o, bool bChildren)
-    {
-        return bChildren ? Parts(o).Any(x => Modified(x, false) || Modified(x, true)) : o.Baseline != Describe(o, false);
+        return Bag(o).Values.SelectMany(v => v as IEnumerable<object> ?? new[] { v }).OfType<ReObject>().Distinct().ToList();
     }
 
     private static void Rebase(ReObject o)
     {
-        o.Baseline = Describe(o, false);
+        o.Baseline = State(o, 1);
         Parts(o).ForEach(Rebase);
     }
 
@@ -175,7 +147,7 @@ internal static unsafe partial class Engine
 
     private static void Detach(ReObject o)
     {
-        Kids(o.Owner).Remove(o);
+        Kids(o.Owner)?.Remove(o);
         o.Owner = null;
     }
 
@@ -195,19 +167,11 @@ internal static unsafe partial class Engine
         return iIndex;
     }
 
-    private static Color GradientColor(ReObject g, double dOffset)
-    {
-        double f = Math.Pow(Math.Min(1, Math.Max(0, dOffset)), V<double>(g, "Exponent"));
-        Color a = V<Color>(g, "StartColor"), b = V<Color>(g, "EndColor");
-        Func<int, int, int> mix = (x, y) => (int)Math.Round(x + (y - x) * f);
-        bool bOutside = (dOffset < 0 && !V<bool>(g, "ExtendStart")) || (dOffset > 1 && !V<bool>(g, "ExtendEnd"));
-        return bOutside ? Color.Transparent : Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
-    }
-
     private static Color SolidColor(ReObject b)
     {
-        Color c = b == null ? Color.Black : V<ReObject>(b, "Gradient") != null ? GradientColor(V<ReObject>(b, "Gradient"), 0.5) : V<Color>(b, "Color");
-        return Color.FromArgb((int)(c.A * (b == null ? 1 : V<double>(b, "Opacity"))), c);
+        IBaseObject* g = Ptr<IBaseObject>(V<ReObject>(b, "Gradient"));
+        Color c = g != null ? GradientColor(g, 0.5) : V<Color>(b, "Color");
+        return b == null ? Color.Black : Color.FromArgb((int)(c.A * V<double>(b, "Opacity")), c);
     }
 
     private static XFont Font(ReObject s)
@@ -222,25 +186,12 @@ internal static unsafe partial class Engine
         return f.Size * new[] { f.CellAscent, f.CellDescent, f.CellSpace }[iWhich] / f.Metrics.UnitsPerEm;
     }
 
-    private static bool CanEncode(ReObject s, string sText)
-    {
-        return sText.All(ch => ch == '\n' || GlyphHelper.GlyphIndexFromCodePoint(ch, Font(s)) != 0);
-    }
-
     private static double Width(char ch, ReObject s)
     {
-        s_Measure = s_Measure ?? XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null);
-        return s_Measure.MeasureString(ch.ToString(), Font(s)).Width;
+        return XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null).MeasureString(ch.ToString(), Font(s)).Width;
     }
 
-    private static void InsertText(ReObject t, int iIndex, string sText, ReObject s)
-    {
-        V<List<char>>(t, "Chars").InsertRange(iIndex, sText);
-        V<List<ReObject>>(t, "Styles").InsertRange(iIndex, sText.Select(ch => s));
-        V<List<double>>(t, "Kernings").InsertRange(iIndex, sText.Select(ch => 0.0));
-    }
-
-    // The characters but line breaks at their origins in text space; a line break moves down by Leading.
+    // Characters but line breaks at their origins; a line break moves down by Leading.
     private static IEnumerable<(char Char, ReObject Style, float X, float Y)> Layout(ReObject t)
     {
         double x = 0, y = 0;
@@ -259,7 +210,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // For a text also its Position and TextTransform.
     private static Matrix Place(ReObject o)
     {
         Matrix m = M(o, "Transform");
@@ -274,7 +224,7 @@ internal static unsafe partial class Engine
         switch (Bag(o)["Type"])
         {
             case PathObject:
-                p = (GraphicsPath)V<GraphicsPath>(o, "Geometry").Clone();
+                p.AddPath(V<GraphicsPath>(o, "Geometry"), false);
                 break;
             case TextObject:
                 Layout(o).ToList().ForEach(c => p.AddRectangle(new RectangleF(c.X, c.Y - (float)Metric(c.Style, 0), (float)Width(c.Char, c.Style), (float)(Metric(c.Style, 0) + Metric(c.Style, 1)))));
@@ -282,11 +232,8 @@ internal static unsafe partial class Engine
             case BitmapImageObject:
                 p.AddRectangle(V<RectangleF>(o, "BBox"));
                 break;
-            case DrawingImageObject when V<ReObject>(o, "Drawing") != null:
-                p = Shape(V<ReObject>(o, "Drawing"));
-                break;
             default:
-                Kids(o).ForEach(k => p.AddPath(Shape(k), false));
+                Kids(o).Append(V<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => p.AddPath(Shape(k), false));
                 break;
         }
         p.Transform(Place(o));
@@ -301,22 +248,24 @@ internal static unsafe partial class Engine
         }
         GraphicsState pState = g?.Save();
         x?.Save();
-        foreach (ReObject c in new[] { V<ReObject>(o, "Clip"), V<ReObject>(o, "Mask") }.Where(c => c != null))
+        foreach (ReObject c in new[] { V<ReObject>(o, "Clip"), V<ReObject>(o, "Mask") }.OfType<ReObject>())
         {
             g?.SetClip(Shape(c), CombineMode.Intersect);
             x?.IntersectClip(XPath(Shape(c)));
         }
+        float[] e = Place(o).Elements;
         g?.MultiplyTransform(Place(o));
-        x?.MultiplyTransform(XM(Place(o)));
+        x?.MultiplyTransform(new XMatrix(e[0], e[1], e[2], e[3], e[4], e[5]));
         ReObject pPen = V<ReObject>(o, "Pen"), pBrush = V<ReObject>(o, "Brush");
-        Color cFill = pBrush == null ? Color.Transparent : SolidColor(pBrush), cLine = pPen == null ? Color.Transparent : SolidColor(V<ReObject>(pPen, "Brush"));
+        Color cFill = pBrush == null ? Color.Empty : SolidColor(pBrush), cLine = pPen == null ? Color.Empty : SolidColor(V<ReObject>(pPen, "Brush"));
         Image pImage = V<Image>(V<ReObject>(o, "Bitmap"), "Bitmap");
+        GraphicsPath pPath = V<GraphicsPath>(o, "Geometry");
         switch (Bag(o)["Type"])
         {
             case PathObject:
-                g?.FillPath(new SolidBrush(cFill), V<GraphicsPath>(o, "Geometry"));
-                g?.DrawPath(new Pen(cLine, (float)V<double>(pPen, "Width")), V<GraphicsPath>(o, "Geometry"));
-                x?.DrawPath(new XPen(XC(cLine), V<double>(pPen, "Width")), new XSolidBrush(XC(cFill)), XPath(V<GraphicsPath>(o, "Geometry")));
+                g?.FillPath(new SolidBrush(cFill), pPath);
+                g?.DrawPath(new Pen(cLine, (float)V<double>(pPen, "Width")), pPath);
+                x?.DrawPath(new XPen(XColor.FromArgb(cLine.ToArgb()), V<double>(pPen, "Width")), new XSolidBrush(XColor.FromArgb(cFill.ToArgb())), XPath(pPath));
                 break;
             case TextObject:
                 foreach (var c in Layout(o))
@@ -324,39 +273,25 @@ internal static unsafe partial class Engine
                     XFont f = Font(c.Style);
                     Color cText = SolidColor(V<ReObject>(c.Style, "Brush") ?? V<ReObject>(V<ReObject>(c.Style, "Pen"), "Brush"));
                     g?.DrawString(c.Char.ToString(), new Font(f.FontFamily.Name, (float)f.Size, (FontStyle)f.Style, GraphicsUnit.Pixel), new SolidBrush(cText), c.X, c.Y - (float)Metric(c.Style, 0), StringFormat.GenericTypographic);
-                    x?.DrawString(c.Char.ToString(), f, new XSolidBrush(XC(cText)), c.X, c.Y, XStringFormats.BaseLineLeft);
+                    x?.DrawString(c.Char.ToString(), f, new XSolidBrush(XColor.FromArgb(cText.ToArgb())), c.X, c.Y, XStringFormats.BaseLineLeft);
                 }
                 break;
             case BitmapImageObject when pImage != null:
                 g?.DrawImage(pImage, V<RectangleF>(o, "BBox"));
                 break;
-            case DrawingImageObject when V<ReObject>(o, "Drawing") != null:
-                Paint(V<ReObject>(o, "Drawing"), g, x);
-                break;
             default:
-                Kids(o).ForEach(k => Paint(k, g, x));
+                Kids(o).Append(V<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => Paint(k, g, x));
                 break;
         }
         g?.Restore(pState);
         x?.Restore();
     }
 
-    private static XColor XC(Color c)
-    {
-        return XColor.FromArgb(c.A, c.R, c.G, c.B);
-    }
-
-    private static XMatrix XM(Matrix m)
-    {
-        float[] e = m.Elements;
-        return new XMatrix(e[0], e[1], e[2], e[3], e[4], e[5]);
-    }
-
     private static XGraphicsPath XPath(GraphicsPath p)
     {
         XGraphicsPath x = new XGraphicsPath { FillMode = (XFillMode)p.FillMode };
-        GraphicsPathIterator pFigures = new GraphicsPathIterator(p);
-        GraphicsPath q = new GraphicsPath();
+        var pFigures = new GraphicsPathIterator(p);
+        var q = new GraphicsPath();
         while (pFigures.NextSubpath(q, out bool bClosed) > 0)
         {
             q.Flatten();
@@ -376,15 +311,14 @@ internal static unsafe partial class Engine
         return o as PdfPage ?? At(((PdfDocument)o).Pages, iPageIndex);
     }
 
-    // eKind: a PDF_RE_* type, or "Document", "Drawing", "Page", "Pen", "TextStyle", "Bitmap", "Tag".
     internal static IBaseObject* NewObject(RichEdit.IRichEdit* pRichEdit, object eKind, IBaseObject* pFrom, params object[] values)
     {
-        ReObject o = Put(Make(eKind), values);
+        ReObject o = Make(eKind);
         if (pFrom != null)
         {
             Fill(o, Re(pFrom), new Dictionary<ReObject, ReObject>());
         }
-        return Ptr<IBaseObject>(o);
+        return Ptr<IBaseObject>(Put(Put(o, values), "Type", eKind));
     }
 
     internal static IBaseObject* Copy(IBaseObject* p)
@@ -394,19 +328,19 @@ internal static unsafe partial class Engine
 
     internal static void Free(IBaseObject* p)
     {
-        ReObject o = Re(p);
-        Detach(o);
+        Detach(Re(p));
         lock (s_Ptrs)
         {
-            s_Ptrs.Remove(o);
-            GCHandle.FromIntPtr(*(IntPtr*)p).Free();
+            s_Ptrs.Remove(Re(p));
+            System.Runtime.InteropServices.GCHandle.FromIntPtr(*(IntPtr*)p).Free();
             *(IntPtr*)p = IntPtr.Zero;
         }
     }
 
     internal static bool Modified(IBaseObject* p, bool bChildren)
     {
-        return Modified(Re(p), bChildren);
+        ReObject o = Re(p);
+        return bChildren ? Parts(o).Any(x => x.Baseline != State(x, 1) || Modified(Ptr<IBaseObject>(x), true)) : o.Baseline != State(o, 1);
     }
 
     internal static IBaseObject* Ref(IBaseObject* p, string sKey)
@@ -416,7 +350,7 @@ internal static unsafe partial class Engine
 
     internal static void SetRef(IBaseObject* p, string sKey, IBaseObject* pValue)
     {
-        Bag(Obj(p))[sKey] = Re(pValue);
+        Set(p, sKey, Re(pValue));
     }
 
     internal static IBaseObject* KidAt(void* pOwner, ulong iIndex)
@@ -429,7 +363,6 @@ internal static unsafe partial class Engine
         return (ulong)(long)Kids(Re(pOwner)).IndexOf(Re(pItem));
     }
 
-    // At the index given, or at the end for ulong.MaxValue.
     internal static ulong KidInsert(void* pOwner, ulong iIndex, IBaseObject* pItem)
     {
         ReObject pParent = Re(pOwner), o = Re(pItem);
@@ -467,32 +400,24 @@ internal static unsafe partial class Engine
         PdfPage pPage = PdfPageOf(hPDFObject, 0);
         using (XGraphics x = XGraphics.FromPdfPage(pPage, XGraphicsPdfPageOptions.Append))
         {
-            // XGraphics flips y with its own idea of the page height and ignores the MediaBox origin.
+            // XGraphics flips y by its page height and ignores the MediaBox origin.
             x.TranslateTransform(pPage.MediaBox.X1, pPage.Height.Point - pPage.MediaBox.Y2);
             Paint(Re(p), null, x);
         }
         Rebase(Re(p));
     }
 
-    // A text object for each run of letters in one font along a baseline.
+    // A text object per word, in its first letter's font.
     internal static void Import(IBaseObject* p, IntPtr hPDFObject)
     {
-        ReObject d = Re(p), t = null, s = null;
+        ReObject d = Re(p);
         PdfPage pPage = PdfPageOf(hPDFObject, 0);
-        Letter pLast = null;
-        using (var pPig = UglyToad.PdfPig.PdfDocument.Open(SaveCopy(DocumentOf(pPage))))
+        foreach (var w in UglyToad.PdfPig.PdfDocument.Open(SaveCopy(DocumentOf(pPage))).GetPage(DocumentOf(pPage).Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1).GetWords())
         {
-            foreach (Letter l in pPig.GetPage(DocumentOf(pPage).Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1).Letters)
-            {
-                if (pLast == null || l.FontName != pLast.FontName || l.PointSize != pLast.PointSize || Math.Abs(l.StartBaseLine.X - pLast.EndBaseLine.X) + Math.Abs(l.StartBaseLine.Y - pLast.EndBaseLine.Y) > l.PointSize / 2)
-                {
-                    t = Put(Make(TextObject), "Position", new PointF((float)(l.StartBaseLine.X - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - l.StartBaseLine.Y)));
-                    s = Put(Make("TextStyle"), "FaceName", l.FontName.Substring(l.FontName.IndexOf('+') + 1).Split('-', ',')[0], "FontSize", l.PointSize);
-                    Insert(d, Last(d, t), t);
-                }
-                InsertText(t, V<List<char>>(t, "Chars").Count, l.Value, s);
-                pLast = l;
-            }
+            var l = w.Letters[0];
+            ReObject s = Put(Make("TextStyle"), "FaceName", l.FontName.Split('+').Last().Split('-', ',')[0], "FontSize", l.PointSize);
+            ReObject t = Put(Make(TextObject), "Position", new PointF((float)(l.StartBaseLine.X - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - l.StartBaseLine.Y)), "Chars", w.Text.ToList(), "Styles", w.Text.Select(ch => s).ToList(), "Kernings", w.Text.Select(ch => 0.0).ToList());
+            Insert(d, Last(d, t), t);
         }
         Rebase(d);
     }
@@ -502,22 +427,21 @@ internal static unsafe partial class Engine
         PdfPage pPage = PdfPageOf(hDocument, iPageIndex);
         IBaseObject* p = NewObject(pRichEdit, "Page", null, "RectArea", new RectangleF(0, 0, (float)pPage.MediaBox.Width, (float)pPage.MediaBox.Height), "Orientation", (PDF_ROTATION_ANGLE)((pPage.Rotate % 360 + 360) % 360), "UserUnit", FromPdf(pPage.Elements["/UserUnit"], typeof(double)) ?? 1.0);
         Import(p, (IntPtr)Ptr<IPage>(pPage));
-        ImportAnnotations(p, (IntPtr)Ptr<IPage>(pPage), 0, eAnnotationsOverlay);
+        ImportAnnotations(p, hDocument, iPageIndex, eAnnotationsOverlay);
         Regenerate(p);
         return (RichEdit.IPage*)p;
     }
 
-    // Each annotation of the types asked becomes a path of its rectangle tagged with its subtype.
+    // Each annotation asked becomes a path of its rectangle tagged with its subtype.
     internal static void ImportAnnotations(IBaseObject* p, IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
     {
         ReObject d = Re(p);
         PdfPage pPage = PdfPageOf(hDocument, iPageIndex);
-        foreach (PdfDictionary a in ((Deref(pPage.Elements["/Annots"]) as PdfArray)?.Elements.Select(Deref).OfType<PdfDictionary>() ?? new PdfDictionary[0]).Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eAnnotationsOverlay) != 0))
+        foreach (PdfDictionary a in (Deref(pPage.Elements["/Annots"]) as PdfArray ?? new PdfArray()).Elements.Select(Deref).OfType<PdfDictionary>().Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eAnnotationsOverlay) != 0))
         {
-            PDF_Rect r = (PDF_Rect)FromPdf(a.Elements["/Rect"], typeof(PDF_Rect));
-            ReObject b = Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Opacity", (double)(FromPdf(a.Elements["/CA"], typeof(double)) ?? 1.0) * V<double>(d, "AnnotationsOpacity"));
-            ReObject o = Put(Make(PathObject), "Pen", Put(Make("Pen"), "Brush", b), "Tag", Put(Make("Tag"), "Name", a.Elements.GetName("/Subtype").TrimStart('/')), "Transform", new Matrix(1, 0, 0, -1, -(float)pPage.MediaBox.X1, (float)pPage.MediaBox.Y2));
-            V<GraphicsPath>(o, "Geometry").AddRectangle(RectangleF.FromLTRB((float)r.dLeft, (float)r.dBottom, (float)r.dRight, (float)r.dTop));
+            PdfRectangle r = a.Elements.GetRectangle("/Rect"), m = pPage.MediaBox;
+            ReObject o = Put(Make(PathObject), "Pen", Put(Make("Pen"), "Brush", Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Opacity", (double)(FromPdf(a.Elements["/CA"], typeof(double)) ?? 1.0) * V<double>(d, "AnnotationsOpacity"))), "Tag", Put(Make("Tag"), "Name", a.Elements.GetName("/Subtype").TrimStart('/')));
+            V<GraphicsPath>(o, "Geometry").AddRectangle(new RectangleF((float)(r.X1 - m.X1), (float)(m.Y2 - r.Y2), (float)r.Width, (float)r.Height));
             Insert(d, Last(d, o), o);
         }
     }
@@ -525,11 +449,8 @@ internal static unsafe partial class Engine
     internal static bool Ungroup(IBaseObject* p, void* pCollection, ulong iIndex, bool bCheckOnly)
     {
         ReObject g = Re(p), pTarget = Re(pCollection);
-        if (Within(pTarget, g, a => a.Owner) || iIndex > Last(pTarget, g))
-        {
-            return false;
-        }
-        if (!bCheckOnly)
+        bool bOk = !Within(pTarget, g, a => a.Owner) && iIndex <= Last(pTarget, g);
+        if (bOk && !bCheckOnly)
         {
             Detach(g);
             foreach (ReObject k in Kids(g).ToList())
@@ -539,7 +460,7 @@ internal static unsafe partial class Engine
                 Insert(pTarget, iIndex++, Put(k, "Transform", m));
             }
         }
-        return true;
+        return bOk;
     }
 
     internal static void Regenerate(IBaseObject* p)
@@ -550,30 +471,33 @@ internal static unsafe partial class Engine
     internal static bool AddNestedTag(IBaseObject* p, IBaseObject* pTag)
     {
         ReObject o = Re(p), t = Re(pTag);
-        if (Within(V<ReObject>(o, "Tag"), t, a => V<ReObject>(a, "CoveringTag")) || V<ReObject>(t, "CoveringTag") != null)
+        bool bOk = !Within(V<ReObject>(o, "Tag"), t, a => V<ReObject>(a, "CoveringTag")) && V<ReObject>(t, "CoveringTag") == null;
+        if (bOk)
         {
-            return false;
+            Put(t, "CoveringTag", V<ReObject>(o, "Tag"));
+            Put(o, "Tag", t);
         }
-        Put(t, "CoveringTag", V<ReObject>(o, "Tag"));
-        Put(o, "Tag", t);
-        return true;
+        return bOk;
     }
 
     internal static bool RemoveNestedTag(IBaseObject* p)
     {
         ReObject o = Re(p), t = V<ReObject>(o, "Tag");
-        if (t == null)
+        if (t != null)
         {
-            return false;
+            Put(o, "Tag", V<ReObject>(t, "CoveringTag"));
+            Put(t, "CoveringTag", null);
         }
-        Put(o, "Tag", V<ReObject>(t, "CoveringTag"));
-        Put(t, "CoveringTag", null);
-        return true;
+        return t != null;
     }
 
     internal static Color GradientColor(IBaseObject* p, double dOffset)
     {
-        return GradientColor(Re(p), dOffset);
+        ReObject g = Re(p);
+        double f = Math.Pow(Math.Min(1, Math.Max(0, dOffset)), V<double>(g, "Exponent"));
+        Color a = V<Color>(g, "StartColor"), b = V<Color>(g, "EndColor");
+        Func<int, int, int> mix = (x, y) => (int)Math.Round(x + (y - x) * f);
+        return (dOffset < 0 && !V<bool>(g, "ExtendStart")) || (dOffset > 1 && !V<bool>(g, "ExtendEnd")) ? Color.Transparent : Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
     }
 
     internal static void SetDash(IBaseObject* p, double[] pPattern, ulong iCount)
@@ -582,7 +506,7 @@ internal static unsafe partial class Engine
         {
             throw OutOfRange(iCount);
         }
-        Bag(Obj(p))["DashPattern"] = pPattern.Take((int)iCount).ToArray();
+        Set(p, "DashPattern", pPattern.Take((int)iCount).ToArray());
     }
 
     internal static double FontMetric(IBaseObject* p, int iWhich)
@@ -597,12 +521,12 @@ internal static unsafe partial class Engine
 
     internal static bool CanEncode(IBaseObject* p, string sText)
     {
-        return CanEncode(Re(p), sText);
+        return sText.All(ch => ch == '\n' || GlyphHelper.GlyphIndexFromCodePoint(ch, Font(Re(p))) != 0);
     }
 
     internal static bool Equal(IBaseObject* p, IBaseObject* pOther)
     {
-        return Describe(Re(p), true) == Describe(Re(pOther), true);
+        return State(Re(p), int.MaxValue) == State(Re(pOther), int.MaxValue);
     }
 
     internal static void SetItem<T>(IBaseObject* p, string sKey, ulong iIndex, ulong iLength, T value)
@@ -632,16 +556,18 @@ internal static unsafe partial class Engine
         return Enumerable.Range(0, chars.Count).Where(i => i == 0 || chars[i - 1] == '\n').Select(i => (ulong)i).ToList();
     }
 
-    // A null style is the one before the index (else after it, else a new one).
+    // No style: the one before the index, else after it, else a new one.
     internal static bool InsertText(IBaseObject* p, ulong iIndex, string sText, IBaseObject* pStyle)
     {
         List<ReObject> styles = Get<List<ReObject>>(p, "Styles");
         ReObject s = Re(pStyle) ?? styles.ElementAtOrDefault((int)iIndex - 1) ?? styles.FirstOrDefault() ?? Make("TextStyle");
-        if (iIndex > (ulong)styles.Count || !CanEncode(s, sText))
+        if (iIndex > (ulong)styles.Count || !CanEncode(Ptr<IBaseObject>(s), sText))
         {
             return false;
         }
-        InsertText(Re(p), (int)iIndex, sText, s);
+        Get<List<char>>(p, "Chars").InsertRange((int)iIndex, sText);
+        styles.InsertRange((int)iIndex, sText.Select(ch => s));
+        Get<List<double>>(p, "Kernings").InsertRange((int)iIndex, sText.Select(ch => 0.0));
         return true;
     }
 

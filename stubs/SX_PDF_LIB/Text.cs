@@ -1,14 +1,11 @@
-// Stand-in for the native engine SX_PDF_LIB: page text, selections and the converter.
-// A page's text is read with PdfPig from the document saved to memory: its lines in the order the page draws
-// them, joined by "\n" (the text index of GetTextSelection counts these); a gap wider than a fifth of the font
-// size inside a line reads as one space.
+// Stand-in for the native engine SX_PDF_LIB: page text (read with PdfPig: lines as drawn joined by "\n", which
+// GetTextSelection counts; a gap over a fifth of the font size reads as a space), selections, the converter.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -16,26 +13,23 @@ using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.Advanced;
 using SX_PDF_LIB_NET;
+using static SX_PDF_LIB_NET.PDF_IMAGEIMPORTMODE;
 using Pig = UglyToad.PdfPig;
 
 namespace SX_PDF_LIB;
 
 internal static unsafe partial class Engine
 {
-    // PDFsharp saves a document once (it marks it saved, prepares its font descriptors for good, adds TrueType
-    // widths again): every save is this one, which undoes that after it, so that the document can be saved again.
+    // Every save: PDFsharp saves a document once (marks it saved, fixes fonts, adds widths): undone.
     internal static byte[] SaveCopy(PdfDocument pPdf)
     {
         MemoryStream pOut = new MemoryStream();
         pPdf.Save(pOut, false);
         FieldInfo pState = typeof(PdfDocument).GetField("_state", BindingFlags.Instance | BindingFlags.NonPublic);
-        pState.SetValue(pPdf, Enum.ToObject(pState.FieldType, (int)pState.GetValue(pPdf) & ~(int)Enum.Parse(pState.FieldType, "Saved")));
+        pState.SetValue(pPdf, (int)pState.GetValue(pPdf) & ~4096);    // DocumentState.Saved
         foreach (PdfObject pObject in pPdf.Internals.GetAllObjects())
         {
-            if (pObject is PdfFontDescriptor)
-            {
-                typeof(PdfFontDescriptor).GetField("_prepared", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pObject, false);
-            }
+            pObject.GetType().GetField("_prepared", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(pObject, false);
             (pObject as PdfFont)?.Elements.Remove("/Widths");
         }
         return pOut.ToArray();
@@ -43,26 +37,22 @@ internal static unsafe partial class Engine
 
     private static string PageText(IPage* pPage, List<PDF_Quad> quads)
     {
-        PdfPage pPdfPage = Obj<PdfPage>(pPage);
-        PdfDocument pPdf = DocumentOf(pPdfPage);
-        StringBuilder sText = new StringBuilder();
+        PdfDocument pPdf = DocumentOf(Obj<PdfPage>(pPage));
+        string sText = "";
         Pig.Content.Letter pLast = null;
-        using (Pig.PdfDocument pRead = Pig.PdfDocument.Open(SaveCopy(pPdf)))
+        foreach (Pig.Content.Letter pLetter in Pig.PdfDocument.Open(SaveCopy(pPdf)).GetPage((int)PageIndex(Ptr<IPages>(pPdf), pPage) + 1).Letters)
         {
-            foreach (Pig.Content.Letter pLetter in pRead.GetPage(pPdf.Pages.Cast<PdfPage>().ToList().IndexOf(pPdfPage) + 1).Letters)
+            double dSize = pLetter.PointSize, dX = pLetter.StartBaseLine.X, dY = pLetter.StartBaseLine.Y;
+            string sGap = pLast == null ? "" : Math.Abs(dY - pLast.StartBaseLine.Y) > dSize / 2 || dX < pLast.StartBaseLine.X ? "\n"
+                : dX - pLast.EndBaseLine.X > dSize / 5 && pLast.Value != " " && pLetter.Value != " " ? " " : "";
+            sText += sGap + pLetter.Value;
+            for (int i = 0; i < sGap.Length + pLetter.Value.Length; i++)
             {
-                double dSize = pLetter.PointSize, dX = pLetter.StartBaseLine.X, dY = pLetter.StartBaseLine.Y;
-                string sGap = pLast == null ? "" : Math.Abs(dY - pLast.StartBaseLine.Y) > dSize / 2 || dX < pLast.StartBaseLine.X ? "\n"
-                    : dX - pLast.EndBaseLine.X > dSize / 5 && pLast.Value != " " && pLetter.Value != " " ? " " : "";
-                sText.Append(sGap + pLetter.Value);
-                for (int i = 0; i < sGap.Length + pLetter.Value.Length; i++)
-                {
-                    quads.Add(Quad(new PDF_Rect { dLeft = i < sGap.Length ? pLast.EndBaseLine.X : dX, dTop = dY + dSize * 0.8, dRight = i < sGap.Length ? dX : pLetter.EndBaseLine.X, dBottom = dY - dSize * 0.2 }));
-                }
-                pLast = pLetter;
+                quads.Add(Quad(new PDF_Rect { dLeft = i < sGap.Length ? pLast.EndBaseLine.X : dX, dTop = dY + dSize * 0.8, dRight = i < sGap.Length ? dX : pLetter.EndBaseLine.X, dBottom = dY - dSize * 0.2 }));
             }
+            pLast = pLetter;
         }
-        return sText.ToString();
+        return sText;
     }
 
     internal static string PlainText(IPage* pPage, string sDelimiter)
@@ -70,7 +60,7 @@ internal static unsafe partial class Engine
         return PageText(pPage, new List<PDF_Quad>()).Replace("\n", sDelimiter);
     }
 
-    // Hands the parser the lines, each marked NEWLINE, until it returns false.
+    // Each line marked NEWLINE, until the parser returns false.
     internal static void PlainText(IPage* pPage, CNPDFPlainTextWrapper* pParser)
     {
         foreach (string sLine in PlainText(pPage, "\n").Split('\n'))
@@ -93,9 +83,7 @@ internal static unsafe partial class Engine
         {
             throw OutOfRange(uEndTextIndex);
         }
-        IEnumerable<int> chars = Enumerable.Range((int)uBeginTextIndex, (int)(uEndTextIndex - uBeginTextIndex)).Where(i => sText[i] != '\n');
-        IEnumerable<PDF_Quad> chosen = bMergeQuads ? chars.GroupBy(i => sText.LastIndexOf('\n', i)).Select(g => Quad(Bounds(g.Select(i => quads[i])))) : chars.Select(i => quads[i]);
-        SetQuads(pSelection, 0, (ulong)Quads(pSelection, 0).Count, chosen.ToArray());
+        SetQuads(pSelection, 0, (ulong)Quads(pSelection, 0).Count, Enumerable.Range((int)uBeginTextIndex, (int)(uEndTextIndex - uBeginTextIndex)).Where(i => sText[i] != '\n').GroupBy(i => bMergeQuads ? sText.LastIndexOf('\n', i) : i).Select(g => Quad(Bounds(g.Select(i => quads[i])))).ToArray());
     }
 
     private static PDF_Quad Quad(PDF_Rect r)
@@ -103,15 +91,12 @@ internal static unsafe partial class Engine
         return new PDF_Quad { sP1 = new PDF_Pos { dX = r.dLeft, dY = r.dTop }, sP2 = new PDF_Pos { dX = r.dRight, dY = r.dTop }, sP3 = new PDF_Pos { dX = r.dLeft, dY = r.dBottom }, sP4 = new PDF_Pos { dX = r.dRight, dY = r.dBottom } };
     }
 
-    // A selection is a dictionary whose /QuadPoints hold its quads: kept by name, or the owner's own.
+    // A selection: a dictionary whose /QuadPoints are its quads (by name, or the owner's).
     internal static ISelection* Selection(IPage* pPage, string sName)
     {
-        Dictionary<string, object> pBag = Bag(Obj(pPage));
-        if (!pBag.ContainsKey("Selection " + sName))
-        {
-            pBag["Selection " + sName] = new PdfDictionary();
-        }
-        return Ptr<ISelection>(pBag["Selection " + sName]);
+        PdfDictionary pSelection = Get<PdfDictionary>(pPage, "Selection " + sName) ?? new PdfDictionary();
+        Set(pPage, "Selection " + sName, pSelection);
+        return Ptr<ISelection>(pSelection);
     }
 
     internal static ISelection* NamedSelection(IPages* pPages, string sName)
@@ -124,7 +109,6 @@ internal static unsafe partial class Engine
         return (ISelection*)pOwner;
     }
 
-    // The quads, PDF_OUTOFRANGE when there are fewer than iEnd.
     internal static List<PDF_Quad> Quads(ISelection* pSelection, ulong iEnd)
     {
         double[] v = (Deref(Obj<PdfDictionary>(pSelection).Elements["/QuadPoints"]) as PdfArray)?.Elements.Select(Number).ToArray() ?? new double[0];
@@ -168,25 +152,19 @@ internal static unsafe partial class Engine
         return Quads(pSelection, 0).Select(q => Bounds(new[] { q })).Any(r => dX >= r.dLeft && dX <= r.dRight && dY >= r.dBottom && dY <= r.dTop);
     }
 
-    // The converter keeps its settings and the IDocument*, which follows the document through Load and Clear.
+    // Settings and the IDocument* (it follows the document through Load and Clear).
     internal static IPDFConverter* Converter(IDocument* pDoc)
     {
-        Dictionary<string, object> pDocBag = Bag(Obj(pDoc));
-        if (!pDocBag.ContainsKey("Converter"))
+        if (Get<object>(pDoc, "Converter") == null)
         {
-            object[] defaults =
+            s_Bags.Add(Bag(Obj(pDoc))["Converter"] = new object(), new Dictionary<string, object>
             {
-                "Document", (IntPtr)pDoc, "PageWidth", 612.0, "PageHeight", 792.0, "LeftMargin", 72.0, "RightMargin", 72.0, "TopMargin", 72.0,
-                "BottomMargin", 72.0, "TextCodePage", (ushort)65001, "TextFontFace", "DejaVu Sans", "TextFontSize", 12.0, "TextLineBreak", "\r\n",
-                "TextSeparator", "\f", "ImageHDPI", 96.0, "ImageVDPI", 96.0,
-            };
-            Dictionary<string, object> pBag = Bag(pDocBag["Converter"] = new object());
-            for (int i = 0; i < defaults.Length; i += 2)
-            {
-                pBag[(string)defaults[i]] = defaults[i + 1];
-            }
+                ["Document"] = (IntPtr)pDoc, ["PageWidth"] = 612.0, ["PageHeight"] = 792.0, ["LeftMargin"] = 72.0, ["RightMargin"] = 72.0,
+                ["TopMargin"] = 72.0, ["BottomMargin"] = 72.0, ["TextCodePage"] = (ushort)65001, ["TextFontFace"] = "DejaVu Sans",
+                ["TextFontSize"] = 12.0, ["TextLineBreak"] = "\r\n", ["TextSeparator"] = "\f", ["ImageHDPI"] = 96.0, ["ImageVDPI"] = 96.0,
+            });
         }
-        return Ptr<IPDFConverter>(pDocBag["Converter"]);
+        return Ptr<IPDFConverter>(Get<object>(pDoc, "Converter"));
     }
 
     // The text in the code page; a byte order mark wins.
@@ -200,94 +178,74 @@ internal static unsafe partial class Engine
         return DrawText(pConv, Decode(pConv, sPath != null ? ReadFile(sPath) : ReadAll(pStream)), iBeforePage, pProg);
     }
 
-    // Stand-in without an HTML renderer: imports the text of a local file.
+    // Stand-in, no HTML renderer: text of a local file or file:// URL.
     internal static ulong ImportHTML(IPDFConverter* pConv, string sURL, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
-        if (Uri.TryCreate(sURL, UriKind.Absolute, out Uri pUri) && !pUri.IsFile)
-        {
-            throw Fail(PDFExceptionType.PDF_BADPATH, sURL + " is not a local file");
-        }
-        string sText = Regex.Replace(Regex.Replace(Decode(pConv, ReadFile(pUri?.LocalPath ?? sURL)), @"\s+", " "), @"<(head|script|style)\b.*?</\1\s*>", "", RegexOptions.IgnoreCase);
-        sText = Regex.Replace(sText, @"<(br|/p|/div|/h\d|/li|/tr)\b[^>]*>", "\n", RegexOptions.IgnoreCase);
-        return DrawText(pConv, string.Join("\n", WebUtility.HtmlDecode(Regex.Replace(sText, "<[^>]*>", "")).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0)), iBeforePage, pProg);
+        string sText = Regex.Replace(Decode(pConv, ReadFile(sURL.StartsWith("file:") ? new Uri(sURL).LocalPath : sURL)), @"\s+", " ");
+        sText = Regex.Replace(sText, @"<(head|script|style)\b.*?</\1\s*>|<(br|/p|/div|/h\d|/li|/tr)\b[^>]*>|<[^>]*>", m => m.Groups[2].Success ? "\n" : "", RegexOptions.IgnoreCase);
+        return DrawText(pConv, string.Join("\n", System.Net.WebUtility.HtmlDecode(sText).Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0)), iBeforePage, pProg);
     }
 
     private static XRect Margins(IPDFConverter* pConv, out XSize sPage)
     {
         sPage = new XSize(Get<double>(pConv, "PageWidth"), Get<double>(pConv, "PageHeight"));
-        double dLeft = Get<double>(pConv, "LeftMargin"), dTop = Get<double>(pConv, "TopMargin");
-        return new XRect(dLeft, dTop, sPage.Width - dLeft - Get<double>(pConv, "RightMargin"), sPage.Height - dTop - Get<double>(pConv, "BottomMargin"));
+        return new XRect(new XPoint(Get<double>(pConv, "LeftMargin"), Get<double>(pConv, "TopMargin")), new XPoint(sPage.Width - Get<double>(pConv, "RightMargin"), sPage.Height - Get<double>(pConv, "BottomMargin")));
     }
 
-    // A page of the size before the page at iIndex, or last.
+    // Before the page at iIndex, or last.
     private static XGraphics NewPage(IPDFConverter* pConv, ulong iIndex, XSize sSize)
     {
-        PdfPages pages = Obj<PdfDocument>((void*)Get<IntPtr>(pConv, "Document")).Pages;
-        PdfPage pPage = pages.Insert((int)Math.Min(iIndex, (ulong)pages.Count));
-        pPage.MediaBox = new PdfRectangle(new XRect(sSize));
-        return XGraphics.FromPdfPage(pPage);
+        IPages* pPages = (IPages*)Get<IntPtr>(pConv, "Document");
+        return XGraphics.FromPdfPage(Obj<PdfPage>(Page(pPages, NewPage(pPages, Math.Min(iIndex, Get<ulong>(pPages, "/Pages/Count")), sSize.Width, sSize.Height))));
     }
 
-    // Each line is a paragraph wrapped at word ends into rows 1.2 font sizes high; a justified row (not the
-    // paragraph's last) shares its free width out between its words.
+    // Lines are paragraphs wrapped into rows 1.2 font sizes high; a justified row (not the last) spreads its
+    // free width between its words.
     private static ulong DrawText(IPDFConverter* pConv, string sText, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
         bool bExt = Get<bool>(pConv, "TextExtEnable");
-        int iColumns = bExt ? (int)Math.Max(1, Get<ulong>(pConv, "TextExtColumns")) : 1, iColumn = 0;
+        int iColumns = bExt ? (int)Math.Max(1, Get<ulong>(pConv, "TextExtColumns")) : 1, iSlot = 0;
         double dSize = Get<double>(pConv, "TextFontSize"), dGap = bExt ? Get<double>(pConv, "TextExtColumnMargin") : 0;
         double dBefore = bExt ? Get<double>(pConv, "TextExtSpaceBeforeParagraph") : 0, dAfter = bExt ? Get<double>(pConv, "TextExtSpaceAfterParagraph") : 0;
         XRect rcBox = Margins(pConv, out XSize sPage);
         double dLine = dSize * 1.2, dColumn = (rcBox.Width - (iColumns - 1) * dGap) / iColumns, dY = rcBox.Top;
-        XFont pFont = new XFont(Get<string>(pConv, "TextFontFace"), dSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pConv, "TextFontStyle"), new XPdfFontOptions(PdfFontEncoding.Unicode));
+        XFont pFont = new XFont(Get<string>(pConv, "TextFontFace"), dSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pConv, "TextFontStyle"));
         PDF_TEXTALIGN eAlign = Get<PDF_TEXTALIGN>(pConv, "TextAlignment");
-        Color sColor = ColorTranslator.FromWin32(Get<int>(pConv, "TextColor"));    // a COLORREF
-        XBrush pBrush = new XSolidBrush(XColor.FromArgb(sColor.R, sColor.G, sColor.B));
+        XSolidBrush pBrush = new(XColor.FromArgb(ColorTranslator.FromWin32(Get<int>(pConv, "TextColor")).ToArgb()));    // a COLORREF
         string[] paragraphs = sText.TrimEnd('\r', '\n').Split(new[] { Get<string>(pConv, "TextLineBreak"), "\r\n", "\n", "\r" }, StringSplitOptions.None);
         XGraphics pGfx = NewPage(pConv, iBeforePage, sPage);
-        ulong iPages = 1;
         for (int iParagraph = 0; iParagraph < paragraphs.Length; iParagraph++)
         {
-            List<string> rows = new List<string>();
-            foreach (string sWord in paragraphs[iParagraph].Split(' '))
-            {
-                if (rows.Count > 0 && pGfx.MeasureString(rows[rows.Count - 1] + " " + sWord, pFont).Width <= dColumn)
-                {
-                    rows[rows.Count - 1] += " " + sWord;
-                }
-                else
-                {
-                    rows.Add(sWord);
-                }
-            }
+            string[] words = paragraphs[iParagraph].Split(' ');
             dY += dBefore;
-            for (int iRow = 0; iRow < rows.Count; iRow++)
+            for (int iFirst = 0, iEnd = 1; iFirst < words.Length; iFirst = iEnd++, dY += dLine)
             {
-                if (dY + dLine > rcBox.Bottom && ++iColumn == iColumns)
+                while (iEnd < words.Length && pGfx.MeasureString(string.Join(" ", words, iFirst, iEnd + 1 - iFirst), pFont).Width <= dColumn)
+                {
+                    iEnd++;
+                }
+                if (dY + dLine > rcBox.Bottom && ++iSlot % iColumns == 0)
                 {
                     pGfx.Dispose();
-                    pGfx = NewPage(pConv, iBeforePage + iPages++, sPage);
-                    iColumn = 0;
+                    pGfx = NewPage(pConv, iBeforePage + (ulong)(iSlot / iColumns), sPage);
                 }
                 dY = dY + dLine > rcBox.Bottom ? rcBox.Top : dY;
-                string[] words = rows[iRow].Split(' ');
-                double dFree = dColumn - pGfx.MeasureString(rows[iRow], pFont).Width;
-                double dX = rcBox.X + iColumn * (dColumn + dGap) + (eAlign == PDF_TEXTALIGN.PDF_TEXTALIGN_RIGHT ? dFree : eAlign == PDF_TEXTALIGN.PDF_TEXTALIGN_CENTER ? dFree / 2 : 0);
-                foreach (string sWord in words)
+                double dFree = dColumn - pGfx.MeasureString(string.Join(" ", words, iFirst, iEnd - iFirst), pFont).Width, dX = rcBox.X + iSlot % iColumns * (dColumn + dGap) + dFree * new[] { 0, 0, 1, 0.5, 0 }[(int)eAlign];
+                for (int i = iFirst; i < iEnd; i++)
                 {
-                    pGfx.DrawString(sWord, pFont, pBrush, dX, dY, XStringFormats.TopLeft);
-                    dX += pGfx.MeasureString(sWord + " ", pFont).Width + (eAlign == PDF_TEXTALIGN.PDF_TEXTALIGN_JUSTIFY && iRow < rows.Count - 1 ? dFree / (words.Length - 1) : 0);
+                    pGfx.DrawString(words[i], pFont, pBrush, dX, dY, XStringFormats.TopLeft);
+                    dX += pGfx.MeasureString(words[i] + " ", pFont).Width + (eAlign == PDF_TEXTALIGN.PDF_TEXTALIGN_JUSTIFY && iEnd < words.Length ? dFree / (iEnd - iFirst - 1) : 0);
                 }
-                dY += dLine;
             }
             dY += dAfter;
             Progress(pProg, (ulong)(iParagraph + 1) * 100 / (ulong)paragraphs.Length);
         }
         pGfx.Dispose();
-        return iPages;
+        return (ulong)(iSlot / iColumns + 1);
     }
 
-    // One page per frame: of the image's size (PAGE_BY_IMAGE), else of the page size with the image in the
-    // margins at its size (ALIGN), filling them (STRETCH) or fitted in them (STRETCH_AND_ALIGN).
+    // A page per frame: of the image's size (PAGE_BY_IMAGE), else of the page size with the image in the margins
+    // as is (ALIGN), filling (STRETCH) or fitted (STRETCH_AND_ALIGN).
     internal static ulong ImportImage(IPDFConverter* pConv, string sPath, CIStreamWrapper* pStream, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
         Image pImage = Image.FromStream(new MemoryStream(sPath != null ? ReadFile(sPath) : ReadAll(pStream)));
@@ -301,37 +259,29 @@ internal static unsafe partial class Engine
                 : new Rectangle((int)Get<ulong>(pConv, "ImageCropX"), (int)Get<ulong>(pConv, "ImageCropY"), (int)Get<ulong>(pConv, "ImageCropWidth"), (int)Get<ulong>(pConv, "ImageCropHeight"));
             MemoryStream pPng = new MemoryStream();
             new Bitmap(pImage).Clone(rcCrop, PixelFormat.Format32bppArgb).Save(pPng, ImageFormat.Png);
-            XSize sImage = new XSize(rcCrop.Width / Get<double>(pConv, "ImageHDPI") * 72, rcCrop.Height / Get<double>(pConv, "ImageVDPI") * 72);
-            XSize sPage = sImage;
-            XRect rcBox = eMode == PDF_IMAGEIMPORTMODE.PDF_IMAGEIMPORTMODE_PAGE_BY_IMAGE ? new XRect(sImage) : Margins(pConv, out sPage);
-            double dScale = eMode == PDF_IMAGEIMPORTMODE.PDF_IMAGEIMPORTMODE_STRETCH_AND_ALIGN ? Math.Min(rcBox.Width / sImage.Width, rcBox.Height / sImage.Height) : 1;
-            XSize sSize = eMode == PDF_IMAGEIMPORTMODE.PDF_IMAGEIMPORTMODE_STRETCH ? rcBox.Size : new XSize(sImage.Width * dScale, sImage.Height * dScale);
+            XSize sImage = new XSize(rcCrop.Width * 72 / Get<double>(pConv, "ImageHDPI"), rcCrop.Height * 72 / Get<double>(pConv, "ImageVDPI")), sPage = sImage;
+            XRect rcBox = eMode == PDF_IMAGEIMPORTMODE_PAGE_BY_IMAGE ? new XRect(sImage) : Margins(pConv, out sPage);
+            double dScale = eMode == PDF_IMAGEIMPORTMODE_STRETCH_AND_ALIGN ? Math.Min(rcBox.Width / sImage.Width, rcBox.Height / sImage.Height) : 1;
+            XSize sSize = eMode == PDF_IMAGEIMPORTMODE_STRETCH ? rcBox.Size : new XSize(sImage.Width * dScale, sImage.Height * dScale);
             using (XGraphics pGfx = NewPage(pConv, iBeforePage + (ulong)i, sPage))
             {
-                double dX = rcBox.X + (rcBox.Width - sSize.Width) * (int)Get<PDF_HALIGN>(pConv, "ImageHAlign") / 2, dY = rcBox.Y + (rcBox.Height - sSize.Height) * (int)Get<PDF_VALIGN>(pConv, "ImageVAlign") / 2;
-                pGfx.DrawImage(XImage.FromStream(pPng), dX, dY, sSize.Width, sSize.Height);
+                pGfx.DrawImage(XImage.FromStream(pPng), rcBox.X + (rcBox.Width - sSize.Width) * (int)Get<PDF_HALIGN>(pConv, "ImageHAlign") / 2, rcBox.Y + (rcBox.Height - sSize.Height) * (int)Get<PDF_VALIGN>(pConv, "ImageVAlign") / 2, sSize.Width, sSize.Height);
             }
             Progress(pProg, (ulong)(i + 1) * 100 / (ulong)iFrames);
         }
         return (ulong)iFrames;
     }
 
-    // ExportImage is a renderer stand-in: the pages as one white image, their sizes at the DPI stacked.
+    // ExportImage: renderer stand-in, one white image of the pages stacked at the DPI.
     internal static ulong Export(IPDFConverter* pConv, string sPath, CIStreamWrapper* pStream, ulong iPageIndex, ulong iPages, CNPDFProgressWrapper* pProg, bool bImage)
     {
-        PdfPages pPages = Obj<PdfDocument>((void*)Get<IntPtr>(pConv, "Document")).Pages;
-        if (iPages == 0 || iPageIndex + iPages > (ulong)pPages.Count)
-        {
-            throw OutOfRange(iPageIndex + iPages);
-        }
-        List<PdfPage> pages = pPages.Cast<PdfPage>().Skip((int)iPageIndex).Take((int)iPages).ToList();
-        string sLineBreak = Get<string>(pConv, "TextLineBreak");
-        byte[] data = Encoding.GetEncoding(Get<ushort>(pConv, "TextCodePage")).GetBytes(string.Join(Get<string>(pConv, "TextSeparator"), pages.Select(p => bImage ? "" : PlainText(Ptr<IPage>(p), sLineBreak))));
+        List<PdfPage> pages = Enumerable.Range((int)iPageIndex, (int)iPages).Select(i => At(Obj<PdfDocument>((void*)Get<IntPtr>(pConv, "Document")).Pages, (ulong)i)).ToList();
+        At(pages, iPages - 1);
+        byte[] data = Encoding.GetEncoding(Get<ushort>(pConv, "TextCodePage")).GetBytes(string.Join(Get<string>(pConv, "TextSeparator"), pages.Select(p => bImage ? "" : PlainText(Ptr<IPage>(p), Get<string>(pConv, "TextLineBreak")))));
         if (bImage)
         {
-            double dH = Get<double>(pConv, "ImageHDPI") / 72, dV = Get<double>(pConv, "ImageVDPI") / 72;
             MemoryStream pOut = new MemoryStream();
-            using (Bitmap pImage = new Bitmap(pages.Max(p => (int)(p.Width.Point * dH)), pages.Sum(p => (int)(p.Height.Point * dV))))
+            using (Bitmap pImage = new Bitmap(pages.Max(p => (int)(p.Width.Point * Get<double>(pConv, "ImageHDPI") / 72)), pages.Sum(p => (int)(p.Height.Point * Get<double>(pConv, "ImageVDPI") / 72))))
             {
                 Graphics.FromImage(pImage).Clear(Color.White);
                 pImage.Save(pOut, At(new[] { ImageFormat.Bmp, ImageFormat.Gif, ImageFormat.Jpeg, ImageFormat.Png, ImageFormat.Tiff }, (ulong)Get<PDF_IMAGEFILEFORMAT>(pConv, "ImageFileFormat")));

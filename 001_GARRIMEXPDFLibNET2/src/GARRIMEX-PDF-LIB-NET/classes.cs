@@ -1393,65 +1393,37 @@ namespace SX_PDF_LIB_NET
         }
 
         public void Load(Stream pStream, string sPass, IPassword pPass, IProgress pProg) => Load(pStream, null, sPass, pPass, pProg);
-
         public void LoadForIncUpdate(Stream pStream, string sPass, IPassword pPass, IProgress pProg) => Load(pStream, null, sPass, pPass, pProg);
-
         public void Load(string sPath, string sPass, IPassword pPass, IProgress pProg) => Load(null, sPath, sPass, pPass, pProg);
-
         public void LoadForIncUpdate(string sPath, string sPass, IPassword pPass, IProgress pProg) => Load(null, sPath, sPass, pPass, pProg);
-
         public void Save(Stream pStream, IProgress pProg, ISignature pSign) => Save(pStream, null, pProg, pSign, false);
-
         public void SaveWithUpdate(Stream pStream, IProgress pProg, ISignature pSign) => Save(pStream, null, pProg, pSign, false);
-
         public void Save(string sPath, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, false);
-
         public void SaveWithUpdate(string sOrigPath, string sPath, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, false);
-
         public void SavePDFA(Stream pStream, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) => Save(pStream, null, pProg, pSign, true);
-
         public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, true);
-
         public unsafe void Clear() => Engine.Clear(m_pNObj);
-
         public unsafe void GetMetaData(Stream pMetaData) => Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData));
-
         public unsafe void SetMetaData(Stream pMetaData) => Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData));
-
         public unsafe void GetXFA(Stream pXFA) => Engine.GetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA));
-
         public unsafe void SetXFA(Stream pXFA) => Engine.SetData(m_pNObj, "/AcroForm/XFA", CIStreamWrapper.Create(pXFA));
-
         public unsafe IPages Pages => new CPages((SX_PDF_LIB.IPages*)m_pNObj);
-
         public unsafe IPDFPrinter PDFPrinter => new CPDFPrinter(Engine.Printer(m_pNObj));
-
         public unsafe IDocumentInfo DocumentInfo => new CDocumentInfo(Engine.Part<SX_PDF_LIB.IDocumentInfo>(m_pNObj, "Info"));
-
         public unsafe ISecurityInfo SecurityInfo => new CSecurityInfo(Engine.SecurityInfo(m_pNObj));
 
         public unsafe string JScript { get => Engine.GetJScript(m_pNObj); set => Engine.SetJScript(m_pNObj, value); }
 
         public unsafe IBookmarks Bookmarks => new CBookmarks(Engine.Bookmarks(m_pNObj));
-
         public unsafe IFormFields FormFields => new CFormFields(Engine.FormFields(m_pNObj));
-
         public unsafe IImages Images => new CImages(Engine.Images(m_pNObj));
-
         public unsafe IFonts Fonts => new CFonts(Engine.Fonts(m_pNObj));
-
         public unsafe ILayerGroups LayerGroups => new CLayerGroups(Engine.LayerGroups(m_pNObj));
-
         public unsafe IEmbFiles EmbFiles => new CEmbFiles(Engine.EmbFiles(m_pNObj));
-
         public unsafe IPDFConverter PDFConverter => new CPDFConverter(Engine.Converter(m_pNObj));
-
         public unsafe IActions GetActions(PDF_EVENT_TYPE eType) => new CActions(Engine.Actions(m_pNObj, eType));
-
         public unsafe void PrepareCombine() => Engine.PrepareCombine(m_pNObj);
-
         public unsafe void Combine(IDocument pSourceDocument, int eFlags) => Engine.Combine(m_pNObj, ((CDocument)pSourceDocument).m_pNObj, eFlags);
-
         public unsafe IntPtr GetHandle(ulong iNum) => Engine.GetHandle(m_pNObj, iNum);
 
         public unsafe bool EnableCompressedSave { get => Engine.Get<bool>(m_pNObj, "EnableCompressedSave"); set => Engine.Set(m_pNObj, "EnableCompressedSave", value); }
@@ -1471,17 +1443,11 @@ namespace SX_PDF_LIB_NET
         }
 
         public unsafe ulong Count => Engine.DocCount(m_pNObj);
-
         public unsafe ulong Add() => Engine.DocAdd(m_pNObj);
-
         public unsafe IDocument AddDocument() => GetItem(Add());
-
         public unsafe IDocument GetItem(ulong iIndex) => new CDocument(Engine.DocItem(m_pNObj, iIndex));
-
         public unsafe ulong IndexOf(IDocument pDoc) => Engine.DocIndexOf(m_pNObj, ((CDocument)pDoc).m_pNObj);
-
         public unsafe void Remove(ulong iIndex) => Engine.DocRemove(m_pNObj, iIndex);
-
         public unsafe void RemoveDocument(IDocument pDocument) => Remove(IndexOf(pDocument));
 
         public unsafe void SetResDirectory(string sResDirectory) => Engine.SetResDirectory(m_pNObj, sResDirectory);

@@ -45,16 +45,13 @@ internal partial class Module1
     internal static void DefaultDomainInitialize()
     {
         _initatexit_m();
-        initializedPerProcess = true;
-        initializedNative = true;
-        isDefaultDomain = true;
+        initializedPerProcess = initializedNative = isDefaultDomain = true;
     }
 
     internal static void DefaultDomainUninitialize()
     {
         _exit_callback();
-        initializedPerProcess = false;
-        initializedNative = false;
+        initializedPerProcess = initializedNative = false;
     }
 
     internal static unsafe void InitializePerAppDomain(b.LanguageSupport* languageSupport)
@@ -70,32 +67,27 @@ internal partial class Module1
 
     internal static unsafe void _app_exit_callback()
     {
-        RunExitList(__onexitbegin_app_domain, __onexitend_app_domain);
-        __onexitbegin_app_domain = __onexitend_app_domain = null;
+        RunExitList(ref __onexitbegin_app_domain, __onexitend_app_domain);
     }
 
     internal static unsafe void _exit_callback()
     {
-        RunExitList(__onexitbegin_m, __onexitend_m);
-        __onexitbegin_m = __onexitend_m = null;
+        RunExitList(ref __onexitbegin_m, __onexitend_m);
     }
 
-    private static unsafe void RunExitList(delegate*<void>* pBegin, delegate*<void>* pEnd)
+    // Calls the registered exit functions, last first, and frees their list.
+    private static unsafe void RunExitList(ref delegate*<void>* pBegin, delegate*<void>* pEnd)
     {
-        if (pBegin == null)
+        if (pBegin != null)
         {
-            return;
-        }
-        delegate*<void>* pFirst = (delegate*<void>*)_decode_pointer(pBegin);
-        delegate*<void>* pLast = (delegate*<void>*)_decode_pointer(pEnd);
-        while (--pLast >= pFirst)
-        {
-            if (*pLast != null)
+            delegate*<void>* pFirst = (delegate*<void>*)_decode_pointer(pBegin);
+            for (delegate*<void>* pLast = (delegate*<void>*)_decode_pointer(pEnd) - 1; pLast >= pFirst; pLast--)
             {
                 (*pLast)();
             }
+            Marshal.FreeHGlobal((System.IntPtr)pFirst);
+            pBegin = null;
         }
-        Marshal.FreeHGlobal((System.IntPtr)pFirst);
     }
 
     internal static unsafe void SetLockHandle(object lockObject)
@@ -105,11 +97,8 @@ internal partial class Module1
 
     internal static unsafe void FreeLockHandle()
     {
-        if (lockHandle != null)
-        {
-            GCHandle.FromIntPtr(new System.IntPtr(lockHandle)).Free();
-            lockHandle = null;
-        }
+        GCHandle.FromIntPtr(new System.IntPtr(lockHandle)).Free();
+        lockHandle = null;
     }
 }
 
