@@ -23,23 +23,29 @@ namespace SX_PDF_LIB_NET.Tests
             IInk k = p.Inks.GetItem(p.Inks.Add());
             k.InsertStroke(0);
             k.InsertPoint(0, 0, Pos(3, 4));
+            k.InsertStroke(1);
             Throws(PDF_OUTOFRANGE, () => k.InsertPoint(0, 2, Pos(1, 1)));
             IPolygon g = p.Polygons.GetItem(p.Polygons.Add());
             g.InsertVertex(0, Pos(50, 0));
             g.InsertVertex(0, Pos(25, 40));
             IHighlight h = p.Highlights.GetItem(p.Highlights.Add());
             h.GetMarkupArea().InsertQuad(0, new PDF_Quad { sP1 = Pos(10, 40), sP2 = Pos(80, 40), sP3 = Pos(10, 10), sP4 = Pos(80, 10) });
+            h.GetMarkupArea().InsertQuad(1, new PDF_Quad { sP1 = Pos(10, 60), sP2 = Pos(80, 60), sP3 = Pos(10, 50), sP4 = Pos(80, 50) });
             h.Refresh(false);
-            Assert.Equal(new PDF_Rect { dLeft = 10, dBottom = 10, dRight = 80, dTop = 40 }, ((IAnnotation)h).RectArea);
+            Assert.Equal(new PDF_Rect { dLeft = 10, dBottom = 10, dRight = 80, dTop = 60 }, ((IAnnotation)h).RectArea);
             h.Refresh(true);
+            p.Attachments.GetItem(p.Attachments.Add()).SetData(new MemoryStream(new byte[] { 1, 2, 3 }));
             pDoc = Reload(pDoc);
             p = pDoc.Pages.GetItem(0);
             k = p.Inks.GetItem(0);
             g = p.Polygons.GetItem(0);
-            Assert.Equal(("Key", PDF_LINE_ENDING_STYLE.PDF_LINE_ENDING_STYLE_OPENARROW, 1ul, 4.0, 2ul, 40.0), (p.Comments.GetItem(0).Name, p.Lines.GetItem(0).EndLineEndingStyle, k.StrokeCount, k.GetPoint(0, 0).dY, g.VertexCount, g.GetVertex(0).dY));
+            MemoryStream pData = new MemoryStream();
+            p.Attachments.GetItem(0).GetData(pData);
+            Assert.Equal((3, 2ul), (pData.ToArray()[2], p.Highlights.GetItem(0).GetMarkupArea().QuadCount));
+            Assert.Equal(("Key", PDF_LINE_ENDING_STYLE.PDF_LINE_ENDING_STYLE_OPENARROW, 2ul, 4.0, 2ul, 40.0), (p.Comments.GetItem(0).Name, p.Lines.GetItem(0).EndLineEndingStyle, k.StrokeCount, k.GetPoint(0, 0).dY, g.VertexCount, g.GetVertex(0).dY));
             IAnnotations a = p.Annotations;
             p.Inks.Remove(0);
-            Assert.Equal((PDF_ANNOTATION_POLYGON, 4ul, 2ul), (a.GetItemType(2), a.Count, a.IndexOf((IAnnotation)g)));
+            Assert.Equal((PDF_ANNOTATION_POLYGON, 5ul, 2ul), (a.GetItemType(2), a.Count, a.IndexOf((IAnnotation)g)));
             string[] kinds = "Link Comment Stamp - Watermark Attachment Sound Movie 3DArtwork FreeText Line Square Circle Polygon PolyLine Highlight Underline Squiggly StrikeOut Caret Ink - Screen".Split(' ');
             for (int i = 0; i < kinds.Length; i++)
             {

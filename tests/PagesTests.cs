@@ -34,10 +34,12 @@ public class PagesTests : Library
         var sAppendix = new PDF_PageLabel { eStyle = PDF_LABEL_STYLE.PDF_LABEL_STYLE_DECIMAL, sPrefix = "A-" };
         pPages.SetLabelInfo(0, 0, ref sRoman);
         pPages.SetLabelInfo(1, 1, ref sAppendix);
+        pPages.GetItem(1).Orientation = R.PDF_ROTATION_ANGLE_90;
         IPages pCopy = Reload(pDoc).Pages;
         ulong[] all = { 0, 1, 2 };
         Assert.Equal(new[] { 101.0, 301, 501 }, all.Select(i => pCopy.GetSize(i).dHeight));
         Assert.Equal(new[] { "iv", "A-1", "3" }, all.Select(pCopy.GetLabel));
+        Assert.Equal(R.PDF_ROTATION_ANGLE_90, pCopy.GetOrientation(1));
     }
 
     [Fact]

@@ -52,7 +52,10 @@ public class TextTests : Library, IPlainText
         IDocument pDoc = NewDocument();
         pDoc.PDFConverter.ImageHDPI = 144;
         Assert.Equal(2ul, pDoc.PDFConverter.ImportImage(new MemoryStream(Tiff(100, 48, 40, 96)), 9, null));
-        Assert.Equal(new double[] { 50, 36, 20, 72 }, new ulong[] { 0, 1 }.Select(pDoc.Pages.GetSize).SelectMany(s => new[] { Math.Round(s.dWidth), Math.Round(s.dHeight) }));
+        string sPng = TempFile(".png");
+        new System.Drawing.Bitmap(72, 36).Save(sPng, System.Drawing.Imaging.ImageFormat.Png);
+        Assert.Equal(1ul, pDoc.PDFConverter.ImportImage(sPng, 9, null));
+        Assert.Equal(new double[] { 50, 36, 20, 72, 36, 27 }, new ulong[] { 0, 1, 2 }.Select(pDoc.Pages.GetSize).SelectMany(s => new[] { Math.Round(s.dWidth), Math.Round(s.dHeight) }));
     }
 
     // Uncompressed RGB frames (width, height, ...): IFDs after 2 zero bytes, LONG tags.
