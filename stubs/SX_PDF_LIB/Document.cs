@@ -169,7 +169,7 @@ internal static unsafe partial class Engine
             pNew = string.IsNullOrEmpty(sPass)
                 ? PdfReader.Open(new MemoryStream(data), PdfDocumentOpenMode.Modify, pProvider, null)
                 : PdfReader.Open(new MemoryStream(data), sPass, PdfDocumentOpenMode.Modify, pProvider, null);
-            pNew = pNew ?? PdfReader.Open(new MemoryStream(data), sGiven ?? "", PdfDocumentOpenMode.ReadOnly, null);
+            pNew = pNew ?? PdfReader.Open(new MemoryStream(data), sGiven ?? "", PdfDocumentOpenMode.Import, null);
         }
         catch (Exception e) when (!(e is PDFException))
         {
