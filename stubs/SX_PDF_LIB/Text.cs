@@ -162,6 +162,7 @@ internal static unsafe partial class Engine
                 ["Document"] = (IntPtr)pDoc, ["PageWidth"] = 612.0, ["PageHeight"] = 792.0, ["LeftMargin"] = 72.0, ["RightMargin"] = 72.0,
                 ["TopMargin"] = 72.0, ["BottomMargin"] = 72.0, ["TextCodePage"] = (ushort)65001, ["TextFontFace"] = "DejaVu Sans",
                 ["TextFontSize"] = 12.0, ["TextLineBreak"] = "\r\n", ["TextSeparator"] = "\f", ["ImageHDPI"] = 96.0, ["ImageVDPI"] = 96.0,
+                ["BackColor"] = 0xFFFFFF, ["ImageBackColor"] = 0xFFFFFF, ["TextExtLineSpacing"] = 1.2,
             });
         }
         return Ptr<IPDFConverter>(Get<object>(pDoc, "Converter"));
@@ -192,14 +193,21 @@ internal static unsafe partial class Engine
         return new XRect(new XPoint(Get<double>(pConv, "LeftMargin"), Get<double>(pConv, "TopMargin")), new XPoint(sPage.Width - Get<double>(pConv, "RightMargin"), sPage.Height - Get<double>(pConv, "BottomMargin")));
     }
 
-    // Before the page at iIndex, or last.
-    private static XGraphics NewPage(IPDFConverter* pConv, ulong iIndex, XSize sSize)
+    // Before the page at iIndex, or last; painted with the background colour (a COLORREF) unless white.
+    private static XGraphics NewPage(IPDFConverter* pConv, ulong iIndex, XSize sSize, string sBackColor)
     {
         IPages* pPages = (IPages*)Get<IntPtr>(pConv, "Document");
-        return XGraphics.FromPdfPage(Obj<PdfPage>(Page(pPages, NewPage(pPages, Math.Min(iIndex, Get<ulong>(pPages, "/Pages/Count")), sSize.Width, sSize.Height))));
+        XGraphics pGfx = XGraphics.FromPdfPage(Obj<PdfPage>(Page(pPages, NewPage(pPages, Math.Min(iIndex, Get<ulong>(pPages, "/Pages/Count")), sSize.Width, sSize.Height))));
+        int iBack = Get<int>(pConv, sBackColor);
+        if (iBack != 0xFFFFFF)
+        {
+            pGfx.DrawRectangle(new XSolidBrush(XColor.FromArgb(ColorTranslator.FromWin32(iBack).ToArgb())), 0, 0, sSize.Width, sSize.Height);
+        }
+        return pGfx;
     }
 
-    // Lines are paragraphs wrapped into rows 1.2 font sizes high; a justified row (not the last) spreads its
+    // Lines are paragraphs wrapped into rows 1.2 font sizes high (TextExtLineSpacing font sizes, and the first row
+    // indented by TextExtParagraphStartIntent, when TextExtEnable is set); a justified row (not the last) spreads its
     // free width between its words.
     private static ulong DrawText(IPDFConverter* pConv, string sText, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
@@ -208,29 +216,31 @@ internal static unsafe partial class Engine
         double dSize = Get<double>(pConv, "TextFontSize"), dGap = bExt ? Get<double>(pConv, "TextExtColumnMargin") : 0;
         double dBefore = bExt ? Get<double>(pConv, "TextExtSpaceBeforeParagraph") : 0, dAfter = bExt ? Get<double>(pConv, "TextExtSpaceAfterParagraph") : 0;
         XRect rcBox = Margins(pConv, out XSize sPage);
-        double dLine = dSize * 1.2, dColumn = (rcBox.Width - (iColumns - 1) * dGap) / iColumns, dY = rcBox.Top;
+        double dIndent = bExt ? Get<double>(pConv, "TextExtParagraphStartIntent") : 0;
+        double dLine = dSize * (bExt ? Get<double>(pConv, "TextExtLineSpacing") : 1.2), dColumn = (rcBox.Width - (iColumns - 1) * dGap) / iColumns, dY = rcBox.Top;
         XFont pFont = new XFont(Get<string>(pConv, "TextFontFace"), dSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pConv, "TextFontStyle"));
         PDF_TEXTALIGN eAlign = Get<PDF_TEXTALIGN>(pConv, "TextAlignment");
         XSolidBrush pBrush = new(XColor.FromArgb(ColorTranslator.FromWin32(Get<int>(pConv, "TextColor")).ToArgb()));    // a COLORREF
         string[] paragraphs = sText.TrimEnd('\r', '\n').Split(new[] { Get<string>(pConv, "TextLineBreak"), "\r\n", "\n", "\r" }, StringSplitOptions.None);
-        XGraphics pGfx = NewPage(pConv, iBeforePage, sPage);
+        XGraphics pGfx = NewPage(pConv, iBeforePage, sPage, "BackColor");
         for (int iParagraph = 0; iParagraph < paragraphs.Length; iParagraph++)
         {
             string[] words = paragraphs[iParagraph].Split(' ');
             dY += dBefore;
             for (int iFirst = 0, iEnd = 1; iFirst < words.Length; iFirst = iEnd++, dY += dLine)
             {
-                while (iEnd < words.Length && pGfx.MeasureString(string.Join(" ", words, iFirst, iEnd + 1 - iFirst), pFont).Width <= dColumn)
+                double dStart = iFirst == 0 ? dIndent : 0;
+                while (iEnd < words.Length && pGfx.MeasureString(string.Join(" ", words, iFirst, iEnd + 1 - iFirst), pFont).Width <= dColumn - dStart)
                 {
                     iEnd++;
                 }
                 if (dY + dLine > rcBox.Bottom && ++iSlot % iColumns == 0)
                 {
                     pGfx.Dispose();
-                    pGfx = NewPage(pConv, iBeforePage + (ulong)(iSlot / iColumns), sPage);
+                    pGfx = NewPage(pConv, iBeforePage + (ulong)(iSlot / iColumns), sPage, "BackColor");
                 }
                 dY = dY + dLine > rcBox.Bottom ? rcBox.Top : dY;
-                double dFree = dColumn - pGfx.MeasureString(string.Join(" ", words, iFirst, iEnd - iFirst), pFont).Width, dX = rcBox.X + iSlot % iColumns * (dColumn + dGap) + dFree * new[] { 0, 0, 1, 0.5, 0 }[(int)eAlign];
+                double dFree = dColumn - dStart - pGfx.MeasureString(string.Join(" ", words, iFirst, iEnd - iFirst), pFont).Width, dX = dStart + rcBox.X + iSlot % iColumns * (dColumn + dGap) + dFree * new[] { 0, 0, 1, 0.5, 0 }[(int)eAlign];
                 for (int i = iFirst; i < iEnd; i++)
                 {
                     pGfx.DrawString(words[i], pFont, pBrush, dX, dY, XStringFormats.TopLeft);
@@ -263,7 +273,7 @@ internal static unsafe partial class Engine
             XRect rcBox = eMode == PDF_IMAGEIMPORTMODE_PAGE_BY_IMAGE ? new XRect(sImage) : Margins(pConv, out sPage);
             double dScale = eMode == PDF_IMAGEIMPORTMODE_STRETCH_AND_ALIGN ? Math.Min(rcBox.Width / sImage.Width, rcBox.Height / sImage.Height) : 1;
             XSize sSize = eMode == PDF_IMAGEIMPORTMODE_STRETCH ? rcBox.Size : new XSize(sImage.Width * dScale, sImage.Height * dScale);
-            using (XGraphics pGfx = NewPage(pConv, iBeforePage + (ulong)i, sPage))
+            using (XGraphics pGfx = NewPage(pConv, iBeforePage + (ulong)i, sPage, "ImageBackColor"))
             {
                 pGfx.DrawImage(XImage.FromStream(pPng), rcBox.X + (rcBox.Width - sSize.Width) * (int)Get<PDF_HALIGN>(pConv, "ImageHAlign") / 2, rcBox.Y + (rcBox.Height - sSize.Height) * (int)Get<PDF_VALIGN>(pConv, "ImageVAlign") / 2, sSize.Width, sSize.Height);
             }
