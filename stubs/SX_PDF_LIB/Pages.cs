@@ -311,6 +311,8 @@ internal static unsafe partial class Engine
     {
         PdfPage pPage = Obj<PdfPage>(Page(pPages, iPageIndex));
         XSize sSize = (pPage.Rotate + (int)eRotation) % 180 == 0 ? pPage.MediaBox.Size : new XSize(pPage.MediaBox.Height, pPage.MediaBox.Width);
+        pGraphics.InterpolationMode = new[] { System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor, System.Drawing.Drawing2D.InterpolationMode.Bilinear, System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic }[(int)Get<PDF_IMAGE_INTERPOLATION>(pPages, "ImageInterpolation")];
+        pGraphics.TextRenderingHint = new[] { System.Drawing.Text.TextRenderingHint.SingleBitPerPixel, System.Drawing.Text.TextRenderingHint.AntiAlias, System.Drawing.Text.TextRenderingHint.ClearTypeGridFit }[(int)Get<PDF_TEXT_RENDERING_MODE>(pPages, "TextRenderingMode")];
         pGraphics.FillRectangle(Brushes.White, (float)sPos.dX, (float)sPos.dY, (float)(sSize.Width * dZoom * pGraphics.DpiX / 72), (float)(sSize.Height * dZoom * pGraphics.DpiY / 72));
     }
 }
