@@ -1092,32 +1092,16 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        private unsafe delegate ulong ProgressCall(CNPDFProgressWrapper* pProgress);
-
-        // An engine call with the caller's IProgress as the engine takes it.
-        private unsafe ulong Run(IProgress pProg, ProgressCall pCall)
-        {
-            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
-            try
-            {
-                return pCall(pProgress);
-            }
-            finally
-            {
-                CNPDFProgressWrapper.Free(pProgress);
-            }
-        }
-
         // The draw options: values the document keeps under the property's name.
         private unsafe T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Get<T>(m_pNObj, sKey);
         private unsafe void Set<T>(T value, [System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Set(m_pNObj, sKey, value);
 
-        public unsafe ulong Add(IntPtr hEMF, IProgress pProg) => Run(pProg, p => Engine.InsertMetafile(m_pNObj, Count, null, hEMF, true, p));
-        public unsafe ulong Add(Metafile pMetafile, IProgress pProg) => Run(pProg, p => Engine.InsertMetafile(m_pNObj, Count, pMetafile, IntPtr.Zero, true, p));
-        public unsafe void Insert(ulong iBeforePage, IntPtr hEMF, IProgress pProg) => Run(pProg, p => Engine.InsertMetafile(m_pNObj, iBeforePage, null, hEMF, false, p));
-        public unsafe void InsertEnh(ulong iBeforePage, IntPtr hEMF, IProgress pProg) => Run(pProg, p => Engine.InsertMetafile(m_pNObj, iBeforePage, null, hEMF, true, p));
+        public unsafe ulong Add(IntPtr hEMF, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.InsertMetafile(m_pNObj, Count, null, hEMF, true, p));
+        public unsafe ulong Add(Metafile pMetafile, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.InsertMetafile(m_pNObj, Count, pMetafile, IntPtr.Zero, true, p));
+        public unsafe void Insert(ulong iBeforePage, IntPtr hEMF, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.InsertMetafile(m_pNObj, iBeforePage, null, hEMF, false, p));
+        public unsafe void InsertEnh(ulong iBeforePage, IntPtr hEMF, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.InsertMetafile(m_pNObj, iBeforePage, null, hEMF, true, p));
         public unsafe ulong Add(double dWidth, double dHeight) => Engine.NewPage(m_pNObj, Count, dWidth, dHeight);
-        public unsafe void Copy(ulong iBeforePage, IPage pSourcePage, PDF_ANNOTATION_TYPE eOptions, IProgress pProg) => Run(pProg, p => Engine.CopyPage(m_pNObj, iBeforePage, ((CPage)pSourcePage).m_pNObj, eOptions, p));
+        public unsafe void Copy(ulong iBeforePage, IPage pSourcePage, PDF_ANNOTATION_TYPE eOptions, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.CopyPage(m_pNObj, iBeforePage, ((CPage)pSourcePage).m_pNObj, eOptions, p));
         public unsafe void PrepareCopy() => Engine.PrepareCombine((SX_PDF_LIB.IDocument*)m_pNObj);
         public unsafe ulong Count => Engine.Get<ulong>(m_pNObj, "/Pages/Count");
         public unsafe IPage GetItem(ulong iIndex) => new CPage(Engine.Page(m_pNObj, iIndex));
@@ -1135,7 +1119,7 @@ namespace SX_PDF_LIB_NET
         public unsafe Bitmap GetThumb(ulong iIndex, bool bUpdate) => Engine.GetThumb(m_pNObj, iIndex, bUpdate);
         public void Merge(ulong iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup) => Merge(iBackgroundPage, pForegroundPage, Pos, dZoom, eRotation, eCopyAnn, pProg, pLayerGroup, false);
         public void MergeToBack(ulong iBackgroundPage, IPage pForegroundPage, ref PDF_Pos Pos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup) => Merge(iBackgroundPage, pForegroundPage, Pos, dZoom, eRotation, eCopyAnn, pProg, pLayerGroup, true);
-        private unsafe void Merge(ulong iBackgroundPage, IPage pForegroundPage, PDF_Pos Pos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup, bool bToBack) => Run(pProg, p => Engine.MergePage(m_pNObj, iBackgroundPage, ((CPage)pForegroundPage).m_pNObj, Pos, dZoom, eRotation, eCopyAnn, p, pLayerGroup == null ? null : ((CLayerGroup)pLayerGroup).m_pNObj, bToBack));
+        private unsafe void Merge(ulong iBackgroundPage, IPage pForegroundPage, PDF_Pos Pos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, IProgress pProg, ILayerGroup pLayerGroup, bool bToBack) => CNPDFProgressWrapper.Run(pProg, p => Engine.MergePage(m_pNObj, iBackgroundPage, ((CPage)pForegroundPage).m_pNObj, Pos, dZoom, eRotation, eCopyAnn, p, pLayerGroup == null ? null : ((CLayerGroup)pLayerGroup).m_pNObj, bToBack));
         public unsafe void Draw(ulong iPageIndex, Graphics pgrDraw, ref PDF_Pos sPos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType) => Engine.Draw(m_pNObj, iPageIndex, pgrDraw, sPos, dZoom, eRotation, eType);
 
         public void Draw(ulong iPageIndex, IntPtr hdcDraw, ref PDF_Pos sPos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)

@@ -44,6 +44,22 @@ namespace SX_PDF_LIB_NET
                 Module1.delete(pWrapper);
             }
         }
+
+        internal delegate ulong Call(CNPDFProgressWrapper* pProgress);
+
+        // An engine call with the caller's IProgress as the engine takes it.
+        internal static ulong Run(IProgress pProg, Call pCall)
+        {
+            CNPDFProgressWrapper* pProgress = Create(pProg);
+            try
+            {
+                return pCall(pProgress);
+            }
+            finally
+            {
+                Free(pProgress);
+            }
+        }
     }
 
     // IPlainText as the engine calls it: +0 vtable, +4 the root of the caller's parser.

@@ -30,30 +30,15 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        private unsafe delegate ulong Job(CNPDFProgressWrapper* pProgress);
-
-        private unsafe ulong Run(IProgress pProg, Job pJob)
-        {
-            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
-            try
-            {
-                return pJob(pProgress);
-            }
-            finally
-            {
-                CNPDFProgressWrapper.Free(pProgress);
-            }
-        }
-
         // A setting is the engine value named as its property.
         private unsafe T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Get<T>(m_pNObj, sKey);
         private unsafe void Set<T>(T value, [System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Set(m_pNObj, sKey, value);
         public unsafe int BackColor { get => Get<int>(); set => Set(value); }
         public unsafe double BottomMargin { get => Get<double>(); set => Set(value); }
-        public unsafe void ExportImage(Stream pStream, ulong iPageIndex, ulong iPages, IProgress pProg) => Run(pProg, p => Engine.Export(m_pNObj, null, CIStreamWrapper.Create(pStream), iPageIndex, iPages, p, true));
-        public unsafe void ExportImage(string sPath, ulong iPageIndex, ulong iPages, IProgress pProg) => Run(pProg, p => Engine.Export(m_pNObj, sPath, null, iPageIndex, iPages, p, true));
-        public unsafe void ExportText(Stream pStream, ulong iPageIndex, ulong iPages, IProgress pProg) => Run(pProg, p => Engine.Export(m_pNObj, null, CIStreamWrapper.Create(pStream), iPageIndex, iPages, p, false));
-        public unsafe void ExportText(string sPath, ulong iPageIndex, ulong iPages, IProgress pProg) => Run(pProg, p => Engine.Export(m_pNObj, sPath, null, iPageIndex, iPages, p, false));
+        public unsafe void ExportImage(Stream pStream, ulong iPageIndex, ulong iPages, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.Export(m_pNObj, null, CIStreamWrapper.Create(pStream), iPageIndex, iPages, p, true));
+        public unsafe void ExportImage(string sPath, ulong iPageIndex, ulong iPages, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.Export(m_pNObj, sPath, null, iPageIndex, iPages, p, true));
+        public unsafe void ExportText(Stream pStream, ulong iPageIndex, ulong iPages, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.Export(m_pNObj, null, CIStreamWrapper.Create(pStream), iPageIndex, iPages, p, false));
+        public unsafe void ExportText(string sPath, ulong iPageIndex, ulong iPages, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.Export(m_pNObj, sPath, null, iPageIndex, iPages, p, false));
         public unsafe PDF_HTML_FLAGS HTMLFlags { get => Get<PDF_HTML_FLAGS>(); set => Set(value); }
         public unsafe double HTMLOverlap { get => Get<double>(); set => Set(value); }
         public unsafe int ImageBackColor { get => Get<int>(); set => Set(value); }
@@ -70,11 +55,11 @@ namespace SX_PDF_LIB_NET
         public unsafe ulong ImageQuality { get => Get<ulong>(); set => Set(value); }
         public unsafe PDF_VALIGN ImageVAlign { get => Get<PDF_VALIGN>(); set => Set(value); }
         public unsafe double ImageVDPI { get => Get<double>(); set => Set(value); }
-        public unsafe ulong ImportHTML(string sURL, ulong iBeforePage, string sRefPrinterName, IProgress pProg) => Run(pProg, p => Engine.ImportHTML(m_pNObj, sURL, iBeforePage, p));
-        public unsafe ulong ImportImage(Stream pStream, ulong iBeforePage, IProgress pProg) => Run(pProg, p => Engine.ImportImage(m_pNObj, null, CIStreamWrapper.Create(pStream), iBeforePage, p));
-        public unsafe ulong ImportImage(string sPath, ulong iBeforePage, IProgress pProg) => Run(pProg, p => Engine.ImportImage(m_pNObj, sPath, null, iBeforePage, p));
-        public unsafe ulong ImportText(Stream pStream, ulong iBeforePage, IProgress pProg) => Run(pProg, p => Engine.ImportText(m_pNObj, null, CIStreamWrapper.Create(pStream), iBeforePage, p));
-        public unsafe ulong ImportText(string sPath, ulong iBeforePage, IProgress pProg) => Run(pProg, p => Engine.ImportText(m_pNObj, sPath, null, iBeforePage, p));
+        public unsafe ulong ImportHTML(string sURL, ulong iBeforePage, string sRefPrinterName, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.ImportHTML(m_pNObj, sURL, iBeforePage, p));
+        public unsafe ulong ImportImage(Stream pStream, ulong iBeforePage, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.ImportImage(m_pNObj, null, CIStreamWrapper.Create(pStream), iBeforePage, p));
+        public unsafe ulong ImportImage(string sPath, ulong iBeforePage, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.ImportImage(m_pNObj, sPath, null, iBeforePage, p));
+        public unsafe ulong ImportText(Stream pStream, ulong iBeforePage, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.ImportText(m_pNObj, null, CIStreamWrapper.Create(pStream), iBeforePage, p));
+        public unsafe ulong ImportText(string sPath, ulong iBeforePage, IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.ImportText(m_pNObj, sPath, null, iBeforePage, p));
         public unsafe double LeftMargin { get => Get<double>(); set => Set(value); }
         public unsafe PDF_ImageFormat PDFImageFormat { get => Get<PDF_ImageFormat>(); set => Set(value); }
         public unsafe double PageHeight { get => Get<double>(); set => Set(value); }
