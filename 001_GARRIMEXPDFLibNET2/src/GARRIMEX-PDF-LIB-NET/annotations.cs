@@ -73,18 +73,7 @@ namespace SX_PDF_LIB_NET
         public unsafe void PaintImage(uint hEMF) => Engine.CanvasImage(m_pNObj, new System.Drawing.Imaging.Metafile(new IntPtr(hEMF), false));
         public unsafe void PaintText(string sText, string sFontFace, double dFontSize) => Engine.CanvasText(m_pNObj, sText, sFontFace, dFontSize);
 
-        public unsafe void ReleaseContext(IProgress pProg)
-        {
-            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
-            try
-            {
-                Engine.CanvasRelease(m_pNObj, pProgress);
-            }
-            finally
-            {
-                CNPDFProgressWrapper.Free(pProgress);
-            }
-        }
+        public unsafe void ReleaseContext(IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.CanvasRelease(m_pNObj, p));
 
         // Kept in the canvas's bag for the paints that follow.
         public unsafe void SetOpacity(ulong uValue) => Engine.Set(m_pNObj, "Opacity", uValue);

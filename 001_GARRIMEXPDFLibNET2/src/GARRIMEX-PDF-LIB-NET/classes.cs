@@ -1332,21 +1332,22 @@ namespace SX_PDF_LIB_NET
         {
             bs sPassRoot;
             bs* pPassRoot = pPass == null ? null : Module1.CreatePasswordRoot(&sPassRoot, pPass);
-            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
             try
             {
-                if (sPath != null)
+                CNPDFProgressWrapper.Run(pProg, p =>
                 {
-                    Engine.Load(m_pNObj, sPath, sPass, pPassRoot, pProgress);
-                }
-                else
-                {
-                    Engine.Load(m_pNObj, CIStreamWrapper.Create(pStream), sPass, pPassRoot, pProgress);
-                }
+                    if (sPath != null)
+                    {
+                        Engine.Load(m_pNObj, sPath, sPass, pPassRoot, p);
+                    }
+                    else
+                    {
+                        Engine.Load(m_pNObj, CIStreamWrapper.Create(pStream), sPass, pPassRoot, p);
+                    }
+                });
             }
             finally
             {
-                CNPDFProgressWrapper.Free(pProgress);
                 if (pPassRoot != null)
                 {
                     Module1.FreePasswordRoot(pPassRoot);
@@ -1356,22 +1357,23 @@ namespace SX_PDF_LIB_NET
 
         private unsafe void Save(Stream pStream, string sPath, IProgress pProg, ISignature pSign, bool bPDFA)
         {
-            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
             CNPDFSignatureWrapper* pSignature = CNPDFSignatureWrapper.Create(pSign);
             try
             {
-                if (sPath != null)
+                CNPDFProgressWrapper.Run(pProg, p =>
                 {
-                    Engine.Save(m_pNObj, sPath, pProgress, pSignature, bPDFA);
-                }
-                else
-                {
-                    Engine.Save(m_pNObj, CIStreamWrapper.Create(pStream), pProgress, pSignature, bPDFA);
-                }
+                    if (sPath != null)
+                    {
+                        Engine.Save(m_pNObj, sPath, p, pSignature, bPDFA);
+                    }
+                    else
+                    {
+                        Engine.Save(m_pNObj, CIStreamWrapper.Create(pStream), p, pSignature, bPDFA);
+                    }
+                });
             }
             finally
             {
-                CNPDFProgressWrapper.Free(pProgress);
                 CNPDFSignatureWrapper.Free(pSignature);
             }
         }

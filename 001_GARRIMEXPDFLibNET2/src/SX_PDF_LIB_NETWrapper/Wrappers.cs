@@ -60,6 +60,11 @@ namespace SX_PDF_LIB_NET
                 Free(pProgress);
             }
         }
+
+        internal delegate void Step(CNPDFProgressWrapper* pProgress);
+
+        // The same for an engine call that gives nothing back.
+        internal static void Run(IProgress pProg, Step pStep) => Run(pProg, p => { pStep(p); return 0; });
     }
 
     // IPlainText as the engine calls it: +0 vtable, +4 the root of the caller's parser.

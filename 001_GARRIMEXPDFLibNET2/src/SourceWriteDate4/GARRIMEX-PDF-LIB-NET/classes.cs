@@ -97,18 +97,7 @@ namespace SX_PDF_LIB_NET
         public unsafe bool DetectLinks { get => Engine.Get<bool>(m_pNObj, "DetectLinks"); set => Engine.Set(m_pNObj, "DetectLinks", value); }
         public unsafe void EndDoc() => Engine.PrinterEndDoc(m_pNObj);
 
-        public unsafe void EndPage(IProgress pProg)
-        {
-            CNPDFProgressWrapper* pProgress = CNPDFProgressWrapper.Create(pProg);
-            try
-            {
-                Engine.PrinterEndPage(m_pNObj, pProgress);
-            }
-            finally
-            {
-                CNPDFProgressWrapper.Free(pProgress);
-            }
-        }
+        public unsafe void EndPage(IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.PrinterEndPage(m_pNObj, p));
 
         public unsafe PDF_LinkDesign LinksDesign { get => Engine.Get<PDF_LinkDesign>(m_pNObj, "LinksDesign"); set => Engine.Set(m_pNObj, "LinksDesign", value); }
         public unsafe string LinksPrefix { get => Engine.Get<string>(m_pNObj, "LinksPrefix"); set => Engine.Set(m_pNObj, "LinksPrefix", value); }
