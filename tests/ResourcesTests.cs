@@ -82,7 +82,9 @@ public class ResourcesTests : Library
         pPrinter.StartDoc();
         for (int i = 0; i < 2; i++)
         {
-            pPrinter.StartGdiplusPage(200, 100).FillRectangle(Brushes.Blue, 10, 10, 80, 40);
+            Graphics g = i == 0 ? pPrinter.StartGdiplusPage(200, 100) : Graphics.FromHdc(pPrinter.StartPage(200, 100));
+            g.PageUnit = GraphicsUnit.Point;
+            g.FillRectangle(Brushes.Blue, 10, 10, 80, 40);
             pPrinter.EndPage(null);
         }
         pPrinter.EndDoc();

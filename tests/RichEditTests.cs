@@ -17,6 +17,8 @@ public class RichEditTests : Library
         var t = (IText)RE.CreateContentObject(TextObject);
         var s = RE.CreateTextStyle();
         s.FontSize = 24;
+        s.Brush = RE.CreateBrush(PDF_RE_BRUSH_TYPE.Solid);
+        ((ISolidBrush)s.Brush).Color = Color.Blue;
         t.AppendText("Hello", s);
         t.Position = new PointF(20, 80);
         return t;
@@ -33,6 +35,11 @@ public class RichEditTests : Library
         ((ISolidBrush)r.Brush).Color = Color.Red;
         p.Children.Add(r);
         p.Children.Add(Hello());
+        var i = (IBitmapImage)RE.CreateContentObject(BitmapImageObject);
+        i.Bitmap = RE.CreateBitmap();
+        i.Bitmap.Bitmap = new Bitmap(8, 4);
+        i.BBox = new RectangleF(120, 10, 40, 20);
+        p.Children.Add(i);
         return p;
     }
 
@@ -43,6 +50,25 @@ public class RichEditTests : Library
         HelloPage().Draw(Graphics.FromImage(b));
         Assert.Equal(Color.Red.ToArgb(), b.GetPixel(50, 30).ToArgb());
         Assert.Contains(Enumerable.Range(20, 60), x => b.GetPixel(x, 75).A > 128);
+    }
+
+    [Fact]
+    public void HorizontalScaleAndRisePlaceCharacters()
+    {
+        IDocument d = NewDocument();
+        d.Pages.Add(200, 100);
+        var p = RE.CreatePage(200, 100);
+        var t = Hello();
+        t.get_Style(0).HorizontalScale = 200;
+        t.get_Style(0).Rise = 10;
+        p.Children.Add(t);
+        Bitmap b = new(200, 100);
+        p.Draw(Graphics.FromImage(b));
+        var ink = Enumerable.Range(0, 20000).Where(k => b.GetPixel(k % 200, k / 200).A > 128).ToList();
+        Assert.True(ink.Max(k => k % 200) > 130 && ink.Max(k => k / 200) < 72);
+        p.Export(d.GetHandle(0));
+        var l = UglyToad.PdfPig.PdfDocument.Open(Bytes(d)).GetPage(1).Letters;
+        Assert.Equal((Math.Round(2 * Hello().RectArea.Width), 30.0), (Math.Round(l.Last().EndBaseLine.X - l[0].StartBaseLine.X), Math.Round(l[0].StartBaseLine.Y)));
     }
 
     [Fact]
@@ -62,13 +88,13 @@ public class RichEditTests : Library
         HelloPage().Export(d.GetHandle(0));
         Assert.Equal("Hello", UglyToad.PdfPig.PdfDocument.Open(Bytes(d)).GetPage(1).Text);
         var p = RE.CreatePage(d, 0, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_LINK);
-        var t = (IText)p.Children.GetItem(0);
-        Assert.Equal(("Hello", 80), (t.Text, Math.Round(t.Position.Y)));
+        var (r, i, t) = ((IPath)p.Children.GetItem(0), (IBitmapImage)p.Children.GetItem(1), (IText)p.Children.GetItem(2));
+        Assert.Equal((Color.Red.ToArgb(), 40f, "Hello", 80.0, Color.Blue.ToArgb()), (((ISolidBrush)r.Brush).Color.ToArgb(), i.BBox.Width, t.Text, Math.Round(t.Position.Y), ((ISolidBrush)t.get_Style(0).Brush).Color.ToArgb()));
         t.get_Style(0).FontSize = 9;
         Assert.True(p.IsChildrenModified() && !p.IsModified());
         p.AnnotationsOpacity = 0.5;
         p.ImportAnnotations(d, 0, PDF_ANNOTATION_TYPE.PDF_ANNOTATION_COMMENT);
-        var a = (IPath)p.Children.GetItem(1);
+        var a = (IPath)p.Children.GetItem(3);
         Assert.Equal(("Text", 0.5), (a.Tag.Name, a.Pen.Brush.Opacity));
     }
 

@@ -56,6 +56,11 @@ public class TextTests : Library, IPlainText
         new System.Drawing.Bitmap(72, 36).Save(sPng, System.Drawing.Imaging.ImageFormat.Png);
         Assert.Equal(1ul, pDoc.PDFConverter.ImportImage(sPng, 9, null));
         Assert.Equal(new double[] { 50, 36, 20, 72, 36, 27 }, new ulong[] { 0, 1, 2 }.Select(pDoc.Pages.GetSize).SelectMany(s => new[] { Math.Round(s.dWidth), Math.Round(s.dHeight) }));
+        Assert.Equal(PDFExceptionType.PDF_BADFORMAT, Assert.Throws<PDFException>(() => pDoc.PDFConverter.ImportImage(new MemoryStream(new byte[] { 1, 2, 3 }), 0, null)).Type);
+        pDoc.Pages.GetItem(0).Orientation = PDF_ROTATION_ANGLE.PDF_ROTATION_ANGLE_90;
+        MemoryStream pImage = new();
+        pDoc.PDFConverter.ExportImage(pImage, 0, 1, null);
+        Assert.Equal(new System.Drawing.Size(72, 66), new System.Drawing.Bitmap(pImage).Size);
     }
 
     // Uncompressed RGB frames (width, height, ...): IFDs after 2 zero bytes, LONG tags.

@@ -425,7 +425,6 @@ internal static unsafe partial class Engine
         Set(p, "Printer", new PdfPrinter());
     }
 
-    // Started, a page open (bPage) or none.
     private static PdfPrinter PrinterIn(IPDFPrinter* p, bool bPage)
     {
         PdfPrinter pPrinter = Get<PdfPrinter>(p, "Printer");
@@ -442,10 +441,10 @@ internal static unsafe partial class Engine
         PdfPrinter pPrinter = PrinterIn(p, false);
         pPrinter.Size = sBounds;
         pPrinter.Surface = new((int)((sBounds.dRight - sBounds.dLeft) * 150 / 72) + 1, (int)((sBounds.dTop - sBounds.dBottom) * 150 / 72) + 1);
-        pPrinter.Surface.SetResolution(72, 72);
+        pPrinter.Surface.SetResolution(150, 150);
         pPrinter.Graphics = Graphics.FromImage(pPrinter.Surface);
         pPrinter.Graphics.Clear(Color.White);
-        pPrinter.Graphics.ScaleTransform(150 / 72f, 150 / 72f);
+        pPrinter.Graphics.PageUnit = GraphicsUnit.Point;
         return pPrinter.Graphics;
     }
 

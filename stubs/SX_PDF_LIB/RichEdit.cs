@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.IO;
 using System.Linq;
 using PdfSharp.Drawing;
 using PdfSharp.Fonts;
@@ -12,6 +13,8 @@ using PdfSharp.Pdf;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.RichEdit;
 using static SX_PDF_LIB_NET.RichEdit.PDF_RE_OBJECT_TYPE;
+using static UglyToad.PdfPig.Core.PdfSubpath;
+using Pig = UglyToad.PdfPig;
 
 namespace SX_PDF_LIB;
 
@@ -191,8 +194,8 @@ internal static unsafe partial class Engine
         return XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null).MeasureString(ch.ToString(), Font(s)).Width;
     }
 
-    // Characters but line breaks at their origins; a line break moves down by Leading.
-    private static IEnumerable<(char Char, ReObject Style, float X, float Y)> Layout(ReObject t)
+    // Glyphs: copies of their style of Type their character, placed by it; a line break moves down by Leading.
+    private static IEnumerable<ReObject> Layout(ReObject t)
     {
         double x = 0, y = 0;
         for (int i = 0; i < V<List<char>>(t, "Chars").Count; i++)
@@ -205,8 +208,11 @@ internal static unsafe partial class Engine
                 y += V<double>(s, "Leading") > 0 ? V<double>(s, "Leading") : Metric(s, 2);
                 continue;
             }
-            yield return (ch, s, (float)x, (float)y);
-            x += Width(ch, s) + V<List<double>>(t, "Kernings")[i];
+            Matrix m = M(s, "Transform");
+            m.Translate((float)x, (float)(y - V<double>(s, "Rise")), MatrixOrder.Append);
+            m.Scale((float)V<double>(s, "HorizontalScale") / 100, 1);
+            yield return Put(Put(new ReObject(), Bag(s).SelectMany(e => new[] { e.Key, e.Value }).ToArray()), "Type", ch, "Transform", m);
+            x += (Width(ch, s) + V<double>(s, "Kerning") + (ch == ' ' ? V<double>(s, "SpKerning") : 0)) * V<double>(s, "HorizontalScale") / 100 + V<List<double>>(t, "Kernings")[i];
         }
     }
 
@@ -227,7 +233,10 @@ internal static unsafe partial class Engine
                 p.AddPath(V<GraphicsPath>(o, "Geometry"), false);
                 break;
             case TextObject:
-                Layout(o).ToList().ForEach(c => p.AddRectangle(new RectangleF(c.X, c.Y - (float)Metric(c.Style, 0), (float)Width(c.Char, c.Style), (float)(Metric(c.Style, 0) + Metric(c.Style, 1)))));
+                Layout(o).ToList().ForEach(c => p.AddPath(Shape(c), false));
+                break;
+            case char ch:
+                p.AddRectangle(new RectangleF(0, -(float)Metric(o, 0), (float)Width(ch, o), (float)(Metric(o, 0) + Metric(o, 1))));
                 break;
             case BitmapImageObject:
                 p.AddRectangle(V<RectangleF>(o, "BBox"));
@@ -268,16 +277,20 @@ internal static unsafe partial class Engine
                 x?.DrawPath(new XPen(XColor.FromArgb(cLine.ToArgb()), V<double>(pPen, "Width")), new XSolidBrush(XColor.FromArgb(cFill.ToArgb())), XPath(pPath));
                 break;
             case TextObject:
-                foreach (var c in Layout(o))
-                {
-                    XFont f = Font(c.Style);
-                    Color cText = SolidColor(V<ReObject>(c.Style, "Brush") ?? V<ReObject>(V<ReObject>(c.Style, "Pen"), "Brush"));
-                    g?.DrawString(c.Char.ToString(), new Font(f.FontFamily.Name, (float)f.Size, (FontStyle)f.Style, GraphicsUnit.Pixel), new SolidBrush(cText), c.X, c.Y - (float)Metric(c.Style, 0), StringFormat.GenericTypographic);
-                    x?.DrawString(c.Char.ToString(), f, new XSolidBrush(XColor.FromArgb(cText.ToArgb())), c.X, c.Y, XStringFormats.BaseLineLeft);
-                }
+                Layout(o).ToList().ForEach(c => Paint(c, g, x));
+                break;
+            case char ch:
+                XFont f = Font(o);
+                Color cText = SolidColor(pBrush ?? V<ReObject>(pPen, "Brush"));
+                g?.DrawString(ch.ToString(), new Font(f.FontFamily.Name, (float)f.Size, (FontStyle)f.Style, GraphicsUnit.Pixel), new SolidBrush(cText), 0, -(float)Metric(o, 0), StringFormat.GenericTypographic);
+                x?.DrawString(ch.ToString(), f, new XSolidBrush(XColor.FromArgb(cText.ToArgb())), 0, 0, XStringFormats.BaseLineLeft);
                 break;
             case BitmapImageObject when pImage != null:
-                g?.DrawImage(pImage, V<RectangleF>(o, "BBox"));
+                MemoryStream pPng = new MemoryStream();
+                RectangleF r = V<RectangleF>(o, "BBox");
+                pImage.Save(pPng, System.Drawing.Imaging.ImageFormat.Png);
+                g?.DrawImage(pImage, r);
+                x?.DrawImage(XImage.FromStream(pPng), r.X, r.Y, r.Width, r.Height);
                 break;
             default:
                 Kids(o).Append(V<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => Paint(k, g, x));
@@ -407,16 +420,43 @@ internal static unsafe partial class Engine
         Rebase(Re(p));
     }
 
-    // A text object per word, in its first letter's font.
+    // Paths, images, then a text object per word in its first letter's font and colour.
     internal static void Import(IBaseObject* p, IntPtr hPDFObject)
     {
         ReObject d = Re(p);
         PdfPage pPage = PdfPageOf(hPDFObject, 0);
-        foreach (var w in UglyToad.PdfPig.PdfDocument.Open(SaveCopy(DocumentOf(pPage))).GetPage(DocumentOf(pPage).Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1).GetWords())
+        var pPig = PigPage(pPage);
+        Func<Pig.Core.PdfPoint, PointF> at = q => new PointF((float)(q.X - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - q.Y));
+        Func<Pig.Graphics.Colors.IColor, ReObject> solid = c =>
+        {
+            var (r, g, b) = c?.ToRGBValues() ?? default;
+            return Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Color", Color.FromArgb((int)(r * 255), (int)(g * 255), (int)(b * 255)));
+        };
+        foreach (var q in pPig.Paths.Where(q => q.IsFilled || q.IsStroked))
+        {
+            ReObject o = Put(Make(PathObject), "Brush", q.IsFilled ? solid(q.FillColor) : null, "Pen", q.IsStroked ? Put(Make("Pen"), "Width", q.LineWidth, "Brush", solid(q.StrokeColor)) : null);
+            GraphicsPath pPath = V<GraphicsPath>(o, "Geometry");
+            foreach (var f in q)
+            {
+                pPath.StartFigure();
+                pPath.AddLines(f.Commands.SelectMany(c => c is BezierCurve b ? b.ToLines(8).Select(l => l.To) : new[] { (c as Move)?.Location ?? (c as Line)?.To }.OfType<Pig.Core.PdfPoint>()).Select(at).ToArray());
+                if (f.IsClosed())
+                {
+                    pPath.CloseFigure();
+                }
+            }
+            Insert(d, Last(d, o), o);
+        }
+        foreach (var i in pPig.GetImages())
+        {
+            ReObject o = Put(Make(BitmapImageObject), "BBox", new RectangleF(at(i.BoundingBox.TopLeft), new SizeF((float)i.BoundingBox.Width, (float)i.BoundingBox.Height)), "Bitmap", Put(Make("Bitmap"), "Bitmap", new Bitmap(new MemoryStream(i.TryGetPng(out byte[] png) ? png : i.RawBytes.ToArray()))));
+            Insert(d, Last(d, o), o);
+        }
+        foreach (var w in pPig.GetWords())
         {
             var l = w.Letters[0];
-            ReObject s = Put(Make("TextStyle"), "FaceName", l.FontName.Split('+').Last().Split('-', ',')[0], "FontSize", l.PointSize);
-            ReObject t = Put(Make(TextObject), "Position", new PointF((float)(l.StartBaseLine.X - pPage.MediaBox.X1), (float)(pPage.MediaBox.Y2 - l.StartBaseLine.Y)), "Chars", w.Text.ToList(), "Styles", w.Text.Select(ch => s).ToList(), "Kernings", w.Text.Select(ch => 0.0).ToList());
+            ReObject s = Put(Make("TextStyle"), "FaceName", l.FontName.Split('+').Last().Split('-', ',')[0], "FontSize", l.PointSize, "Brush", solid(l.Color));
+            ReObject t = Put(Make(TextObject), "Position", at(l.StartBaseLine), "Chars", w.Text.ToList(), "Styles", w.Text.Select(ch => s).ToList(), "Kernings", w.Text.Select(ch => 0.0).ToList());
             Insert(d, Last(d, t), t);
         }
         Rebase(d);
@@ -432,12 +472,11 @@ internal static unsafe partial class Engine
         return (RichEdit.IPage*)p;
     }
 
-    // Each annotation asked becomes a path of its rectangle tagged with its subtype.
     internal static void ImportAnnotations(IBaseObject* p, IntPtr hDocument, ulong iPageIndex, PDF_ANNOTATION_TYPE eAnnotationsOverlay)
     {
         ReObject d = Re(p);
         PdfPage pPage = PdfPageOf(hDocument, iPageIndex);
-        foreach (PdfDictionary a in (Deref(pPage.Elements["/Annots"]) as PdfArray ?? new PdfArray()).Elements.Select(Deref).OfType<PdfDictionary>().Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eAnnotationsOverlay) != 0))
+        foreach (PdfDictionary a in Dicts(pPage.Elements["/Annots"]).Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eAnnotationsOverlay) != 0))
         {
             PdfRectangle r = a.Elements.GetRectangle("/Rect"), m = pPage.MediaBox;
             ReObject o = Put(Make(PathObject), "Pen", Put(Make("Pen"), "Brush", Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Opacity", (double)(FromPdf(a.Elements["/CA"], typeof(double)) ?? 1.0) * V<double>(d, "AnnotationsOpacity"))), "Tag", Put(Make("Tag"), "Name", a.Elements.GetName("/Subtype").TrimStart('/')));
@@ -556,7 +595,6 @@ internal static unsafe partial class Engine
         return Enumerable.Range(0, chars.Count).Where(i => i == 0 || chars[i - 1] == '\n').Select(i => (ulong)i).ToList();
     }
 
-    // No style: the one before the index, else after it, else a new one.
     internal static bool InsertText(IBaseObject* p, ulong iIndex, string sText, IBaseObject* pStyle)
     {
         List<ReObject> styles = Get<List<ReObject>>(p, "Styles");

@@ -35,12 +35,16 @@ internal static unsafe partial class Engine
         return pOut.ToArray();
     }
 
+    private static Pig.Content.Page PigPage(PdfPage pPage)
+    {
+        return Pig.PdfDocument.Open(SaveCopy(DocumentOf(pPage))).GetPage(DocumentOf(pPage).Pages.Cast<PdfPage>().ToList().IndexOf(pPage) + 1);
+    }
+
     private static string PageText(IPage* pPage, List<PDF_Quad> quads)
     {
-        PdfDocument pPdf = DocumentOf(Obj<PdfPage>(pPage));
         string sText = "";
         Pig.Content.Letter pLast = null;
-        foreach (Pig.Content.Letter pLetter in Pig.PdfDocument.Open(SaveCopy(pPdf)).GetPage((int)PageIndex(Ptr<IPages>(pPdf), pPage) + 1).Letters)
+        foreach (Pig.Content.Letter pLetter in PigPage(Obj<PdfPage>(pPage)).Letters)
         {
             double dSize = pLetter.PointSize, dX = pLetter.StartBaseLine.X, dY = pLetter.StartBaseLine.Y;
             string sGap = pLast == null ? "" : Math.Abs(dY - pLast.StartBaseLine.Y) > dSize / 2 || dX < pLast.StartBaseLine.X ? "\n"
@@ -60,7 +64,6 @@ internal static unsafe partial class Engine
         return PageText(pPage, new List<PDF_Quad>()).Replace("\n", sDelimiter);
     }
 
-    // Each line marked NEWLINE, until the parser returns false.
     internal static void PlainText(IPage* pPage, CNPDFPlainTextWrapper* pParser)
     {
         foreach (string sLine in PlainText(pPage, "\n").Split('\n'))
@@ -146,7 +149,6 @@ internal static unsafe partial class Engine
         return new PDF_Rect { dLeft = points.Min(p => p.dX), dTop = points.Max(p => p.dY), dRight = points.Max(p => p.dX), dBottom = points.Min(p => p.dY) };
     }
 
-    // A quad counts as its bounding box.
     internal static bool PtInSelection(ISelection* pSelection, double dX, double dY)
     {
         return Quads(pSelection, 0).Select(q => Bounds(new[] { q })).Any(r => dX >= r.dLeft && dX <= r.dRight && dY >= r.dBottom && dY <= r.dTop);
@@ -168,7 +170,6 @@ internal static unsafe partial class Engine
         return Ptr<IPDFConverter>(Get<object>(pDoc, "Converter"));
     }
 
-    // The text in the code page; a byte order mark wins.
     private static string Decode(IPDFConverter* pConv, byte[] data)
     {
         return new StreamReader(new MemoryStream(data), Encoding.GetEncoding(Get<ushort>(pConv, "TextCodePage")), true).ReadToEnd();
@@ -220,7 +221,7 @@ internal static unsafe partial class Engine
         double dLine = dSize * (bExt ? Get<double>(pConv, "TextExtLineSpacing") : 1.2), dColumn = (rcBox.Width - (iColumns - 1) * dGap) / iColumns, dY = rcBox.Top;
         XFont pFont = new XFont(Get<string>(pConv, "TextFontFace"), dSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pConv, "TextFontStyle"));
         PDF_TEXTALIGN eAlign = Get<PDF_TEXTALIGN>(pConv, "TextAlignment");
-        XSolidBrush pBrush = new(XColor.FromArgb(ColorTranslator.FromWin32(Get<int>(pConv, "TextColor")).ToArgb()));    // a COLORREF
+        XSolidBrush pBrush = new(XColor.FromArgb(ColorTranslator.FromWin32(Get<int>(pConv, "TextColor")).ToArgb()));
         string[] paragraphs = sText.TrimEnd('\r', '\n').Split(new[] { Get<string>(pConv, "TextLineBreak"), "\r\n", "\n", "\r" }, StringSplitOptions.None);
         XGraphics pGfx = NewPage(pConv, iBeforePage, sPage, "BackColor");
         for (int iParagraph = 0; iParagraph < paragraphs.Length; iParagraph++)
@@ -258,7 +259,15 @@ internal static unsafe partial class Engine
     // as is (ALIGN), filling (STRETCH) or fitted (STRETCH_AND_ALIGN).
     internal static ulong ImportImage(IPDFConverter* pConv, string sPath, CIStreamWrapper* pStream, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
-        Image pImage = Image.FromStream(new MemoryStream(sPath != null ? ReadFile(sPath) : ReadAll(pStream)));
+        Image pImage;
+        try
+        {
+            pImage = Image.FromStream(new MemoryStream(sPath != null ? ReadFile(sPath) : ReadAll(pStream)));
+        }
+        catch (ArgumentException e)
+        {
+            throw Fail(PDFExceptionType.PDF_BADFORMAT, e.Message);
+        }
         PDF_IMAGEIMPORTMODE eMode = Get<PDF_IMAGEIMPORTMODE>(pConv, "ImageImportMode");
         FrameDimension pDimension = new FrameDimension(pImage.FrameDimensionsList[0]);
         int iFrames = pImage.GetFrameCount(pDimension);
@@ -291,7 +300,7 @@ internal static unsafe partial class Engine
         if (bImage)
         {
             MemoryStream pOut = new MemoryStream();
-            using (Bitmap pImage = new Bitmap(pages.Max(p => (int)(p.Width.Point * Get<double>(pConv, "ImageHDPI") / 72)), pages.Sum(p => (int)(p.Height.Point * Get<double>(pConv, "ImageVDPI") / 72))))
+            using (Bitmap pImage = new Bitmap(pages.Max(p => (int)((p.Rotate % 180 == 0 ? p.MediaBox.Width : p.MediaBox.Height) * Get<double>(pConv, "ImageHDPI") / 72)), pages.Sum(p => (int)((p.Rotate % 180 == 0 ? p.MediaBox.Height : p.MediaBox.Width) * Get<double>(pConv, "ImageVDPI") / 72))))
             {
                 Graphics.FromImage(pImage).Clear(Color.White);
                 pImage.Save(pOut, At(new[] { ImageFormat.Bmp, ImageFormat.Gif, ImageFormat.Jpeg, ImageFormat.Png, ImageFormat.Tiff }, (ulong)Get<PDF_IMAGEFILEFORMAT>(pConv, "ImageFileFormat")));
