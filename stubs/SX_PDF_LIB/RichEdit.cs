@@ -194,7 +194,7 @@ internal static unsafe partial class Engine
         return XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null).MeasureString(ch.ToString(), Font(s)).Width;
     }
 
-    // Glyphs: copies of their style of Type their character, placed by it; a line break moves down by Leading.
+    // Glyphs: style copies of Type their character, placed by it; a line break moves down by Leading.
     private static IEnumerable<ReObject> Layout(ReObject t)
     {
         double x = 0, y = 0;
@@ -420,7 +420,6 @@ internal static unsafe partial class Engine
         Rebase(Re(p));
     }
 
-    // Paths, images, then a text object per word in its first letter's font and colour.
     internal static void Import(IBaseObject* p, IntPtr hPDFObject)
     {
         ReObject d = Re(p);

@@ -194,7 +194,6 @@ internal static unsafe partial class Engine
         return new XRect(new XPoint(Get<double>(pConv, "LeftMargin"), Get<double>(pConv, "TopMargin")), new XPoint(sPage.Width - Get<double>(pConv, "RightMargin"), sPage.Height - Get<double>(pConv, "BottomMargin")));
     }
 
-    // Before the page at iIndex, or last; painted with the background colour (a COLORREF) unless white.
     private static XGraphics NewPage(IPDFConverter* pConv, ulong iIndex, XSize sSize, string sBackColor)
     {
         IPages* pPages = (IPages*)Get<IntPtr>(pConv, "Document");

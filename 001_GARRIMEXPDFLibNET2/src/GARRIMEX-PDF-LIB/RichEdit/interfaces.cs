@@ -377,8 +377,6 @@ namespace SX_PDF_LIB_NET.RichEdit
         public long Weight { get => Get<long>("Weight"); set => Set("Weight", value); }
     }
 
-    // The wrapper of a RichEdit engine object, made by its type: a content object's by PDF_RE_OBJECT_TYPE, a
-    // brush's by PDF_RE_BRUSH_TYPE, a gradient's by PDF_RE_GRADIENT_TYPE, the others' by their kind.
     static class CObjects
     {
         internal static unsafe IBaseObject Create(SX_PDF_LIB.RichEdit.IBaseObject* p)
