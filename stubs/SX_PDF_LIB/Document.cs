@@ -83,7 +83,7 @@ internal static unsafe partial class Engine
     internal static ulong DocAdd(IDocuments* pDocs)
     {
         List<IntPtr> docs = Obj<Library>(pDocs).Docs;
-        docs.Add((IntPtr)Ptr<IDocument>(NewDocument()));
+        docs.Add((IntPtr)Ptr<IDocument>(new PdfDocument()));
         return (ulong)docs.Count - 1;
     }
 
@@ -112,14 +112,9 @@ internal static unsafe partial class Engine
         FontFiles.Directories.Insert(0, sResDirectory);
     }
 
-    private static PdfDocument NewDocument()
-    {
-        return new PdfDocument();
-    }
-
     internal static void Clear(IDocument* pDoc)
     {
-        Retarget(pDoc, NewDocument());
+        Retarget(pDoc, new PdfDocument());
     }
 
     internal static byte[] ReadFile(string sPath)
@@ -209,6 +204,7 @@ internal static unsafe partial class Engine
     {
         PdfDocument pPdf = Obj<PdfDocument>(pDoc);
         Progress(pProg, 0);
+        EmbedFonts(pDoc);
         if (pSign != null)
         {
             foreach (PdfDictionary pField in SignatureFields(pPdf))
@@ -232,19 +228,7 @@ internal static unsafe partial class Engine
     // The signature fields of a document's form, in the order of its field tree.
     internal static IEnumerable<PdfDictionary> SignatureFields(PdfDocument pPdf)
     {
-        return SignatureFields(Deref(pPdf.Internals.Catalog.Elements["/AcroForm"]) is PdfDictionary pForm ? Deref(pForm.Elements["/Fields"]) as PdfArray : null);
-    }
-
-    private static IEnumerable<PdfDictionary> SignatureFields(PdfArray pFields)
-    {
-        foreach (PdfDictionary pField in (pFields?.Elements ?? new PdfArray().Elements).Select(Deref).OfType<PdfDictionary>())
-        {
-            IEnumerable<PdfDictionary> fields = pField.Elements.GetName("/FT") == "/Sig" ? new[] { pField } : SignatureFields(Deref(pField.Elements["/Kids"]) as PdfArray);
-            foreach (PdfDictionary pSignature in fields)
-            {
-                yield return pSignature;
-            }
-        }
+        return Terminals(Walk(pPdf, "/AcroForm/Fields", false, out string sLast)?.Elements[sLast]).Where(f => Text(Inherited(f, "/FT")) == "Sig");
     }
 
     private static void ApplySecurity(PdfDocument pPdf)
@@ -319,12 +303,7 @@ internal static unsafe partial class Engine
 
     internal static string GetJScript(IDocument* pDoc)
     {
-        PdfArray pNames = Deref(Obj<PdfDocument>(pDoc).Internals.Catalog.Elements["/Names"]) is PdfDictionary pTree && Deref(pTree.Elements["/JavaScript"]) is PdfDictionary pJS ? Deref(pJS.Elements["/Names"]) as PdfArray : null;
-        if (pNames == null)
-        {
-            return "";
-        }
-        return string.Join("\n", pNames.Elements.Select(Deref).OfType<PdfDictionary>().Select(a => (string)FromPdf(a.Elements["/JS"], typeof(string))));
+        return string.Join("\n", TreeNames(Walk(Obj(pDoc), "/Names/JavaScript/X", false, out _)).Select(Deref).OfType<PdfDictionary>().Select(a => Text(a.Elements["/JS"])));
     }
 
     internal static void SetJScript(IDocument* pDoc, string sScript)
@@ -335,7 +314,6 @@ internal static unsafe partial class Engine
         PdfArray pNames = new PdfArray();
         pNames.Elements.Add(new PdfString("SX_PDF_LIB"));
         pNames.Elements.Add(pAction);
-        Set(pDoc, "/Names/JavaScript/Names", (string)null);
         Walk(Obj(pDoc), "/Names/JavaScript/Names", true, out string sLast).Elements[sLast] = pNames;
     }
 

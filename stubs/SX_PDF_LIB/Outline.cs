@@ -51,7 +51,8 @@ internal static unsafe partial class Engine
     private static PdfArray ArrayAt(void* p, string sKey)
     {
         PdfDictionary pDict = Walk(Obj(p), sKey, true, out string sLast);
-        return Deref(pDict.Elements[sLast]) as PdfArray ?? (PdfArray)(pDict.Elements[sLast] = new PdfArray());
+        PdfItem pItem = pDict.Elements[sLast];
+        return Deref(pItem) as PdfArray ?? (PdfArray)(pDict.Elements[sLast] = pItem == null ? new PdfArray() : new PdfArray(DocumentOf(pDict), pItem));
     }
 
     private static Chain AsChain(object o)
@@ -197,7 +198,14 @@ internal static unsafe partial class Engine
     internal static PDF_LinkDestPage GetDest(void* p, string sKey)
     {
         PdfDictionary pOwner = Obj<PdfDictionary>(p);
-        PdfArray pDest = Deref(Walk(pOwner, sKey, false, out string sLast)?.Elements[sLast]) as PdfArray;
+        PdfItem pItem = Deref(Walk(pOwner, sKey, false, out string sLast)?.Elements[sLast]);
+        if (pItem is PdfString or PdfName)
+        {
+            List<PdfItem> names = TreeNames(Walk(DocumentOf(pOwner), "/Names/Dests/X", false, out _)).ToList();
+            int i = names.FindIndex(k => Text(k) == Text(pItem));
+            pItem = Deref(i < 0 ? Walk(DocumentOf(pOwner), "/Dests/" + Text(pItem), false, out sLast)?.Elements[sLast] : names[i + 1]);
+        }
+        PdfArray pDest = Deref((pItem as PdfDictionary)?.Elements["/D"] ?? pItem) as PdfArray;
         if (pDest == null)
         {
             return default;
@@ -216,6 +224,19 @@ internal static unsafe partial class Engine
         pDest.Elements.Insert(0, Get<string>(p, "/S") != "GoTo" ? new PdfInteger((int)sDest.iPage) : (PdfItem)At(DocumentOf(pAction).Pages, sDest.iPage).Reference);
         pDest.Elements.Insert(1, new PdfName(s_Fits[(int)sDest.eMode]));
         pAction.Elements["/D"] = pDest;
+    }
+
+    // A file specification: a string, or a dictionary's /UF or /F.
+    internal static string FilePath(void* p, string sKey)
+    {
+        return Get<string>(p, sKey + "/UF") ?? Get<string>(p, sKey + "/F") ?? Get<string>(p, sKey);
+    }
+
+    // The keys and values of a name tree, through its /Kids.
+    private static IEnumerable<PdfItem> TreeNames(PdfItem pNode)
+    {
+        PdfDictionary pDict = Deref(pNode) as PdfDictionary ?? new PdfDictionary();
+        return (Deref(pDict.Elements["/Names"]) as PdfArray ?? new PdfArray()).Elements.Concat(Dicts(pDict.Elements["/Kids"]).SelectMany(TreeNames));
     }
 
     internal static T* ListAt<T>(void* p, string sKey, string sPart = null) where T : unmanaged
@@ -272,7 +293,7 @@ internal static unsafe partial class Engine
                 ResetFields(DocumentOf(pAction), Deref(pAction.Elements["/Fields"]) as PdfArray, GetFlag(p, "/Flags", 1));
                 break;
             case "Hide":
-                foreach (PdfDictionary pAnnot in Derefs(ArrayAt(p, "/T")).OfType<PdfDictionary>())
+                foreach (PdfDictionary pAnnot in Dicts(ArrayAt(p, "/T")))
                 {
                     SetFlag(Ptr<IAnnotation>(pAnnot), "/F", 2, Get<string>(p, "/H") != "False");
                 }
@@ -290,7 +311,7 @@ internal static unsafe partial class Engine
                 break;
             case "ImportData":
                 PdfDictionary pData = Deref(Walk(pAction, "/F/EF/F", false, out string sLast)?.Elements[sLast]) as PdfDictionary;
-                ImportFDFData(DocumentOf(pAction), pData?.Stream.UnfilteredValue ?? ReadFile(Get<string>(p, "/F/F")));
+                ImportFDFData(DocumentOf(pAction), pData?.Stream.UnfilteredValue ?? ReadFile(FilePath(p, "/F")));
                 break;
             default:
                 // Others need a viewer or the OS.

@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using PdfSharp.Drawing;
@@ -24,11 +25,6 @@ internal class PdfPrinter
 
 internal static unsafe partial class Engine
 {
-    private static List<PdfItem> Derefs(PdfArray pArray)
-    {
-        return pArray.Elements.Select(Deref).ToList();
-    }
-
     // Its name in the page's resources (added when missing).
     private static string PageResource(PdfPage pPage, string sKind, PdfDictionary pObject)
     {
@@ -36,12 +32,6 @@ internal static unsafe partial class Engine
         string sName = pKind.Elements.Keys.FirstOrDefault(k => Deref(pKind.Elements[k]) == pObject) ?? "/Sx" + pKind.Elements.Count;
         pKind.Elements[sName] = pObject;
         return sName;
-    }
-
-    // Through Contents: PDFsharp drawing keeps them.
-    private static List<PdfDictionary> ContentStreams(PdfPage pPage)
-    {
-        return Derefs(pPage.Contents).OfType<PdfDictionary>().ToList();
     }
 
     // Latin-1 keeps the bytes.
@@ -59,11 +49,6 @@ internal static unsafe partial class Engine
 
     // ---- Layer groups: the catalog's /OCProperties /OCGs; visible: not in /D/OFF.
 
-    internal static ILayerGroups* LayerGroups(IDocument* pDoc)
-    {
-        return (ILayerGroups*)pDoc;
-    }
-
     internal static ulong LayerGroupAdd(ILayerGroups* p, string sName, bool bVisible)
     {
         ILayerGroup* pGroup = Ptr<ILayerGroup>(NewIndirect(Obj<PdfDocument>(p)));
@@ -77,12 +62,12 @@ internal static unsafe partial class Engine
 
     internal static ILayerGroup* LayerGroupItem(ILayerGroups* p, ulong iIndex)
     {
-        return Ptr<ILayerGroup>(At(Derefs(ArrayAt(p, "/OCProperties/OCGs")), iIndex));
+        return Ptr<ILayerGroup>(At(Dicts(ArrayAt(p, "/OCProperties/OCGs")), iIndex));
     }
 
     internal static ulong LayerGroupIndex(ILayerGroups* p, ILayerGroup* pGroup)
     {
-        return (ulong)Derefs(ArrayAt(p, "/OCProperties/OCGs")).IndexOf(Obj<PdfDictionary>(pGroup));
+        return (ulong)Dicts(ArrayAt(p, "/OCProperties/OCGs")).IndexOf(Obj<PdfDictionary>(pGroup));
     }
 
     private static void* OCGList(void* pGroup, string sList)
@@ -116,7 +101,7 @@ internal static unsafe partial class Engine
         foreach (PdfPage pPage in Obj<PdfDocument>(p).Pages)
         {
             PdfDictionary pMarks = Walk(pPage, "/Resources/Properties/X", false, out _);
-            foreach (PdfDictionary pStream in ContentStreams(pPage).Where(s => pMarks != null))
+            foreach (PdfDictionary pStream in Dicts(pPage.Contents).Where(s => pMarks != null))
             {
                 SetStream(pStream, Regex.Replace(Encoding.GetEncoding(28591).GetString(pStream.Stream.UnfilteredValue), "/OC\\s*(/\\S+)\\s*BDC(.*?)EMC", m => Deref(pMarks.Elements[m.Groups[1].Value]) != pOCG ? m.Value : bRemoveContent ? "" : m.Groups[2].Value, RegexOptions.Singleline));
             }
@@ -150,7 +135,7 @@ internal static unsafe partial class Engine
     internal static void Place(void* p, PDF_Rect r, ILayerGroup* pGroup)
     {
         PdfDictionary pStream = Obj<PdfDictionary>(p);
-        PdfPage pPage = DocumentOf(pStream).Pages.Cast<PdfPage>().First(g => ContentStreams(g).Contains(pStream));
+        PdfPage pPage = DocumentOf(pStream).Pages.Cast<PdfPage>().First(g => Dicts(g.Contents).Contains(pStream));
         PdfDictionary pXObject = Obj<PdfDictionary>(PictureImage((IPicture*)p));
         double w = r.dRight - r.dLeft, h = r.dTop - r.dBottom;
         bool bImage = Get<string>(p, "/AP/N/Subtype") == "Image";
@@ -177,7 +162,7 @@ internal static unsafe partial class Engine
 
     private static List<PdfDictionary> Pictures(void* pPage)
     {
-        return ContentStreams(Obj<PdfPage>(pPage)).Where(s => Get<string>(Ptr<IPicture>(s), "/AP/N/Subtype") == "Image").ToList();
+        return Dicts(Obj<PdfPage>(pPage).Contents).Where(s => Get<string>(Ptr<IPicture>(s), "/AP/N/Subtype") == "Image").ToList();
     }
 
     // At the top left, a point a pixel.
@@ -206,7 +191,9 @@ internal static unsafe partial class Engine
 
     internal static void PictureRemove(IPictures* p, ulong iIndex)
     {
-        Obj<PdfPage>(p).Contents.Elements.Remove(At(Pictures(p), iIndex).Reference);
+        PdfDictionary pStream = At(Pictures(p), iIndex);
+        Walk(Obj(p), "/Resources/XObject/X", true, out _).Elements.Remove(PageResource(Obj<PdfPage>(p), "/XObject", Obj<PdfDictionary>(PictureImage(Ptr<IPicture>(pStream)))));
+        Obj<PdfPage>(p).Contents.Elements.Remove(pStream.Reference);
     }
 
     internal static PDF_Quad PictureQuad(IPicture* p)
@@ -219,23 +206,13 @@ internal static unsafe partial class Engine
         return Ptr<IImageItem>(Deref(Walk(Obj(p), "/AP/N", false, out string sLast).Elements[sLast]));
     }
 
-    // ---- Images and fonts (of the document): as found at the first call or Refresh (no Type0).
-
-    internal static IImages* Images(IDocument* pDoc)
-    {
-        return (IImages*)pDoc;
-    }
-
-    internal static IFonts* Fonts(IDocument* pDoc)
-    {
-        return (IFonts*)pDoc;
-    }
+    // ---- Images and fonts (of the pages): as found at the first call or Refresh (no Type0).
 
     internal static ulong ResourceCount(void* pDoc, string sKind, bool bRescan)
     {
         if (bRescan || Get<object>(pDoc, sKind) == null)
         {
-            Set(pDoc, sKind, Obj<PdfDocument>(pDoc).Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => "" + d.Elements[sKind == "Image" ? "/Subtype" : "/Type"] == "/" + sKind && "" + d.Elements["/Subtype"] != "/Type0").ToList());
+            Set(pDoc, sKind, Obj<PdfDocument>(pDoc).Internals.GetClosure(Obj<PdfDocument>(pDoc).Pages).OfType<PdfDictionary>().Where(d => "" + d.Elements[sKind == "Image" ? "/Subtype" : "/Type"] == "/" + sKind && "" + d.Elements["/Subtype"] != "/Type0").ToList());
         }
         return (ulong)Get<List<PdfDictionary>>(pDoc, sKind).Count;
     }
@@ -248,9 +225,19 @@ internal static unsafe partial class Engine
 
     private static readonly string[] s_ImageFilters = "- RAW RunLengthDecode FlateDecode DCTDecode JPXDecode LZWDecode CCITTFaxDecode JBIG2Decode".Split(' ');
 
+    // JPEG: the IJG quality of its first table (the standard one sums to 3688).
     internal static PDF_ImageFormat ImageFormatOf(IImageItem* p)
     {
-        return new PDF_ImageFormat { eFormat = (PDF_IMAGE_FORMAT)Math.Max(0, System.Array.IndexOf(s_ImageFilters, Get<string>(p, "/Filter") ?? "RAW")) };
+        PDF_IMAGE_FORMAT eFormat = (PDF_IMAGE_FORMAT)Math.Max(0, System.Array.IndexOf(s_ImageFilters, Get<string>(p, "/Filter") ?? "RAW"));
+        byte[] data = Obj<PdfDictionary>(p).Stream.Value;
+        int i = 2;
+        while (i + 4 < data.Length && data[i + 1] != 0xDB)
+        {
+            i += 2 + (data[i + 2] << 8 | data[i + 3]);
+        }
+        int iWide = data.ElementAtOrDefault(i + 4) >> 4 & 1;
+        double dScale = data.Skip(i + 5).Take(64 << iWide).Select((b, k) => b << 8 * iWide * (1 - k % 2)).Sum() / 36.88;
+        return new PDF_ImageFormat { eFormat = eFormat, iQuality = eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG ? (ulong)Math.Round(dScale > 100 ? 5000 / dScale : 100 - dScale / 2) : 0 };
     }
 
     // JPEG, or 8-bit Gray or RGB samples.
@@ -278,9 +265,9 @@ internal static unsafe partial class Engine
     internal static void SetImage(IImageItem* p, Bitmap pBitmap, PDF_ImageFormat? sFormat)
     {
         PdfDictionary pImage = Obj<PdfDictionary>(p);
-        PDF_IMAGE_FORMAT eFormat = (sFormat ?? Get<PDF_ImageFormat>(Ptr<IImages>(DocumentOf(pImage)), "ImageFormat")).eFormat;
+        PDF_ImageFormat sFmt = sFormat ?? Get<PDF_ImageFormat>(Ptr<IImages>(DocumentOf(pImage)), "ImageFormat");
         MemoryStream pData = new();
-        pBitmap.Save(pData, eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG ? ImageFormat.Jpeg : ImageFormat.Bmp);
+        pBitmap.Save(pData, ImageCodecInfo.GetImageEncoders().First(c => c.FormatID == (sFmt.eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG ? ImageFormat.Jpeg : ImageFormat.Bmp).Guid), sFmt.iQuality > 0 ? new EncoderParameters { Param = { [0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)sFmt.iQuality) } } : null);
         PdfSharp.Pdf.Advanced.PdfImage pNew = new(DocumentOf(pImage), XImage.FromStream(pData));
         pImage.Elements.Clear();
         SetStream(pImage, pNew.Stream.Value);
@@ -288,7 +275,7 @@ internal static unsafe partial class Engine
         {
             pImage.Elements[sKey] = pNew.Elements[sKey];
         }
-        if (eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_RAW)
+        if (sFmt.eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_RAW)
         {
             SetStream(pImage, pImage.Stream.UnfilteredValue);
         }
@@ -327,6 +314,19 @@ internal static unsafe partial class Engine
         }
     }
 
+    // At save; PDFsharp's own fonts get their files at a first save, not again.
+    internal static void EmbedFonts(IDocument* pDoc)
+    {
+        PDF_FONT_EMB? eEmbedding = Get<PDF_FONT_EMB?>(pDoc, "FontEmbedding");
+        if (eEmbedding < PDF_FONT_EMB.PDF_FONT_EMB_ORIGINAL)
+        {
+            SaveCopy(Obj<PdfDocument>(pDoc));
+            typeof(PdfDocument).GetField("_fontTable", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(Obj(pDoc), null);
+            ResourceCount(pDoc, "Font", true);
+            Get<List<PdfDictionary>>(pDoc, "Font").ForEach(f => SetFontEmbedded(Ptr<IFontItem>(f), eEmbedding == PDF_FONT_EMB.PDF_FONT_EMB_ALL));
+        }
+    }
+
     internal static void SetFontFile(IFontItem* p, string sFontFile)
     {
         CIStreamWrapper* pData = CIStreamWrapper.Create(new MemoryStream(ReadFile(sFontFile)));
@@ -355,30 +355,23 @@ internal static unsafe partial class Engine
         SetName(p, "/BaseFont", (sFont.lfFaceName + "," + (sFont.lfWeight >= 600 ? "Bold" : "") + (sFont.lfItalic != 0 ? "Italic" : "")).TrimEnd(','));
     }
 
-    // ---- Embedded files (of the document): the specs in /Names /EmbeddedFiles.
+    // ---- Embedded files (of the document): the specs in /Names /EmbeddedFiles, read into one sorted /Names.
 
-    internal static IEmbFiles* EmbFiles(IDocument* pDoc)
+    private static List<PdfDictionary> EmbSpecs(void* pDoc, PdfItem pDrop = null, params PdfItem[] added)
     {
-        return (IEmbFiles*)pDoc;
-    }
-
-    private static PdfArray EmbNames(void* pDoc)
-    {
-        return ArrayAt(pDoc, "/Names/EmbeddedFiles/Names");
-    }
-
-    private static List<PdfItem> EmbSpecs(void* pDoc)
-    {
-        return Derefs(EmbNames(pDoc)).Where((e, i) => i % 2 == 1).ToList();
+        PdfDictionary pTree = Walk(Obj(pDoc), "/Names/EmbeddedFiles/X", true, out _);
+        List<PdfItem> names = TreeNames(pTree).Concat(added).ToList();
+        pTree.Elements.Remove("/Kids");
+        pTree.Elements["/Names"] = new PdfArray(DocumentOf(pTree), Enumerable.Range(0, names.Count / 2).Where(i => Deref(names[2 * i + 1]) != pDrop).OrderBy(i => Text(names[2 * i]), StringComparer.Ordinal).SelectMany(i => names.Skip(2 * i).Take(2)).ToArray());
+        return Dicts(pTree.Elements["/Names"]);
     }
 
     internal static ulong EmbFileAdd(IEmbFiles* p)
     {
         PdfDictionary pSpec = NewIndirect(Obj<PdfDocument>(p));
         pSpec.Elements.SetName("/Type", "/Filespec");
-        EmbNames(p).Elements.Add(ToPdf(""));
-        EmbNames(p).Elements.Add(pSpec);
-        return (ulong)EmbSpecs(p).Count - 1;
+        EmbSpecs(p, null, ToPdf(""), pSpec);
+        return EmbFileIndex(p, Ptr<IEmbFile>(pSpec));
     }
 
     internal static IEmbFile* EmbFileItem(IEmbFiles* p, ulong iIndex)
@@ -393,17 +386,16 @@ internal static unsafe partial class Engine
 
     internal static void EmbFileRemove(IEmbFiles* p, ulong iIndex)
     {
-        At(EmbSpecs(p), iIndex);
-        EmbNames(p).Elements.RemoveAt((int)iIndex * 2);
-        EmbNames(p).Elements.RemoveAt((int)iIndex * 2);
+        EmbSpecs(p, At(EmbSpecs(p), iIndex));
     }
 
     internal static void SetEmbFileName(IEmbFile* p, string sName)
     {
-        PdfArray pNames = EmbNames(Ptr<IDocument>(DocumentOf(Obj<PdfDictionary>(p))));
+        IDocument* pDoc = Ptr<IDocument>(DocumentOf(Obj<PdfDictionary>(p)));
+        EmbSpecs(pDoc, Obj<PdfDictionary>(p));
+        EmbSpecs(pDoc, null, ToPdf(sName), Obj<PdfDictionary>(p));
         Set(p, "/F", sName);
         Set(p, "/UF", sName);
-        pNames.Elements[Derefs(pNames).IndexOf(Obj<PdfDictionary>(p)) - 1] = ToPdf(sName);
     }
 
     internal static void SetEmbFileData(IEmbFile* p, CIStreamWrapper* pStream)

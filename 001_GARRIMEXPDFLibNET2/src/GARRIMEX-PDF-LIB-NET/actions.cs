@@ -10,7 +10,7 @@ class CLinkDest : ILinkDest
 
     internal unsafe CLinkDest(SX_PDF_LIB.ILinkDest* pNObj) => m_pNObj = pNObj;
 
-    public unsafe string ExtDest { get => ExtLink ? Engine.Get<string>(m_pNObj, "/A/F") : null; set => Engine.Set(Engine.GoTo(m_pNObj), "/F", value); }
+    public unsafe string ExtDest { get => ExtLink ? Engine.FilePath(m_pNObj, "/A/F") : null; set => Engine.Set(Engine.GoTo(m_pNObj), "/F", value); }
     public unsafe bool ExtLink { get => Engine.Get<string>(m_pNObj, "/A/S") == "GoToR"; set => Engine.SetExtLink(m_pNObj, value); }
     public unsafe IActions GetActions(PDF_EVENT_TYPE eType) => new CActions(Engine.Actions(m_pNObj, eType));
     public unsafe PDF_LinkDestPage LocDest { get => Engine.GetDest(m_pNObj, Engine.DestKey(m_pNObj)); set => Engine.SetDest(Engine.GoTo(m_pNObj), value); }
@@ -39,7 +39,6 @@ class CActions : IActions
     public unsafe void Remove(ulong iIndex) => Engine.ChainRemove(m_pNObj, iIndex);
 }
 
-// Also the members that several action types share.
 class CAction : IAction
 {
     internal unsafe SX_PDF_LIB.IAction* m_pNObj;
@@ -73,7 +72,7 @@ class CActionGoToE : CAction, IActionGotoE
 
 class CActionGoToR : CAction, IActionGotoR
 {
-    public unsafe string Path { get => Engine.Get<string>(m_pNObj, "/F"); set => Engine.Set(m_pNObj, "/F", value); }
+    public unsafe string Path { get => Engine.FilePath(m_pNObj, "/F"); set => Engine.Set(m_pNObj, "/F", value); }
 }
 
 class CActionHide : CAction, IActionHide
@@ -84,7 +83,7 @@ class CActionHide : CAction, IActionHide
 
 class CActionImportData : CAction, IActionImportData
 {
-    public unsafe string FilePath { get => Engine.Get<string>(m_pNObj, "/F/F"); set => Engine.Set(m_pNObj, "/F/F", value); }
+    public unsafe string FilePath { get => Engine.FilePath(m_pNObj, "/F"); set { Engine.Set(m_pNObj, "/F/F", value); Engine.Set(m_pNObj, "/F/UF", value); } }
 }
 
 class CActionJavaScript : CAction, IActionJS
@@ -97,7 +96,7 @@ class CActionLaunch : CAction, IActionLaunch
     public unsafe bool NewWindow { get => Engine.Get<bool>(m_pNObj, "/NewWindow"); set => Engine.Set(m_pNObj, "/NewWindow", value); }
     public unsafe string Params { get => Engine.Get<string>(m_pNObj, "/Win/P"); set => Engine.Set(m_pNObj, "/Win/P", value); }
 
-    public unsafe string FilePath { get => Engine.Get<string>(m_pNObj, "/Win/F") ?? Engine.Get<string>(m_pNObj, "/F"); set => Engine.Set(m_pNObj, "/Win/F", value); }
+    public unsafe string FilePath { get => Engine.Get<string>(m_pNObj, "/Win/F") ?? Engine.FilePath(m_pNObj, "/F"); set => Engine.Set(m_pNObj, "/Win/F", value); }
 }
 
 class CActionMovie : CAction, IActionMovie

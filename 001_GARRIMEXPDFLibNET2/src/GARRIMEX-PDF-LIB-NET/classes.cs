@@ -63,7 +63,6 @@ namespace SX_PDF_LIB_NET
         public unsafe ulong AddControl(string sFieldName, PDF_CONTROL_TYPE eType) => Engine.AddControl(m_pNObj, sFieldName, eType);
         public unsafe ulong Count => Engine.AnnotCount(m_pNObj);
 
-        // An object of the wrapper class of the annotation's kind.
         public unsafe IAnnotation GetItem(ulong iIndex)
         {
             SX_PDF_LIB.IAnnotation* p = Engine.AnnotItem(m_pNObj, iIndex);
@@ -312,7 +311,6 @@ namespace SX_PDF_LIB_NET
         public unsafe string Name { get => Engine.Get<string>(m_pNObj, "/Name"); set => Engine.SetPdfName(m_pNObj, "/Name", value); }
         public unsafe double Rate { get => Engine.Get<double>(m_pNObj, "/Sound/R"); set => Engine.Set(m_pNObj, "/Sound/R", value); }
 
-        // A new stream: the rate and file path are carried over to it.
         public unsafe void SetData(Stream pData)
         {
             double dRate = Rate;
@@ -766,7 +764,6 @@ namespace SX_PDF_LIB_NET
 
         public unsafe PDF_Pos CalloutKneePoint { get => Engine.PointCount(m_pNObj, "/CL", -1) > 2 ? Engine.GetPoint(m_pNObj, "/CL", -1, 1) : new PDF_Pos(); set => Engine.SetPoint(m_pNObj, "/CL", -1, 1, value, false); }
         public unsafe PDF_Pos CalloutStartPoint { get => Engine.Get<PDF_Pos>(m_pNObj, "/CL"); set => Engine.SetPoint(m_pNObj, "/CL", -1, 0, value, false); }
-        // Kept whole in the entry /SXFont.
         public unsafe GdiInterop.LOGFONT Font { get => Engine.Get<GdiInterop.LOGFONT>(m_pNObj, "/SXFont"); set => Engine.Set(m_pNObj, "/SXFont", value); }
         public unsafe bool HasInterior => Engine.Get<string>(m_pNObj, "/IC") != null;
         public unsafe PDF_Color InteriorColor { get => Engine.Get<PDF_Color>(m_pNObj, "/IC"); set => Engine.Set(m_pNObj, "/IC", value); }
@@ -1092,7 +1089,6 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        // The draw options: values the document keeps under the property's name.
         private unsafe T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Get<T>(m_pNObj, sKey);
         private unsafe void Set<T>(T value, [System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Set(m_pNObj, sKey, value);
 
@@ -1266,7 +1262,7 @@ namespace SX_PDF_LIB_NET
         }
 
         public unsafe ulong Count => Engine.ResourceCount(m_pNObj, "Font", false);
-        public unsafe PDF_FONT_EMB Embedding { get => Engine.Get<PDF_FONT_EMB>(m_pNObj, "FontEmbedding"); set => Engine.Set(m_pNObj, "FontEmbedding", value); }
+        public unsafe PDF_FONT_EMB Embedding { get => Engine.Get<PDF_FONT_EMB?>(m_pNObj, "FontEmbedding") ?? PDF_FONT_EMB.PDF_FONT_EMB_ORIGINAL; set => Engine.Set(m_pNObj, "FontEmbedding", value); }
         public unsafe IFontItem GetItem(ulong iIndex) => new CFontItem(Engine.ResourceItem<SX_PDF_LIB.IFontItem>(m_pNObj, "Font", iIndex));
         public unsafe void Refresh() => Engine.ResourceCount(m_pNObj, "Font", true);
     }
@@ -1402,10 +1398,10 @@ namespace SX_PDF_LIB_NET
 
         public unsafe IBookmarks Bookmarks => new CBookmarks(Engine.Bookmarks(m_pNObj));
         public unsafe IFormFields FormFields => new CFormFields(Engine.FormFields(m_pNObj));
-        public unsafe IImages Images => new CImages(Engine.Images(m_pNObj));
-        public unsafe IFonts Fonts => new CFonts(Engine.Fonts(m_pNObj));
-        public unsafe ILayerGroups LayerGroups => new CLayerGroups(Engine.LayerGroups(m_pNObj));
-        public unsafe IEmbFiles EmbFiles => new CEmbFiles(Engine.EmbFiles(m_pNObj));
+        public unsafe IImages Images => new CImages((SX_PDF_LIB.IImages*)m_pNObj);
+        public unsafe IFonts Fonts => new CFonts((SX_PDF_LIB.IFonts*)m_pNObj);
+        public unsafe ILayerGroups LayerGroups => new CLayerGroups((SX_PDF_LIB.ILayerGroups*)m_pNObj);
+        public unsafe IEmbFiles EmbFiles => new CEmbFiles((SX_PDF_LIB.IEmbFiles*)m_pNObj);
         public unsafe IPDFConverter PDFConverter => new CPDFConverter(Engine.Converter(m_pNObj));
         public unsafe IActions GetActions(PDF_EVENT_TYPE eType) => new CActions(Engine.Actions(m_pNObj, eType));
         public unsafe void PrepareCombine() => Engine.PrepareCombine(m_pNObj);
