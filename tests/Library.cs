@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using SX_PDF_LIB_NET;
 using Xunit;
 
@@ -40,6 +41,21 @@ namespace SX_PDF_LIB_NET.Tests
             MemoryStream pStream = new MemoryStream();
             pDoc.Save(pStream, null, null);
             return pStream.ToArray();
+        }
+
+        // Loads a PDF file written of the objects given (1 0 obj: the catalog).
+        protected static IDocument LoadPdf(params string[] objects)
+        {
+            string s = "%PDF-1.4\n", sXref = "";
+            for (int i = 0; i < objects.Length; i++)
+            {
+                sXref += $"{s.Length:D10} 00000 n \n";
+                s += $"{i + 1} 0 obj\n{objects[i]}\nendobj\n";
+            }
+            s += $"xref\n0 {objects.Length + 1}\n0000000000 65535 f \n{sXref}trailer\n<</Size {objects.Length + 1}/Root 1 0 R>>\nstartxref\n{s.Length}\n%%EOF";
+            IDocument pDoc = NewDocument();
+            pDoc.Load(new MemoryStream(Encoding.ASCII.GetBytes(s)), null, null, null);
+            return pDoc;
         }
 
         protected static string TempFile(string sExt)

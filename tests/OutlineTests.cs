@@ -74,4 +74,17 @@ public class OutlineTests : Library
         pActions = pDoc.GetActions(Ev.PDF_EVENT_DOC_OPEN);
         Assert.Equal(("TrueTrueTrueFalse", "a", 2ul, false, true), (string.Concat(Enumerable.Range(0, 4).Select(i => pActions.GetItem((ulong)i).Execute())), ((ITextInfo)pPage.Controls.GetItem(0)).Value + ((ITextInfo)pPage.Controls.GetItem(1)).Value, ((IAnnotation)pPage.Links.GetItem(0)).Flags & 2, pDoc.LayerGroups.GetItem(0).Visible, pDoc.LayerGroups.GetItem(1).Visible));
     }
+
+    [Fact]
+    public void ForeignNamesFileSpecsAndSingleTargetsAreRead()
+    {
+        IDocument pDoc = LoadPdf("<</Type/Catalog/Pages 2 0 R/Names<</Dests<</Kids[5 0 R]>>>>/Outlines 6 0 R/OpenAction<</S/Hide/T 8 0 R/Next<</S/ImportData/F<</UF(d.fdf)>>>>>>>>", "<</Type/Pages/Kids[3 0 R 4 0 R]/Count 2>>", "<</Type/Page/Parent 2 0 R/MediaBox[0 0 9 9]/Annots[8 0 R]>>", "<</Type/Page/Parent 2 0 R/MediaBox[0 0 9 9]>>", "<</Names[(sec2)[4 0 R/Fit]]>>", "<</First 7 0 R/Last 7 0 R/Count 1>>", "<</Title(S)/Parent 6 0 R/Dest(sec2)>>", "<</Type/Annot/Subtype/Link/Rect[0 0 9 9]/A<</S/GoToR/F<</F(o.pdf)>>/D[0/Fit]>>>>");
+        IActions pActions = pDoc.GetActions(Ev.PDF_EVENT_DOC_OPEN);
+        IAnnotation pLink = (IAnnotation)pDoc.Pages.GetItem(0).Links.GetItem(0);
+        IActionHide pHide = (IActionHide)pActions.GetItem(0);
+        Assert.Equal((1ul, "o.pdf", "d.fdf", true, true), (pDoc.Bookmarks.GetItem(0).Destination.LocDest.iPage, ((ILink)pLink).Destination.ExtDest, ((IActionImportData)pActions.GetItem(1)).FilePath, pHide.GetList().InList(pLink), pHide.Execute()));
+        pDoc = Reload(pDoc);
+        pLink = (IAnnotation)pDoc.Pages.GetItem(0).Links.GetItem(0);
+        Assert.Equal((2ul, true), (pLink.Flags & 2, ((IActionHide)pDoc.GetActions(Ev.PDF_EVENT_DOC_OPEN).GetItem(0)).GetList().InList(pLink)));
+    }
 }

@@ -1,6 +1,7 @@
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
 using Xunit;
 using Pig = UglyToad.PdfPig.PdfDocument;
 
@@ -37,14 +38,14 @@ public class ResourcesTests : Library
         IPictures pPictures = NewPage(pDoc).Pictures;
         Bitmap pRed = new(40, 30);
         Graphics.FromImage(pRed).Clear(Color.Red);
-        pDoc.Images.Format = new() { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG };
+        pDoc.Images.Format = new() { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG, iQuality = 15 };
         pPictures.Add(pRed);
         IImageItem pImage = Reload(pDoc).Images.GetItem(0);
-        Assert.Equal("40 30 PDF_IMAGE_FORMAT_JPG", pImage.Width + " " + pImage.Height + " " + pImage.Format.eFormat);
+        Assert.Equal("40 30 PDF_IMAGE_FORMAT_JPG 15", pImage.Width + " " + pImage.Height + " " + pImage.Format.eFormat + " " + pImage.Format.iQuality);
         pImage.Format = new() { eFormat = PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_ZIP };
         Assert.True(pImage.Bitmap.GetPixel(20, 15).R > 200);
         pPictures.Remove(0);
-        Assert.Equal(0ul, pPictures.Count);
+        Assert.Equal((0ul, 0ul, false), (pPictures.Count, pDoc.Images.Count, Encoding.ASCII.GetString(Bytes(pDoc)).Contains("/Image")));
     }
 
     [Fact]
@@ -62,6 +63,18 @@ public class ResourcesTests : Library
     }
 
     [Fact]
+    public void EmbeddedFilesUnderKidsAreListedAndAddedInOrder()
+    {
+        IDocument pDoc = LoadPdf("<</Type/Catalog/Pages 2 0 R/Names<</EmbeddedFiles<</Kids[4 0 R]>>>>>>", "<</Type/Pages/Kids[3 0 R]/Count 1>>", "<</Type/Page/Parent 2 0 R/MediaBox[0 0 9 9]>>", "<</Names[(k.txt)<</F(k.txt)>>]>>");
+        foreach (string sName in new[] { "z.txt", "a.txt" })
+        {
+            pDoc.EmbFiles.GetItem(pDoc.EmbFiles.Add()).Name = sName;
+        }
+        IEmbFiles pFiles = Reload(pDoc).EmbFiles;
+        Assert.Equal("a.txt k.txt z.txt", string.Join(" ", new ulong[] { 0, 1, 2 }.Select(i => pFiles.GetItem(i).Name)));
+    }
+
+    [Fact]
     public void FontsAreListedAndRenamed()
     {
         IDocument pDoc = NewDocument();
@@ -71,7 +84,8 @@ public class ResourcesTests : Library
         GdiInterop.LOGFONT sFont = pFont.GetWinLogFont();
         sFont.lfWeight = 700;
         pFont.SetWinLogFont(sFont);
-        Assert.Equal("DejaVu Sans,Bold", pFont.FontFace);
+        pDoc.Fonts.Embedding = PDF_FONT_EMB.PDF_FONT_EMB_NONE;
+        Assert.Equal(("DejaVu Sans,Bold", false), (pFont.FontFace, Reload(pDoc).Fonts.GetItem(0).Embedded));
     }
 
     [Fact]
