@@ -54,9 +54,12 @@ namespace SX_PDF_LIB_NET.Tests
             }
             Throws(PDF_INVALIDUSE, () => a.Add(PDF_ANNOTATION_CONTROL));
             Throws(PDF_OUTOFRANGE, () => a.GetItemByHandle((IntPtr)64));
-            IPDFCanvas pCanvas = a.GetItem(a.Add(PDF_ANNOTATION_SQUARE)).GetCanvas();
+            IAnnotation pSquare = a.GetItem(a.Add(PDF_ANNOTATION_SQUARE));
+            pSquare.RectArea = new PDF_Rect { dLeft = 300, dBottom = 100, dRight = 400, dTop = 200 };
+            IPDFCanvas pCanvas = pSquare.GetCanvas();
             Throws(PDF_INVALIDUSE, () => pCanvas.ReleaseContext(null));
             pCanvas.PaintClipArt(PDF_STAMP_TYPE.PDF_STAMP_TYPE_APPROVED);
+            pCanvas.SetOpacity(50);
             using (Graphics c = Graphics.FromHdc(pCanvas.GetContext(9, 9)))
             {
                 c.FillRectangle(Brushes.Red, 0, 0, 9, 9);
@@ -64,9 +67,24 @@ namespace SX_PDF_LIB_NET.Tests
             pCanvas.ReleaseContext(null);
             string sPath = TempFile(".pdf");
             pDoc.Save(sPath, null, null);
-            System.Diagnostics.Process.Start("pdftoppm", "-r 72 -singlefile -x 150 -y 640 -W 1 -H 1 " + sPath + " " + sPath).WaitForExit();
-            Assert.EndsWith("\xff\0\0", File.ReadAllText(sPath + ".ppm", System.Text.Encoding.GetEncoding(28591)));
+            System.Diagnostics.Process.Start("pdftoppm", "-r 72 -singlefile -x 350 -y 640 -W 1 -H 1 " + sPath + " " + sPath).WaitForExit();
+            Assert.EndsWith("\xff\x7f\x7f", File.ReadAllText(sPath + ".ppm", System.Text.Encoding.GetEncoding(28591)));
             Assert.Single(UglyToad.PdfPig.PdfDocument.Open(sPath).GetPage(1).GetAnnotations(), n => n.HasNormalAppearance);
+        }
+
+        [Fact]
+        public void FreeTextWritesCalloutAndFont()
+        {
+            IDocument pDoc = NewDocument();
+            IPage p = pDoc.Pages.GetItem(pDoc.Pages.Add(612, 792));
+            IFreeText f = p.FreeTexts.GetItem(p.FreeTexts.Add());
+            f.CalloutStartPoint = Pos(1, 2);
+            f.CalloutEndPoint = Pos(3, 4);
+            f.Font = new GdiInterop.LOGFONT { lfHeight = -14, lfFaceName = "DejaVu Sans" };
+            Func<string> pText = () => System.Text.Encoding.ASCII.GetString(Bytes(pDoc));
+            Assert.Matches(@"/CL\[1 2 3 4\]", pText());
+            f.CalloutKneePoint = Pos(5, 6);
+            Assert.Matches(@"/CL\[1 2 5 6 3 4\].*/DA\(/DejaVuSans 14 Tf", pText());
         }
     }
 }

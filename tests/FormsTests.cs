@@ -42,14 +42,20 @@ namespace SX_PDF_LIB_NET.Tests
         public void FieldsAreSignedSavedImportedAndReset()
         {
             IDocument pDoc = Form();
-            pDoc.Pages.GetItem(0).Controls.Add("sig1", PDF_CONTROL_TYPE_SIGNATURE);
-            pDoc.Pages.GetItem(0).Controls.Add("sig2", PDF_CONTROL_TYPE_SIGNATURE);
+            IControls pControls = pDoc.Pages.GetItem(0).Controls;
+            ((IAnnotation)pControls.GetItem(pControls.Add("sig1", PDF_CONTROL_TYPE_SIGNATURE))).RectArea = new PDF_Rect { dLeft = 1, dRight = 2, dTop = 3 };
+            ((IAnnotation)pControls.GetItem(pControls.Add("sig2", PDF_CONTROL_TYPE_SIGNATURE))).RectArea = new PDF_Rect { dLeft = 4, dRight = 5, dTop = 6 };
+            ((IAnnotation)pControls.GetItem(2)).RectArea = new PDF_Rect { dLeft = 300, dRight = 400, dTop = 20 };
+            pDoc.FormFields.Refresh();
             Signature pSign = new Signature();
-            pDoc.Save(new MemoryStream(), null, pSign);
-            Assert.Equal("sig1;sig2;", pSign.Asked);
+            string sPath = TempFile(".pdf");
+            pDoc.Save(sPath, null, pSign);
+            Assert.Equal("sig1 2;sig2 5;", pSign.Asked);
+            System.Diagnostics.Process.Start("pdftotext", sPath + " " + sPath + ".txt").WaitForExit();
+            Assert.Contains("Green", File.ReadAllText(sPath + ".txt"));
             pDoc = Reload(pDoc);
             IDocument pCopy = Form(false);
-            string sPath = TempFile(".fdf");
+            sPath = TempFile(".fdf");
             pDoc.FormFields.ExportFDF(sPath, 0, null);
             pCopy.FormFields.ImportFDF(sPath, 0, null);
             Assert.Equal("Grüße (1)|True|1", Values(pCopy));
@@ -79,7 +85,7 @@ namespace SX_PDF_LIB_NET.Tests
             internal string Asked = "";
             public bool SignatureConfirmation(IFormControl pControl)
             {
-                Asked += pControl.FieldName + ";";
+                Asked += pControl.FieldName + " " + ((IAnnotation)pControl).RectArea.dRight + ";";
                 return true;
             }
         }

@@ -308,7 +308,9 @@ internal static unsafe partial class Engine
         {
             pDraw?.Invoke(g);
         }
-        return (PdfDictionary)typeof(XForm).GetProperty("PdfForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pForm);
+        PdfDictionary pDict = (PdfDictionary)typeof(XForm).GetProperty("PdfForm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(pForm);
+        Walk(pDict, "/Group/S", true, out string sLast).Elements.SetName(sLast, "/Transparency");
+        return pDict;
     }
 
     internal static void CanvasText(IPDFCanvas* pCanvas, string sText, string sFontFace, double dFontSize)

@@ -211,9 +211,9 @@ internal static unsafe partial class Engine
         Progress(pProg, 0);
         if (pSign != null)
         {
-            foreach (PdfDictionary pField in SignatureFields(pPdf))
+            foreach (PdfDictionary pWidget in SignatureFields(pPdf).SelectMany(Widgets))
             {
-                Module1.SignatureConfirmation(pSign, Ptr<IFormControl>(pField));
+                Module1.SignatureConfirmation(pSign, Ptr<IFormControl>(pWidget));
             }
         }
         bool bCompressed = Get<bool>(pDoc, "EnableCompressedSave");

@@ -382,7 +382,7 @@ internal static unsafe partial class Engine
         IFormControl* pControl = Ptr<IFormControl>(pWidget);
         PDF_CONTROL_TYPE eType = ControlType(pControl);
         string sOn = eType is PDF_CONTROL_TYPE_CHECKBOX or PDF_CONTROL_TYPE_RADIOBUTTON ? sOnState ?? OnState(pControl) : null;
-        string sText = bClear ? null : eType == PDF_CONTROL_TYPE_PUSHBUTTON ? Get<string>(pControl, "/MK/CA") : sOn != null ? "✓" : Values(Field(pControl)).FirstOrDefault();
+        string sText = bClear ? null : eType == PDF_CONTROL_TYPE_PUSHBUTTON ? Get<string>(pControl, "/MK/CA") : sOn != null ? "✓" : Values(Field(pControl)).Select(v => eType >= PDF_CONTROL_TYPE_LISTBOX ? Choices(pControl).FirstOrDefault(o => o[0] == v)?[1] ?? v : v).FirstOrDefault();
         PdfDictionary pAP = Walk(pWidget, "/AP/N", true, out string sLast);
         pAP.Elements.Remove(sLast);
         double dSize = Design(pControl).dFontSize;

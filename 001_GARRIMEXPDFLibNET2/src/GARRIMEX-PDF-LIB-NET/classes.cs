@@ -761,13 +761,12 @@ namespace SX_PDF_LIB_NET
         public unsafe PDF_Pos CalloutEndPoint
         {
             get { ulong n = Engine.PointCount(m_pNObj, "/CL", -1); return n > 1 ? Engine.GetPoint(m_pNObj, "/CL", -1, n - 1) : new PDF_Pos(); }
-            set { Engine.SetPoint(m_pNObj, "/CL", -1, 2, value, false); }
+            set { Engine.SetPoint(m_pNObj, "/CL", -1, Math.Max(Engine.PointCount(m_pNObj, "/CL", -1), 2) - 1, value, false); }
         }
 
-        public unsafe PDF_Pos CalloutKneePoint { get => Engine.PointCount(m_pNObj, "/CL", -1) > 2 ? Engine.GetPoint(m_pNObj, "/CL", -1, 1) : new PDF_Pos(); set => Engine.SetPoint(m_pNObj, "/CL", -1, 1, value, false); }
+        public unsafe PDF_Pos CalloutKneePoint { get => Engine.PointCount(m_pNObj, "/CL", -1) > 2 ? Engine.GetPoint(m_pNObj, "/CL", -1, 1) : new PDF_Pos(); set { Engine.SetPoint(m_pNObj, "/CL", -1, 2, CalloutEndPoint, false); Engine.SetPoint(m_pNObj, "/CL", -1, 1, value, false); } }
         public unsafe PDF_Pos CalloutStartPoint { get => Engine.Get<PDF_Pos>(m_pNObj, "/CL"); set => Engine.SetPoint(m_pNObj, "/CL", -1, 0, value, false); }
-        // Kept whole in the entry /SXFont.
-        public unsafe GdiInterop.LOGFONT Font { get => Engine.Get<GdiInterop.LOGFONT>(m_pNObj, "/SXFont"); set => Engine.Set(m_pNObj, "/SXFont", value); }
+        public unsafe GdiInterop.LOGFONT Font { get => Engine.Get<GdiInterop.LOGFONT>(m_pNObj, "/SXFont"); set { Engine.Set(m_pNObj, "/SXFont", value); Engine.SetBytes(m_pNObj, "/DA", "/" + value.lfFaceName?.Replace(" ", "") + " " + Math.Abs(value.lfHeight) + " Tf 0 g"); } }
         public unsafe bool HasInterior => Engine.Get<string>(m_pNObj, "/IC") != null;
         public unsafe PDF_Color InteriorColor { get => Engine.Get<PDF_Color>(m_pNObj, "/IC"); set => Engine.Set(m_pNObj, "/IC", value); }
         public unsafe PDF_LINE_ENDING_STYLE LineEndingStyle { get => Engine.GetName<PDF_LINE_ENDING_STYLE>(m_pNObj, "/LE"); set => Engine.SetName(m_pNObj, "/LE", value); }
