@@ -25,7 +25,16 @@ namespace SX_PDF_LIB_NET.Tests
             pSecurity.UserPassword = "user";
             pSecurity.OwnerPassword = "owner";
             pSecurity.PermPrint_All = false;
+            pSecurity.PermExtract_Accessibility = false;
+            pSecurity.EncAlgorithm = PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_AES;
             return Bytes(pDoc);
+        }
+
+        private static string MetaData(IDocument pDoc)
+        {
+            MemoryStream pMeta = new MemoryStream();
+            pDoc.GetMetaData(pMeta);
+            return Encoding.UTF8.GetString(pMeta.ToArray());
         }
 
         private static PDFExceptionType LoadFails(Stream pStream, string sPass, IPassword pPass)
@@ -56,13 +65,22 @@ namespace SX_PDF_LIB_NET.Tests
         }
 
         [Fact]
-        public void OwnerPasswordShowsThePermissions()
+        public void OwnerPasswordShowsThePermissionsAndSaveKeepsThem()
         {
             IDocument pOwner = NewDocument();
             pOwner.Load(new MemoryStream(Encrypted()), "owner", null, null);
-            Assert.False(pOwner.SecurityInfo.PermPrint_All);
-            Assert.True(pOwner.SecurityInfo.PermModify_Comments);
-            Assert.Equal(PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128, pOwner.SecurityInfo.EncKeyLength);
+            byte[] data = Bytes(pOwner);
+            Assert.Equal(PDFExceptionType.PDF_BADPASS, LoadFails(new MemoryStream(data), null, null));
+            IDocument pUser = NewDocument();
+            pUser.Load(new MemoryStream(data), "user", null, null);
+            foreach (ISecurityInfo pSecurity in new[] { pOwner.SecurityInfo, pUser.SecurityInfo })
+            {
+                Assert.False(pSecurity.PermPrint_All || pSecurity.PermExtract_Accessibility);
+                Assert.True(pSecurity.PermModify_Comments);
+                Assert.Equal(PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128, pSecurity.EncKeyLength);
+                Assert.Equal(PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_AES, pSecurity.EncAlgorithm);
+            }
+            Assert.Equal(PDFExceptionType.PDF_DENIEDPERM, Assert.Throws<PDFException>(() => Bytes(pUser)).Type);
         }
 
         [Fact]
@@ -78,12 +96,15 @@ namespace SX_PDF_LIB_NET.Tests
             pInfo.Creator = "Creator";
             pInfo.PDFVersion = new PDF_Version { eVersion = PDF_VERSION_GEN.PDF_VERSION_GEN_16 };
             pDoc.JScript = "app.alert('hi');";
+            pDoc.SetMetaData(new MemoryStream(Encoding.UTF8.GetBytes("<x:xmpmeta xmlns:x=\"adobe:ns:meta/\">wombat</x:xmpmeta>")));
+            Bytes(pDoc);
             IDocument pCopy = Reload(pDoc);
             IDocumentInfo pRead = pCopy.DocumentInfo;
             Assert.Equal(new[] { "Title é", "Author", "Subject", "a, b", "Creator" }, new[] { pRead.Title, pRead.Author, pRead.Subject, pRead.Keywords, pRead.Creator });
             Assert.NotEmpty(pRead.Producer);
             Assert.Equal(PDF_VERSION_GEN.PDF_VERSION_GEN_16, pRead.PDFVersion.eVersion);
             Assert.Equal("app.alert('hi');", pCopy.JScript);
+            Assert.Contains("wombat", MetaData(pCopy));
         }
 
         [Fact]
@@ -95,7 +116,10 @@ namespace SX_PDF_LIB_NET.Tests
             pDoc.EnableCompressedSave = true;
             byte[] compressed = Bytes(pDoc);
             Assert.True(compressed.Length < plain.Length);
-            NewDocument().Load(new MemoryStream(plain), null, null, null);
+            IDocument pLoaded = NewDocument();
+            pLoaded.Load(new MemoryStream(plain), null, null, null);
+            pLoaded.EnableCompressedSave = true;
+            Assert.True(Bytes(pLoaded).Length < plain.Length);
             NewDocument().Load(new MemoryStream(compressed), null, null, null);
         }
 
@@ -105,14 +129,16 @@ namespace SX_PDF_LIB_NET.Tests
             IDocument pDoc = NewDocument();
             pDoc.Pages.Add(100, 100);
             string sPath = TempFile(".pdf");
-            pDoc.SavePDFA(sPath, PDF_A_OPTIONS.PDF_A_OPTIONS_DEFAULT, null, null);
+            pDoc.SavePDFA(sPath, PDF_A_OPTIONS.PDF_A_OPTIONS_1B, null, null);
+            Bytes(pDoc);
             IDocument pCopy = NewDocument();
             pCopy.Load(sPath, null, null, null);
-            MemoryStream pMeta = new MemoryStream();
-            pCopy.GetMetaData(pMeta);
-            Assert.Contains("pdfaid", Encoding.UTF8.GetString(pMeta.ToArray()));
+            Assert.Contains("<pdfaid:conformance>B<", MetaData(pCopy));
             pCopy.Clear();
             Assert.Equal(0ul, pCopy.Pages.Count);
+            MemoryStream pXFA = new MemoryStream();
+            pCopy.GetXFA(pXFA);
+            Assert.Equal(0, pXFA.Length + MetaData(pCopy).Length);
         }
     }
 }

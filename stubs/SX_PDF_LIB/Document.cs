@@ -5,9 +5,11 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
+using PdfSharp.Pdf.Security;
 using SX_PDF_LIB_NET;
 
 namespace SX_PDF_LIB;
@@ -55,6 +57,8 @@ internal sealed class FontFiles : IFontResolver
 
 internal static unsafe partial class Engine
 {
+    private static readonly Encoding s_Latin = Encoding.GetEncoding(28591);
+
     internal static IPDFLibrary* OpenLibrary()
     {
         if (GlobalFontSettings.FontResolver == null)
@@ -83,7 +87,7 @@ internal static unsafe partial class Engine
     internal static ulong DocAdd(IDocuments* pDocs)
     {
         List<IntPtr> docs = Obj<Library>(pDocs).Docs;
-        docs.Add((IntPtr)Ptr<IDocument>(NewDocument()));
+        docs.Add((IntPtr)Ptr<IDocument>(new PdfDocument()));
         return (ulong)docs.Count - 1;
     }
 
@@ -112,14 +116,9 @@ internal static unsafe partial class Engine
         FontFiles.Directories.Insert(0, sResDirectory);
     }
 
-    private static PdfDocument NewDocument()
-    {
-        return new PdfDocument();
-    }
-
     internal static void Clear(IDocument* pDoc)
     {
-        Retarget(pDoc, NewDocument());
+        Retarget(pDoc, new PdfDocument());
     }
 
     internal static byte[] ReadFile(string sPath)
@@ -131,20 +130,11 @@ internal static unsafe partial class Engine
         return File.ReadAllBytes(sPath);
     }
 
-    internal static void Load(IDocument* pDoc, string sPath, string sPass, bs* pPass, CNPDFProgressWrapper* pProg)
+    internal static void Load(IDocument* pDoc, string sPath, CIStreamWrapper* pStream, string sPass, bs* pPass, CNPDFProgressWrapper* pProg)
     {
-        Load(pDoc, ReadFile(sPath), sPass, pPass, pProg);
-    }
-
-    internal static void Load(IDocument* pDoc, CIStreamWrapper* pStream, string sPass, bs* pPass, CNPDFProgressWrapper* pProg)
-    {
-        Load(pDoc, ReadAll(pStream), sPass, pPass, pProg);
-    }
-
-    private static void Load(IDocument* pDoc, byte[] data, string sPass, bs* pPass, CNPDFProgressWrapper* pProg)
-    {
+        byte[] data = sPath != null ? ReadFile(sPath) : ReadAll(pStream);
         Progress(pProg, 0);
-        string sHead = System.Text.Encoding.ASCII.GetString(data, 0, Math.Min(data.Length, 1024));
+        string sHead = Encoding.ASCII.GetString(data, 0, Math.Min(data.Length, 1024));
         if (!sHead.Contains("%PDF-"))
         {
             throw Fail(PDFExceptionType.PDF_BADFORMAT, "the data is not a PDF document");
@@ -166,10 +156,8 @@ internal static unsafe partial class Engine
         PdfDocument pNew;
         try
         {
-            pNew = string.IsNullOrEmpty(sPass)
-                ? PdfReader.Open(new MemoryStream(data), PdfDocumentOpenMode.Modify, pProvider, null)
-                : PdfReader.Open(new MemoryStream(data), sPass, PdfDocumentOpenMode.Modify, pProvider, null);
-            pNew = pNew ?? PdfReader.Open(new MemoryStream(data), sGiven ?? "", PdfDocumentOpenMode.Import, null);
+            pNew = PdfReader.Open(new MemoryStream(data), sPass, PdfDocumentOpenMode.Modify, pProvider, null)
+                ?? PdfReader.Open(new MemoryStream(data), sGiven ?? "", PdfDocumentOpenMode.Import, null);
         }
         catch (Exception e) when (!(e is PDFException))
         {
@@ -182,14 +170,30 @@ internal static unsafe partial class Engine
         {
             pBag[pValue.Key] = pValue.Value;
         }
-        Bag(pNew.SecuritySettings)["Encryption"] = System.Text.Encoding.ASCII.GetString(data).Contains("/Encrypt");
+        PdfStandardSecurityHandler pHandler = pNew.SecurityHandler;
+        int iRevision = pHandler.Elements.GetInteger("/R");
+        Bag(pNew.SecuritySettings)["Encryption"] = iRevision > 0;
+        if (!pNew.IsReadOnly && iRevision > 0 && iRevision < 5)
+        {
+            // PDFsharp drops the passwords: the user password is /O decrypted (RC4 again) with the owner password.
+            Call(pHandler, "PrepareForReading");
+            object pEncryption = Call(pHandler, "GetEncryption");
+            string sPadded = s_Latin.GetString((byte[])Call(pEncryption, "ComputeOwnerValue", s_Latin.GetBytes(pHandler.Elements.GetString("/O")), Call(pEncryption, "PadPassword", sGiven ?? "")));
+            Bag(pNew.SecuritySettings)["UserPassword"] = sPadded.Substring(0, Enumerable.Range(0, 33).First(i => s_Latin.GetString((byte[])Call(pEncryption, "PadPassword", sPadded.Substring(0, i))) == sPadded));
+            Bag(pNew.SecuritySettings)["OwnerPassword"] = sGiven ?? "";
+        }
         Retarget(pDoc, pNew);
         Progress(pProg, 100);
     }
 
-    internal static void Save(IDocument* pDoc, string sPath, CNPDFProgressWrapper* pProg, CNPDFSignatureWrapper* pSign, bool bPDFA)
+    internal static void Save(IDocument* pDoc, string sPath, CIStreamWrapper* pStream, CNPDFProgressWrapper* pProg, CNPDFSignatureWrapper* pSign, bool bPDFA)
     {
         byte[] data = Save(pDoc, pProg, pSign, bPDFA);
+        if (pStream != null)
+        {
+            WriteAll(pStream, data);
+            return;
+        }
         try
         {
             File.WriteAllBytes(sPath, data);
@@ -200,14 +204,13 @@ internal static unsafe partial class Engine
         }
     }
 
-    internal static void Save(IDocument* pDoc, CIStreamWrapper* pStream, CNPDFProgressWrapper* pProg, CNPDFSignatureWrapper* pSign, bool bPDFA)
-    {
-        WriteAll(pStream, Save(pDoc, pProg, pSign, bPDFA));
-    }
-
     private static byte[] Save(IDocument* pDoc, CNPDFProgressWrapper* pProg, CNPDFSignatureWrapper* pSign, bool bPDFA)
     {
         PdfDocument pPdf = Obj<PdfDocument>(pDoc);
+        if (pPdf.IsReadOnly)
+        {
+            throw Fail(PDFExceptionType.PDF_DENIEDPERM, "the document is read-only");
+        }
         Progress(pProg, 0);
         if (pSign != null)
         {
@@ -219,12 +222,34 @@ internal static unsafe partial class Engine
         bool bCompressed = Get<bool>(pDoc, "EnableCompressedSave");
         pPdf.Options.CompressContentStreams = bCompressed;
         pPdf.Options.NoCompression = !bCompressed;
-        ApplySecurity(pPdf);
-        if (bPDFA && !pPdf.IsPdfA)
+        pPdf.Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => bCompressed && d.Stream != null).ToList().ForEach(d => d.Stream.Zip());
+        ISecurityInfo* pInfo = SecurityInfo(pDoc);
+        bool bAccessible = Security<bool>(pInfo, "PermExtract_Accessibility");
+        ApplySecurity(pPdf, pInfo);
+        if (bPDFA || pPdf.IsPdfA)
         {
+            pPdf.Internals.Catalog.Elements.Remove("/OutputIntents");
             pPdf.SetPdfA();
         }
-        byte[] data = SaveCopy(pPdf);
+        PdfDictionary pMeta = Deref(pPdf.Internals.Catalog.Elements["/Metadata"]) as PdfDictionary;
+        pPdf.Internals.Catalog.Elements.Remove("/Metadata");
+        // PDFsharp has prepared the document with XMP of its own and the accessibility permission on: undone.
+        byte[] data = SaveCopy(pPdf, () =>
+        {
+            PdfDictionary pXmp = (PdfDictionary)Deref(pPdf.Internals.Catalog.Elements["/Metadata"]);
+            if (pMeta != null && (!(pMeta is PdfMetadata) || Bag(pMeta).ContainsKey("Kept")))
+            {
+                pXmp.Stream.Value = pMeta.Stream.UnfilteredValue;
+                Bag(pXmp)["Kept"] = true;
+            }
+            pXmp.Stream.Value = Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(pXmp.Stream.Value).Replace("conformance>A<", "conformance>" + "AB"[(int)Get<PDF_A_OPTIONS>(pDoc, "PDFAOptions")] + "<"));
+            if (!bAccessible && pPdf.SecuritySettings.IsEncrypted)
+            {
+                PdfDictionary.DictionaryElements pEncrypt = pPdf.SecurityHandler.Elements;
+                pEncrypt.SetInteger("/P", pEncrypt.GetInteger("/P") & ~0x200);
+                pEncrypt.SetString("/U", s_Latin.GetString((byte[])Call(Call(pPdf.SecurityHandler, "GetEncryption"), "ComputeUserValue", s_Latin.GetBytes(pPdf.Internals.FirstDocumentID), Call(pPdf.SecurityHandler, "get_UserPassword"), s_Latin.GetBytes(pEncrypt.GetString("/O")), (uint)pEncrypt.GetInteger("/P"))));
+            }
+        });
         Progress(pProg, 100);
         return data;
     }
@@ -247,31 +272,22 @@ internal static unsafe partial class Engine
         }
     }
 
-    private static void ApplySecurity(PdfDocument pPdf)
+    private static void ApplySecurity(PdfDocument pPdf, ISecurityInfo* pInfo)
     {
-        Dictionary<string, object> pBag = Bag(pPdf.SecuritySettings);
-        object pValue;
-        bool bEncrypt = pBag.TryGetValue("Encryption", out pValue) && (bool)pValue;
-        if (!bEncrypt)
+        string sUser = Get<string>(pInfo, "UserPassword");
+        string sOwner = Get<string>(pInfo, "OwnerPassword");
+        if (!Get<bool>(pInfo, "Encryption") || sUser == null && sOwner == null)
         {
             pPdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
             return;
         }
-        string sUser = pBag.TryGetValue("UserPassword", out pValue) ? (string)pValue : null;
-        string sOwner = pBag.TryGetValue("OwnerPassword", out pValue) ? (string)pValue : null;
-        if (sUser == null && sOwner == null)
-        {
-            return;    // loaded encrypted and not changed: PDFsharp keeps the encryption it read
-        }
         pPdf.SecuritySettings.UserPassword = sUser ?? "";
         pPdf.SecuritySettings.OwnerPassword = string.IsNullOrEmpty(sOwner) ? sUser ?? "" : sOwner;
-        PDF_ENCRYPTION_ALGORITHM eAlgorithm = pBag.TryGetValue("EncAlgorithm", out pValue) ? (PDF_ENCRYPTION_ALGORITHM)pValue : PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_RC4;
-        PDF_ENCRYPTION_KEY eKey = pBag.TryGetValue("EncKeyLength", out pValue) ? (PDF_ENCRYPTION_KEY)pValue : PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128;
-        if (eAlgorithm == PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_AES)
+        if (Security<PDF_ENCRYPTION_ALGORITHM>(pInfo, "EncAlgorithm") == PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_AES)
         {
             pPdf.SecurityHandler.SetEncryptionToV4UsingAES(true);
         }
-        else if (eKey == PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_40)
+        else if (Security<PDF_ENCRYPTION_KEY>(pInfo, "EncKeyLength") == PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_40)
         {
             pPdf.SecurityHandler.SetEncryptionToV1();
         }
@@ -281,20 +297,20 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The key length and algorithm of a loaded document, unless set since.
+    // The key length, algorithm and accessibility permission (bit 10 of /P) of a loaded document, unless set since.
     internal static T Security<T>(ISecurityInfo* pInfo, string sKey)
     {
-        PdfSharp.Pdf.Security.PdfSecuritySettings pSettings = Obj<PdfSharp.Pdf.Security.PdfSecuritySettings>(pInfo);
-        object pValue;
-        if (Bag(pSettings).TryGetValue(sKey, out pValue))
+        Dictionary<string, object> pBag = Bag(Obj(pInfo));
+        if (pBag.TryGetValue(sKey, out object pValue))
         {
             return (T)pValue;
         }
-        PdfDocument pPdf = Bag(pSettings).TryGetValue("Document", out pValue) ? (PdfDocument)pValue : null;
-        int iVersion = pPdf == null || !pSettings.IsEncrypted ? 0 : pPdf.SecurityHandler.Elements.GetInteger("/V");
+        PdfDictionary.DictionaryElements pEncrypt = ((PdfDocument)pBag["Document"]).SecurityHandler.Elements;
+        int iVersion = pEncrypt.GetInteger("/V");
         object pResult = sKey == "EncAlgorithm"
             ? (iVersion >= 4 ? PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_AES : PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_RC4)
-            : (object)(iVersion == 1 ? PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_40 : PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128);
+            : sKey == "EncKeyLength" ? (object)(iVersion == 1 || pEncrypt.GetInteger("/Length") == 40 ? PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_40 : PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128)
+            : pEncrypt["/P"] == null || (pEncrypt.GetInteger("/P") & 0x200) != 0;
         return (T)pResult;
     }
 
@@ -335,7 +351,6 @@ internal static unsafe partial class Engine
         PdfArray pNames = new PdfArray();
         pNames.Elements.Add(new PdfString("SX_PDF_LIB"));
         pNames.Elements.Add(pAction);
-        Set(pDoc, "/Names/JavaScript/Names", (string)null);
         Walk(Obj(pDoc), "/Names/JavaScript/Names", true, out string sLast).Elements[sLast] = pNames;
     }
 

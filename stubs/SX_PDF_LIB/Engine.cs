@@ -98,11 +98,7 @@ internal static unsafe partial class Engine
 
     internal static PdfPage At(PdfPages pPages, ulong iIndex)
     {
-        if (iIndex >= (ulong)pPages.Count)
-        {
-            throw OutOfRange(iIndex);
-        }
-        return pPages[(int)iIndex];
+        return At(new List<PdfPage>(pPages), iIndex);
     }
 
     // Values that an object keeps beside its PDF entries.
@@ -185,7 +181,6 @@ internal static unsafe partial class Engine
         PdfDictionary pDict = Walk(Obj(p), sKey, true, out sLast);
         PdfDictionary pStreamDict = NewIndirect(DocumentOf(pDict));
         pStreamDict.CreateStream(ReadAll(pStream));
-        pStreamDict.Elements.SetInteger("/Length", pStreamDict.Stream.Length);
         pDict.Elements[sLast] = pStreamDict.Reference;
     }
 
@@ -218,7 +213,7 @@ internal static unsafe partial class Engine
         int hr;
         fixed (byte* pData = data)
         {
-            hr = Module1.StreamWrite(pStream, pData, (uint)data.Length, &iWritten);
+            hr = data.Length == 0 ? 0 : Module1.StreamWrite(pStream, pData, (uint)data.Length, &iWritten);
         }
         Module1.StreamRelease(pStream);
         if (hr != 0)
@@ -244,6 +239,12 @@ internal static unsafe partial class Engine
     internal static PdfDocument DocumentOf(PdfObject pObject)
     {
         return (PdfDocument)typeof(PdfObject).GetProperty("Owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pObject);
+    }
+
+    // A method of a PDFsharp object that PDFsharp does not make public.
+    internal static object Call(object o, string sName, params object[] args)
+    {
+        return o.GetType().GetMethod(sName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(o, args);
     }
 
     internal static PdfDictionary NewIndirect(PdfDocument pDoc)

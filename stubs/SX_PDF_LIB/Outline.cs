@@ -306,7 +306,7 @@ internal static unsafe partial class Engine
         long iFlags = Get<long>(p, "/Flags");
         if ((iFlags & 256) != 0)
         {
-            Save(pDoc, pStream, null, null, false);
+            Save(pDoc, null, pStream, null, null, false);
             return;
         }
         ExportForm(pDoc, (iFlags & 32) != 0 ? "XFDF" : (iFlags & 4) != 0 ? "URL" : "FDF", pStream, null, (iFlags & 2) != 0 ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0, Ptr<IFieldsList>(Deref(Obj<PdfDictionary>(p).Elements["/Fields"]) as PdfArray));

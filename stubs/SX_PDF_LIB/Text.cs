@@ -18,12 +18,25 @@ using Pig = UglyToad.PdfPig;
 
 namespace SX_PDF_LIB;
 
+// The stream PDFsharp saves into: runs an action when PDFsharp has prepared the document and starts writing it.
+internal sealed class SaveStream : MemoryStream
+{
+    internal Action pPrepared;
+
+    public override void Write(byte[] buffer, int offset, int count)
+    {
+        pPrepared?.Invoke();
+        pPrepared = null;
+        base.Write(buffer, offset, count);
+    }
+}
+
 internal static unsafe partial class Engine
 {
     // Every save: PDFsharp saves a document once (marks it saved, fixes fonts, adds widths): undone.
-    internal static byte[] SaveCopy(PdfDocument pPdf)
+    internal static byte[] SaveCopy(PdfDocument pPdf, Action pPrepared = null)
     {
-        MemoryStream pOut = new MemoryStream();
+        MemoryStream pOut = new SaveStream { pPrepared = pPrepared };
         pPdf.Save(pOut, false);
         FieldInfo pState = typeof(PdfDocument).GetField("_state", BindingFlags.Instance | BindingFlags.NonPublic);
         pState.SetValue(pPdf, (int)pState.GetValue(pPdf) & ~4096);    // DocumentState.Saved

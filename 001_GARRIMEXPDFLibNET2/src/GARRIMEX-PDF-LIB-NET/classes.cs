@@ -1179,7 +1179,7 @@ namespace SX_PDF_LIB_NET
 
         public unsafe bool PermExtract_All { get => Engine.Get<bool>(m_pNObj, "PermitExtractContent"); set => Engine.Set(m_pNObj, "PermitExtractContent", value); }
 
-        public unsafe bool PermExtract_Accessibility { get => Engine.Get<bool>(m_pNObj, "PermitAccessibilityExtractContent"); set => Engine.Set(m_pNObj, "PermitAccessibilityExtractContent", value); }
+        public unsafe bool PermExtract_Accessibility { get => Engine.Security<bool>(m_pNObj, "PermExtract_Accessibility"); set => Engine.Set(m_pNObj, "PermExtract_Accessibility", value); }
 
         public unsafe bool PermFill_Fields { get => Engine.Get<bool>(m_pNObj, "PermitFormsFill"); set => Engine.Set(m_pNObj, "PermitFormsFill", value); }
 
@@ -1334,17 +1334,7 @@ namespace SX_PDF_LIB_NET
             bs* pPassRoot = pPass == null ? null : Module1.CreatePasswordRoot(&sPassRoot, pPass);
             try
             {
-                CNPDFProgressWrapper.Run(pProg, p =>
-                {
-                    if (sPath != null)
-                    {
-                        Engine.Load(m_pNObj, sPath, sPass, pPassRoot, p);
-                    }
-                    else
-                    {
-                        Engine.Load(m_pNObj, CIStreamWrapper.Create(pStream), sPass, pPassRoot, p);
-                    }
-                });
+                CNPDFProgressWrapper.Run(pProg, p => Engine.Load(m_pNObj, sPath, sPath == null ? CIStreamWrapper.Create(pStream) : null, sPass, pPassRoot, p));
             }
             finally
             {
@@ -1355,22 +1345,16 @@ namespace SX_PDF_LIB_NET
             }
         }
 
-        private unsafe void Save(Stream pStream, string sPath, IProgress pProg, ISignature pSign, bool bPDFA)
+        private unsafe void Save(Stream pStream, string sPath, IProgress pProg, ISignature pSign, bool bPDFA, PDF_A_OPTIONS eOptions = 0)
         {
+            if (bPDFA)
+            {
+                Engine.Set(m_pNObj, "PDFAOptions", eOptions);
+            }
             CNPDFSignatureWrapper* pSignature = CNPDFSignatureWrapper.Create(pSign);
             try
             {
-                CNPDFProgressWrapper.Run(pProg, p =>
-                {
-                    if (sPath != null)
-                    {
-                        Engine.Save(m_pNObj, sPath, p, pSignature, bPDFA);
-                    }
-                    else
-                    {
-                        Engine.Save(m_pNObj, CIStreamWrapper.Create(pStream), p, pSignature, bPDFA);
-                    }
-                });
+                CNPDFProgressWrapper.Run(pProg, p => Engine.Save(m_pNObj, sPath, sPath == null ? CIStreamWrapper.Create(pStream) : null, p, pSignature, bPDFA));
             }
             finally
             {
@@ -1386,8 +1370,8 @@ namespace SX_PDF_LIB_NET
         public void SaveWithUpdate(Stream pStream, IProgress pProg, ISignature pSign) => Save(pStream, null, pProg, pSign, false);
         public void Save(string sPath, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, false);
         public void SaveWithUpdate(string sOrigPath, string sPath, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, false);
-        public void SavePDFA(Stream pStream, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) => Save(pStream, null, pProg, pSign, true);
-        public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, true);
+        public void SavePDFA(Stream pStream, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) => Save(pStream, null, pProg, pSign, true, eOptions);
+        public void SavePDFA(string sPath, PDF_A_OPTIONS eOptions, IProgress pProg, ISignature pSign) => Save(null, sPath, pProg, pSign, true, eOptions);
         public unsafe void Clear() => Engine.Clear(m_pNObj);
         public unsafe void GetMetaData(Stream pMetaData) => Engine.GetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData));
         public unsafe void SetMetaData(Stream pMetaData) => Engine.SetData(m_pNObj, "/Metadata", CIStreamWrapper.Create(pMetaData));
