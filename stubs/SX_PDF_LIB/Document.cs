@@ -9,7 +9,6 @@ using System.Text;
 using PdfSharp.Fonts;
 using PdfSharp.Pdf;
 using PdfSharp.Pdf.IO;
-using PdfSharp.Pdf.Security;
 using SX_PDF_LIB_NET;
 
 namespace SX_PDF_LIB;
@@ -142,7 +141,7 @@ internal static unsafe partial class Engine
         // The caller's IPassword is asked once; a document opened with its user password only is
         // opened read-only (PDFsharp asks again for the owner password to modify it).
         bool bAsked = false;
-        string sGiven = sPass;
+        string sGiven = sPass ?? "";
         PdfPasswordProvider pProvider = args =>
         {
             args.Abort = bAsked || pPass == null;
@@ -157,7 +156,7 @@ internal static unsafe partial class Engine
         try
         {
             pNew = PdfReader.Open(new MemoryStream(data), sPass, PdfDocumentOpenMode.Modify, pProvider, null)
-                ?? PdfReader.Open(new MemoryStream(data), sGiven ?? "", PdfDocumentOpenMode.Import, null);
+                ?? PdfReader.Open(new MemoryStream(data), sGiven, PdfDocumentOpenMode.Import, null);
         }
         catch (Exception e) when (!(e is PDFException))
         {
@@ -170,17 +169,17 @@ internal static unsafe partial class Engine
         {
             pBag[pValue.Key] = pValue.Value;
         }
-        PdfStandardSecurityHandler pHandler = pNew.SecurityHandler;
-        int iRevision = pHandler.Elements.GetInteger("/R");
+        int iRevision = pNew.SecurityHandler.Elements.GetInteger("/R");
         Bag(pNew.SecuritySettings)["Encryption"] = iRevision > 0;
-        if (!pNew.IsReadOnly && iRevision > 0 && iRevision < 5)
+        if (!pNew.IsReadOnly && iRevision is > 0 and < 5)
         {
             // PDFsharp drops the passwords: the user password is /O decrypted (RC4 again) with the owner password.
-            Call(pHandler, "PrepareForReading");
-            object pEncryption = Call(pHandler, "GetEncryption");
-            string sPadded = s_Latin.GetString((byte[])Call(pEncryption, "ComputeOwnerValue", s_Latin.GetBytes(pHandler.Elements.GetString("/O")), Call(pEncryption, "PadPassword", sGiven ?? "")));
+            Call(pNew.SecurityHandler, "PrepareForReading");
+            object pEncryption = Call(pNew.SecurityHandler, "GetEncryption");
+            string sPadded = s_Latin.GetString((byte[])Call(pEncryption, "ComputeOwnerValue", s_Latin.GetBytes(pNew.SecurityHandler.Elements.GetString("/O")), Call(pEncryption, "PadPassword", sGiven)));
             Bag(pNew.SecuritySettings)["UserPassword"] = sPadded.Substring(0, Enumerable.Range(0, 33).First(i => s_Latin.GetString((byte[])Call(pEncryption, "PadPassword", sPadded.Substring(0, i))) == sPadded));
-            Bag(pNew.SecuritySettings)["OwnerPassword"] = sGiven ?? "";
+            Bag(pNew.SecuritySettings)["OwnerPassword"] = sGiven;
+            pNew.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
         }
         Retarget(pDoc, pNew);
         Progress(pProg, 100);
@@ -231,18 +230,18 @@ internal static unsafe partial class Engine
             pPdf.Internals.Catalog.Elements.Remove("/OutputIntents");
             pPdf.SetPdfA();
         }
-        PdfDictionary pMeta = Deref(pPdf.Internals.Catalog.Elements["/Metadata"]) as PdfDictionary;
+        PdfDictionary pMeta = pPdf.Internals.Catalog.Elements.GetDictionary("/Metadata");
         pPdf.Internals.Catalog.Elements.Remove("/Metadata");
         // PDFsharp has prepared the document with XMP of its own and the accessibility permission on: undone.
         byte[] data = SaveCopy(pPdf, () =>
         {
-            PdfDictionary pXmp = (PdfDictionary)Deref(pPdf.Internals.Catalog.Elements["/Metadata"]);
-            if (pMeta != null && (!(pMeta is PdfMetadata) || Bag(pMeta).ContainsKey("Kept")))
+            PdfDictionary pXmp = pPdf.Internals.Catalog.Elements.GetDictionary("/Metadata");
+            if (pMeta != null && (pMeta is not PdfMetadata || Bag(pMeta).ContainsKey("Kept")))
             {
                 pXmp.Stream.Value = pMeta.Stream.UnfilteredValue;
                 Bag(pXmp)["Kept"] = true;
             }
-            pXmp.Stream.Value = Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(pXmp.Stream.Value).Replace("conformance>A<", "conformance>" + "AB"[(int)Get<PDF_A_OPTIONS>(pDoc, "PDFAOptions")] + "<"));
+            pXmp.Stream.Value = Encoding.UTF8.GetBytes(Encoding.UTF8.GetString(pXmp.Stream.Value).Replace("conformance>A", "conformance>" + "AB"[(int)Get<PDF_A_OPTIONS>(pDoc, "PDFAOptions")]));
             if (!bAccessible && pPdf.SecuritySettings.IsEncrypted)
             {
                 PdfDictionary.DictionaryElements pEncrypt = pPdf.SecurityHandler.Elements;
@@ -250,6 +249,7 @@ internal static unsafe partial class Engine
                 pEncrypt.SetString("/U", s_Latin.GetString((byte[])Call(Call(pPdf.SecurityHandler, "GetEncryption"), "ComputeUserValue", s_Latin.GetBytes(pPdf.Internals.FirstDocumentID), Call(pPdf.SecurityHandler, "get_UserPassword"), s_Latin.GetBytes(pEncrypt.GetString("/O")), (uint)pEncrypt.GetInteger("/P"))));
             }
         });
+        pPdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
         Progress(pProg, 100);
         return data;
     }
@@ -274,11 +274,11 @@ internal static unsafe partial class Engine
 
     private static void ApplySecurity(PdfDocument pPdf, ISecurityInfo* pInfo)
     {
+        pPdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
         string sUser = Get<string>(pInfo, "UserPassword");
         string sOwner = Get<string>(pInfo, "OwnerPassword");
         if (!Get<bool>(pInfo, "Encryption") || sUser == null && sOwner == null)
         {
-            pPdf.SecurityHandler.SetEncryptionToNoneAndResetPasswords();
             return;
         }
         pPdf.SecuritySettings.UserPassword = sUser ?? "";
@@ -297,7 +297,7 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The key length, algorithm and accessibility permission (bit 10 of /P) of a loaded document, unless set since.
+    // The key length, algorithm and accessibility (bit 10 of /P) of a loaded document, unless set since.
     internal static T Security<T>(ISecurityInfo* pInfo, string sKey)
     {
         Dictionary<string, object> pBag = Bag(Obj(pInfo));
@@ -307,11 +307,10 @@ internal static unsafe partial class Engine
         }
         PdfDictionary.DictionaryElements pEncrypt = ((PdfDocument)pBag["Document"]).SecurityHandler.Elements;
         int iVersion = pEncrypt.GetInteger("/V");
-        object pResult = sKey == "EncAlgorithm"
+        return (T)(sKey == "EncAlgorithm"
             ? (iVersion >= 4 ? PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_AES : PDF_ENCRYPTION_ALGORITHM.PDF_ENCRYPTION_ALGORITHM_RC4)
             : sKey == "EncKeyLength" ? (object)(iVersion == 1 || pEncrypt.GetInteger("/Length") == 40 ? PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_40 : PDF_ENCRYPTION_KEY.PDF_ENCRYPTION_KEY_128)
-            : pEncrypt["/P"] == null || (pEncrypt.GetInteger("/P") & 0x200) != 0;
-        return (T)pResult;
+            : pEncrypt["/P"] == null || (pEncrypt.GetInteger("/P") & 0x200) != 0);
     }
 
     internal static ISecurityInfo* SecurityInfo(IDocument* pDoc)

@@ -18,7 +18,7 @@ using Pig = UglyToad.PdfPig;
 
 namespace SX_PDF_LIB;
 
-// The stream PDFsharp saves into: runs an action when PDFsharp has prepared the document and starts writing it.
+// Runs pPrepared when PDFsharp starts writing a document it has prepared.
 internal sealed class SaveStream : MemoryStream
 {
     internal Action pPrepared;
