@@ -3,7 +3,6 @@ using System.IO;
 using SX_PDF_LIB_NET;
 using SX_PDF_LIB_NET.Native;
 
-// Makes a two-page document, saves it, loads it into a second document and prints what it holds.
 class Program
 {
     static void Main()

@@ -8,7 +8,6 @@ using Xunit;
 
 namespace SX_PDF_LIB_NET.Tests
 {
-    // Opens the library for a test and closes it after; the helpers the tests share.
     public abstract class Library : IDisposable
     {
         protected Library()
@@ -26,7 +25,6 @@ namespace SX_PDF_LIB_NET.Tests
             return IPDFLibrary.GetDocuments().AddDocument();
         }
 
-        // Saves a document to memory and loads it into a new document.
         protected static IDocument Reload(IDocument pDoc, string sPass = null)
         {
             MemoryStream pStream = new MemoryStream();
@@ -43,7 +41,6 @@ namespace SX_PDF_LIB_NET.Tests
             return pStream.ToArray();
         }
 
-        // Loads a PDF file written of the objects given (1 0 obj: the catalog).
         protected static IDocument LoadPdf(params string[] objects)
         {
             string s = "%PDF-1.4\n", sXref = "";

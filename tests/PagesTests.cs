@@ -10,7 +10,6 @@ namespace SX_PDF_LIB_NET.Tests;
 
 public class PagesTests : Library
 {
-    // Text drawn (font not completed yet), a link, a note
     private static IPage TextPage(string sText)
     {
         IDocument pDoc = NewDocument();
@@ -64,7 +63,7 @@ public class PagesTests : Library
     [Fact]
     public void MetafilePagesDrawAndThumb()
     {
-        var pEmf = new MemoryStream(); // EMF, 52.91 x 26.45 mm
+        var pEmf = new MemoryStream();
         new[] { 1, 88, 0, 0, 199, 99, 0, 0, 5291, 2645, 0x464D4520, 0x10000, 108, 2, 1, 0, 0, 0, 1024, 768, 270, 203, 14, 20, 0, 16, 20 }.ToList().ForEach(new BinaryWriter(pEmf).Write);
         var pMetafile = new System.Drawing.Imaging.Metafile(new MemoryStream(pEmf.ToArray()));
         IPages pPages = NewDocument().Pages;

@@ -10,7 +10,6 @@ public class TextTests : Library, IPlainText
 {
     private string m_sGot = "";
 
-    // Stops after 40 characters.
     public bool NextSubString(string sText, PDF_PLAIN_TEXT_INFO eInfo)
     {
         m_sGot += sText + (eInfo == PDF_PLAIN_TEXT_INFO.PDF_PLAIN_TEXT_INFO_NEWLINE ? "\n" : " ");
@@ -19,7 +18,6 @@ public class TextTests : Library, IPlainText
 
     private static readonly string[] s_Lines = Enumerable.Range(1, 60).Select(i => $"Line {i} of the text").ToArray();
 
-    // 27 rows of 24 pt fit in a column.
     private static IDocument TextDocument(ulong iPages, Action<IPDFConverter> pSetup)
     {
         IDocument pDoc = NewDocument();
@@ -63,7 +61,6 @@ public class TextTests : Library, IPlainText
         Assert.Equal(new System.Drawing.Size(72, 66), new System.Drawing.Bitmap(pImage).Size);
     }
 
-    // Uncompressed RGB frames (width, height, ...): IFDs after 2 zero bytes, LONG tags.
     private static byte[] Tiff(params int[] sizes)
     {
         List<int> v = new() { 0x002A4949, 10 };
@@ -85,7 +82,7 @@ public class TextTests : Library, IPlainText
         ISelection pSel = pPage.GetSelection("found");
         pPage.GetTextSelection(pSel, 0, 4, false);
         Assert.Equal(4ul, pSel.QuadCount);
-        pPage.GetTextSelection(pSel, 5, 25, true);    // "1 of the text\nLine 2": two lines, right aligned
+        pPage.GetTextSelection(pSel, 5, 25, true);
         PDF_Rect sBox = pSel.GetSelectionBox();
         Assert.Equal((2ul, 540.0), (pPage.GetSelection("found").QuadCount, Math.Round(sBox.dRight)));
         Assert.Equal((true, false), (pSel.PtInSelection(539, sBox.dTop - 1), pSel.PtInSelection(sBox.dLeft - 1, sBox.dTop - 1)));

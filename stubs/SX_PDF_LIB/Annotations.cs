@@ -16,11 +16,9 @@ namespace SX_PDF_LIB;
 
 internal static unsafe partial class Engine
 {
-    // By PDF_ANNOTATION_TYPE bit: the /Subtype and the page collection's engine type.
     private static readonly string[] s_Subtypes = "Link Text Stamp Widget Watermark FileAttachment Sound Movie 3D FreeText Line Square Circle Polygon PolyLine Highlight Underline Squiggly StrikeOut Caret Ink Popup Screen PrinterMark TrapNet Redact".Split(' ');
     private static readonly string[] s_Collections = "ILinks IComments IStamps IControls IWatermarks IAttachments ISounds IMovies I3DArtworks IFreeTexts ILines ISquares ICircles IPolygons IPolyLines IHighlights IUnderlines ISquigglies IStrikeOuts ICarets IInks - IScreens".Split(' ');
 
-    // The PDF names of an enum's values, by value ("": no entry).
     private static readonly Dictionary<Type, string> s_Names = new Dictionary<Type, string>
     {
         { typeof(PDF_COMMENT_TYPE), " Comment Key Note Help NewParagraph Paragraph Insert Check Circle Cross Star RightArrow UpArrow UpLeftArrow RightPointer" },
@@ -50,7 +48,6 @@ internal static unsafe partial class Engine
         return Bit(s_Subtypes, Get<string>(pAnnot, "/Subtype"), PDF_ANNOTATION_TYPE.PDF_ANNOTATION_UNKNOWN);
     }
 
-    // The annotations of collection T's kind (IAnnotations: all).
     private static List<PdfDictionary> Annots<T>(T* pPage) where T : unmanaged
     {
         PDF_ANNOTATION_TYPE eKind = Bit(s_Collections, typeof(T).Name, 0);
@@ -67,7 +64,6 @@ internal static unsafe partial class Engine
         return Ptr<IAnnotation>(At(Annots(pPage), iIndex));
     }
 
-    // By pointer: any handle may be asked about.
     internal static ulong AnnotIndexOf<T>(T* pPage, IAnnotation* pAnnot) where T : unmanaged
     {
         return (ulong)Annots(pPage).FindIndex(a => Ptr<IAnnotation>(a) == pAnnot);
@@ -81,7 +77,6 @@ internal static unsafe partial class Engine
         pAnnots.Elements.Remove(pAnnot.Elements["/Popup"]);
     }
 
-    // A new annotation of collection T's kind (IAnnotations: of eType); its index there.
     internal static ulong AnnotAdd<T>(T* pPage, PDF_ANNOTATION_TYPE eType = 0) where T : unmanaged
     {
         eType |= Bit(s_Collections, typeof(T).Name, 0);
@@ -113,7 +108,6 @@ internal static unsafe partial class Engine
         return DocumentOf(pAnnot).Pages.Cast<PdfPage>().First(p => Annots(Ptr<IAnnotations>(p)).Contains(pAnnot));
     }
 
-    // The popup, made on the page when missing.
     internal static IAnnotation* Popup(IAnnotation* pAnnot)
     {
         PdfDictionary pParent = Obj<PdfDictionary>(pAnnot);
@@ -131,7 +125,6 @@ internal static unsafe partial class Engine
         return Ptr<T>(Walk(Obj(p), sKey + "/Child", true, out _));
     }
 
-    // An enum as a PDF name (iItem >= 0: of the pair /LE); unknown: the value "", else -1 if defined, else 0.
     internal static T GetName<T>(void* p, string sKey, int iItem = -1) where T : struct
     {
         string sName = iItem < 0 ? Get<string>(p, sKey) : Text(List(p, sKey, -1, false).Elements.ElementAtOrDefault(iItem));
@@ -155,7 +148,6 @@ internal static unsafe partial class Engine
         pList.Elements[iItem] = new PdfName("/" + sName);
     }
 
-    // A PDF name at the key path; null or "" removes it.
     internal static void SetPdfName(void* p, string sKey, string sName)
     {
         Set<string>(p, sKey, null);
@@ -165,14 +157,12 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The array at the key path (made when bCreate), or its array iStroke (/InkList).
     private static PdfArray List(void* p, string sKey, long iStroke, bool bCreate)
     {
         PdfArray pList = bCreate ? ArrayAt(p, sKey) : Deref(Walk(Obj(p), sKey, false, out string sLast)?.Elements[sLast]) as PdfArray ?? new PdfArray();
         return iStroke < 0 ? pList : (PdfArray)Deref(At(pList.Elements, (ulong)iStroke));
     }
 
-    // A point is two numbers of a list; setting one past the end pads the list with zeros.
     internal static ulong PointCount(void* p, string sKey, long iStroke)
     {
         return (ulong)List(p, sKey, iStroke, false).Elements.Count / 2;
@@ -226,13 +216,11 @@ internal static unsafe partial class Engine
         }
     }
 
-    // /RD is [left top right bottom]: swaps a PDF_Rect in /Rect order to and from it.
     internal static PDF_Rect Margins(PDF_Rect sRect)
     {
         return new PDF_Rect { dLeft = sRect.dLeft, dTop = sRect.dBottom, dRight = sRect.dRight, dBottom = sRect.dTop };
     }
 
-    // Draws a text markup's appearance from its quads (bClearOnly: removes it); /Rect encloses them.
     internal static void RefreshMarkup(IAnnotation* pAnnot, bool bClearOnly)
     {
         List<PDF_Quad> quads = Quads(QuadSelection(pAnnot), 0);
@@ -257,7 +245,6 @@ internal static unsafe partial class Engine
         });
     }
 
-    // Puts the caret over the character at the page's text index.
     internal static void CaretTextPos(IAnnotation* pCaret, ulong uPos)
     {
         TextSelection(Ptr<IPage>(PageOf(Obj<PdfDictionary>(pCaret))), QuadSelection(pCaret), uPos, uPos + 1, false);
@@ -265,7 +252,6 @@ internal static unsafe partial class Engine
         Set<string>(pCaret, "/QuadPoints", null);
     }
 
-    // The canvas of a dictionary with a /Rect is the dictionary.
     internal static IPDFCanvas* Canvas(void* pOwner)
     {
         return (IPDFCanvas*)pOwner;
@@ -277,7 +263,6 @@ internal static unsafe partial class Engine
         return c.eColorSpace == PDF_COLOR_SPACE.PDF_COLOR_SPACE_CMYK ? XColor.FromCmyk(c.dC0, c.dC1, c.dC2, c.dC3) : XColor.FromArgb((int)(c.dC0 * 255), (int)(c.dC1 * 255), (int)(c.dC2 * 255));
     }
 
-    // Draws into a new form (turned by Rotation), added with the canvas's opacity to the owner's /AP /N.
     private static void Paint(void* pCanvas, Action<XGraphics, XRect> pDraw)
     {
         PdfDictionary pOwner = Obj<PdfDictionary>(pCanvas);
@@ -318,7 +303,6 @@ internal static unsafe partial class Engine
         Paint(pCanvas, (g, r) => new XTextFormatter(g).DrawString(sText, new XFont(sFontFace, dFontSize, (XFontStyleEx)Get<PDF_FONT_STYLE>(pCanvas, "TextStyle")), new XSolidBrush(ColorOf(pCanvas, "TextColor")), r));
     }
 
-    // The image stretched over the canvas.
     internal static void CanvasImage(IPDFCanvas* pCanvas, Image pImage)
     {
         MemoryStream pPng = new MemoryStream();
@@ -326,7 +310,6 @@ internal static unsafe partial class Engine
         Paint(pCanvas, (g, r) => g.DrawImage(XImage.FromStream(pPng), r));
     }
 
-    // A device context on a new bitmap; CanvasRelease paints the bitmap.
     internal static IntPtr CanvasContext(IPDFCanvas* pCanvas, double dWidth, double dHeight)
     {
         Bitmap pBitmap = new Bitmap((int)Math.Ceiling(dWidth), (int)Math.Ceiling(dHeight));

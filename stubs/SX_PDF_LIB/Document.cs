@@ -13,15 +13,12 @@ using SX_PDF_LIB_NET;
 
 namespace SX_PDF_LIB;
 
-// The loaded library: the pointers of its documents (a document keeps its pointer when it is
-// loaded again) and the RichEdit factory.
 internal sealed class Library
 {
     internal readonly List<IntPtr> Docs = new List<IntPtr>();
     internal object RichEdit;
 }
 
-// Resolves a font family to a TTF file of the machine or of the resource directory.
 internal sealed class FontFiles : IFontResolver
 {
     internal static readonly List<string> Directories = new List<string> { "/usr/share/fonts" };
@@ -255,7 +252,6 @@ internal static unsafe partial class Engine
         return data;
     }
 
-    // The signature fields of a document's form, in the order of its field tree.
     internal static IEnumerable<PdfDictionary> SignatureFields(PdfDocument pPdf)
     {
         return Terminals(Walk(pPdf, "/AcroForm/Fields", false, out string sLast)?.Elements[sLast]).Where(f => Text(Inherited(f, "/FT")) == "Sig");
@@ -286,7 +282,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The key length, algorithm and accessibility (bit 10 of /P) of a loaded document, unless set since.
     internal static T Security<T>(ISecurityInfo* pInfo, string sKey)
     {
         Dictionary<string, object> pBag = Bag(Obj(pInfo));
@@ -337,7 +332,6 @@ internal static unsafe partial class Engine
         Walk(Obj(pDoc), "/Names/JavaScript/Names", true, out string sLast).Elements[sLast] = pNames;
     }
 
-    // The handle of a document's page, as IDrawing.Export takes it.
     internal static IntPtr GetHandle(IDocument* pDoc, ulong iNum)
     {
         return (IntPtr)Ptr<IPage>(At(Obj<PdfDocument>(pDoc).Pages, iNum));

@@ -58,7 +58,6 @@ internal static unsafe partial class Engine
         return p == null ? null : (T)Obj(p);
     }
 
-    // Points an existing pointer at another engine object (a document after Load or Clear).
     internal static void Retarget(void* p, object o)
     {
         lock (s_Ptrs)
@@ -70,7 +69,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The engine object that a property of another one gives (a document's Info dictionary...).
     internal static T* Part<T>(void* p, string sName) where T : unmanaged
     {
         object o = Obj(p);
@@ -101,7 +99,6 @@ internal static unsafe partial class Engine
         return At(new List<PdfPage>(pPages), iIndex);
     }
 
-    // Values that an object keeps beside its PDF entries.
     internal static Dictionary<string, object> Bag(object o)
     {
         return s_Bags.GetOrCreateValue(o);
@@ -166,7 +163,6 @@ internal static unsafe partial class Engine
         Set(p, sKey, bOn ? iFlags | iBit : iFlags & ~iBit);
     }
 
-    // The bytes of an embedded stream at the key path, written to the caller's stream.
     internal static void GetData(void* p, string sKey, CIStreamWrapper* pStream)
     {
         string sLast;
@@ -241,7 +237,6 @@ internal static unsafe partial class Engine
         return (PdfDocument)typeof(PdfObject).GetProperty("Owner", BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(pObject);
     }
 
-    // A method of a PDFsharp object that PDFsharp does not make public.
     internal static object Call(object o, string sName, params object[] args)
     {
         return o.GetType().GetMethod(sName, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic).Invoke(o, args);
@@ -335,7 +330,6 @@ internal static unsafe partial class Engine
             double dGray = iCount > 0 ? Number(pArray.Elements[0]) : 0;
             return new PDF_Color { eColorSpace = iCount == 4 ? PDF_COLOR_SPACE.PDF_COLOR_SPACE_CMYK : PDF_COLOR_SPACE.PDF_COLOR_SPACE_RGB, dC0 = dGray, dC1 = iCount > 1 ? Number(pArray.Elements[1]) : dGray, dC2 = iCount > 2 ? Number(pArray.Elements[2]) : dGray, dC3 = iCount > 3 ? Number(pArray.Elements[3]) : 0 };
         }
-        // Any other value type: its fields in order.
         object pValue = Activator.CreateInstance(t);
         FieldInfo[] fields = t.GetFields(BindingFlags.Instance | BindingFlags.Public);
         for (int i = 0; i < fields.Length && i < pArray.Elements.Count; i++)

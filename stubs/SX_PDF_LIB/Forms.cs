@@ -15,11 +15,9 @@ namespace SX_PDF_LIB;
 
 internal static unsafe partial class Engine
 {
-    // /FT and /Ff of a new field, by PDF_CONTROL_TYPE.
     private static readonly string[] s_FieldTypes = { "Btn", "Btn", "Btn", "Tx", "Ch", "Ch", "Sig" };
     private static readonly int[] s_FieldFlags = { 65536, 0, 49152, 0, 0, 131072, 0 };
 
-    // Submit (URL...), FDF, XFDF, HTML: the document of {0}; a field {0} of values {1}; a value {1} of field {0}.
     private static readonly string[][] s_Formats =
     {
         new[] { "{0}", "{1}", "&{0}={1}" },
@@ -61,7 +59,6 @@ internal static unsafe partial class Engine
         return (PDF_CONTROL_TYPE)(i <= 0 ? ((iFlags & 65536) != 0 ? 0 : (iFlags & 32768) != 0 ? 2 : 1) : i == 4 && (iFlags & 131072) != 0 ? 5 : i);
     }
 
-    // A widget of the field (made when no field has the name); its index in /Annots.
     internal static ulong AddControl(void* pPage, string sFieldName, PDF_CONTROL_TYPE eType)
     {
         PdfDocument pDoc = Obj<PdfPage>(pPage).Owner;
@@ -101,7 +98,6 @@ internal static unsafe partial class Engine
         Assign(pField, sValue == null ? null : Text(Inherited(pField, "/FT")) == "Btn" ? new PdfName("/" + sValue) : ToPdf(sValue));
     }
 
-    // A check box's or radio button's appearance state other than /Off.
     internal static string OnState(void* pControl)
     {
         return Walk(Obj(pControl), "/AP/N/Off", false, out _)?.Elements.Keys.FirstOrDefault(k => k != "/Off")?.Substring(1) ?? "Yes";
@@ -153,7 +149,6 @@ internal static unsafe partial class Engine
         SetBytes(pControl, "/DA", "/Helv " + new PdfReal(sDesign.dFontSize) + " Tf " + string.Join(" ", pColor.Elements) + (pColor.Elements.Count == 4 ? " k" : " rg"));
     }
 
-    // The field's /Opt items: [export title], or one text for both.
     internal static List<string[]> Choices(void* pControl)
     {
         return ArrayAt(FieldOf(pControl), "/Opt").Elements.Select(o => Deref(o) is PdfArray a ? new[] { Text(a.Elements[0]), Text(a.Elements.Last()) } : new[] { Text(o), Text(o) }).ToList();
@@ -165,7 +160,6 @@ internal static unsafe partial class Engine
         return (ulong)Choices(pControl).Count - 1;
     }
 
-    // Removes the item or moves it before iBefore (the count: to the end).
     internal static void ChoiceMove(void* pControl, ulong iItem, ulong iBefore, bool bRemove)
     {
         PdfArray pOptions = ArrayAt(FieldOf(pControl), "/Opt");
@@ -259,7 +253,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The listed (else all) exportable fields; those without a value with PDF_FDF_EXPORT_ALL (SUBMIT_DEFAULT) only.
     internal static string ExportForm(void* pForm, string sFormat, CIStreamWrapper* pStream, string sPath, PDF_FDF_OPTIONS eOptions, IFieldsList* pList)
     {
         PdfArray pFields = Obj<PdfArray>(pList);
@@ -292,7 +285,6 @@ internal static unsafe partial class Engine
         return sData;
     }
 
-    // A value in FDF syntax: texts as UTF-16, names and arrays as they are.
     private static string Fdf(PdfItem pItem)
     {
         pItem = Deref(pItem);
@@ -314,7 +306,6 @@ internal static unsafe partial class Engine
         return Dicts(pLevel).SelectMany(f => Dicts(f.Elements["/Kids"]).Any(k => k.Elements["/T"] != null) ? Terminals(f.Elements["/Kids"]) : new List<PdfDictionary> { f }).ToList();
     }
 
-    // A widget's field: the widget itself when merged, else its parent.
     private static PdfDictionary Field(void* pControl)
     {
         PdfDictionary pWidget = Obj<PdfDictionary>(pControl);
@@ -354,7 +345,6 @@ internal static unsafe partial class Engine
         return (pValue is PdfArray a ? a.Elements.Select(Deref) : new[] { pValue }).Where(i => i is PdfString or PdfName).Select(Text).ToList();
     }
 
-    // Sets /V (null or a dictionary: none), the states (/AS) shown, and with AutoRefresh the appearances.
     private static void Assign(PdfDictionary pField, PdfItem pValue)
     {
         pField.Elements.Remove("/V");
@@ -376,7 +366,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // The normal appearance (a button's on state): the value, a caption or a check mark; empty when bClear.
     private static void Refresh(PdfDictionary pWidget, bool bClear, string sOnState)
     {
         IFormControl* pControl = Ptr<IFormControl>(pWidget);

@@ -11,10 +11,8 @@ namespace SX_PDF_LIB;
 
 internal static unsafe partial class Engine
 {
-    // By bit of PDF_EVENT_TYPE, of PDF_ACTION_TYPE.
     private static readonly string[] s_Events = "/A /AA/D /AA/E /AA/X /AA/Fo /AA/Bl /AA/PO /AA/PC /AA/PV /AA/PI /AA/O /AA/C /OpenAction /AA/WC /AA/WS /AA/DS /AA/WP /AA/DP /AA/K /AA/F /AA/V /AA/C".Split(' ');
     private static readonly string[] s_ActionTypes = "GoTo GoToR GoToE Launch Thread URI Sound Movie Hide Named SubmitForm ResetForm ImportData JavaScript SetOCGState Rendition Trans GoTo3DView".Split(' ');
-    // By PDF_DEST_DISPLAY_MODE; their numbers: left, top, right, bottom, zoom.
     private static readonly string[] s_Fits = "/XYZ /Fit - /FitH /FitV /FitR /FitB /FitBH /FitBV".Split(' ');
     private static readonly string[] s_FitArgs = "ltz,,,t,l,lbrt,,t,l".Split(',');
 
@@ -89,7 +87,6 @@ internal static unsafe partial class Engine
         if (bOutline)
         {
             SetLink(c.Item1, "/Last", items.LastOrDefault());
-            // /Count: all descendants (open).
             for (PdfDictionary pItem = c.Item1; pItem != null; pItem = Deref(pItem.Elements["/Parent"]) as PdfDictionary)
             {
                 pItem.Elements.SetInteger("/Count", Visible(pItem));
@@ -175,7 +172,6 @@ internal static unsafe partial class Engine
         return Get<string>(pOwner, "/A/S") is "GoTo" or "GoToR" ? "/A/D" : "/Dest";
     }
 
-    // The GoTo heading the owner's actions, made from /Dest when missing.
     internal static IAction* GoTo(void* pOwner)
     {
         IActions* pActions = Actions(pOwner, PDF_EVENT_TYPE.PDF_EVENT_ANT_MOUSEUP);
@@ -194,7 +190,6 @@ internal static unsafe partial class Engine
         SetDest(GoTo(pOwner), sDest);
     }
 
-    // The page of a GoToR or GoToE is a number.
     internal static PDF_LinkDestPage GetDest(void* p, string sKey)
     {
         PdfDictionary pOwner = Obj<PdfDictionary>(p);
@@ -226,13 +221,11 @@ internal static unsafe partial class Engine
         pAction.Elements["/D"] = pDest;
     }
 
-    // A file specification: a string, or a dictionary's /UF or /F.
     internal static string FilePath(void* p, string sKey)
     {
         return Get<string>(p, sKey + "/UF") ?? Get<string>(p, sKey + "/F") ?? Get<string>(p, sKey);
     }
 
-    // The keys and values of a name tree, through its /Kids.
     private static IEnumerable<PdfItem> TreeNames(PdfItem pNode)
     {
         PdfDictionary pDict = Deref(pNode) as PdfDictionary ?? new PdfDictionary();
@@ -250,7 +243,6 @@ internal static unsafe partial class Engine
         return Ptr<IFieldsList>(new PdfArray());
     }
 
-    // The item's entries, last first; a /State part: those after its name (added when missing).
     private static List<int> Entries(void* pList, void* pItem, out PdfArray pArray, out int iEnd)
     {
         Tuple<PdfArray, string> pPart = Obj(pList) as Tuple<PdfArray, string>;
@@ -282,7 +274,6 @@ internal static unsafe partial class Engine
         return Entries(pList, pItem, out _, out _).Count > 0;
     }
 
-    // True when it acted on the document.
     internal static bool Execute(IAction* p)
     {
         PdfDictionary pAction = Obj<PdfDictionary>(p);
@@ -320,7 +311,6 @@ internal static unsafe partial class Engine
         return true;
     }
 
-    // Flags: 256 the document, 32 XFDF, 4 HTML query, else FDF; 2 empty fields too.
     internal static void SubmitData(IAction* p, CIStreamWrapper* pStream)
     {
         IDocument* pDoc = Ptr<IDocument>(DocumentOf(Obj<PdfDictionary>(p)));

@@ -35,7 +35,6 @@ internal static unsafe partial class Engine
         return new PDF_Size { dWidth = Obj<PdfPage>(pPage).MediaBox.Width, dHeight = Obj<PdfPage>(pPage).MediaBox.Height };
     }
 
-    // Through the setter: PDFsharp keeps the size beside /MediaBox.
     internal static void SetPageSize(IPage* pPage, double dWidth, double dHeight)
     {
         Obj<PdfPage>(pPage).MediaBox = new PdfRectangle(Obj<PdfPage>(pPage).MediaBox.Location, new XSize(dWidth, dHeight));
@@ -93,7 +92,6 @@ internal static unsafe partial class Engine
         return iBeforePage;
     }
 
-    // Other documents' objects are copied once for the whole series.
     internal static void PrepareCombine(IDocument* pDoc)
     {
         Set(pDoc, "Imported", new Map());
@@ -115,7 +113,6 @@ internal static unsafe partial class Engine
         return iBeforePage;
     }
 
-    // Fonts are completed first, as saving would, or text drawn since has no glyphs.
     private static Map ImportMap(PdfPage pSource, PdfPage pPage)
     {
         object pFonts = typeof(PdfDocument).GetField("_fontTable", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(DocumentOf(pSource));
@@ -125,7 +122,6 @@ internal static unsafe partial class Engine
         return pMap;
     }
 
-    // pDoc's objects are shared, another document's copied once; pages left out.
     private static PdfItem Clone(PdfItem pItem, PdfDocument pDoc, Map pMap)
     {
         PdfObject pSource = Deref(pItem) as PdfObject, pCopy = null;
@@ -166,7 +162,6 @@ internal static unsafe partial class Engine
         return copies;
     }
 
-    // The foreground page as a form over (or under) the content, its turned box's lower left at sPos.
     internal static ulong MergePage(IPages* pPages, ulong iBackgroundPage, IPage* pForegroundPage, PDF_Pos sPos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eCopyAnn, CNPDFProgressWrapper* pProg, void* pLayerGroup, bool bToBack)
     {
         PdfPage pPage = Obj<PdfPage>(Page(pPages, iBackgroundPage)), pForeground = Obj<PdfPage>(pForegroundPage);
@@ -209,7 +204,6 @@ internal static unsafe partial class Engine
         AddContent(Obj<PdfPage>(pPage), true, "Q");
     }
 
-    // The page gets resource dictionaries of its own: others may share them.
     internal static void Compact(IPage* pPage, bool bPictures)
     {
         PdfPage pPdfPage = Obj<PdfPage>(pPage);
@@ -227,7 +221,6 @@ internal static unsafe partial class Engine
         typeof(PdfPage).GetField("_resources", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(pPdfPage, null);
     }
 
-    // Label dictionaries by first page; decimal from 1 before the first.
     private static SortedDictionary<ulong, PdfDictionary> Labels(PdfDocument pDoc)
     {
         SortedDictionary<ulong, PdfDictionary> labels = new() { [0] = new PdfDictionary { Elements = { ["/S"] = new PdfName("/D") } } };
@@ -247,7 +240,6 @@ internal static unsafe partial class Engine
         return new PDF_PageLabel { eStyle = (PDF_LABEL_STYLE)System.Array.IndexOf(s_LabelStyles, pRange.Value.Elements.GetName("/S")), sPrefix = pRange.Value.Elements.GetString("/P"), iFirstNumber = (ulong)Math.Max(1, pRange.Value.Elements.GetInteger("/St")) };
     }
 
-    // The page after the range keeps the label it had.
     internal static void SetLabelInfo(IPages* pPages, ulong iFromPage, ulong iToPage, PDF_PageLabel sInfo)
     {
         PdfDocument pDoc = Obj<PdfDocument>(pPages);

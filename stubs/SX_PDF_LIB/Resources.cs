@@ -25,7 +25,6 @@ internal class PdfPrinter
 
 internal static unsafe partial class Engine
 {
-    // Its name in the page's resources (added when missing).
     private static string PageResource(PdfPage pPage, string sKind, PdfDictionary pObject)
     {
         PdfDictionary pKind = Walk(pPage, "/Resources" + sKind + "/X", true, out _);
@@ -34,7 +33,6 @@ internal static unsafe partial class Engine
         return sName;
     }
 
-    // Latin-1 keeps the bytes.
     private static void SetStream(PdfDictionary pStream, string sText)
     {
         SetStream(pStream, Encoding.GetEncoding(28591).GetBytes(sText));
@@ -46,8 +44,6 @@ internal static unsafe partial class Engine
         pStream.Elements.Remove("/DecodeParms");
         (pStream.Stream ?? pStream.CreateStream(data)).Value = data;
     }
-
-    // ---- Layer groups: the catalog's /OCProperties /OCGs; visible: not in /D/OFF.
 
     internal static ulong LayerGroupAdd(ILayerGroups* p, string sName, bool bVisible)
     {
@@ -89,7 +85,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // Drops its /OC marks (not nested) and /OC entries, with bRemoveContent what they mark.
     internal static void LayerGroupRemove(ILayerGroups* p, ulong iIndex, bool bRemoveContent)
     {
         ILayerGroup* pGroup = LayerGroupItem(p, iIndex);
@@ -115,8 +110,6 @@ internal static unsafe partial class Engine
             }
         }
     }
-
-    // ---- Layers and pictures (of the page): streams drawing their /AP /N (form or image) at /Rect.
 
     private static PdfDictionary AddDrawing(PdfPage pPage, Bitmap pBitmap, PDF_Rect sRect)
     {
@@ -165,7 +158,6 @@ internal static unsafe partial class Engine
         return Dicts(Obj<PdfPage>(pPage).Contents).Where(s => Get<string>(Ptr<IPicture>(s), "/AP/N/Subtype") == "Image").ToList();
     }
 
-    // At the top left, a point a pixel.
     internal static ulong PictureAdd(IPictures* p, Bitmap pBitmap)
     {
         PDF_Rect r = Get<PDF_Rect>(p, "/MediaBox");
@@ -206,8 +198,6 @@ internal static unsafe partial class Engine
         return Ptr<IImageItem>(Deref(Walk(Obj(p), "/AP/N", false, out string sLast).Elements[sLast]));
     }
 
-    // ---- Images and fonts (of the pages): as found at the first call or Refresh (no Type0).
-
     internal static ulong ResourceCount(void* pDoc, string sKind, bool bRescan)
     {
         if (bRescan || Get<object>(pDoc, sKind) == null)
@@ -225,7 +215,6 @@ internal static unsafe partial class Engine
 
     private static readonly string[] s_ImageFilters = "- RAW RunLengthDecode FlateDecode DCTDecode JPXDecode LZWDecode CCITTFaxDecode JBIG2Decode".Split(' ');
 
-    // JPEG: the IJG quality of its first table (the standard one sums to 3688).
     internal static PDF_ImageFormat ImageFormatOf(IImageItem* p)
     {
         PDF_IMAGE_FORMAT eFormat = (PDF_IMAGE_FORMAT)Math.Max(0, System.Array.IndexOf(s_ImageFilters, Get<string>(p, "/Filter") ?? "RAW"));
@@ -240,7 +229,6 @@ internal static unsafe partial class Engine
         return new PDF_ImageFormat { eFormat = eFormat, iQuality = eFormat == PDF_IMAGE_FORMAT.PDF_IMAGE_FORMAT_JPG ? (ulong)Math.Round(dScale > 100 ? 5000 / dScale : 100 - dScale / 2) : 0 };
     }
 
-    // JPEG, or 8-bit Gray or RGB samples.
     internal static Bitmap ImageBitmap(IImageItem* p)
     {
         if (Get<string>(p, "/Filter") == "DCTDecode")
@@ -261,7 +249,6 @@ internal static unsafe partial class Engine
         return pBitmap;
     }
 
-    // In the format given, else the document's: JPG, RAW, else Flate.
     internal static void SetImage(IImageItem* p, Bitmap pBitmap, PDF_ImageFormat? sFormat)
     {
         PdfDictionary pImage = Obj<PdfDictionary>(p);
@@ -291,7 +278,6 @@ internal static unsafe partial class Engine
         return Regex.Replace(Get<string>(p, "/BaseFont") ?? "", "^[A-Z]{6}\\+", "");
     }
 
-    // MMType1 is Type1.
     private static readonly string[] s_FontTypes = "Type1 MMType1 TrueType Type3 - CIDFontType0 CIDFontType2".Split(' ');
 
     internal static PDF_FONT_TYPE FontType(IFontItem* p)
@@ -300,7 +286,6 @@ internal static unsafe partial class Engine
         return (PDF_FONT_TYPE)(i == 1 ? 0 : i);
     }
 
-    // Embedded: the machine's file of its face.
     internal static void SetFontEmbedded(IFontItem* p, bool bEmbedded)
     {
         GdiInterop.LOGFONT sFont = FontLogFont(p);
@@ -314,7 +299,6 @@ internal static unsafe partial class Engine
         }
     }
 
-    // At save; PDFsharp's own fonts get their files at a first save, not again.
     internal static void EmbedFonts(IDocument* pDoc)
     {
         PDF_FONT_EMB? eEmbedding = Get<PDF_FONT_EMB?>(pDoc, "FontEmbedding");
@@ -337,7 +321,6 @@ internal static unsafe partial class Engine
         SetName(p, "/BaseFont", FontFace(p));
     }
 
-    // From its name ("Face,BoldItalic", "Face-Oblique").
     internal static GdiInterop.LOGFONT FontLogFont(IFontItem* p)
     {
         string sFace = FontFace(p);
@@ -354,8 +337,6 @@ internal static unsafe partial class Engine
     {
         SetName(p, "/BaseFont", (sFont.lfFaceName + "," + (sFont.lfWeight >= 600 ? "Bold" : "") + (sFont.lfItalic != 0 ? "Italic" : "")).TrimEnd(','));
     }
-
-    // ---- Embedded files (of the document): the specs in /Names /EmbeddedFiles, read into one sorted /Names.
 
     private static List<PdfDictionary> EmbSpecs(void* pDoc, PdfItem pDrop = null, params PdfItem[] added)
     {
@@ -405,8 +386,6 @@ internal static unsafe partial class Engine
         Set(p, "/EF/F/Params/ModDate", DateTime.Now);
     }
 
-    // ---- The PDF printer (state kept by the document): EndPage adds the drawn Bitmap as a page.
-
     internal static IPDFPrinter* Printer(IDocument* pDoc)
     {
         return (IPDFPrinter*)pDoc;
@@ -427,7 +406,6 @@ internal static unsafe partial class Engine
         return pPrinter;
     }
 
-    // In points, at 150 dpi.
     internal static Graphics PrinterStartPage(IPDFPrinter* p, PDF_Rect sBounds)
     {
         PdfPrinter pPrinter = PrinterIn(p, false);

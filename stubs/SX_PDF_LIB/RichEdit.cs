@@ -112,7 +112,6 @@ internal static unsafe partial class Engine
         Kids(o).ForEach(k => k.Owner = o);
     }
 
-    // Objects by value to iDepth, then by identity like paths and images.
     private static string State(object v, int iDepth)
     {
         switch (v)
@@ -182,7 +181,6 @@ internal static unsafe partial class Engine
         return new XFont(V<string>(s, "FaceName"), V<double>(s, "FontSize"), (XFontStyleEx)((V<long>(s, "Weight") >= 600 ? 1 : 0) | (V<bool>(s, "Italic") ? 2 : 0)));
     }
 
-    // 0 ascent, 1 descent, 2 line spacing.
     private static double Metric(ReObject s, int iWhich)
     {
         XFont f = Font(s);
@@ -194,7 +192,6 @@ internal static unsafe partial class Engine
         return XGraphics.CreateMeasureContext(new XSize(1, 1), XGraphicsUnit.Point, XPageDirection.Downwards, null).MeasureString(ch.ToString(), Font(s)).Width;
     }
 
-    // Glyphs: style copies of Type their character, placed by it; a line break moves down by Leading.
     private static IEnumerable<ReObject> Layout(ReObject t)
     {
         double x = 0, y = 0;
@@ -610,7 +607,7 @@ internal static unsafe partial class Engine
 
     internal static void RemoveText(IBaseObject* p, ulong iIndex, ulong iLength)
     {
-        SetItem(p, "Kernings", iIndex, iLength, 0.0);    // checks the range
+        SetItem(p, "Kernings", iIndex, iLength, 0.0);
         Get<List<char>>(p, "Chars").RemoveRange((int)iIndex, (int)iLength);
         Get<List<ReObject>>(p, "Styles").RemoveRange((int)iIndex, (int)iLength);
         Get<List<double>>(p, "Kernings").RemoveRange((int)iIndex, (int)iLength);

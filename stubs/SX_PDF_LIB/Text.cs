@@ -18,7 +18,6 @@ using Pig = UglyToad.PdfPig;
 
 namespace SX_PDF_LIB;
 
-// Runs pPrepared when PDFsharp starts writing a document it has prepared.
 internal sealed class SaveStream : MemoryStream
 {
     internal Action pPrepared;
@@ -39,7 +38,7 @@ internal static unsafe partial class Engine
         MemoryStream pOut = new SaveStream { pPrepared = pPrepared };
         pPdf.Save(pOut, false);
         FieldInfo pState = typeof(PdfDocument).GetField("_state", BindingFlags.Instance | BindingFlags.NonPublic);
-        pState.SetValue(pPdf, (int)pState.GetValue(pPdf) & ~4096);    // DocumentState.Saved
+        pState.SetValue(pPdf, (int)pState.GetValue(pPdf) & ~4096);
         foreach (PdfObject pObject in pPdf.Internals.GetAllObjects())
         {
             pObject.GetType().GetField("_prepared", BindingFlags.Instance | BindingFlags.NonPublic)?.SetValue(pObject, false);
@@ -107,7 +106,6 @@ internal static unsafe partial class Engine
         return new PDF_Quad { sP1 = new PDF_Pos { dX = r.dLeft, dY = r.dTop }, sP2 = new PDF_Pos { dX = r.dRight, dY = r.dTop }, sP3 = new PDF_Pos { dX = r.dLeft, dY = r.dBottom }, sP4 = new PDF_Pos { dX = r.dRight, dY = r.dBottom } };
     }
 
-    // A selection: a dictionary whose /QuadPoints are its quads (by name, or the owner's).
     internal static ISelection* Selection(IPage* pPage, string sName)
     {
         PdfDictionary pSelection = Get<PdfDictionary>(pPage, "Selection " + sName) ?? new PdfDictionary();
@@ -167,7 +165,6 @@ internal static unsafe partial class Engine
         return Quads(pSelection, 0).Select(q => Bounds(new[] { q })).Any(r => dX >= r.dLeft && dX <= r.dRight && dY >= r.dBottom && dY <= r.dTop);
     }
 
-    // Settings and the IDocument* (it follows the document through Load and Clear).
     internal static IPDFConverter* Converter(IDocument* pDoc)
     {
         if (Get<object>(pDoc, "Converter") == null)
@@ -219,9 +216,6 @@ internal static unsafe partial class Engine
         return pGfx;
     }
 
-    // Lines are paragraphs wrapped into rows 1.2 font sizes high (TextExtLineSpacing font sizes, and the first row
-    // indented by TextExtParagraphStartIntent, when TextExtEnable is set); a justified row (not the last) spreads its
-    // free width between its words.
     private static ulong DrawText(IPDFConverter* pConv, string sText, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
         bool bExt = Get<bool>(pConv, "TextExtEnable");
@@ -267,8 +261,6 @@ internal static unsafe partial class Engine
         return (ulong)(iSlot / iColumns + 1);
     }
 
-    // A page per frame: of the image's size (PAGE_BY_IMAGE), else of the page size with the image in the margins
-    // as is (ALIGN), filling (STRETCH) or fitted (STRETCH_AND_ALIGN).
     internal static ulong ImportImage(IPDFConverter* pConv, string sPath, CIStreamWrapper* pStream, ulong iBeforePage, CNPDFProgressWrapper* pProg)
     {
         Image pImage;

@@ -117,7 +117,6 @@ namespace SX_PDF_LIB.RichEdit
     {
     }
 
-    // Baseline: its values when last imported, exported or regenerated.
     internal sealed class ReObject
     {
         internal ReObject Owner;

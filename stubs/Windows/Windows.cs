@@ -23,7 +23,6 @@ namespace ATL
 
 namespace Gdiplus
 {
-    // Native GDI+ objects and the C++ classes that wrap them: (native pointer, last status).
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct GpGraphics { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct GpPath { }
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct GpImage { }

@@ -25,7 +25,6 @@ class CActions : IActions
     public unsafe ulong Add(PDF_ACTION_TYPE eType) => Engine.ChainInsert(m_pNObj, Engine.ChainCount(m_pNObj), eType);
     public unsafe ulong Count => Engine.ChainCount(m_pNObj);
 
-    // The class of an action of a known type is CAction + its /S name (Thread and GoTo3DView have none).
     public unsafe IAction GetItem(ulong iIndex)
     {
         SX_PDF_LIB.IAction* p = Engine.ChainItem<SX_PDF_LIB.IAction>(m_pNObj, iIndex);
@@ -139,7 +138,6 @@ class CActionSound : CAction, IActionSound
     public unsafe double Volume { get => Engine.Get<string>(m_pNObj, "/Volume") == null ? 1 : Engine.Get<double>(m_pNObj, "/Volume"); set => Engine.Set(m_pNObj, "/Volume", value); }
 }
 
-// /Flags: 2 fields without a value too, 8 GET; the format bits by PDF_SUBMIT_FORMAT.
 class CActionSubmitForm : CAction, IActionSubmitForm
 {
     private static readonly int[] s_Formats = { 4, 0, 32, 256 };

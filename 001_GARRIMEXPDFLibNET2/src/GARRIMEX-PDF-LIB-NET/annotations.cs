@@ -19,7 +19,6 @@ namespace SX_PDF_LIB_NET
         public unsafe IPDFCanvas GetCanvas() => new CPDFCanvas(Engine.Canvas(m_pNObj));
         public unsafe string ID { get => Engine.Get<string>(m_pNObj, "/NM"); set => Engine.Set(m_pNObj, "/NM", value); }
 
-        // The markup annotations of the PDF specification: all but these (and unknown ones).
         public bool IsMarkup
         {
             get
@@ -42,13 +41,11 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        // The widget's field and its /Ff flags, for the subclasses.
         internal unsafe SX_PDF_LIB.IFieldItem* Field { get { return Engine.FieldOf(m_pNObj); } }
         internal unsafe bool FieldFlag(int iBit) => Engine.GetFlag(Field, "/Ff", iBit);
         internal unsafe void SetFieldFlag(int iBit, bool bOn) => Engine.SetFlag(Field, "/Ff", iBit, bOn);
         public unsafe PDF_ControlDesign Design { get => Engine.Design(m_pNObj); set => Engine.SetDesign(m_pNObj, value); }
         public unsafe string FieldName => Engine.FieldName(m_pNObj);
-        // ITextInfo's and IChoiceInfo's.
         public unsafe bool SpellCheck { get => !FieldFlag(1 << 22); set => SetFieldFlag(1 << 22, !value); }
         public unsafe void Refresh(bool bClearOnly) => Engine.RefreshControls(m_pNObj, bClearOnly);
         public unsafe PDF_CONTROL_TYPE Type => Engine.ControlType(m_pNObj);
@@ -75,7 +72,6 @@ namespace SX_PDF_LIB_NET
 
         public unsafe void ReleaseContext(IProgress pProg) => CNPDFProgressWrapper.Run(pProg, p => Engine.CanvasRelease(m_pNObj, p));
 
-        // Kept in the canvas's bag for the paints that follow.
         public unsafe void SetOpacity(ulong uValue) => Engine.Set(m_pNObj, "Opacity", uValue);
         public unsafe void SetRotation(ulong uValue) => Engine.Set(m_pNObj, "Rotation", uValue);
         public unsafe void SetTextColor(PDF_Color Color) => Engine.Set(m_pNObj, "TextColor", Color);

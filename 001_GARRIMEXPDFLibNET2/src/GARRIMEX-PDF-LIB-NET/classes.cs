@@ -109,7 +109,6 @@ namespace SX_PDF_LIB_NET
 
         public unsafe string Author { get => Engine.Get<string>(m_pNObj, "/T"); set => Engine.Set(m_pNObj, "/T", value); }
         public unsafe PDF_Color Color { get => Engine.Get<PDF_Color>(m_pNObj, "/C"); set => Engine.Set(m_pNObj, "/C", value); }
-        // Percent; /CA is 0..1 and 1 when absent.
         public unsafe ulong Opacity { get => Engine.Get<string>(m_pNObj, "/CA") == null ? 100 : (ulong)Math.Round(Engine.Get<double>(m_pNObj, "/CA") * 100); set => Engine.Set(m_pNObj, "/CA", value / 100.0); }
         public unsafe PDF_Rect PopupRectArea { get => Engine.Get<PDF_Rect>(m_pNObj, "/Popup/Rect"); set => Engine.Set(Engine.Popup(m_pNObj), "/Rect", value); }
         public unsafe string Subject { get => Engine.Get<string>(m_pNObj, "/Subj"); set => Engine.Set(m_pNObj, "/Subj", value); }
@@ -277,7 +276,6 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        // Aligned on the page by /FixedPrint at HAlign and VAlign: setting one aligns.
         public unsafe bool Align { get => Engine.Get<string>(m_pNObj, "/FixedPrint") != null; set => Engine.SetPdfName(m_pNObj, value ? "/FixedPrint/Type" : "/FixedPrint", value ? "FixedPrint" : null); }
         public unsafe double HAlign { get { return Engine.Get<double>(m_pNObj, "/FixedPrint/H"); } set { Align = true; Engine.Set(m_pNObj, "/FixedPrint/H", value); } }
         public unsafe double VAlign { get { return Engine.Get<double>(m_pNObj, "/FixedPrint/V"); } set { Align = true; Engine.Set(m_pNObj, "/FixedPrint/V", value); } }
@@ -304,7 +302,6 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        // The sound stream /Sound: its samples, /R rate and the file path in /SXFile (a stream's /F would make it external).
         public unsafe string FilePath { get => Engine.Get<string>(m_pNObj, "/Sound/SXFile"); set => Engine.Set(m_pNObj, "/Sound/SXFile", value); }
         public unsafe void GetData(Stream pData) => Engine.GetData(m_pNObj, "/Sound", CIStreamWrapper.Create(pData));
         public unsafe PDF_SOUND_TYPE IconType { get => Engine.GetName<PDF_SOUND_TYPE>(m_pNObj, "/Name"); set => Engine.SetName(m_pNObj, "/Name", value); }
@@ -755,7 +752,6 @@ namespace SX_PDF_LIB_NET
         public unsafe PDF_BORDER_EFFECT_STYLE BorderEffectStyle { get => Engine.GetName<PDF_BORDER_EFFECT_STYLE>(m_pNObj, "/BE/S"); set => Engine.SetName(m_pNObj, "/BE/S", value); }
         public unsafe double BorderWidth { get => Engine.Get<double>(m_pNObj, "/BS/W"); set => Engine.Set(m_pNObj, "/BS/W", value); }
 
-        // The callout line /CL: start, knee and end points ((0, 0) when absent; a two-point /CL has no knee).
         public unsafe PDF_Pos CalloutEndPoint
         {
             get { ulong n = Engine.PointCount(m_pNObj, "/CL", -1); return n > 1 ? Engine.GetPoint(m_pNObj, "/CL", -1, n - 1) : new PDF_Pos(); }
@@ -795,7 +791,6 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        // The strokes of /InkList, each an array of x y numbers.
         public unsafe PDF_Pos GetPoint(ulong uStrokeIndex, ulong uPointIndex) => Engine.GetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex);
         public unsafe ulong GetPointCount(ulong uStrokeIndex) => Engine.PointCount(m_pNObj, "/InkList", (long)uStrokeIndex);
         public unsafe void InsertPoint(ulong uStrokeIndex, ulong uPointIndex, PDF_Pos point) => Engine.SetPoint(m_pNObj, "/InkList", (long)uStrokeIndex, uPointIndex, point, true);
@@ -830,7 +825,6 @@ namespace SX_PDF_LIB_NET
         {
         }
 
-        // The media clip of the rendition action /A: its file specification /D and content type /CT.
         public unsafe string FilePath { get => Engine.Get<string>(m_pNObj, "/A/R/C/D/F"); set => Engine.Set(m_pNObj, "/A/R/C/D/F", value); }
         public unsafe void GetData(Stream pData) => Engine.GetData(m_pNObj, "/A/R/C/D/EF/F", CIStreamWrapper.Create(pData));
         public unsafe string MediaType { get => Engine.Get<string>(m_pNObj, "/A/R/C/CT"); set => Engine.Set(m_pNObj, "/A/R/C/CT", value); }

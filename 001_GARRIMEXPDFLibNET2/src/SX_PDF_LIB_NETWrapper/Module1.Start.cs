@@ -75,7 +75,6 @@ internal partial class Module1
         RunExitList(ref __onexitbegin_m, __onexitend_m);
     }
 
-    // Calls the registered exit functions, last first, and frees their list.
     private static unsafe void RunExitList(ref delegate*<void>* pBegin, delegate*<void>* pEnd)
     {
         if (pBegin != null)
@@ -109,7 +108,6 @@ internal enum __enative_startup_state
     __initialized
 }
 
-// GC roots of the bridge: each holds the GC handle of one managed object, as gcroot<T> did.
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct r { }    // System.IO.Stream
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bo { }   // IPlainText
 [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct br { }   // ISignature
@@ -119,7 +117,6 @@ internal enum __enative_startup_state
 
 namespace Common.Win
 {
-    // A module handle (HINSTANCE) that is freed with the object that holds it.
     [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct cf { }
 }
 
@@ -140,7 +137,6 @@ namespace b
     internal class ThisModule { }
 }
 
-// Selectors of the native engine's *Call entry points.
 namespace a
 {
     internal enum q { } internal enum s { } internal enum ap { } internal enum aq { } internal enum ar { }

@@ -47,7 +47,6 @@ namespace SX_PDF_LIB_NET
 
         internal delegate ulong Call(CNPDFProgressWrapper* pProgress);
 
-        // An engine call with the caller's IProgress as the engine takes it.
         internal static ulong Run(IProgress pProg, Call pCall)
         {
             CNPDFProgressWrapper* pProgress = Create(pProg);
@@ -63,7 +62,6 @@ namespace SX_PDF_LIB_NET
 
         internal delegate void Step(CNPDFProgressWrapper* pProgress);
 
-        // The same for an engine call that gives nothing back.
         internal static void Run(IProgress pProg, Step pStep) => Run(pProg, p => { pStep(p); return 0; });
     }
 
@@ -151,7 +149,6 @@ namespace SX_PDF_LIB_NET
         }
     }
 
-    // An engine failure, with the kind of failure it is.
     public class PDFException : System.Exception
     {
         public PDFExceptionType Type { get; }

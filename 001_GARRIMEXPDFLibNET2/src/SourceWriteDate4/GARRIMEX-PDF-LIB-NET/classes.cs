@@ -30,7 +30,6 @@ namespace SX_PDF_LIB_NET
             m_pNObj = pNObj;
         }
 
-        // A setting is the engine value named as its property.
         private unsafe T Get<T>([System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Get<T>(m_pNObj, sKey);
         private unsafe void Set<T>(T value, [System.Runtime.CompilerServices.CallerMemberName] string sKey = null) => Engine.Set(m_pNObj, sKey, value);
         public unsafe int BackColor { get => Get<int>(); set => Set(value); }

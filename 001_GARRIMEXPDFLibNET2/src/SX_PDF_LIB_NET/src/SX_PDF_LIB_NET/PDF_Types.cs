@@ -2,7 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace SX_PDF_LIB_NET
 {
-    // Rectangle in PDF user space: dBottom is below dTop.
     [StructLayout(LayoutKind.Sequential)]
     public struct PDF_Rect
     {
@@ -19,7 +18,6 @@ namespace SX_PDF_LIB_NET
         public double dY;
     }
 
-    // Components in the colour space: RGB uses dC0..dC2, CMYK dC0..dC3.
     [StructLayout(LayoutKind.Sequential)]
     public struct PDF_Color
     {
@@ -30,7 +28,6 @@ namespace SX_PDF_LIB_NET
         public double dC3;
     }
 
-    // The four corners, in the order of a PDF QuadPoints entry.
     [StructLayout(LayoutKind.Sequential)]
     public struct PDF_Quad
     {
@@ -86,7 +83,6 @@ namespace SX_PDF_LIB_NET
         public ulong iExtensionLevel;
     }
 
-    // Row-major 4 x 3 matrix of a 3D view's camera (a PDF /C2W entry).
     [StructLayout(LayoutKind.Sequential)]
     public struct PDF_3DMatrix
     {
