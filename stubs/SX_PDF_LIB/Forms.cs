@@ -224,14 +224,13 @@ internal static unsafe partial class Engine
     internal static void ImportFDFData(PdfDocument pDoc, byte[] data, PdfArray pList = null)
     {
         // PDFsharp reads PDF files only: the FDF body gets a PDF header and a cross-reference table.
-        Encoding pLatin = Encoding.GetEncoding(28591);
-        Match pFile = Regex.Match(pLatin.GetString(data), "%FDF(.*)(trailer.*)", RegexOptions.Singleline);
+        Match pFile = Regex.Match(s_Latin.GetString(data), "%FDF(.*)(trailer.*)", RegexOptions.Singleline);
         string sBody = "%PDF" + pFile.Groups[1].Value;
         string sXref = string.Concat(Regex.Matches(sBody, @"(?<!\d)(\d+)\s+\d+\s+obj\b").Cast<Match>().Select(m => m.Groups[1].Value + " 1\n" + m.Index.ToString("D10") + " 00000 n \n"));
         PdfDocument pFDF;
         try
         {
-            pFDF = PdfReader.Open(new MemoryStream(pLatin.GetBytes(sBody + "xref\n" + sXref + pFile.Groups[2].Value + "\nstartxref\n" + sBody.Length + "\n%%EOF\n")), PdfDocumentOpenMode.Import);
+            pFDF = PdfReader.Open(new MemoryStream(s_Latin.GetBytes(sBody + "xref\n" + sXref + pFile.Groups[2].Value + "\nstartxref\n" + sBody.Length + "\n%%EOF\n")), PdfDocumentOpenMode.Import);
         }
         catch (Exception e)
         {

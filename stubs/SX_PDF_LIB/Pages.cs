@@ -35,6 +35,11 @@ internal static unsafe partial class Engine
         return new PDF_Size { dWidth = Obj<PdfPage>(pPage).MediaBox.Width, dHeight = Obj<PdfPage>(pPage).MediaBox.Height };
     }
 
+    internal static XSize TurnedSize(PdfPage pPage, int iRotation)
+    {
+        return (pPage.Rotate + iRotation) % 180 == 0 ? pPage.MediaBox.Size : new XSize(pPage.MediaBox.Height, pPage.MediaBox.Width);
+    }
+
     internal static void SetPageSize(IPage* pPage, double dWidth, double dHeight)
     {
         Obj<PdfPage>(pPage).MediaBox = new PdfRectangle(Obj<PdfPage>(pPage).MediaBox.Location, new XSize(dWidth, dHeight));
@@ -302,7 +307,7 @@ internal static unsafe partial class Engine
     internal static void Draw(IPages* pPages, ulong iPageIndex, Graphics pGraphics, PDF_Pos sPos, double dZoom, PDF_ROTATION_ANGLE eRotation, PDF_ANNOTATION_TYPE eType)
     {
         PdfPage pPage = Obj<PdfPage>(Page(pPages, iPageIndex));
-        XSize sSize = (pPage.Rotate + (int)eRotation) % 180 == 0 ? pPage.MediaBox.Size : new XSize(pPage.MediaBox.Height, pPage.MediaBox.Width);
+        XSize sSize = TurnedSize(pPage, (int)eRotation);
         pGraphics.InterpolationMode = new[] { System.Drawing.Drawing2D.InterpolationMode.NearestNeighbor, System.Drawing.Drawing2D.InterpolationMode.Bilinear, System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic }[(int)Get<PDF_IMAGE_INTERPOLATION>(pPages, "ImageInterpolation")];
         pGraphics.TextRenderingHint = new[] { System.Drawing.Text.TextRenderingHint.SingleBitPerPixel, System.Drawing.Text.TextRenderingHint.AntiAlias, System.Drawing.Text.TextRenderingHint.ClearTypeGridFit }[(int)Get<PDF_TEXT_RENDERING_MODE>(pPages, "TextRenderingMode")];
         pGraphics.FillRectangle(Brushes.White, (float)sPos.dX, (float)sPos.dY, (float)(sSize.Width * dZoom * pGraphics.DpiX / 72), (float)(sSize.Height * dZoom * pGraphics.DpiY / 72));

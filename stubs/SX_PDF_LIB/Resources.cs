@@ -35,7 +35,7 @@ internal static unsafe partial class Engine
 
     private static void SetStream(PdfDictionary pStream, string sText)
     {
-        SetStream(pStream, Encoding.GetEncoding(28591).GetBytes(sText));
+        SetStream(pStream, s_Latin.GetBytes(sText));
     }
 
     private static void SetStream(PdfDictionary pStream, byte[] data)
@@ -98,7 +98,7 @@ internal static unsafe partial class Engine
             PdfDictionary pMarks = Walk(pPage, "/Resources/Properties/X", false, out _);
             foreach (PdfDictionary pStream in Dicts(pPage.Contents).Where(s => pMarks != null))
             {
-                SetStream(pStream, Regex.Replace(Encoding.GetEncoding(28591).GetString(pStream.Stream.UnfilteredValue), "/OC\\s*(/\\S+)\\s*BDC(.*?)EMC", m => Deref(pMarks.Elements[m.Groups[1].Value]) != pOCG ? m.Value : bRemoveContent ? "" : m.Groups[2].Value, RegexOptions.Singleline));
+                SetStream(pStream, Regex.Replace(s_Latin.GetString(pStream.Stream.UnfilteredValue), "/OC\\s*(/\\S+)\\s*BDC(.*?)EMC", m => Deref(pMarks.Elements[m.Groups[1].Value]) != pOCG ? m.Value : bRemoveContent ? "" : m.Groups[2].Value, RegexOptions.Singleline));
             }
         }
         foreach (PdfDictionary pDict in Obj<PdfDocument>(p).Internals.GetAllObjects().OfType<PdfDictionary>().Where(d => Deref(d.Elements["/OC"]) == pOCG))

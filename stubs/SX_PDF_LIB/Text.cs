@@ -304,7 +304,7 @@ internal static unsafe partial class Engine
         if (bImage)
         {
             MemoryStream pOut = new MemoryStream();
-            using (Bitmap pImage = new Bitmap(pages.Max(p => (int)((p.Rotate % 180 == 0 ? p.MediaBox.Width : p.MediaBox.Height) * Get<double>(pConv, "ImageHDPI") / 72)), pages.Sum(p => (int)((p.Rotate % 180 == 0 ? p.MediaBox.Height : p.MediaBox.Width) * Get<double>(pConv, "ImageVDPI") / 72))))
+            using (Bitmap pImage = new Bitmap(pages.Max(p => (int)(TurnedSize(p, 0).Width * Get<double>(pConv, "ImageHDPI") / 72)), pages.Sum(p => (int)(TurnedSize(p, 0).Height * Get<double>(pConv, "ImageVDPI") / 72))))
             {
                 Graphics.FromImage(pImage).Clear(Color.White);
                 pImage.Save(pOut, At(new[] { ImageFormat.Bmp, ImageFormat.Gif, ImageFormat.Jpeg, ImageFormat.Png, ImageFormat.Tiff }, (ulong)Get<PDF_IMAGEFILEFORMAT>(pConv, "ImageFileFormat")));
