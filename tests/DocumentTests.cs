@@ -134,6 +134,9 @@ namespace SX_PDF_LIB_NET.Tests
             IDocument pCopy = NewDocument();
             pCopy.Load(sPath, null, null, null);
             Assert.Contains("<pdfaid:conformance>B<", MetaData(pCopy));
+            pCopy.SavePDFA(sPath, PDF_A_OPTIONS.PDF_A_OPTIONS_1A, null, null);
+            pCopy.Load(sPath, null, null, null);
+            Assert.Contains("<pdfaid:conformance>A<", MetaData(pCopy));
             pCopy.Clear();
             Assert.Equal(0ul, pCopy.Pages.Count);
             MemoryStream pXFA = new MemoryStream();

@@ -99,13 +99,17 @@ public class ResourcesTests : Library
             Graphics g = i == 0 ? pPrinter.StartGdiplusPage(200, 100) : Graphics.FromHdc(pPrinter.StartPage(200, 100));
             g.PageUnit = GraphicsUnit.Point;
             g.FillRectangle(Brushes.Blue, 10, 10, 80, 40);
+            g.DrawString("Page one", new Font("DejaVu Sans", 14), Brushes.Black, 20, 60);
             pPrinter.EndPage(null);
         }
         pPrinter.EndDoc();
         Assert.Throws<PDFException>(() => pPrinter.StartGdiplusPage(100, 100));
         string sPath = TempFile(".pdf");
         pDoc.Save(sPath, null, null);
-        System.Diagnostics.Process.Start("pdftoppm", "-png -r 20 " + sPath + " " + sPath).WaitForExit();
-        Assert.All(new[] { 1, 2 }.Select(i => new Bitmap(sPath + "-" + i + ".png")), b => Assert.True(b.Size == new Size(56, 28) && b.GetPixel(14, 8).B - b.GetPixel(14, 8).R > 200));
+        System.Diagnostics.Process.Start("pdftoppm", "-png -r 72 " + sPath + " " + sPath).WaitForExit();
+        Bitmap[] pPages = new[] { 1, 2 }.Select(i => new Bitmap(sPath + "-" + i + ".png")).ToArray();
+        Assert.All(pPages, b => Assert.True(b.Size == new Size(200, 100) && b.GetPixel(88, 48).B - b.GetPixel(88, 48).R > 200 && b.GetPixel(93, 53).R > 200));
+        int[] pText = Enumerable.Range(0, 20000).Where(k => pPages[0].GetPixel(k % 200, k / 200).B < 100).ToArray();
+        Assert.True(pText.Min(k => k % 200) is >= 19 and <= 24 && pText[0] / 200 is >= 60 and <= 68);
     }
 }

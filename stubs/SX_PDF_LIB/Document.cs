@@ -226,6 +226,7 @@ internal static unsafe partial class Engine
         if (bPDFA || pPdf.IsPdfA)
         {
             pPdf.Internals.Catalog.Elements.Remove("/OutputIntents");
+            pPdf.Internals.Catalog.Elements.Remove("/ViewerPreferences");
             pPdf.SetPdfA();
         }
         PdfDictionary pMeta = pPdf.Internals.Catalog.Elements.GetDictionary("/Metadata");
@@ -234,7 +235,7 @@ internal static unsafe partial class Engine
         byte[] data = SaveCopy(pPdf, () =>
         {
             PdfDictionary pXmp = pPdf.Internals.Catalog.Elements.GetDictionary("/Metadata");
-            if (pMeta != null && (pMeta is not PdfMetadata || Bag(pMeta).ContainsKey("Kept")))
+            if (!bPDFA && pMeta != null && (pMeta is not PdfMetadata || Bag(pMeta).ContainsKey("Kept")))
             {
                 pXmp.Stream.Value = pMeta.Stream.UnfilteredValue;
                 Bag(pXmp)["Kept"] = true;

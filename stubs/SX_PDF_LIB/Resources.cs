@@ -411,16 +411,17 @@ internal static unsafe partial class Engine
         PdfPrinter pPrinter = PrinterIn(p, false);
         pPrinter.Size = sBounds;
         pPrinter.Surface = new((int)((sBounds.dRight - sBounds.dLeft) * 150 / 72) + 1, (int)((sBounds.dTop - sBounds.dBottom) * 150 / 72) + 1);
-        pPrinter.Surface.SetResolution(150, 150);
+        pPrinter.Surface.SetResolution(72, 72);
         pPrinter.Graphics = Graphics.FromImage(pPrinter.Surface);
         pPrinter.Graphics.Clear(Color.White);
-        pPrinter.Graphics.PageUnit = GraphicsUnit.Point;
+        pPrinter.Graphics.ScaleTransform(150 / 72f, 150 / 72f);
         return pPrinter.Graphics;
     }
 
     internal static IntPtr PrinterStartHdcPage(IPDFPrinter* p, PDF_Rect sBounds)
     {
         Graphics pGraphics = PrinterStartPage(p, sBounds);
+        Get<PdfPrinter>(p, "Printer").Surface.SetResolution(150, 150);
         return Get<PdfPrinter>(p, "Printer").Hdc = pGraphics.GetHdc();
     }
 
