@@ -420,9 +420,10 @@ internal static unsafe partial class Engine
 
     internal static IntPtr PrinterStartHdcPage(IPDFPrinter* p, PDF_Rect sBounds)
     {
-        Graphics pGraphics = PrinterStartPage(p, sBounds);
-        Get<PdfPrinter>(p, "Printer").Surface.SetResolution(150, 150);
-        return Get<PdfPrinter>(p, "Printer").Hdc = pGraphics.GetHdc();
+        PrinterStartPage(p, sBounds);
+        PdfPrinter pPrinter = Get<PdfPrinter>(p, "Printer");
+        pPrinter.Surface.SetResolution(150, 150);
+        return pPrinter.Hdc = pPrinter.Graphics.GetHdc();
     }
 
     internal static PDF_Rect PrinterBounds(Graphics pgrRef)
