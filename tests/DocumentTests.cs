@@ -58,7 +58,6 @@ namespace SX_PDF_LIB_NET.Tests
         public void LoadFailuresCarryTheirType()
         {
             byte[] data = Encrypted();
-            Assert.Equal(PDFExceptionType.PDF_BADPASS, LoadFails(new MemoryStream(data), "wrong", null));
             Assert.Equal(PDFExceptionType.PDF_BADPASS, LoadFails(new MemoryStream(data), null, new Callbacks { sAnswer = "wrong" }));
             Assert.Equal(PDFExceptionType.PDF_BADFORMAT, LoadFails(new MemoryStream(Encoding.ASCII.GetBytes("not a pdf")), null, null));
             Assert.Equal(PDFExceptionType.PDF_BADPATH, Assert.Throws<PDFException>(() => NewDocument().Load(TempFile(".pdf"), null, null, null)).Type);

@@ -35,6 +35,7 @@ namespace SX_PDF_LIB_NET.Tests
             Assert.Null(IPDFLibrary.GetDocuments());
             IPDFLibrary.OpenLibrary();
             Assert.Equal(0ul, IPDFLibrary.GetDocuments().Count);
+            Assert.True(Module1.InitializeLock() && Module1.EnterLock() && Module1.ExitLock());
         }
     }
 }

@@ -583,7 +583,7 @@ internal partial class Module1 {
         } catch (System.IO.IOException) {
             hr = -2147287035;
         } catch (System.Exception) {
-            hr = 1;
+            hr = -2147467259;
         }
         result = hr;
         return result;
@@ -606,7 +606,7 @@ internal partial class Module1 {
         } catch (System.IO.IOException) {
             hr = -2147287035;
         } catch (System.Exception) {
-            hr = 1;
+            hr = -2147467259;
         }
         result = hr;
         return result;
@@ -1046,10 +1046,10 @@ internal partial class Module1 {
         return (string)handle.Target;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe System.ValueType GetLockHandle() {
+    internal static unsafe object GetLockHandle() {
         if (lockHandle != null) {
             nint handlePtr = new System.IntPtr(lockHandle);
-            return (System.ValueType)System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePtr);
+            return System.Runtime.InteropServices.GCHandle.FromIntPtr(handlePtr).Target;
         }
         return null;
     }
