@@ -1,7 +1,5 @@
 using System.Runtime.InteropServices;
 
-// Module1's members that its other parts name and no file held: the module's start-up state,
-// the lock handle and the module handle of the engine.
 internal partial class Module1
 {
     internal static bool initializedPerProcess;

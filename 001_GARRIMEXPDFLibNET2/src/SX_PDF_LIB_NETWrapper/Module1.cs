@@ -358,8 +358,7 @@ internal partial class Module1 {
     }
     internal static unsafe int TermCriticalSection(ATL.CComCriticalSection* self) {
         DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
-        int result = 0;
-        return result;
+        return 0;
     }
     internal static unsafe ATL.CAtlReleaseManagedClassFactories* InitReleaseManagedClassFactories(ATL.CAtlReleaseManagedClassFactories* self) {
         return self;
@@ -381,7 +380,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe bo* CreatePlainTextRoot(bo* self, SX_PDF_LIB_NET.IPlainText target) {
-        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
@@ -393,7 +392,7 @@ internal partial class Module1 {
         *(int*)self = 0;
     }
     internal static unsafe bs* CreatePasswordRoot(bs* self, SX_PDF_LIB_NET.IPassword target) {
-        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
@@ -405,26 +404,20 @@ internal partial class Module1 {
         *(int*)self = 0;
     }
     internal static unsafe SX_PDF_LIB_NET.IPassword GetPassword(bs* self) {
-        SX_PDF_LIB_NET.IPassword result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.IPassword)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.IPassword)handle.Target;
     }
     internal static unsafe SX_PDF_LIB_NET.IPassword PasswordTarget(bs* self) {
-        SX_PDF_LIB_NET.IPassword result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.IPassword)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.IPassword)handle.Target;
     }
     internal static unsafe int BadPassErrorCode(SX_PDF_LIB.IExceptionBadPass* self) {
-        int result = 10;
-        return result;
+        return (int)SX_PDF_LIB_NET.PDFExceptionType.PDF_BADPASS;
     }
     internal static unsafe int PdfErrorCode(SX_PDF_LIB.IExceptionPDF* self) {
-        int result = 0;
-        return result;
+        return (int)SX_PDF_LIB_NET.PDFExceptionType.PDF_UNKNOWN;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool PlainTextNextSubString(SX_PDF_LIB_NET.CNPDFPlainTextWrapper* self, char* sText, int eInfo) {
@@ -437,18 +430,14 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe SX_PDF_LIB_NET.IPlainText GetPlainText(bo* self) {
-        SX_PDF_LIB_NET.IPlainText result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.IPlainText)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.IPlainText)handle.Target;
     }
     internal static unsafe SX_PDF_LIB_NET.IPlainText PlainTextTarget(bo* self) {
-        SX_PDF_LIB_NET.IPlainText result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.IPlainText)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.IPlainText)handle.Target;
     }
     internal static unsafe void ProgressStatus(SX_PDF_LIB_NET.CNPDFProgressWrapper* self, uint iComplete) {
         if (GetProgress((bu*)((nint)self + 4)) != null) {
@@ -456,7 +445,7 @@ internal partial class Module1 {
         }
     }
     internal static unsafe bu* CreateProgressRoot(bu* self, SX_PDF_LIB_NET.IProgress target) {
-        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
@@ -468,18 +457,14 @@ internal partial class Module1 {
         *(int*)self = 0;
     }
     internal static unsafe SX_PDF_LIB_NET.IProgress GetProgress(bu* self) {
-        SX_PDF_LIB_NET.IProgress result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.IProgress)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.IProgress)handle.Target;
     }
     internal static unsafe SX_PDF_LIB_NET.IProgress ProgressTarget(bu* self) {
-        SX_PDF_LIB_NET.IProgress result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.IProgress)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.IProgress)handle.Target;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool SignatureConfirmation(SX_PDF_LIB_NET.CNPDFSignatureWrapper* self, SX_PDF_LIB.IFormControl* pControl) {
@@ -494,22 +479,17 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe SX_PDF_LIB_NET.ISignature GetSignature(br* self) {
-        SX_PDF_LIB_NET.ISignature result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.ISignature)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.ISignature)handle.Target;
     }
     internal static unsafe SX_PDF_LIB_NET.ISignature SignatureTarget(br* self) {
-        SX_PDF_LIB_NET.ISignature result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (SX_PDF_LIB_NET.ISignature)handle.Target;
-        return result;
+        return (SX_PDF_LIB_NET.ISignature)handle.Target;
     }
     internal static unsafe int BadPtrErrorCode(SX_PDF_LIB.IExceptionBadPtr* self) {
-        int result = 7;
-        return result;
+        return (int)SX_PDF_LIB_NET.PDFExceptionType.PDF_BADPTR;
     }
     internal static unsafe IStream* InitStream(IStream* self) {
         InitSequentialStream((ISequentialStream*)self);
@@ -523,8 +503,7 @@ internal partial class Module1 {
         *(sbyte*)((nint)self + 4) = 1;
     }
     internal static unsafe int StreamQueryInterface(SX_PDF_LIB_NET.CIStreamWrapper* self, _GUID* riid, void** ppvObject) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe uint StreamAddRef(SX_PDF_LIB_NET.CIStreamWrapper* self) {
         uint result;
@@ -560,16 +539,15 @@ internal partial class Module1 {
     internal static unsafe void* DeleteStreamWrapper(SX_PDF_LIB_NET.CIStreamWrapper* self, uint flags) {
         DestroyStreamWrapper(self);
         if ((flags & 1u) != 0u) {
-            delete((void*)self);
+            delete(self);
         }
-        void* result = (void*)self;
-        return result;
+        return self;
     }
     internal static unsafe int StreamRead(SX_PDF_LIB_NET.CIStreamWrapper* self, void* pv, uint cb, uint* pcbRead) {
         int hr;
         byte[] buffer = null;
         hr = 0;
-        int bytesRead, result;
+        int bytesRead;
         try {
             buffer = new byte[(int)cb];
             bytesRead = GetStream((r*)((nint)self + 12)).Read(buffer, 0, (int)cb);
@@ -585,14 +563,12 @@ internal partial class Module1 {
         } catch (System.Exception) {
             hr = -2147467259;
         }
-        result = hr;
-        return result;
+        return hr;
     }
     internal static unsafe int StreamWrite(SX_PDF_LIB_NET.CIStreamWrapper* self, void* pv, uint cb, uint* pcbWritten) {
         int hr;
         byte[] buffer = null;
         hr = 0;
-        int result;
         try {
             buffer = new byte[(int)cb];
             nint source = new System.IntPtr(pv);
@@ -608,58 +584,46 @@ internal partial class Module1 {
         } catch (System.Exception) {
             hr = -2147467259;
         }
-        result = hr;
-        return result;
+        return hr;
     }
     internal static unsafe int StreamCopyTo(SX_PDF_LIB_NET.CIStreamWrapper* self, IStream* pstm, _ULARGE_INTEGER cb, _ULARGE_INTEGER* pcbRead, _ULARGE_INTEGER* pcbWritten) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe int StreamCommit(SX_PDF_LIB_NET.CIStreamWrapper* self, uint grfCommitFlags) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe int StreamRevert(SX_PDF_LIB_NET.CIStreamWrapper* self) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe int StreamLockRegion(SX_PDF_LIB_NET.CIStreamWrapper* self, _ULARGE_INTEGER libOffset, _ULARGE_INTEGER cb, uint dwLockType) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe int StreamUnlockRegion(SX_PDF_LIB_NET.CIStreamWrapper* self, _ULARGE_INTEGER libOffset, _ULARGE_INTEGER cb, uint dwLockType) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe int StreamStat(SX_PDF_LIB_NET.CIStreamWrapper* self, tagSTATSTG* pstatstg, uint grfStatFlag) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     internal static unsafe int StreamClone(SX_PDF_LIB_NET.CIStreamWrapper* self, IStream** ppstm) {
-        int hr = 1;
-        return hr;
+        return 1;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe r* CreateStreamRoot(r* self) {
-        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe r* SetStreamRootTarget(r* self, System.IO.Stream stream) {
-        r* result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        handle.Target = (object)stream;
-        result = self;
-        return result;
+        handle.Target = stream;
+        return self;
     }
     internal static unsafe System.IO.Stream GetStream(r* self) {
-        System.IO.Stream result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (System.IO.Stream)handle.Target;
-        return result;
+        return (System.IO.Stream)handle.Target;
     }
     internal static unsafe IUnknown* InitUnknown(IUnknown* self) {
         return self;
@@ -674,10 +638,9 @@ internal partial class Module1 {
     internal static unsafe void* DeleteLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self, uint flags) {
         DestroyLibrary(self);
         if ((flags & 1u) != 0u) {
-            delete((void*)self);
+            delete(self);
         }
-        void* result = (void*)self;
-        return result;
+        return self;
     }
     internal static unsafe Common.Win.cf* InitModuleHandle(Common.Win.cf* self, HINSTANCE__* handle) {
         *(HINSTANCE__**)self = handle;
@@ -698,45 +661,29 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsModuleLoaded(Common.Win.cf* self) {
-        int flag;
-        if (*(int*)self != 0) {
-            flag = 1;
-        } else {
-            flag = 0;
-        }
-        bool result = flag != 0;
-        return result;
+        return *(int*)self != 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool IsModuleNotLoaded(Common.Win.cf* self) {
-        int flag;
-        if (!IsModuleLoaded(self)) {
-            flag = 1;
-        } else {
-            flag = 0;
-        }
-        bool result = flag != 0;
-        return result;
+        return !IsModuleLoaded(self);
     }
     internal static unsafe br* CreateSignatureRoot(br* self, SX_PDF_LIB_NET.ISignature target) {
-        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)target);
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     internal static unsafe void* DeleteGraphics(Gdiplus.Graphics* self, uint flags) {
         DestroyGraphics(self);
         if ((flags & 1u) != 0u) {
-            GdiplusFree((void*)self);
+            GdiplusFree(self);
         }
-        void* result = (void*)self;
-        return result;
+        return self;
     }
     internal static unsafe void DestroyGraphics(Gdiplus.Graphics* self) {
         GdipDeleteGraphics(*(Gdiplus.GpGraphics**)self);
     }
     internal static unsafe void* GdiplusAlloc(uint in_size) {
-        void* memory = GdipAlloc(in_size);
-        return memory;
+        return GdipAlloc(in_size);
     }
     internal static unsafe void GdiplusFree(void* in_pVoid) {
         GdipFree(in_pVoid);
@@ -751,12 +698,11 @@ internal partial class Module1 {
         *(Gdiplus.Matrix**)self = nativeMatrix;
     }
     internal static unsafe System.Drawing.PointF ToDrawingPointF(Gdiplus.PointF* src) {
-        System.Drawing.PointF result, point;
+        System.Drawing.PointF point;
         point = default(System.Drawing.PointF);
         point.X = *(float*)src;
         point.Y = *(float*)((nint)src + 4);
-        result = point;
-        return result;
+        return point;
     }
     internal static unsafe void CopyMatrix(System.Drawing.Drawing2D.Matrix src, Gdiplus.Matrix* dst) {
         if (src == null || dst == null) {
@@ -765,11 +711,9 @@ internal partial class Module1 {
         }
     }
     internal static unsafe System.IO.Stream StreamRootTarget(r* self) {
-        System.IO.Stream result;
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        result = (System.IO.Stream)handle.Target;
-        return result;
+        return (System.IO.Stream)handle.Target;
     }
     internal static unsafe void DestroyPath(Gdiplus.GraphicsPath* self) {
         GdipDeletePath(*(Gdiplus.GpPath**)self);
@@ -784,12 +728,10 @@ internal partial class Module1 {
         if (addingPath != null) {
             nativePath = *(Gdiplus.GpPath**)addingPath;
         }
-        int status = PathSetStatus(self, GdipAddPathPath(*(Gdiplus.GpPath**)self, nativePath, connect));
-        return status;
+        return PathSetStatus(self, GdipAddPathPath(*(Gdiplus.GpPath**)self, nativePath, connect));
     }
     internal static unsafe int ResetPath(Gdiplus.GraphicsPath* self) {
-        int status = PathSetStatus(self, GdipResetPath(*(Gdiplus.GpPath**)self));
-        return status;
+        return PathSetStatus(self, GdipResetPath(*(Gdiplus.GpPath**)self));
     }
     internal static unsafe void DestroyPathData(Gdiplus.PathData* self) {
         if (*(int*)((nint)self + 4) != 0) {
@@ -825,20 +767,16 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe int SaveImage(Gdiplus.Image* self, IStream* stream, _GUID* clsidEncoder, Gdiplus.EncoderParameters* encoderParams) {
-        int status = ImageSetStatus(self, GdipSaveImageToStream(*(Gdiplus.GpImage**)((nint)self + 4), stream, clsidEncoder, encoderParams));
-        return status;
+        return ImageSetStatus(self, GdipSaveImageToStream(*(Gdiplus.GpImage**)((nint)self + 4), stream, clsidEncoder, encoderParams));
     }
     internal static unsafe int GetImageEncoders(uint numEncoders, uint size, Gdiplus.ImageCodecInfo* encoders) {
-        int status = GdipGetImageEncoders(numEncoders, size, encoders);
-        return status;
+        return GdipGetImageEncoders(numEncoders, size, encoders);
     }
     internal static unsafe int GetImageEncodersSize(uint* numEncoders, uint* size) {
-        int status = GdipGetImageEncodersSize(numEncoders, size);
-        return status;
+        return GdipGetImageEncodersSize(numEncoders, size);
     }
     internal static unsafe int SetMatrixElements(Gdiplus.Matrix* self, float m11, float m12, float m21, float m22, float dx, float dy) {
-        int status = MatrixSetStatus(self, GdipSetMatrixElements(*(Gdiplus.Matrix**)self, m11, m12, m21, m22, dx, dy));
-        return status;
+        return MatrixSetStatus(self, GdipSetMatrixElements(*(Gdiplus.Matrix**)self, m11, m12, m21, m22, dx, dy));
     }
     internal static unsafe int MatrixSetStatus(Gdiplus.Matrix* self, int status) {
         int result;
@@ -851,8 +789,7 @@ internal partial class Module1 {
         return result;
     }
     internal static unsafe int GetMatrixElements(Gdiplus.Matrix* self, float* elements) {
-        int status = MatrixSetStatus(self, GdipGetMatrixElements(*(Gdiplus.Matrix**)self, elements));
-        return status;
+        return MatrixSetStatus(self, GdipGetMatrixElements(*(Gdiplus.Matrix**)self, elements));
     }
     internal static unsafe void SetColorValue(Gdiplus.Color* self, uint argb) {
         *(int*)self = (int)argb;
@@ -862,8 +799,7 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe uint GetColorValue(Gdiplus.Color* self) {
-        uint value = (uint)(*(int*)self);
-        return value;
+        return (uint)(*(int*)self);
     }
     internal static unsafe Gdiplus.RectF* InitRectF(Gdiplus.RectF* self) {
         *(float*)((nint)self + 12) = 0f;
@@ -911,18 +847,12 @@ internal partial class Module1 {
         return (byte)result != 0;
     }
     internal static unsafe int DefaultDomainCallback(void* cookie) {
-        System.GC.KeepAlive((object)int.MaxValue);
+        System.GC.KeepAlive(int.MaxValue);
         return 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool NeedsNativeInitialization() {
-        int result;
-        if (HasPerProcess() && !initializedPerProcess || HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized) {
-            result = 1;
-        } else {
-            result = 0;
-        }
-        return (byte)result != 0;
+        return HasPerProcess() && !initializedPerProcess || HasNative() && !initializedNative && __native_startup_state == __enative_startup_state.__uninitialized;
     }
     internal static void ResetDomainInitialized() {
         domainInitialized = 0;
@@ -974,7 +904,7 @@ internal partial class Module1 {
         if (domainInitialized != 0 && System.Threading.Interlocked.Exchange(ref domainUninitialized, 1) == 0) {
             bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
             _app_exit_callback();
-            if ((byte)(lastDomain ? 1 : 0) != 0) {
+            if (lastDomain) {
                 DefaultDomainUninitialize();
             }
         }
@@ -983,7 +913,7 @@ internal partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void Cleanup(b.LanguageSupport* languageSupport, System.Exception innerException) {
         try {
-            bool lastDomain = (byte)(System.Threading.Interlocked.Decrement(ref domainCount) == 0 ? 1 : 0) != 0;
+            bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
             RunAppExitCallbacks();
             if (lastDomain) {
                 DefaultDomainUninitialize();
@@ -1022,7 +952,7 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe cj* CreateMessageRoot(cj* self) {
-        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc((object)null);
+        System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
@@ -1037,7 +967,7 @@ internal partial class Module1 {
     internal static unsafe cj* SetMessage(cj* self, string message) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
-        handle.Target = (object)message;
+        handle.Target = message;
         return self;
     }
     internal static unsafe string GetMessage(cj* self) {
@@ -1056,13 +986,7 @@ internal partial class Module1 {
     [System.Diagnostics.DebuggerStepThrough]
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsLockCreated() {
-        int result;
-        if (GetLockHandle() == null) {
-            result = 0;
-        } else {
-            result = 1;
-        }
-        return (byte)result != 0;
+        return GetLockHandle() != null;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe void AddLockReference() {
@@ -1109,9 +1033,8 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_m() {
-        bool expected = true;
         int result = 0;
-        if (InitializeLock() == expected) {
+        if (InitializeLock()) {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_m = (delegate*<void>*)_encode_pointer(memory.ToPointer());
             __onexitend_m = __onexitbegin_m;
@@ -1122,8 +1045,7 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe int _initatexit_app_domain() {
-        bool expected = true;
-        if (InitializeLock() == expected) {
+        if (InitializeLock()) {
             System.IntPtr memory = System.Runtime.InteropServices.Marshal.AllocHGlobal(128);
             __onexitbegin_app_domain = (delegate*<void>*)_encode_pointer(memory.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
