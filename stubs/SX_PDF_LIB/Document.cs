@@ -126,7 +126,7 @@ internal static unsafe partial class Engine
         return File.ReadAllBytes(sPath);
     }
 
-    internal static void Load(IDocument* pDoc, string sPath, CIStreamWrapper* pStream, string sPass, bs* pPass, CNPDFProgressWrapper* pProg)
+    internal static void Load(IDocument* pDoc, string sPath, CIStreamWrapper* pStream, string sPass, PasswordRoot* pPass, CNPDFProgressWrapper* pProg)
     {
         byte[] data = sPath != null ? ReadFile(sPath) : ReadAll(pStream);
         Progress(pProg, 0);

@@ -1320,8 +1320,8 @@ namespace SX_PDF_LIB_NET
 
         private unsafe void Load(Stream pStream, string sPath, string sPass, IPassword pPass, IProgress pProg)
         {
-            bs sPassRoot;
-            bs* pPassRoot = pPass == null ? null : Module1.CreatePasswordRoot(&sPassRoot, pPass);
+            PasswordRoot sPassRoot;
+            PasswordRoot* pPassRoot = pPass == null ? null : Module1.CreatePasswordRoot(&sPassRoot, pPass);
             try
             {
                 CNPDFProgressWrapper.Run(pProg, p => Engine.Load(m_pNObj, sPath, sPath == null ? CIStreamWrapper.Create(pStream) : null, sPass, pPassRoot, p));

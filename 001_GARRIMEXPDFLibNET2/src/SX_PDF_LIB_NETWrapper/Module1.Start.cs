@@ -16,7 +16,7 @@ internal partial class Module1
     [DllImport("kernel32", SetLastError = true)]
     public static extern unsafe int FreeLibrary(HINSTANCE__* p0);
 
-    internal static unsafe void FreeModuleHandle(Common.Win.cf* self)
+    internal static unsafe void FreeModuleHandle(LibraryModule* self)
     {
         if (IsModuleLoaded(self))
         {
@@ -32,12 +32,12 @@ internal partial class Module1
 
     internal static bool HasPerProcess()
     {
-        return perProcessState != b.Progress.State.Uninitialized;
+        return perProcessState != CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static bool HasNative()
     {
-        return nativeState != b.Progress.State.Uninitialized;
+        return nativeState != CrtImplementationDetails.Progress.State.Uninitialized;
     }
 
     internal static void DefaultDomainInitialize()
@@ -52,7 +52,7 @@ internal partial class Module1
         initializedPerProcess = initializedNative = false;
     }
 
-    internal static unsafe void InitializePerAppDomain(b.LanguageSupport* languageSupport)
+    internal static unsafe void InitializePerAppDomain(CrtImplementationDetails.LanguageSupport* languageSupport)
     {
         _initatexit_app_domain();
         domainInitialized = 1;
@@ -106,19 +106,15 @@ internal enum __enative_startup_state
     __initialized
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct r { }    // System.IO.Stream
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bo { }   // IPlainText
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct br { }   // ISignature
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bs { }   // IPassword
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct bu { }   // IProgress
-[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct cj { }   // string (start-up message)
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct StreamRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PlainTextRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct SignatureRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct PasswordRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct ProgressRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct MessageRoot { }
+[StructLayout(LayoutKind.Sequential, Size = 8)] internal struct LibraryModule { }
 
-namespace Common.Win
-{
-    [StructLayout(LayoutKind.Sequential, Size = 8)] internal struct cf { }
-}
-
-namespace b
+namespace CrtImplementationDetails
 {
     internal class Progress
     {

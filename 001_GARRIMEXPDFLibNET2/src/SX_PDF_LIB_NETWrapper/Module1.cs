@@ -2,17 +2,17 @@ internal partial class Module1 {
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int domainUninitialized;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State vtablesState;
+    internal static CrtImplementationDetails.Progress.State vtablesState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static bool isDefaultDomain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State nativeState;
+    internal static CrtImplementationDetails.Progress.State nativeState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static int domainInitialized;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State perProcessState;
+    internal static CrtImplementationDetails.Progress.State perProcessState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
-    internal static b.Progress.State perAppDomainState;
+    internal static CrtImplementationDetails.Progress.State perAppDomainState;
     [System.Runtime.CompilerServices.FixedAddressValueType]
     internal static uint __exit_list_size_app_domain;
     [System.Runtime.CompilerServices.FixedAddressValueType]
@@ -334,10 +334,10 @@ internal partial class Module1 {
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern void terminate();
     internal static unsafe void DestroyStreamWrapper(SX_PDF_LIB_NET.CIStreamWrapper* self) {
-        FreeStreamRoot((r*)((nint)self + 12));
+        FreeStreamRoot((StreamRoot*)((nint)self + 12));
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeStreamRoot(r* self) {
+    internal static unsafe void FreeStreamRoot(StreamRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Free();
@@ -379,36 +379,36 @@ internal partial class Module1 {
         }
         return result;
     }
-    internal static unsafe bo* CreatePlainTextRoot(bo* self, SX_PDF_LIB_NET.IPlainText target) {
+    internal static unsafe PlainTextRoot* CreatePlainTextRoot(PlainTextRoot* self, SX_PDF_LIB_NET.IPlainText target) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreePlainTextRoot(bo* self) {
+    internal static unsafe void FreePlainTextRoot(PlainTextRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Free();
         *(int*)self = 0;
     }
-    internal static unsafe bs* CreatePasswordRoot(bs* self, SX_PDF_LIB_NET.IPassword target) {
+    internal static unsafe PasswordRoot* CreatePasswordRoot(PasswordRoot* self, SX_PDF_LIB_NET.IPassword target) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreePasswordRoot(bs* self) {
+    internal static unsafe void FreePasswordRoot(PasswordRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Free();
         *(int*)self = 0;
     }
-    internal static unsafe SX_PDF_LIB_NET.IPassword GetPassword(bs* self) {
+    internal static unsafe SX_PDF_LIB_NET.IPassword GetPassword(PasswordRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.IPassword)handle.Target;
     }
-    internal static unsafe SX_PDF_LIB_NET.IPassword PasswordTarget(bs* self) {
+    internal static unsafe SX_PDF_LIB_NET.IPassword PasswordTarget(PasswordRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.IPassword)handle.Target;
@@ -422,46 +422,46 @@ internal partial class Module1 {
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static unsafe bool PlainTextNextSubString(SX_PDF_LIB_NET.CNPDFPlainTextWrapper* self, char* sText, int eInfo) {
         bool result;
-        if (GetPlainText((bo*)((nint)self + 4)) != null) {
-            result = PlainTextTarget((bo*)((nint)self + 4)).NextSubString(new string(sText), (SX_PDF_LIB_NET.PDF_PLAIN_TEXT_INFO)eInfo);
+        if (GetPlainText((PlainTextRoot*)((nint)self + 4)) != null) {
+            result = PlainTextTarget((PlainTextRoot*)((nint)self + 4)).NextSubString(new string(sText), (SX_PDF_LIB_NET.PDF_PLAIN_TEXT_INFO)eInfo);
         } else {
             result = false;
         }
         return result;
     }
-    internal static unsafe SX_PDF_LIB_NET.IPlainText GetPlainText(bo* self) {
+    internal static unsafe SX_PDF_LIB_NET.IPlainText GetPlainText(PlainTextRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.IPlainText)handle.Target;
     }
-    internal static unsafe SX_PDF_LIB_NET.IPlainText PlainTextTarget(bo* self) {
+    internal static unsafe SX_PDF_LIB_NET.IPlainText PlainTextTarget(PlainTextRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.IPlainText)handle.Target;
     }
     internal static unsafe void ProgressStatus(SX_PDF_LIB_NET.CNPDFProgressWrapper* self, uint iComplete) {
-        if (GetProgress((bu*)((nint)self + 4)) != null) {
-            ProgressTarget((bu*)((nint)self + 4)).Status(iComplete);
+        if (GetProgress((ProgressRoot*)((nint)self + 4)) != null) {
+            ProgressTarget((ProgressRoot*)((nint)self + 4)).Status(iComplete);
         }
     }
-    internal static unsafe bu* CreateProgressRoot(bu* self, SX_PDF_LIB_NET.IProgress target) {
+    internal static unsafe ProgressRoot* CreateProgressRoot(ProgressRoot* self, SX_PDF_LIB_NET.IProgress target) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeProgressRoot(bu* self) {
+    internal static unsafe void FreeProgressRoot(ProgressRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Free();
         *(int*)self = 0;
     }
-    internal static unsafe SX_PDF_LIB_NET.IProgress GetProgress(bu* self) {
+    internal static unsafe SX_PDF_LIB_NET.IProgress GetProgress(ProgressRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.IProgress)handle.Target;
     }
-    internal static unsafe SX_PDF_LIB_NET.IProgress ProgressTarget(bu* self) {
+    internal static unsafe SX_PDF_LIB_NET.IProgress ProgressTarget(ProgressRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.IProgress)handle.Target;
@@ -470,20 +470,20 @@ internal partial class Module1 {
     internal static unsafe bool SignatureConfirmation(SX_PDF_LIB_NET.CNPDFSignatureWrapper* self, SX_PDF_LIB.IFormControl* pControl) {
         bool result;
         SX_PDF_LIB_NET.CFormControl control = null;
-        if (GetSignature((br*)((nint)self + 4)) != null) {
+        if (GetSignature((SignatureRoot*)((nint)self + 4)) != null) {
             control = SX_PDF_LIB_NET.CControlConstructor.Create((SX_PDF_LIB.IAnnotation*)pControl);
-            result = SignatureTarget((br*)((nint)self + 4)).SignatureConfirmation(control);
+            result = SignatureTarget((SignatureRoot*)((nint)self + 4)).SignatureConfirmation(control);
         } else {
             result = false;
         }
         return result;
     }
-    internal static unsafe SX_PDF_LIB_NET.ISignature GetSignature(br* self) {
+    internal static unsafe SX_PDF_LIB_NET.ISignature GetSignature(SignatureRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.ISignature)handle.Target;
     }
-    internal static unsafe SX_PDF_LIB_NET.ISignature SignatureTarget(br* self) {
+    internal static unsafe SX_PDF_LIB_NET.ISignature SignatureTarget(SignatureRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (SX_PDF_LIB_NET.ISignature)handle.Target;
@@ -550,7 +550,7 @@ internal partial class Module1 {
         int bytesRead;
         try {
             buffer = new byte[(int)cb];
-            bytesRead = GetStream((r*)((nint)self + 12)).Read(buffer, 0, (int)cb);
+            bytesRead = GetStream((StreamRoot*)((nint)self + 12)).Read(buffer, 0, (int)cb);
             nint destination = new System.IntPtr(pv);
             System.Runtime.InteropServices.Marshal.Copy(buffer, 0, destination, bytesRead);
             if (pcbRead != null) {
@@ -573,7 +573,7 @@ internal partial class Module1 {
             buffer = new byte[(int)cb];
             nint source = new System.IntPtr(pv);
             System.Runtime.InteropServices.Marshal.Copy(source, buffer, 0, (int)cb);
-            GetStream((r*)((nint)self + 12)).Write(buffer, 0, (int)cb);
+            GetStream((StreamRoot*)((nint)self + 12)).Write(buffer, 0, (int)cb);
             if (pcbWritten != null) {
                 *(int*)pcbWritten = (int)cb;
             }
@@ -608,19 +608,19 @@ internal partial class Module1 {
         return 1;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe r* CreateStreamRoot(r* self) {
+    internal static unsafe StreamRoot* CreateStreamRoot(StreamRoot* self) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe r* SetStreamRootTarget(r* self, System.IO.Stream stream) {
+    internal static unsafe StreamRoot* SetStreamRootTarget(StreamRoot* self, System.IO.Stream stream) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Target = stream;
         return self;
     }
-    internal static unsafe System.IO.Stream GetStream(r* self) {
+    internal static unsafe System.IO.Stream GetStream(StreamRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (System.IO.Stream)handle.Target;
@@ -629,11 +629,11 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe SX_PDF_LIB_NET.CNPDFLibrary* InitLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self) {
-        InitModuleHandle((Common.Win.cf*)self, null);
+        InitModuleHandle((LibraryModule*)self, null);
         return self;
     }
     internal static unsafe void DestroyLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self) {
-        DestroyModuleHandle((Common.Win.cf*)self);
+        DestroyModuleHandle((LibraryModule*)self);
     }
     internal static unsafe void* DeleteLibrary(SX_PDF_LIB_NET.CNPDFLibrary* self, uint flags) {
         DestroyLibrary(self);
@@ -642,32 +642,32 @@ internal partial class Module1 {
         }
         return self;
     }
-    internal static unsafe Common.Win.cf* InitModuleHandle(Common.Win.cf* self, HINSTANCE__* handle) {
+    internal static unsafe LibraryModule* InitModuleHandle(LibraryModule* self, HINSTANCE__* handle) {
         *(HINSTANCE__**)self = handle;
         return self;
     }
-    internal static unsafe void DestroyModuleHandle(Common.Win.cf* self) {
+    internal static unsafe void DestroyModuleHandle(LibraryModule* self) {
         FreeModuleHandle(self);
     }
-    internal static unsafe HINSTANCE__* GetModuleHandleValue(Common.Win.cf* self) {
+    internal static unsafe HINSTANCE__* GetModuleHandleValue(LibraryModule* self) {
         HINSTANCE__* handle = *(HINSTANCE__**)self;
         return handle;
     }
-    internal static unsafe void SetModuleHandle(Common.Win.cf* self, HINSTANCE__* handle) {
+    internal static unsafe void SetModuleHandle(LibraryModule* self, HINSTANCE__* handle) {
         if (!(*(int*)self == (nint)handle)) {
             FreeModuleHandle(self);
         }
         *(HINSTANCE__**)self = handle;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsModuleLoaded(Common.Win.cf* self) {
+    internal static unsafe bool IsModuleLoaded(LibraryModule* self) {
         return *(int*)self != 0;
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool IsModuleNotLoaded(Common.Win.cf* self) {
+    internal static unsafe bool IsModuleNotLoaded(LibraryModule* self) {
         return !IsModuleLoaded(self);
     }
-    internal static unsafe br* CreateSignatureRoot(br* self, SX_PDF_LIB_NET.ISignature target) {
+    internal static unsafe SignatureRoot* CreateSignatureRoot(SignatureRoot* self, SX_PDF_LIB_NET.ISignature target) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
         *(void**)self = handlePtr.ToPointer();
         return self;
@@ -710,7 +710,7 @@ internal partial class Module1 {
             SetMatrixElements(dst, src.Elements[0], src.Elements[1], src.Elements[2], src.Elements[3], src.Elements[4], src.Elements[5]);
         }
     }
-    internal static unsafe System.IO.Stream StreamRootTarget(r* self) {
+    internal static unsafe System.IO.Stream StreamRootTarget(StreamRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (System.IO.Stream)handle.Target;
@@ -864,24 +864,24 @@ internal partial class Module1 {
         isDefaultDomain = false;
     }
     internal static void ResetPerProcessState() {
-        perProcessState = b.Progress.State.Uninitialized;
+        perProcessState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     internal static void ResetNativeState() {
-        nativeState = b.Progress.State.Uninitialized;
+        nativeState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     internal static void ResetPerAppDomainState() {
-        perAppDomainState = b.Progress.State.Uninitialized;
+        perAppDomainState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
     internal static void ResetVtablesState() {
-        vtablesState = b.Progress.State.Uninitialized;
+        vtablesState = CrtImplementationDetails.Progress.State.Uninitialized;
     }
-    internal static unsafe void InitializeDefaultDomain(b.LanguageSupport* languageSupport) {
-        SetMessage((cj*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+    internal static unsafe void InitializeDefaultDomain(CrtImplementationDetails.LanguageSupport* languageSupport) {
+        SetMessage((MessageRoot*)languageSupport, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
         DefaultDomainInitialize();
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void RegisterUnloadEvents(b.LanguageSupport* languageSupport) {
-        SetMessage((cj*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
+    internal static unsafe void RegisterUnloadEvents(CrtImplementationDetails.LanguageSupport* languageSupport) {
+        SetMessage((MessageRoot*)languageSupport, "The C++ module failed to load during registration for the unload events.\n");
         RegisterModuleUninitializer(new System.EventHandler(DomainUnload));
     }
     internal static void RunAppExitCallbacks() {
@@ -911,7 +911,7 @@ internal partial class Module1 {
     }
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Cleanup(b.LanguageSupport* languageSupport, System.Exception innerException) {
+    internal static unsafe void Cleanup(CrtImplementationDetails.LanguageSupport* languageSupport, System.Exception innerException) {
         try {
             bool lastDomain = System.Threading.Interlocked.Decrement(ref domainCount) == 0;
             RunAppExitCallbacks();
@@ -924,11 +924,11 @@ internal partial class Module1 {
     }
     [System.Runtime.ConstrainedExecution.ReliabilityContract(System.Runtime.ConstrainedExecution.Consistency.WillNotCorruptState, System.Runtime.ConstrainedExecution.Cer.Success)]
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void Initialize(b.LanguageSupport* languageSupport) {
+    internal static unsafe void Initialize(CrtImplementationDetails.LanguageSupport* languageSupport) {
         bool referenced = false;
         System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
         try {
-            SetMessage((cj*)languageSupport, "The C++ module failed to load.\n");
+            SetMessage((MessageRoot*)languageSupport, "The C++ module failed to load.\n");
             System.Runtime.CompilerServices.RuntimeHelpers.PrepareConstrainedRegions();
             try {
             } finally {
@@ -940,37 +940,37 @@ internal partial class Module1 {
             if (referenced) {
                 Cleanup(languageSupport, exception);
             }
-            ThrowModuleLoadException(GetMessage((cj*)languageSupport), exception);
+            ThrowModuleLoadException(GetMessage((MessageRoot*)languageSupport), exception);
         }
     }
-    internal static unsafe b.LanguageSupport* InitLanguageSupport(b.LanguageSupport* languageSupport) {
-        CreateMessageRoot((cj*)languageSupport);
+    internal static unsafe CrtImplementationDetails.LanguageSupport* InitLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport) {
+        CreateMessageRoot((MessageRoot*)languageSupport);
         return languageSupport;
     }
-    internal static unsafe void DestroyLanguageSupport(b.LanguageSupport* languageSupport) {
-        FreeMessageRoot((cj*)languageSupport);
+    internal static unsafe void DestroyLanguageSupport(CrtImplementationDetails.LanguageSupport* languageSupport) {
+        FreeMessageRoot((MessageRoot*)languageSupport);
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe cj* CreateMessageRoot(cj* self) {
+    internal static unsafe MessageRoot* CreateMessageRoot(MessageRoot* self) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(null);
         *(void**)self = handlePtr.ToPointer();
         return self;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe void FreeMessageRoot(cj* self) {
+    internal static unsafe void FreeMessageRoot(MessageRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Free();
         *(int*)self = 0;
     }
     [System.Diagnostics.DebuggerStepThrough]
-    internal static unsafe cj* SetMessage(cj* self, string message) {
+    internal static unsafe MessageRoot* SetMessage(MessageRoot* self, string message) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         handle.Target = message;
         return self;
     }
-    internal static unsafe string GetMessage(cj* self) {
+    internal static unsafe string GetMessage(MessageRoot* self) {
         nint handlePtr = new System.IntPtr(*(int*)self);
         System.Runtime.InteropServices.GCHandle handle = (System.Runtime.InteropServices.GCHandle)handlePtr;
         return (string)handle.Target;
@@ -1055,7 +1055,7 @@ internal partial class Module1 {
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static System.ModuleHandle GetThisModuleHandle() {
-        return typeof(b.ThisModule).Module.ModuleHandle;
+        return typeof(CrtImplementationDetails.ThisModule).Module.ModuleHandle;
     }
     [System.Diagnostics.DebuggerStepThrough]
     internal static unsafe delegate*<void*> ResolveFunctionPointer(delegate*<void*> methodToken) {

@@ -13,7 +13,7 @@ namespace SX_PDF_LIB_NET
             CIStreamWrapper* pWrapper = (CIStreamWrapper*)Module1.@new((uint)sizeof(CIStreamWrapper));
             *pWrapper = default(CIStreamWrapper);
             Module1.InitStream((IStream*)pWrapper);
-            Module1.SetStreamRootTarget(Module1.CreateStreamRoot((r*)((nint)pWrapper + 12)), pStream);
+            Module1.SetStreamRootTarget(Module1.CreateStreamRoot((StreamRoot*)((nint)pWrapper + 12)), pStream);
             Module1.EnableRefCounting(pWrapper);
             Module1.StreamAddRef(pWrapper);
             return pWrapper;
@@ -32,7 +32,7 @@ namespace SX_PDF_LIB_NET
             }
             CNPDFProgressWrapper* pWrapper = (CNPDFProgressWrapper*)Module1.@new((uint)sizeof(CNPDFProgressWrapper));
             *pWrapper = default(CNPDFProgressWrapper);
-            Module1.CreateProgressRoot((bu*)((nint)pWrapper + 4), pProg);
+            Module1.CreateProgressRoot((ProgressRoot*)((nint)pWrapper + 4), pProg);
             return pWrapper;
         }
 
@@ -40,7 +40,7 @@ namespace SX_PDF_LIB_NET
         {
             if (pWrapper != null)
             {
-                Module1.FreeProgressRoot((bu*)((nint)pWrapper + 4));
+                Module1.FreeProgressRoot((ProgressRoot*)((nint)pWrapper + 4));
                 Module1.delete(pWrapper);
             }
         }
@@ -73,13 +73,13 @@ namespace SX_PDF_LIB_NET
         {
             CNPDFPlainTextWrapper* pWrapper = (CNPDFPlainTextWrapper*)Module1.@new((uint)sizeof(CNPDFPlainTextWrapper));
             *pWrapper = default(CNPDFPlainTextWrapper);
-            Module1.CreatePlainTextRoot((bo*)((nint)pWrapper + 4), pParser);
+            Module1.CreatePlainTextRoot((PlainTextRoot*)((nint)pWrapper + 4), pParser);
             return pWrapper;
         }
 
         internal static void Free(CNPDFPlainTextWrapper* pWrapper)
         {
-            Module1.FreePlainTextRoot((bo*)((nint)pWrapper + 4));
+            Module1.FreePlainTextRoot((PlainTextRoot*)((nint)pWrapper + 4));
             Module1.delete(pWrapper);
         }
     }
@@ -96,7 +96,7 @@ namespace SX_PDF_LIB_NET
             }
             CNPDFSignatureWrapper* pWrapper = (CNPDFSignatureWrapper*)Module1.@new((uint)sizeof(CNPDFSignatureWrapper));
             *pWrapper = default(CNPDFSignatureWrapper);
-            Module1.CreateSignatureRoot((br*)((nint)pWrapper + 4), pSign);
+            Module1.CreateSignatureRoot((SignatureRoot*)((nint)pWrapper + 4), pSign);
             return pWrapper;
         }
 
