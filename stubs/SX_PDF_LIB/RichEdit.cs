@@ -27,19 +27,19 @@ internal static unsafe partial class Engine
         return Obj<ReObject>(p);
     }
 
-    private static T V<T>(ReObject o, string sKey)
+    private static T Value<T>(ReObject o, string sKey)
     {
         return o != null && Bag(o).TryGetValue(sKey, out object v) && v is T t ? t : default(T);
     }
 
-    private static Matrix M(ReObject o, string sKey)
+    private static Matrix MatrixCopy(ReObject o, string sKey)
     {
-        return V<Matrix>(o, sKey)?.Clone() ?? new Matrix();
+        return Value<Matrix>(o, sKey)?.Clone() ?? new Matrix();
     }
 
     private static List<ReObject> Kids(ReObject o)
     {
-        return V<List<ReObject>>(o, "Children");
+        return Value<List<ReObject>>(o, "Children");
     }
 
     private static ReObject Put(ReObject o, params object[] values)
@@ -171,14 +171,14 @@ internal static unsafe partial class Engine
 
     private static Color SolidColor(ReObject b)
     {
-        IBaseObject* g = Ptr<IBaseObject>(V<ReObject>(b, "Gradient"));
-        Color c = g != null ? GradientColor(g, 0.5) : V<Color>(b, "Color");
-        return b == null ? Color.Black : Color.FromArgb((int)(c.A * V<double>(b, "Opacity")), c);
+        IBaseObject* g = Ptr<IBaseObject>(Value<ReObject>(b, "Gradient"));
+        Color c = g != null ? GradientColor(g, 0.5) : Value<Color>(b, "Color");
+        return b == null ? Color.Black : Color.FromArgb((int)(c.A * Value<double>(b, "Opacity")), c);
     }
 
     private static XFont Font(ReObject s)
     {
-        return new XFont(V<string>(s, "FaceName"), V<double>(s, "FontSize"), (XFontStyleEx)((V<long>(s, "Weight") >= 600 ? 1 : 0) | (V<bool>(s, "Italic") ? 2 : 0)));
+        return new XFont(Value<string>(s, "FaceName"), Value<double>(s, "FontSize"), (XFontStyleEx)((Value<long>(s, "Weight") >= 600 ? 1 : 0) | (Value<bool>(s, "Italic") ? 2 : 0)));
     }
 
     private static double Metric(ReObject s, int iWhich)
@@ -195,29 +195,29 @@ internal static unsafe partial class Engine
     private static IEnumerable<ReObject> Layout(ReObject t)
     {
         double x = 0, y = 0;
-        for (int i = 0; i < V<List<char>>(t, "Chars").Count; i++)
+        for (int i = 0; i < Value<List<char>>(t, "Chars").Count; i++)
         {
-            char ch = V<List<char>>(t, "Chars")[i];
-            ReObject s = V<List<ReObject>>(t, "Styles")[i];
+            char ch = Value<List<char>>(t, "Chars")[i];
+            ReObject s = Value<List<ReObject>>(t, "Styles")[i];
             if (ch == '\n')
             {
                 x = 0;
-                y += V<double>(s, "Leading") > 0 ? V<double>(s, "Leading") : Metric(s, 2);
+                y += Value<double>(s, "Leading") > 0 ? Value<double>(s, "Leading") : Metric(s, 2);
                 continue;
             }
-            Matrix m = M(s, "Transform");
-            m.Translate((float)x, (float)(y - V<double>(s, "Rise")), MatrixOrder.Append);
-            m.Scale((float)V<double>(s, "HorizontalScale") / 100, 1);
+            Matrix m = MatrixCopy(s, "Transform");
+            m.Translate((float)x, (float)(y - Value<double>(s, "Rise")), MatrixOrder.Append);
+            m.Scale((float)Value<double>(s, "HorizontalScale") / 100, 1);
             yield return Put(Put(new ReObject(), Bag(s).SelectMany(e => new[] { e.Key, e.Value }).ToArray()), "Type", ch, "Transform", m);
-            x += (Width(ch, s) + V<double>(s, "Kerning") + (ch == ' ' ? V<double>(s, "SpKerning") : 0)) * V<double>(s, "HorizontalScale") / 100 + V<List<double>>(t, "Kernings")[i];
+            x += (Width(ch, s) + Value<double>(s, "Kerning") + (ch == ' ' ? Value<double>(s, "SpKerning") : 0)) * Value<double>(s, "HorizontalScale") / 100 + Value<List<double>>(t, "Kernings")[i];
         }
     }
 
     private static Matrix Place(ReObject o)
     {
-        Matrix m = M(o, "Transform");
-        m.Translate(V<PointF>(o, "Position").X, V<PointF>(o, "Position").Y);
-        m.Multiply(M(o, "TextTransform"));
+        Matrix m = MatrixCopy(o, "Transform");
+        m.Translate(Value<PointF>(o, "Position").X, Value<PointF>(o, "Position").Y);
+        m.Multiply(MatrixCopy(o, "TextTransform"));
         return m;
     }
 
@@ -227,7 +227,7 @@ internal static unsafe partial class Engine
         switch (Bag(o)["Type"])
         {
             case PathObject:
-                p.AddPath(V<GraphicsPath>(o, "Geometry"), false);
+                p.AddPath(Value<GraphicsPath>(o, "Geometry"), false);
                 break;
             case TextObject:
                 Layout(o).ToList().ForEach(c => p.AddPath(Shape(c), false));
@@ -236,10 +236,10 @@ internal static unsafe partial class Engine
                 p.AddRectangle(new RectangleF(0, -(float)Metric(o, 0), (float)Width(ch, o), (float)(Metric(o, 0) + Metric(o, 1))));
                 break;
             case BitmapImageObject:
-                p.AddRectangle(V<RectangleF>(o, "BBox"));
+                p.AddRectangle(Value<RectangleF>(o, "BBox"));
                 break;
             default:
-                Kids(o).Append(V<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => p.AddPath(Shape(k), false));
+                Kids(o).Append(Value<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => p.AddPath(Shape(k), false));
                 break;
         }
         p.Transform(Place(o));
@@ -248,13 +248,13 @@ internal static unsafe partial class Engine
 
     private static void Paint(ReObject o, Graphics g, XGraphics x)
     {
-        if ((V<ulong>(o, "Flags") & (ulong)PDF_RE_OBJECT_FLAGS.DisableDrawing) != 0)
+        if ((Value<ulong>(o, "Flags") & (ulong)PDF_RE_OBJECT_FLAGS.DisableDrawing) != 0)
         {
             return;
         }
         GraphicsState pState = g?.Save();
         x?.Save();
-        foreach (ReObject c in new[] { V<ReObject>(o, "Clip"), V<ReObject>(o, "Mask") }.OfType<ReObject>())
+        foreach (ReObject c in new[] { Value<ReObject>(o, "Clip"), Value<ReObject>(o, "Mask") }.OfType<ReObject>())
         {
             g?.SetClip(Shape(c), CombineMode.Intersect);
             x?.IntersectClip(XPath(Shape(c)));
@@ -262,35 +262,35 @@ internal static unsafe partial class Engine
         float[] e = Place(o).Elements;
         g?.MultiplyTransform(Place(o));
         x?.MultiplyTransform(new XMatrix(e[0], e[1], e[2], e[3], e[4], e[5]));
-        ReObject pPen = V<ReObject>(o, "Pen"), pBrush = V<ReObject>(o, "Brush");
-        Color cFill = pBrush == null ? Color.Empty : SolidColor(pBrush), cLine = pPen == null ? Color.Empty : SolidColor(V<ReObject>(pPen, "Brush"));
-        Image pImage = V<Image>(V<ReObject>(o, "Bitmap"), "Bitmap");
-        GraphicsPath pPath = V<GraphicsPath>(o, "Geometry");
+        ReObject pPen = Value<ReObject>(o, "Pen"), pBrush = Value<ReObject>(o, "Brush");
+        Color cFill = pBrush == null ? Color.Empty : SolidColor(pBrush), cLine = pPen == null ? Color.Empty : SolidColor(Value<ReObject>(pPen, "Brush"));
+        Image pImage = Value<Image>(Value<ReObject>(o, "Bitmap"), "Bitmap");
+        GraphicsPath pPath = Value<GraphicsPath>(o, "Geometry");
         switch (Bag(o)["Type"])
         {
             case PathObject:
                 g?.FillPath(new SolidBrush(cFill), pPath);
-                g?.DrawPath(new Pen(cLine, (float)V<double>(pPen, "Width")), pPath);
-                x?.DrawPath(new XPen(XColor.FromArgb(cLine.ToArgb()), V<double>(pPen, "Width")), new XSolidBrush(XColor.FromArgb(cFill.ToArgb())), XPath(pPath));
+                g?.DrawPath(new Pen(cLine, (float)Value<double>(pPen, "Width")), pPath);
+                x?.DrawPath(new XPen(XColor.FromArgb(cLine.ToArgb()), Value<double>(pPen, "Width")), new XSolidBrush(XColor.FromArgb(cFill.ToArgb())), XPath(pPath));
                 break;
             case TextObject:
                 Layout(o).ToList().ForEach(c => Paint(c, g, x));
                 break;
             case char ch:
                 XFont f = Font(o);
-                Color cText = SolidColor(pBrush ?? V<ReObject>(pPen, "Brush"));
+                Color cText = SolidColor(pBrush ?? Value<ReObject>(pPen, "Brush"));
                 g?.DrawString(ch.ToString(), new Font(f.FontFamily.Name, (float)f.Size, (FontStyle)f.Style, GraphicsUnit.Pixel), new SolidBrush(cText), 0, -(float)Metric(o, 0), StringFormat.GenericTypographic);
                 x?.DrawString(ch.ToString(), f, new XSolidBrush(XColor.FromArgb(cText.ToArgb())), 0, 0, XStringFormats.BaseLineLeft);
                 break;
             case BitmapImageObject when pImage != null:
                 MemoryStream pPng = new MemoryStream();
-                RectangleF r = V<RectangleF>(o, "BBox");
+                RectangleF r = Value<RectangleF>(o, "BBox");
                 pImage.Save(pPng, System.Drawing.Imaging.ImageFormat.Png);
                 g?.DrawImage(pImage, r);
                 x?.DrawImage(XImage.FromStream(pPng), r.X, r.Y, r.Width, r.Height);
                 break;
             default:
-                Kids(o).Append(V<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => Paint(k, g, x));
+                Kids(o).Append(Value<ReObject>(o, "Drawing")).OfType<ReObject>().ToList().ForEach(k => Paint(k, g, x));
                 break;
         }
         g?.Restore(pState);
@@ -355,7 +355,7 @@ internal static unsafe partial class Engine
 
     internal static IBaseObject* Ref(IBaseObject* p, string sKey)
     {
-        return Ptr<IBaseObject>(V<ReObject>(Re(p), sKey));
+        return Ptr<IBaseObject>(Value<ReObject>(Re(p), sKey));
     }
 
     internal static void SetRef(IBaseObject* p, string sKey, IBaseObject* pValue)
@@ -392,7 +392,7 @@ internal static unsafe partial class Engine
     internal static IBaseObject* Parent(IBaseObject* p)
     {
         ReObject pOwner = Re(p).Owner;
-        return Ptr<IBaseObject>(V<object>(pOwner, "Type") is PDF_RE_OBJECT_TYPE ? pOwner : null);
+        return Ptr<IBaseObject>(Value<object>(pOwner, "Type") is PDF_RE_OBJECT_TYPE ? pOwner : null);
     }
 
     internal static RectangleF RectArea(IBaseObject* p)
@@ -431,7 +431,7 @@ internal static unsafe partial class Engine
         foreach (var q in pPig.Paths.Where(q => q.IsFilled || q.IsStroked))
         {
             ReObject o = Put(Make(PathObject), "Brush", q.IsFilled ? solid(q.FillColor) : null, "Pen", q.IsStroked ? Put(Make("Pen"), "Width", q.LineWidth, "Brush", solid(q.StrokeColor)) : null);
-            GraphicsPath pPath = V<GraphicsPath>(o, "Geometry");
+            GraphicsPath pPath = Value<GraphicsPath>(o, "Geometry");
             foreach (var f in q)
             {
                 pPath.StartFigure();
@@ -475,8 +475,8 @@ internal static unsafe partial class Engine
         foreach (PdfDictionary a in Dicts(pPage.Elements["/Annots"]).Where(a => (AnnotType(Ptr<IAnnotation>(a)) & eAnnotationsOverlay) != 0))
         {
             PdfRectangle r = a.Elements.GetRectangle("/Rect"), m = pPage.MediaBox;
-            ReObject o = Put(Make(PathObject), "Pen", Put(Make("Pen"), "Brush", Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Opacity", (double)(FromPdf(a.Elements["/CA"], typeof(double)) ?? 1.0) * V<double>(d, "AnnotationsOpacity"))), "Tag", Put(Make("Tag"), "Name", a.Elements.GetName("/Subtype").TrimStart('/')));
-            V<GraphicsPath>(o, "Geometry").AddRectangle(new RectangleF((float)(r.X1 - m.X1), (float)(m.Y2 - r.Y2), (float)r.Width, (float)r.Height));
+            ReObject o = Put(Make(PathObject), "Pen", Put(Make("Pen"), "Brush", Put(Make(PDF_RE_BRUSH_TYPE.Solid), "Opacity", (double)(FromPdf(a.Elements["/CA"], typeof(double)) ?? 1.0) * Value<double>(d, "AnnotationsOpacity"))), "Tag", Put(Make("Tag"), "Name", a.Elements.GetName("/Subtype").TrimStart('/')));
+            Value<GraphicsPath>(o, "Geometry").AddRectangle(new RectangleF((float)(r.X1 - m.X1), (float)(m.Y2 - r.Y2), (float)r.Width, (float)r.Height));
             Insert(d, Last(d, o), o);
         }
     }
@@ -490,8 +490,8 @@ internal static unsafe partial class Engine
             Detach(g);
             foreach (ReObject k in Kids(g).ToList())
             {
-                Matrix m = M(k, "Transform");
-                m.Multiply(M(g, "Transform"), MatrixOrder.Append);
+                Matrix m = MatrixCopy(k, "Transform");
+                m.Multiply(MatrixCopy(g, "Transform"), MatrixOrder.Append);
                 Insert(pTarget, iIndex++, Put(k, "Transform", m));
             }
         }
@@ -506,10 +506,10 @@ internal static unsafe partial class Engine
     internal static bool AddNestedTag(IBaseObject* p, IBaseObject* pTag)
     {
         ReObject o = Re(p), t = Re(pTag);
-        bool bOk = !Within(V<ReObject>(o, "Tag"), t, a => V<ReObject>(a, "CoveringTag")) && V<ReObject>(t, "CoveringTag") == null;
+        bool bOk = !Within(Value<ReObject>(o, "Tag"), t, a => Value<ReObject>(a, "CoveringTag")) && Value<ReObject>(t, "CoveringTag") == null;
         if (bOk)
         {
-            Put(t, "CoveringTag", V<ReObject>(o, "Tag"));
+            Put(t, "CoveringTag", Value<ReObject>(o, "Tag"));
             Put(o, "Tag", t);
         }
         return bOk;
@@ -517,10 +517,10 @@ internal static unsafe partial class Engine
 
     internal static bool RemoveNestedTag(IBaseObject* p)
     {
-        ReObject o = Re(p), t = V<ReObject>(o, "Tag");
+        ReObject o = Re(p), t = Value<ReObject>(o, "Tag");
         if (t != null)
         {
-            Put(o, "Tag", V<ReObject>(t, "CoveringTag"));
+            Put(o, "Tag", Value<ReObject>(t, "CoveringTag"));
             Put(t, "CoveringTag", null);
         }
         return t != null;
@@ -529,10 +529,10 @@ internal static unsafe partial class Engine
     internal static Color GradientColor(IBaseObject* p, double dOffset)
     {
         ReObject g = Re(p);
-        double f = Math.Pow(Math.Min(1, Math.Max(0, dOffset)), V<double>(g, "Exponent"));
-        Color a = V<Color>(g, "StartColor"), b = V<Color>(g, "EndColor");
+        double f = Math.Pow(Math.Min(1, Math.Max(0, dOffset)), Value<double>(g, "Exponent"));
+        Color a = Value<Color>(g, "StartColor"), b = Value<Color>(g, "EndColor");
         Func<int, int, int> mix = (x, y) => (int)Math.Round(x + (y - x) * f);
-        return (dOffset < 0 && !V<bool>(g, "ExtendStart")) || (dOffset > 1 && !V<bool>(g, "ExtendEnd")) ? Color.Transparent : Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
+        return (dOffset < 0 && !Value<bool>(g, "ExtendStart")) || (dOffset > 1 && !Value<bool>(g, "ExtendEnd")) ? Color.Transparent : Color.FromArgb(mix(a.A, b.A), mix(a.R, b.R), mix(a.G, b.G), mix(a.B, b.B));
     }
 
     internal static void SetDash(IBaseObject* p, double[] pPattern, ulong iCount)
