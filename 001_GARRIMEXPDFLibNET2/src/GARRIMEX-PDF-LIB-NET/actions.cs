@@ -145,7 +145,7 @@ class CActionSubmitForm : CAction, IActionSubmitForm
     public unsafe void Export(Stream pStream) => Engine.SubmitData(m_pNObj, CIStreamWrapper.Create(pStream));
     public unsafe PDF_FDF_OPTIONS Flags { get => Engine.GetFlag(m_pNObj, "/Flags", 2) ? PDF_FDF_OPTIONS.PDF_FDF_EXPORT_ALL : 0; set => Engine.SetFlag(m_pNObj, "/Flags", 2, value != 0); }
     public unsafe PDF_SUBMIT_FORMAT SubmitFormat { get => (PDF_SUBMIT_FORMAT)Array.IndexOf(s_Formats, Engine.Get<int>(m_pNObj, "/Flags") & 292); set => Engine.Set(m_pNObj, "/Flags", Engine.Get<int>(m_pNObj, "/Flags") & ~292 | s_Formats[(int)value]); }
-    public unsafe PDF_SUBMIT_METHOD SumbitMethod { get => (PDF_SUBMIT_METHOD)(Engine.GetFlag(m_pNObj, "/Flags", 8) ? 0 : 1); set => Engine.SetFlag(m_pNObj, "/Flags", 8, value == 0); }
+    public unsafe PDF_SUBMIT_METHOD SumbitMethod { get => Engine.GetFlag(m_pNObj, "/Flags", 8) ? PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET : PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_POST; set => Engine.SetFlag(m_pNObj, "/Flags", 8, value == PDF_SUBMIT_METHOD.PDF_SUBMIT_METHOD_GET); }
     public unsafe string URL { get => Engine.Get<string>(m_pNObj, "/F"); set => Engine.SetBytes(m_pNObj, "/F", value); }
 }
 

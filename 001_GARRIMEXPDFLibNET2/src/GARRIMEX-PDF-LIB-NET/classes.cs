@@ -147,7 +147,7 @@ namespace SX_PDF_LIB_NET
         public unsafe string Reason { get => Engine.Get<string>(Field, "/V/Reason"); set => Engine.Set(Field, "/V/Reason", value); }
         public unsafe PDF_SIGN_TYPE SignType { get => Engine.SignType(m_pNObj); set => Engine.SetSignType(m_pNObj, value); }
         public unsafe DateTime SigningTime => Engine.Get<DateTime>(Field, "/V/M");
-        public unsafe PDF_SIGN_STATUS Status => (PDF_SIGN_STATUS)(Engine.Get<string>(Field, "/V/Contents") == null ? 0 : 1);
+        public unsafe PDF_SIGN_STATUS Status => Engine.Get<string>(Field, "/V/Contents") == null ? PDF_SIGN_STATUS.PDF_SIGN_STATUS_UNSIGNED : PDF_SIGN_STATUS.PDF_SIGN_STATUS_INVALID;
     }
 
     class CButtonInfo : CFormControl, IButtonInfo

@@ -347,14 +347,10 @@ internal partial class Module1 {
         GraphicsSetStatus(self, GdipReleaseDC(*(Gdiplus.GpGraphics**)self, hdc));
     }
     internal static unsafe int GraphicsSetStatus(Gdiplus.Graphics* self, int status) {
-        int result;
         if (status != 0) {
             *(int*)((nint)self + 4) = status;
-            result = status;
-        } else {
-            result = status;
         }
-        return result;
+        return status;
     }
     internal static unsafe int TermCriticalSection(ATL.CComCriticalSection* self) {
         DeleteCriticalSection((_RTL_CRITICAL_SECTION*)self);
@@ -370,14 +366,10 @@ internal partial class Module1 {
         return self;
     }
     internal static unsafe int PathSetStatus(Gdiplus.GraphicsPath* self, int status) {
-        int result;
         if (status != 0) {
             *(int*)((nint)self + 4) = status;
-            result = status;
-        } else {
-            result = status;
         }
-        return result;
+        return status;
     }
     internal static unsafe PlainTextRoot* CreatePlainTextRoot(PlainTextRoot* self, SX_PDF_LIB_NET.IPlainText target) {
         System.IntPtr handlePtr = (nint)System.Runtime.InteropServices.GCHandle.Alloc(target);
@@ -519,16 +511,9 @@ internal partial class Module1 {
         uint result;
         if (*(byte*)((nint)self + 4) != 0) {
             *(int*)((nint)self + 8) = *(int*)((nint)self + 8) - 1;
-            SX_PDF_LIB_NET.CIStreamWrapper* wrapper;
             uint count = (uint)(*(int*)((nint)self + 8));
             if (count == 0u) {
-                wrapper = self;
-                void* deleted;
-                if (wrapper != null) {
-                    deleted = DeleteStreamWrapper(wrapper, 1u);
-                } else {
-                    deleted = null;
-                }
+                DeleteStreamWrapper(self, 1u);
             }
             result = count;
         } else {
@@ -757,14 +742,10 @@ internal partial class Module1 {
         *(Gdiplus.GpImage**)((nint)self + 4) = nativeImage;
     }
     internal static unsafe int ImageSetStatus(Gdiplus.Image* self, int status) {
-        int result;
         if (status != 0) {
             *(int*)((nint)self + 8) = status;
-            result = status;
-        } else {
-            result = status;
         }
-        return result;
+        return status;
     }
     internal static unsafe int SaveImage(Gdiplus.Image* self, IStream* stream, _GUID* clsidEncoder, Gdiplus.EncoderParameters* encoderParams) {
         return ImageSetStatus(self, GdipSaveImageToStream(*(Gdiplus.GpImage**)((nint)self + 4), stream, clsidEncoder, encoderParams));
@@ -779,14 +760,10 @@ internal partial class Module1 {
         return MatrixSetStatus(self, GdipSetMatrixElements(*(Gdiplus.Matrix**)self, m11, m12, m21, m22, dx, dy));
     }
     internal static unsafe int MatrixSetStatus(Gdiplus.Matrix* self, int status) {
-        int result;
         if (status != 0) {
             *(int*)((nint)self + 4) = status;
-            result = status;
-        } else {
-            result = status;
         }
-        return result;
+        return status;
     }
     internal static unsafe int GetMatrixElements(Gdiplus.Matrix* self, float* elements) {
         return MatrixSetStatus(self, GdipGetMatrixElements(*(Gdiplus.Matrix**)self, elements));
@@ -820,31 +797,13 @@ internal partial class Module1 {
     }
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
     internal static bool IsLoaderLockSafe() {
-        int dllMainActive;
         if (__native_dllmain_reason == uint.MaxValue) {
-            dllMainActive = 0;
-        } else {
-            dllMainActive = 1;
-        }
-        if ((byte)dllMainActive == 0) {
             return true;
         }
-        int vcclritActive;
-        if (__native_vcclrit_reason == uint.MaxValue) {
-            vcclritActive = 0;
-        } else {
-            vcclritActive = 1;
-        }
-        if ((byte)vcclritActive != 0) {
+        if (__native_vcclrit_reason != uint.MaxValue) {
             return true;
         }
-        int result;
-        if ((byte)(__native_dllmain_reason == 1u ? 1 : 0) == 0 && (byte)(__native_dllmain_reason == 0u ? 1 : 0) == 0) {
-            result = 1;
-        } else {
-            result = 0;
-        }
-        return (byte)result != 0;
+        return __native_dllmain_reason != 1u && __native_dllmain_reason != 0u;
     }
     internal static unsafe int DefaultDomainCallback(void* cookie) {
         System.GC.KeepAlive(int.MaxValue);
