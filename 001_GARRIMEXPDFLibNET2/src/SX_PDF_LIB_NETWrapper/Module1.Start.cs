@@ -131,12 +131,12 @@ namespace CrtImplementationDetails
     internal class ThisModule { }
 }
 
-namespace a
+namespace EngineCall
 {
-    internal enum q { } internal enum s { } internal enum ap { } internal enum aq { } internal enum ar { }
-    internal enum at { } internal enum au { } internal enum av { } internal enum az { } internal enum ba { }
-    internal enum bb { } internal enum bc { } internal enum bd { } internal enum be { } internal enum bf { }
-    internal enum bg { } internal enum bh { } internal enum bi { } internal enum bj { } internal enum bk { }
-    internal enum bm { } internal enum bn { } internal enum bq { } internal enum bv { } internal enum bw { }
-    internal enum bx { } internal enum cg { } internal enum ci { }
+    internal enum Converter { } internal enum Printer { } internal enum ActionHide { } internal enum ActionLaunch { } internal enum ActionResetForm { }
+    internal enum ActionSound { } internal enum ActionUri { } internal enum Annotation { } internal enum Watermark { } internal enum ButtonInfo { }
+    internal enum ChoiceInfoItem { } internal enum ChoiceInfo { } internal enum TextInfo { } internal enum LinkDest { } internal enum Line { }
+    internal enum Square { } internal enum Circle { } internal enum Polygon { } internal enum PolyLine { } internal enum FreeText { }
+    internal enum FieldItem { } internal enum FormFields { } internal enum Pages { } internal enum SecurityInfo { } internal enum EmbFiles { }
+    internal enum LayerGroup { } internal enum FontItem { } internal enum Document { }
 }

@@ -57,10 +57,10 @@ internal partial class Module1 {
     public static extern unsafe int __CxxExceptionFilter(void* p0, void* p1, int p2, void* p3);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ConverterCall(SX_PDF_LIB.IPDFConverter* p0, a.q p1);
+    public static extern unsafe int ConverterCall(SX_PDF_LIB.IPDFConverter* p0, EngineCall.Converter p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int PrinterCall(SX_PDF_LIB.IPDFPrinter* p0, a.s p1);
+    public static extern unsafe int PrinterCall(SX_PDF_LIB.IPDFPrinter* p0, EngineCall.Printer p1);
     [System.Runtime.InteropServices.DllImport("gdiplus", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
@@ -79,90 +79,90 @@ internal partial class Module1 {
     public static extern unsafe void _CxxThrowException(void* p0, _s__ThrowInfo* p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ActionHideCall(SX_PDF_LIB.IActionHide* p0, a.ap p1);
+    public static extern unsafe int ActionHideCall(SX_PDF_LIB.IActionHide* p0, EngineCall.ActionHide p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ActionLaunchCall(SX_PDF_LIB.IActionLaunch* p0, a.aq p1);
+    public static extern unsafe int ActionLaunchCall(SX_PDF_LIB.IActionLaunch* p0, EngineCall.ActionLaunch p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ActionResetFormCall(SX_PDF_LIB.IActionResetForm* p0, a.ar p1);
+    public static extern unsafe int ActionResetFormCall(SX_PDF_LIB.IActionResetForm* p0, EngineCall.ActionResetForm p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ActionSoundCall(SX_PDF_LIB.IActionSound* p0, a.at p1);
+    public static extern unsafe int ActionSoundCall(SX_PDF_LIB.IActionSound* p0, EngineCall.ActionSound p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ActionUriCall(SX_PDF_LIB.IActionURI* p0, a.au p1);
+    public static extern unsafe int ActionUriCall(SX_PDF_LIB.IActionURI* p0, EngineCall.ActionUri p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int AnnotationCall(SX_PDF_LIB.IAnnotation* p0, a.av p1);
+    public static extern unsafe int AnnotationCall(SX_PDF_LIB.IAnnotation* p0, EngineCall.Annotation p1);
     [System.Runtime.InteropServices.DllImport("msvcrt", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.Cdecl)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe void* __RTDynamicCast(void* p0, int p1, void* p2, void* p3, int p4);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int WatermarkCall(SX_PDF_LIB.IWatermark* p0, a.az p1);
+    public static extern unsafe int WatermarkCall(SX_PDF_LIB.IWatermark* p0, EngineCall.Watermark p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ButtonInfoCall(SX_PDF_LIB.IButtonInfo* p0, a.ba p1);
+    public static extern unsafe int ButtonInfoCall(SX_PDF_LIB.IButtonInfo* p0, EngineCall.ButtonInfo p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ChoiceInfoItemCall(SX_PDF_LIB.IChoiceInfo* p0, a.bb p1, uint p2);
+    public static extern unsafe int ChoiceInfoItemCall(SX_PDF_LIB.IChoiceInfo* p0, EngineCall.ChoiceInfoItem p1, uint p2);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int ChoiceInfoCall(SX_PDF_LIB.IChoiceInfo* p0, a.bc p1);
+    public static extern unsafe int ChoiceInfoCall(SX_PDF_LIB.IChoiceInfo* p0, EngineCall.ChoiceInfo p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int TextInfoCall(SX_PDF_LIB.ITextInfo* p0, a.bd p1);
+    public static extern unsafe int TextInfoCall(SX_PDF_LIB.ITextInfo* p0, EngineCall.TextInfo p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int LinkDestCall(SX_PDF_LIB.ILinkDest* p0, a.be p1);
+    public static extern unsafe int LinkDestCall(SX_PDF_LIB.ILinkDest* p0, EngineCall.LinkDest p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int LineCall(SX_PDF_LIB.ILine* p0, a.bf p1);
+    public static extern unsafe int LineCall(SX_PDF_LIB.ILine* p0, EngineCall.Line p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int SquareCall(SX_PDF_LIB.ISquare* p0, a.bg p1);
+    public static extern unsafe int SquareCall(SX_PDF_LIB.ISquare* p0, EngineCall.Square p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int CircleCall(SX_PDF_LIB.ICircle* p0, a.bh p1);
+    public static extern unsafe int CircleCall(SX_PDF_LIB.ICircle* p0, EngineCall.Circle p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int PolygonCall(SX_PDF_LIB.IPolygon* p0, a.bi p1);
+    public static extern unsafe int PolygonCall(SX_PDF_LIB.IPolygon* p0, EngineCall.Polygon p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int PolyLineCall(SX_PDF_LIB.IPolyLine* p0, a.bj p1);
+    public static extern unsafe int PolyLineCall(SX_PDF_LIB.IPolyLine* p0, EngineCall.PolyLine p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int FreeTextCall(SX_PDF_LIB.IFreeText* p0, a.bk p1);
+    public static extern unsafe int FreeTextCall(SX_PDF_LIB.IFreeText* p0, EngineCall.FreeText p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int FieldItemCall(SX_PDF_LIB.IFieldItem* p0, a.bm p1);
+    public static extern unsafe int FieldItemCall(SX_PDF_LIB.IFieldItem* p0, EngineCall.FieldItem p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int FormFieldsCall(SX_PDF_LIB.IFormFields* p0, a.bn p1);
+    public static extern unsafe int FormFieldsCall(SX_PDF_LIB.IFormFields* p0, EngineCall.FormFields p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int PagesCall(SX_PDF_LIB.IPages* p0, a.bq p1);
+    public static extern unsafe int PagesCall(SX_PDF_LIB.IPages* p0, EngineCall.Pages p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int SecurityInfoCall(SX_PDF_LIB.ISecurityInfo* p0, a.bv p1);
+    public static extern unsafe int SecurityInfoCall(SX_PDF_LIB.ISecurityInfo* p0, EngineCall.SecurityInfo p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int EmbFilesCall(SX_PDF_LIB.IEmbFiles* p0, a.bw p1);
+    public static extern unsafe int EmbFilesCall(SX_PDF_LIB.IEmbFiles* p0, EngineCall.EmbFiles p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int LayerGroupCall(SX_PDF_LIB.ILayerGroup* p0, a.bx p1);
+    public static extern unsafe int LayerGroupCall(SX_PDF_LIB.ILayerGroup* p0, EngineCall.LayerGroup p1);
     [System.Runtime.InteropServices.DllImport("kernel32", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
     public static extern unsafe HINSTANCE__* LoadLibraryW(char* p0);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int FontItemCall(SX_PDF_LIB.IFontItem* p0, a.cg p1);
+    public static extern unsafe int FontItemCall(SX_PDF_LIB.IFontItem* p0, EngineCall.FontItem p1);
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged | System.Runtime.CompilerServices.MethodImplOptions.PreserveSig)]
     [System.Security.SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int DocumentCall(SX_PDF_LIB.IDocument* p0, a.ci p1);
+    public static extern unsafe int DocumentCall(SX_PDF_LIB.IDocument* p0, EngineCall.Document p1);
     [System.Runtime.InteropServices.DllImport("gdiplus", SetLastError = true, CallingConvention = System.Runtime.InteropServices.CallingConvention.StdCall)]
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Unmanaged)]
     [System.Security.SuppressUnmanagedCodeSecurity]
