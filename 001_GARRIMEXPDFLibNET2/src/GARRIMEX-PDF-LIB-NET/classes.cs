@@ -1029,7 +1029,7 @@ namespace SX_PDF_LIB_NET
         public unsafe IStrikeOuts StrikeOuts => new CStrikeOuts((SX_PDF_LIB.IStrikeOuts*)m_pNObj);
         public unsafe IUnderlines Underlines => new CUnderlines((SX_PDF_LIB.IUnderlines*)m_pNObj);
         public unsafe IWatermarks Watermarks => new CWatermarks((SX_PDF_LIB.IWatermarks*)m_pNObj);
-        public unsafe I3DArtworks wd => new C3DArtworks((SX_PDF_LIB.I3DArtworks*)m_pNObj);
+        public unsafe I3DArtworks Artworks3D => new C3DArtworks((SX_PDF_LIB.I3DArtworks*)m_pNObj);
         public unsafe double Width { get => Engine.PageSize(m_pNObj).dWidth; set => Engine.SetPageSize(m_pNObj, value, Height); }
         public unsafe double Height { get => Engine.PageSize(m_pNObj).dHeight; set => Engine.SetPageSize(m_pNObj, Width, value); }
         public unsafe PDF_ROTATION_ANGLE Orientation { get => Engine.Get<PDF_ROTATION_ANGLE>(m_pNObj, "/Rotate"); set => Engine.Set(m_pNObj, "/Rotate", value); }

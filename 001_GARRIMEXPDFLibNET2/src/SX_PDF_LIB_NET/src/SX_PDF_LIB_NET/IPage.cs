@@ -34,7 +34,7 @@ namespace SX_PDF_LIB_NET
         IPolygons Polygons { get; }
         IPolyLines PolyLines { get; }
         IFreeTexts FreeTexts { get; }
-        I3DArtworks wd { get; }
+        I3DArtworks Artworks3D { get; }
         IInks Inks { get; }
         IScreens Screens { get; }
         Double UserUnit { get; set; }
